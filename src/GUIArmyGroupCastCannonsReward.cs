@@ -1,0 +1,69 @@
+using UnityEngine;
+using sg;
+
+/// <summary>
+/// Same reward popup using format text 24500026; its OK button plays no click sound.
+/// </summary>
+public class GUIArmyGroupCastCannonsReward : GUIWindow
+{
+    public UIButton _mBtnOk;
+
+    public PackedSprite _mCastCannonsAnim;
+
+    public SpriteText _mRewardText;
+
+    private Faction_Casting_Guns_Result_Res _mCastResultData;
+
+    public override void InitializeGUI()
+    {
+        if (_mIsLoaded)
+            return;
+
+        _mIsLoaded = true;
+
+        GUILevel = 2;
+
+        _mBtnOk.SetValueChangedDelegate(ButtonDelegate);
+    }
+
+    void ButtonDelegate(IUIObject _Btn)
+    {
+        if (_mBtnOk == _Btn)
+        {
+          base.Close();
+        }
+    }
+
+    public void SetRewardData()
+    {
+      _mCastResultData = Singleton<Globals>.Instance.MGameDataManager.GetCastRewardData();
+
+      SetBigIcon(_mCastResultData.resultDegree);
+
+      SetRewardText(_mCastResultData.resultDegree, _mCastResultData.receiveFactionExp,
+        _mCastResultData.receiveFactionContribution, _mCastResultData.receiveMoney);
+    }
+
+    private void SetBigIcon(int _mCastLevel)
+    {
+      // The animation is chosen by the grade number, so grades and animations must line up.
+      _mCastCannonsAnim.PlayAnim(_mCastLevel);
+    }
+
+    private void SetRewardText(int _mCastLevel, int _mExp, int _mContribution, int _mGold)
+    {
+      string _mStr = Singleton<Globals>.Instance.MDataTableManager.GetWordText(24500026);
+      // Grade 1 maps to 24500075, so grade 2 uses 24500076.
+      string _mCannonLevel = Singleton<Globals>.Instance.MDataTableManager.GetWordText(24500075 + _mCastLevel - 1);
+
+      string _mExperience = Singleton<Globals>.Instance.MDataTableManager.GetWordText(24500057) + "x" + _mExp;
+
+      string _mGroupContribution = Singleton<Globals>.Instance.MDataTableManager.GetWordText(24500045) + "x" + _mContribution;
+
+      string _mMoney = Singleton<Globals>.Instance.MDataTableManager.GetWordText(10810258) + "x" + _mGold;
+
+      string _mResult = string.Format(_mStr, _mCannonLevel, _mExperience, _mGroupContribution, _mMoney);
+
+      _mRewardText.Text = _mResult;
+    }
+}

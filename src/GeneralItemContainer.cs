@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GeneralItemContainer : MonoBehaviour
+{
+	public UICheckButton AvatarBGBtn;
+	public PackedSprite AvatarIconPS;
+    public AttributeIcon GeneralProfession;
+}

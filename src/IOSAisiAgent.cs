@@ -1,0 +1,67 @@
+using UnityEngine;
+
+public class IOSAisiAgent : IOSAgent
+{
+    static IOSAisiAgent _instance;
+    public static IOSAisiAgent Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = FindObjectOfType(typeof(IOSAisiAgent)) as IOSAisiAgent;
+            }
+            return _instance;
+        }
+    }
+
+    public void InitSDK()
+	{
+		Debug.Log("unity3d InitSDK");
+	}
+	
+	public void OnInitSDK(string param)
+	{
+        Debug.Log("IOSAisiAgent OnInitSDK" + param);
+		ThirdPartyPlatform.OnInitSDK(true);
+	}
+	
+	public void Login()
+    {
+    }
+	
+	public void OnLogin(string param)
+    {
+        Debug.Log("----u3d-------- " + param);
+        ThirdPartyPlatform.UserUniqId = param;
+        ThirdPartyPlatform.OnLogin(true);
+	}
+	
+	public void PayForCommodity(CommodityData data)
+	{
+        Debug.Log("PayForCommodity IOSAisiAgent");
+        string strOrderId = data.orderId;
+        int total_fee = data.currPrice / 100;
+        string body = data.BasicData.Name;
+        string playerId = string.Empty + Singleton<Globals>.Instance.MGameDataManager.MActorData.PlayerID;
+        string attach = strOrderId + ":" + total_fee + ":" + body + ":" + playerId;
+	}
+	
+	public void OnPayForCommodity(string result)
+	{
+        Debug.Log("OnPayForCommodity IOSAisiAgent " + result);
+        if (result == "true")
+        {
+        }
+		else if (result == "false")
+        {
+        }
+	}
+	
+	public void UserCenter(){
+	}
+	
+	public void Logout(){
+        ThirdPartyPlatform.Logout_impl(false);
+	}
+}

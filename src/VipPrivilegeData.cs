@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 会员特权数据
+/// </summary>
+public class VipPrivilegeData
+{
+}
