@@ -1,0 +1,6 @@
+using Xunit;
+public class StartTests
+{
+    [Fact]
+    public void Builds() { }
+}
