@@ -1,5 +1,4 @@
 using UnityEngine;
-using PSBattle.SerializeData;
 using ICSharpCode.SharpZipLib.Zip;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using ClientServerCommon;
-using Config;
 using GameData;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ProtoBuf;
-using Iphone.Lib;
 
 //船长实体
 public class Captain

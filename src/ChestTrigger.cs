@@ -1,6 +1,4 @@
 using UnityEngine;
-using WG.GameDataSource;
-using Vectrosity;
 
 
 /// <summary>

@@ -2,9 +2,7 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
-using Engine;
 using Engine.Utility;
-using Mono.Xml;
 using ProtoBuf;
 using sg;
 

@@ -1,5 +1,3 @@
-using FastBuf;
-using Message;
 using UnityEngine;
 
 public class GUIBuildShip : GUIWindowForm

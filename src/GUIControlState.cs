@@ -1,11 +1,5 @@
 using UnityEngine;
-using Engine;
 using Object = UnityEngine.Object;
-using Widget = UIDua.Widget;
-using WidgetCollection = UIDua.WidgetCollection;
-using CollisionDelegate = UIDua.CollisionDelegate;
-using HitTestObj = UIDua.HitTestObj;
-using Constant = UIDua.Constant;
 
 /// <summary>
 /// Each group counts from 0 on its own, so 0 means RADIO_BTN_TRUE, BTN_NORMAL or

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Engine;
 using Engine.Utility;
 using UnityEngine;
-using Data.Char;
 
 public class GUICopySweep : GUIWindowForm
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Engine.Utility;
-using Engine;
 using Object = UnityEngine.Object;
 
 /// <summary>

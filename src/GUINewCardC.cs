@@ -1,5 +1,4 @@
 using UnityEngine;
-using jalsato.item;
 
 /// <summary>
 /// 卡片突破界面逻辑

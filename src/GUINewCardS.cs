@@ -1,5 +1,4 @@
 using UnityEngine;
-using jalsato.item;
 
 /// <summary>
 /// 制造成功界面逻辑

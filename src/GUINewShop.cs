@@ -1,5 +1,4 @@
 using UnityEngine;
-using jalsato.item;
 
 /// <summary>
 /// ROGUE主界面 商店

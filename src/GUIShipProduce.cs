@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using GUITool;
-using Lang;
 
 public class GUIShipProduce : GUIWindowForm
 {

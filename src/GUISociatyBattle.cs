@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using sg;
-using Games.LogicObj;
-using Games.GlobeDefine;
 
 /// <summary>
 /// 公会战界面

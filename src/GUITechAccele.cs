@@ -1,9 +1,6 @@
 using System;
-using CachedData;
-using Data;
 using GameData;
 using UnityEngine;
-using ZsgCommonData;
 
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System;
-using Data;
 using GameData;
-using Core;
 using UnityEngine;
 /// <summary>
 /// List entry that counts down the remaining study time and estimates progress locally between

@@ -1,6 +1,3 @@
-using Client.RouteFinding;
-using Client.RouteFinding.Data;
-using Client.RouteFinding.DataStructures;
 using System;
 using System.Collections.Generic;
 using Curves;

@@ -1,6 +1,3 @@
-using ExitGames.Client.Photon;
-using MyTimer;
-using MyTools;
 using sg;
 using UnityEngine;
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using sg;
-using CEvent;
 using System;
-using Phantom.AssetData;
 
 /// <summary>
 /// 客户端接收网络发送过来的数据包并填充

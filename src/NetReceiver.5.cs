@@ -1,7 +1,6 @@
 using sg;
 using System.Collections.Generic;
 using UnityEngine;
-using Module.Log;
 
 public partial class NetReceiver : Singleton<NetReceiver>
 {

@@ -2,7 +2,6 @@ using System;
 using System.CodeDom;
 using System.Collections.Generic;
 using UnityEngine;
-using CommandData;
 using ProtoBuf;
 using sg;
 

@@ -1,9 +1,6 @@
-using Mms.Utils;
-using NetService;
 using sg;
 using System.Timers;
 using UnityEngine;
-using gd.sdk;
 
 public partial class NetReceiver : Singleton<NetReceiver>
 {

@@ -2,8 +2,6 @@ using System;
 using System.Xml.Serialization;
 
 using ProtoBuf;
-using TNetSdk;
-using BestHTTP;
 
 
 /// <summary>

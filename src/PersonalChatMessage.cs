@@ -1,6 +1,4 @@
 using System;
-using FastBuf;
-using Message;
 using UnityEngine;
 
 public class PersonalChatMessage

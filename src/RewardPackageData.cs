@@ -1,4 +1,3 @@
-using ClientServerCommon;
 
 /// <summary>
 /// Base for claimable packages. Claiming only sends a request, and the payout arrives from the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WG.GameDataSource;
 
 /// <summary>
 /// 坦克触发器：自动追踪，阻挡角色，并且会与主角进行碰撞伤害计算

@@ -1,4 +1,3 @@
-using Utils;
 using System;
 using UnityEngine;
 namespace Games

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Utils;
 
 namespace Games
 {

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ClientServerCommon;
-using Config;
 using GameData;
 
 namespace GameData.BattleGameData

@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The game's state machine: one GameStatus runs at a time; SetGameState releases it and
+/// initializes the status of the new state.
+/// </summary>
+public class GameStatusManager : Singleton<GameStatusManager>
+{
+    private GameState _mGameState = GameState.GAME_STATE_INITIAL;
+    private GameState _mGameNextState = GameState.GAME_STATE_INITIAL;
+    private GameStatus _mCurrentGameStatus;
+    private readonly Dictionary<GameState, GameStatus> _mStatusList = new Dictionary<GameState, GameStatus>();
+
+    public GameStatusManager()
+    {
+        _mStatusList[GameState.GAME_STATE_ROLE_CREATE] = new RoleCreateStatus();
+    }
+
+    public GameState MGameState
+    {
+        get { return _mGameState; }
+    }
+
+    public GameState MGameNextState
+    {
+        get { return _mGameNextState; }
+        set { _mGameNextState = value; }
+    }
+
+    public GameStatus MCurrentGameStatus
+    {
+        get { return _mCurrentGameStatus; }
+    }
+
+    public GameState GetStatus()
+    {
+        return _mGameState;
+    }
+
+    public void SetGameState(GameState state)
+    {
+        if (_mCurrentGameStatus != null)
+            _mCurrentGameStatus.Release();
+        _mGameState = state;
+        _mGameNextState = state;
+        GameStatus next;
+        _mStatusList.TryGetValue(state, out next);
+        _mCurrentGameStatus = next;
+        if (_mCurrentGameStatus != null)
+            _mCurrentGameStatus.Initialize();
+    }
+
+    public void Update()
+    {
+        if (_mCurrentGameStatus != null)
+            _mCurrentGameStatus.Update();
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace sg
+{
+    [ProtoContract]
+    public class C2GS_BulletinBoard_Get_List_Req
+    {
+    }
+
+    [ProtoContract]
+    public class GS2C_BulletinBoard_Get_List_Res
+    {
+        [ProtoMember(1)] public List<GS2C_BulletinBoard_Get_List_Res.BulletinBoardInfo> bulletins = new List<GS2C_BulletinBoard_Get_List_Res.BulletinBoardInfo>();
+        [ProtoMember(2)] public int errorCode;
+
+        [ProtoContract]
+        public class BulletinBoardInfo
+        {
+            [ProtoMember(1)] public string content;
+            [ProtoMember(2)] public string title;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace sg
+{
+    [ProtoContract]
+    public class C2LS_Confirm_Server_Req
+    {
+        [ProtoMember(1)] public int accountID;
+        [ProtoMember(2)] public int serverID;
+        [ProtoMember(3)] public string distributeChannelID;
+    }
+
+    [ProtoContract]
+    public class LS2C_Confirm_Server_Res
+    {
+        [ProtoMember(1)] public int errorCode;
+    }
+}

@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace sg
+{
+    [ProtoContract]
+    public class C2GS_ItemMall_Buy_Req
+    {
+        [ProtoMember(1)] public int id;
+        [ProtoMember(2)] public int num;
+    }
+
+    [ProtoContract]
+    public class C2GS_ItemMall_Get_Goods_Req
+    {
+    }
+
+    [ProtoContract]
+    public class GS2C_ItemMall_Buy_Res
+    {
+        [ProtoMember(1)] public int errorCode;
+    }
+
+    [ProtoContract]
+    public class GS2C_ItemMall_Get_Goods_Res
+    {
+        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(2)] public List<GS2C_ItemMall_Get_Goods_Res.BuyGoodsInfo> goods = new List<GS2C_ItemMall_Get_Goods_Res.BuyGoodsInfo>();
+
+        [ProtoContract]
+        public class BuyGoodsInfo
+        {
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace sg
+{
+    [ProtoContract]
+    public class C2GS_Quit_Copy_Req
+    {
+        [ProtoMember(1)] public int roleID;
+    }
+
+    [ProtoContract]
+    public class GS2C_Quit_Copy_Res
+    {
+        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(2)] public List<GS2C_Quit_Copy_Res.RoleCurrentLife> roleCurrentLife = new List<GS2C_Quit_Copy_Res.RoleCurrentLife>();
+
+        [ProtoContract]
+        public class RoleCurrentLife
+        {
+            [ProtoMember(1)] public int roleCurrentLife;
+            [ProtoMember(2)] public int roleWarShipId;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace sg
+{
+    [ProtoContract]
+    public class C2GS_Reconnection_Req
+    {
+        [ProtoMember(1)] public int roleId;
+    }
+
+    [ProtoContract]
+    public class GS2C_Reconnection_Res
+    {
+        [ProtoMember(1)] public int errorCode;
+    }
+}

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace sg
+{
+    [ProtoContract]
+    public class WarShip_CurrentLife
+    {
+        [ProtoMember(1)] public int roleWarShipId;
+        [ProtoMember(2)] public int roleCurrentLife;
+    }
+
+    [ProtoContract]
+    public class WarShip_Info_Req
+    {
+    }
+
+    [ProtoContract]
+    public class WarShip_Info_Res
+    {
+        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(2)] public List<Role_WarShip> roleWarShip = new List<Role_WarShip>();
+    }
+
+    [ProtoContract]
+    public class Warship_Change_General_Req
+    {
+        [ProtoMember(1)] public int generalListId;
+        [ProtoMember(2)] public int roleWarshipId;
+    }
+
+    [ProtoContract]
+    public class Warship_Change_General_Res
+    {
+        [ProtoMember(1)] public int errorCode;
+    }
+}

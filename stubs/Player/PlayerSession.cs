@@ -1,0 +1,156 @@
+// Stand-in for the Unity player: one game started as the player starts it, its frame loop, and
+// the commands that stand for the screen and the touches (frames, windows, show, tap, type, quit).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Text;
+using UnityEngine;
+
+public class PlayerSession
+{
+    public bool Quit { get; private set; }
+    public bool Sleep { get; set; } = true;
+
+    public GameObject Root { get; private set; }
+
+    public void Start()
+    {
+        Root = Starter.CreateRoot();
+    }
+
+    // Runs n frames at the fixed rate of the engine loop.
+    public void RunFrames(int n)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        for (int i = 0; i < n && !Quit; i++)
+        {
+            EngineLoop.Frame();
+            if (Application.QuitRequested) Quit = true;
+            if (!Sleep) continue;
+            int wait = (int)((i + 1) * EngineLoop.FrameTime * 1000) - (int)clock.ElapsedMilliseconds;
+            if (wait > 0) System.Threading.Thread.Sleep(wait);
+        }
+    }
+
+    public string Execute(string line)
+    {
+        line = line.Trim();
+        if (line.Length == 0) return string.Empty;
+        string cmd = line;
+        string rest = string.Empty;
+        int space = line.IndexOf(' ');
+        if (space > 0) { cmd = line.Substring(0, space); rest = line.Substring(space + 1).Trim(); }
+        switch (cmd)
+        {
+            case "frames":
+                int n;
+                if (!int.TryParse(rest, out n) || n < 0) return "usage: frames N";
+                RunFrames(n);
+                return "frame " + EngineLoop.FrameCount;
+            case "windows":
+                return Windows();
+            case "show":
+                return Show(rest);
+            case "tap":
+                return Tap(rest);
+            case "type":
+                int sp = rest.IndexOf(' ');
+                if (sp < 0) return "usage: type WINDOW/PATH TEXT";
+                return Type(rest.Substring(0, sp), rest.Substring(sp + 1));
+            case "quit":
+                Quit = true;
+                return "bye";
+            default:
+                return "unknown command: " + cmd;
+        }
+    }
+
+    // The game's windows: the active components whose class derives from the game's GUIWindow.
+    static List<MonoBehaviour> OpenWindows()
+    {
+        List<MonoBehaviour> list = new List<MonoBehaviour>();
+        System.Type windowType = EngineLoop.FindType("GUIWindow");
+        if (windowType == null) return list;
+        foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(windowType))
+            list.Add((MonoBehaviour)o);
+        return list;
+    }
+
+    static string WindowName(MonoBehaviour w) { return w.GetType().Name; }
+
+    static bool IsVisible(MonoBehaviour w)
+    {
+        System.Reflection.PropertyInfo p = w.GetType().GetProperty("IsVisible");
+        return p == null || (bool)p.GetValue(w);
+    }
+
+    string Windows()
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (MonoBehaviour w in OpenWindows())
+            sb.AppendLine(WindowName(w) + (IsVisible(w) ? "" : " (hidden)"));
+        return sb.Length == 0 ? "no windows" : sb.ToString().TrimEnd();
+    }
+
+    static MonoBehaviour FindWindow(string name)
+    {
+        foreach (MonoBehaviour w in OpenWindows())
+            if (WindowName(w) == name || w.gameObject.name == name) return w;
+        return null;
+    }
+
+    string Show(string name)
+    {
+        MonoBehaviour w = FindWindow(name);
+        if (w == null) return "no window " + name;
+        StringBuilder sb = new StringBuilder();
+        sb.AppendLine(WindowName(w));
+        Walk(w.transform, "", sb);
+        return sb.ToString().TrimEnd();
+    }
+
+    static void Walk(Transform t, string path, StringBuilder sb)
+    {
+        foreach (Transform child in t)
+        {
+            string p = path.Length == 0 ? child.name : path + "/" + child.name;
+            if (!child.gameObject.activeInHierarchy) continue;
+            foreach (Component c in child.gameObject.GetComponents<Component>())
+                if (c is IWidgetStandIn wdg) sb.AppendLine("  " + p + " [" + c.GetType().Name + "] " + wdg.DescribeState());
+            Walk(child, p, sb);
+        }
+    }
+
+    static IWidgetStandIn FindWidget(string target, out string error)
+    {
+        error = null;
+        int slash = target.IndexOf('/');
+        if (slash < 0) { error = "usage: WINDOW/PATH"; return null; }
+        MonoBehaviour w = FindWindow(target.Substring(0, slash));
+        if (w == null) { error = "no window " + target.Substring(0, slash); return null; }
+        Transform t = w.transform.Find(target.Substring(slash + 1));
+        if (t == null || !t.gameObject.activeInHierarchy) { error = "no widget " + target; return null; }
+        foreach (Component c in t.gameObject.GetComponents<Component>())
+            if (c is IWidgetStandIn wdg) return wdg;
+        error = "not a widget: " + target;
+        return null;
+    }
+
+    string Tap(string target)
+    {
+        string error;
+        IWidgetStandIn w = FindWidget(target, out error);
+        if (w == null) return error;
+        w.PlayerTap();
+        return "tapped " + target;
+    }
+
+    string Type(string target, string text)
+    {
+        string error;
+        IWidgetStandIn w = FindWidget(target, out error);
+        if (w == null) return error;
+        w.PlayerType(text);
+        return "typed " + target;
+    }
+}

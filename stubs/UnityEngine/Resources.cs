@@ -1,0 +1,149 @@
+// Stand-in for UnityEngine.Resources: text assets are read from the Resources folder next to
+// the program; a prefab that is not shipped is a blank placeholder named by its path.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> s_cache = new Dictionary<string, Object>();
+        static readonly string[] s_textExtensions = { ".xml", ".txt", ".bytes", ".json", ".csv" };
+
+        public static string Root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+
+        public static Object LoadAssetAtPath(string path, Type type) { return Load(path, type); }
+
+        public static Object Load(string path, Type type)
+        {
+            if (string.IsNullOrEmpty(path)) return null;
+            string key = type.Name + ":" + path;
+            Object cached;
+            if (s_cache.TryGetValue(key, out cached) && cached != null) return cached;
+            Object result = LoadNew(path, type);
+            s_cache[key] = result;
+            return result;
+        }
+
+        static Object LoadNew(string path, Type type)
+        {
+            string file = FindTextFile(path);
+            if (file != null && type.IsAssignableFrom(typeof(TextAsset)))
+                return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(path) };
+            if (type == typeof(TextAsset)) return null;
+            if (type == typeof(Object) || type == typeof(GameObject)) return Placeholder(path);
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject go = Placeholder(path);
+                return go.GetComponent(type) ?? go.AddComponent(type);
+            }
+            if (!type.IsAbstract && typeof(Object).IsAssignableFrom(type))
+            {
+                Object blank = (Object)Activator.CreateInstance(type, true);
+                blank.name = Path.GetFileName(path);
+                return blank;
+            }
+            return null;
+        }
+
+        static string FindTextFile(string path)
+        {
+            string basePath = Path.Combine(Root, path);
+            if (File.Exists(basePath)) return basePath;
+            foreach (string ext in s_textExtensions)
+                if (File.Exists(basePath + ext)) return basePath + ext;
+            return null;
+        }
+
+        // A blank prefab named by its path. Where the last segment names a MonoBehaviour class of
+        // the game, it carries that component, and each null serialized field of a Component or
+        // GameObject type is a blank child named after the field. A view file (<path>.view) may
+        // list children by path and their components, "A/B: UIButton, Other".
+        static GameObject Placeholder(string path)
+        {
+            string last = path.Substring(path.LastIndexOf('/') + 1);
+            GameObject go = new GameObject(last, true);
+            string view = Path.Combine(Root, path + ".view");
+            if (File.Exists(view))
+            {
+                foreach (string raw in File.ReadAllLines(view))
+                {
+                    string line = raw.Trim();
+                    if (line.Length == 0 || line.StartsWith("#")) continue;
+                    int colon = line.IndexOf(':');
+                    string childPath = (colon < 0 ? line : line.Substring(0, colon)).Trim();
+                    GameObject target = childPath.Length == 0 ? go : Child(go, childPath);
+                    if (colon < 0) continue;
+                    foreach (string comp in line.Substring(colon + 1).Split(','))
+                    {
+                        Type ct = EngineLoop.FindType(comp.Trim());
+                        if (ct != null && typeof(Component).IsAssignableFrom(ct) && target.GetComponent(ct) == null)
+                            target.AddComponent(ct);
+                    }
+                }
+            }
+            Type t = EngineLoop.FindType(last);
+            if (t != null && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && t.Assembly != typeof(Object).Assembly)
+            {
+                Component main = go.GetComponent(t) ?? go.AddComponent(t);
+                FillFields(main);
+            }
+            return go;
+        }
+
+        static GameObject Child(GameObject go, string childPath)
+        {
+            Transform cur = go.transform;
+            foreach (string part in childPath.Split('/'))
+            {
+                Transform next = cur.Find(part);
+                if (next == null)
+                {
+                    GameObject c = new GameObject(part, true);
+                    c.transform.parent = cur;
+                    next = c.transform;
+                }
+                cur = next;
+            }
+            return cur.gameObject;
+        }
+
+        static void FillFields(Component main)
+        {
+            for (Type t = main.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!Cloner.IsSerialized(f) || f.GetValue(main) != null) continue;
+                    Type ft = f.FieldType;
+                    if (ft == typeof(GameObject))
+                        f.SetValue(main, Child(main.gameObject, f.Name));
+                    else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
+                    {
+                        GameObject c = Child(main.gameObject, f.Name);
+                        f.SetValue(main, ft == typeof(Transform) ? c.transform : (c.GetComponent(ft) ?? c.AddComponent(ft)));
+                    }
+                }
+            }
+        }
+
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+
+        public static void UnloadAsset(Object asset) { }
+    }
+
+    public partial class TextAsset : Object
+    {
+        readonly byte[] m_bytes;
+        public TextAsset() : this(new byte[0]) { }
+        public TextAsset(byte[] bytes) { m_bytes = bytes; }
+        public byte[] bytes { get { return m_bytes; } }
+        public string text { get { return System.Text.Encoding.UTF8.GetString(m_bytes); } }
+    }
+}
