@@ -200,7 +200,7 @@ public class GUIConfig : GUIWindowForm
         {
             // The toggle reports its state by name: "two" means on, which switches the newbie
             // guidance to the open value.
-            int newTeach = mNewbieIndicatorBtn.StateName.Equals("two") ?
+            string newTeach = mNewbieIndicatorBtn.StateName.Equals("two") ?
                 TeachManager.MI_JI_TEACH_OPEN : TeachManager.MI_JI_TEACH_CLOSE;
 
             TeachManager.mMiJiNum = newTeach;

@@ -197,7 +197,7 @@ public class GUIDialog : GUIWindow
 	/// Sets the checkbox visibility and the text anchor together, because the text sits higher (y
 	/// 71) when the checkbox row is shown and lower (y 32) without it.
 	/// </summary>
-	public void SetTextAnchor(ETextAnchor anchor, bool hasToggle)
+	public void SetTextAnchor(ETextAnchor anchor, bool hasToggle = false)
 	{
 		_mCheckTipsBTN.gameObject.SetActiveRecursively(hasToggle);
 

@@ -256,7 +256,7 @@ public class GUIFriend : GUIWindowForm
     /// A page index of 0 rebuilds the nearby list, and any other index adds rows after the ones
     /// already there.
     /// </summary>
-    public void UpdateData(bool _friendList, int _pageIndex)
+    public void UpdateData(bool _friendList, int _pageIndex = 0)
     {
         m_friendAttrParent.SetActiveRecursively(false);
 

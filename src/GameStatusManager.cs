@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// The game's state machine: one GameStatus runs at a time; SetGameState releases it and
 /// initializes the status of the new state.
 /// </summary>
-public class GameStatusManager : Singleton<GameStatusManager>
+public partial class GameStatusManager : Singleton<GameStatusManager>
 {
     private GameState _mGameState = GameState.GAME_STATE_INITIAL;
     private GameState _mGameNextState = GameState.GAME_STATE_INITIAL;

@@ -4,7 +4,7 @@ using UnityEngine;
 /// The game's shared registry of its managers, filled by the Starter and by the components on
 /// the first scene's root object.
 /// </summary>
-public class Globals : Singleton<Globals>
+public partial class Globals : Singleton<Globals>
 {
     public Starter MStarter;
 

@@ -23,6 +23,7 @@ public abstract class NetManager : MonoBehaviour
         Connecting = 1,
         Connected,
         ConnectFailed,
+        ConnectTimeout,
     };
     public delegate void NetDelegate(ConnectionState state);
 

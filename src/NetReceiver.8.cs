@@ -15,7 +15,7 @@ using Object = UnityEngine.Object;
 public partial class NetReceiver : Singleton<NetReceiver>
 {
 	/***********************buy oil prompt***********************/
-	[PacketHandler(sg.PacketOpcode.BUY_OIL_PRICE, typeof(GS2C_Buy_Oil_How_Much_Res))]
+	[PacketHandler(PacketOpcode.BUY_OIL_PRICE, typeof(GS2C_Buy_Oil_How_Much_Res))]
 	public void ReceiveBuyOilPrice(Packet pak)
 	{
 		// Answer to a fuel price query. On success it asks the player to confirm the ingot cost
@@ -44,7 +44,7 @@ public partial class NetReceiver : Singleton<NetReceiver>
 		}
 	}
 
-	[PacketHandler(sg.PacketOpcode.GS2C_NOTIFY_SEND_RES, typeof(GS2C_Notify_Send_Res))]
+	[PacketHandler(PacketOpcode.GS2C_NOTIFY_SEND_RES, typeof(GS2C_Notify_Send_Res))]
 	public void ReceiveChatWorldNotify(Packet pak)
 	{
 		GS2C_Notify_Send_Res res = (GS2C_Notify_Send_Res)pak.m_object;
@@ -723,7 +723,7 @@ public partial class NetReceiver : Singleton<NetReceiver>
 		// The stored guild list is replaced before the window reads it in UpdateData.
 		Singleton<Globals>.Instance.MGameDataManager.SetGroupListData(res.faction);
 		GUIArmyGroup gui = Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUIArmyGroup>();
-		gui.SetFactionId((int)res.factionId);
+		gui.SetFactionId(res.factionId);
 		gui.UpdateData();
 		gui._mIsRefreshNewItem = true;
 		// The "no results" dialog appears only when the result is empty and the window's _mIsClear

@@ -56,7 +56,7 @@ public class NetReceiverPublisher : EventManager.Publisher
         // As with equip slots, the data argument is dropped and listeners see only the error code.
         Notify(EVENT_OPEN_PACKAGE_SLOT, errorcode);
     }
-    public void NotifyChangeGeneral(int errorcode, WarshipData ship)
+    public void NotifyChangeGeneral(int errorcode, WarshipData ship = null)
     {
         Notify(EVENT_CHANGE_GENERAL, errorcode,ship);
     }

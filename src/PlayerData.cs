@@ -140,7 +140,7 @@ public class PlayerData
 	
 	private Dictionary<int,GameData.GeneralData> HoldGeneralDataList = new Dictionary<int, GameData.GeneralData>();
 	
-	private Dictionary<int,GameData.WarshipData> HoldWarshipDataList = new Dictionary<int, WarshipData>();
+	private Dictionary<int,WarshipData> HoldWarshipDataList = new Dictionary<int, WarshipData>();
 	
 	private Dictionary<int,GameData.BuffData> HoldBuffDataList = new Dictionary<int, BuffData>();
 	
@@ -149,7 +149,7 @@ public class PlayerData
     /// 获取当前自己选择的舰队中的旗舰
     /// </summary>
     /// <returns>舰船数据</returns>
-    public GameData.WarshipData GetActorFakeWarshipData()
+    public WarshipData GetActorFakeWarshipData()
     {
         // Returns the ship whose commander is the admiral as soon as one is found; failing that,
         // the heaviest ship in the selected formation, or null when the selected formation is

@@ -1,7 +1,8 @@
 /// <summary>
-/// One shared instance of T, made on first use.
+/// One shared instance of T, made on first use. It is an engine object, so the game's singletons
+/// reach the engine's object look-ups (FindObjectOfType, Destroy) as their own.
 /// </summary>
-public class Singleton<T> where T : class, new()
+public class Singleton<T> : UnityEngine.Object where T : class, new()
 {
     private static T s_instance;
 

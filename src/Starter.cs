@@ -4,7 +4,7 @@ using UnityEngine;
 /// The first scene's start component: it puts the game's managers on its own object, registers
 /// them in Globals, reads the settings and sets the game going.
 /// </summary>
-public class Starter : MonoBehaviour
+public partial class Starter : MonoBehaviour
 {
     public const string ROOT_NAME = "Starter";
 
