@@ -1,4 +1,5 @@
 using UnityEngine;
+using Games;
 
 /// <summary>
 /// Full-screen loading overlay. Scene events move it through LoadingState, and reaching END hides

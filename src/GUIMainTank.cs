@@ -2158,7 +2158,7 @@ public class GUIMainTank : GUIWindow
     public void JoinSociatyRes(sg.Faction_Member_Info_Res res)
     {
         //该玩家已经加入公会
-        if (res.errorCode == 10000)
+        if ((int)res.errorCode == 10000)
         {
             // An errorCode of 10000 is treated as "already in a guild"; any other code clears the
             // membership flag but keeps the old SociatyID.

@@ -76,6 +76,14 @@ public static class GameDefines
     public static bool Setting_ShakeEnable = true;
     public static bool Setting_SkipCopyCameraTrack = false;
 
+    /// <summary>
+    /// A new player is one whose newbie guidance is still on.
+    /// </summary>
+    public static bool IsNewPlayer()
+    {
+        return TeachManager.mMiJiNum == TeachManager.MI_JI_TEACH_OPEN;
+    }
+
     public static string ConfigFilePath
     {
         get { return Path.Combine(Application.persistentDataPath, CONFIG_FILE_NAME); }

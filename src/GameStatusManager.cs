@@ -11,9 +11,46 @@ public partial class GameStatusManager : Singleton<GameStatusManager>
     private GameStatus _mCurrentGameStatus;
     private readonly Dictionary<GameState, GameStatus> _mStatusList = new Dictionary<GameState, GameStatus>();
 
+    private readonly PortStatus _mPortStatus = new PortStatus();
+    private readonly CopyStatus _mCopyStatus = new CopyStatus();
+    private readonly GameStatus_Battle _mBattleStatus = new GameStatus_Battle();
+    private readonly PlayerDockStatus _mPlayerDockStatus = new PlayerDockStatus();
+
+    public bool EnterPKBattleByPlayerDock;
+
     public GameStatusManager()
     {
         _mStatusList[GameState.GAME_STATE_ROLE_CREATE] = new RoleCreateStatus();
+        _mStatusList[GameState.GAME_STATE_PORT] = _mPortStatus;
+        _mStatusList[GameState.GAME_STATE_COPY] = _mCopyStatus;
+        _mStatusList[GameState.GAME_STATE_BATTLE] = _mBattleStatus;
+        _mStatusList[GameState.GAME_STATE_BOSSBATTLE] = new BossBattleStatus();
+        _mStatusList[GameState.GAME_STATE_PLAYER_DOCK] = _mPlayerDockStatus;
+    }
+
+    public PortStatus MPortStatus
+    {
+        get { return _mPortStatus; }
+    }
+
+    public CopyStatus MCopyStatus
+    {
+        get { return _mCopyStatus; }
+    }
+
+    public CopyStatus _pCopyStatus
+    {
+        get { return _mCopyStatus; }
+    }
+
+    public GameStatus_Battle MBattleStatus
+    {
+        get { return _mBattleStatus; }
+    }
+
+    public PlayerDockStatus MPlayerDockStatus
+    {
+        get { return _mPlayerDockStatus; }
     }
 
     public GameState MGameState

@@ -10,6 +10,7 @@ public class ItemSlotData
 	public int LocationID = ItemSlotData.INVALID_ID;
 	public ItemSlotState SlotState = ItemSlotState.LOCK; // 解锁状态
 	public ItemSlotType SlotType = ItemSlotType.TEMP_BAG; // 存储状态
+	public ItemType MType;
 
 	public ItemData MItemData = null;
 

@@ -279,7 +279,7 @@ public abstract class NetManager : MonoBehaviour
         m_socket.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.NoDelay, true);
 
         // Close the Socket without lingering.
-        m_socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontLinger, true);
+        m_socket.LingerState = new LingerOption(false, 0);
 
         System.IAsyncResult async_ = null;
         try

@@ -414,7 +414,7 @@ public partial class NetReceiver : Singleton<NetReceiver>
 			GUIArmyGroupNoticeEdit gui_GroupNoticeEdit = Globals.Instance.MGUIManager.GetGUIWindow<GUIArmyGroupNoticeEdit>();
 			// On a successful notice write, the info window switches to the Activity tab and the
 			// editor closes.
-			gui_GroupInfo._mTabBtnState = ETabButtonState.Activity;
+			gui_GroupInfo._mTabBtnState = GUIArmyGroupInfo.ETabButtonState.Activity;
 			gui_GroupInfo._mBtnActivity.Value = true;
 			gui_GroupNoticeEdit.Close();
 			NetSender.Instance.RequestFactionMemberInfo();

@@ -138,11 +138,11 @@ public class PlayerData
 	/// </summary>
 	public bool isCanReceiveDailyMoneyReward;
 	
-	private Dictionary<int,GameData.GeneralData> HoldGeneralDataList = new Dictionary<int, GameData.GeneralData>();
+	private Dictionary<int,GeneralData> HoldGeneralDataList = new Dictionary<int, GeneralData>();
 	
 	private Dictionary<int,WarshipData> HoldWarshipDataList = new Dictionary<int, WarshipData>();
 	
-	private Dictionary<int,GameData.BuffData> HoldBuffDataList = new Dictionary<int, BuffData>();
+	private Dictionary<int,BuffData> HoldBuffDataList = new Dictionary<int, BuffData>();
 	
 
     /// <summary>

@@ -202,7 +202,7 @@ public class ProtobufBuilder
                     ItemPropData itemPropData = new ItemPropData();
                     itemPropData.ID = item.conyguretIONLD;
                     itemPropData.MNum = 1;
-                    String itemName = Singleton<Globals>.Instance.MDataTableManager.GetItemText(itemPropData.Property.NameId);
+                    String itemName = Singleton<Globals>.Instance.MDataTableManager.GetItemText(itemPropData.Property.NameID);
                 }
                 battleResult.NPCDropData.MItemSlotDataList.Add(itemSlotData);
             }

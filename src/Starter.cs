@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The first scene's start component: it puts the game's managers on its own object, registers
-/// them in Globals, reads the settings and sets the game going.
+/// them in Globals, reads the settings and sets the game going: the tables load, then the login
+/// server is reached.
 /// </summary>
 public partial class Starter : MonoBehaviour
 {
@@ -15,6 +16,9 @@ public partial class Starter : MonoBehaviour
 
     public bool isAnimationOn = false;
     public bool StartLowPerformenceStat = false;
+    public Packet m_bufferLoginProofPacket;
+
+    private ISubscriber _mTablesLoaded;
 
     /// <summary>
     /// The first scene's root object with this component, as the player loads it.
@@ -30,13 +34,54 @@ public partial class Starter : MonoBehaviour
     {
         GameDefines.ReadConfigFile();
         Language = GameDefines.Setting_Language;
-        Singleton<Globals>.Instance.MStarter = this;
+        Globals globals = Singleton<Globals>.Instance;
+        globals.MStarter = this;
+
+        // The managers the first scene's root object carries; the registration script puts them
+        // into Globals.
         new GameObject("UICamera").transform.parent = transform;
+        gameObject.AddComponent<DataTableManager>();
+        gameObject.AddComponent<EZ3DItemManager>();
+        gameObject.AddComponent<GUIManager>();
+        gameObject.AddComponent<FingerEvent>();
+        gameObject.AddComponent<EffectManager>();
+        gameObject.AddComponent<PlayerManager>();
+        gameObject.AddComponent<CameraTrackController>();
+        gameObject.AddComponent<GameDataManager>();
+        gameObject.AddComponent<SkillManager>();
+        gameObject.AddComponent<GUILayoutManager>();
+        gameObject.AddComponent<AffectorManager>();
+        gameObject.AddComponent<SoundManager>();
+        gameObject.AddComponent<ResourceMgr>();
+        gameObject.AddComponent<TeachFirstEnterGame_GlobalScriptTest>();
+
+        globals.MLSNetManager = gameObject.AddComponent<LSNetManager>();
+        globals.MGSNetManager = gameObject.AddComponent<GSNetManager>();
+        globals.MTeachManager = gameObject.AddComponent<TeachManager>();
+        globals.MTaskManager = gameObject.AddComponent<TaskManager>();
+        globals.MSceneManager = gameObject.AddComponent<SceneManager>();
+        globals.MGUIDataManager = gameObject.AddComponent<GUIDataManager>();
+        globals.MReinForceManager = gameObject.AddComponent<Games.ReinForceManager>();
+        globals.MNpcManager = gameObject.AddComponent<NpcManager>();
+        globals.MCopySweepManager = gameObject.AddComponent<CopySweepManager>();
+        globals.MPortVieManager = gameObject.AddComponent<PortVieManager>();
+        globals.MPortDefenseManager = new PortDefenseManager();
+        globals.MJunHunManager = new JunHunManager();
+        globals.MHQGeneralManager = new HQGeneralManager();
+        globals.MRepeateEventManager = new RepeateEventManager();
+        globals.MConnectManager = new ConnectManager();
     }
 
     void Start()
     {
         Singleton<GameStatusManager>.Instance.SetGameState(GameState.GAME_STATE_INITIAL);
+        // Once the tables are read, the platform is started and the login server reached.
+        _mTablesLoaded = EventManager.Subscribe("loading:init_ok");
+        _mTablesLoaded.Handler = delegate(object[] args)
+        {
+            _mTablesLoaded.Unsubscribe();
+            ThirdPartyPlatform.InitSDK();
+        };
     }
 
     void Update()

@@ -331,7 +331,7 @@ public class TeachFirstEnterGame : MonoBehaviour, IFingerEventListener {
 	}
 
 	private void InitBattleStatus() {
-		Singleton<GameStatusManager>.Instance.MBattleStatus.MBattleResult = new BattleGameData.BattleResult();
+		Singleton<GameStatusManager>.Instance.MBattleStatus.MBattleResult = new GameData.BattleGameData.BattleResult();
 
 		Singleton<GameStatusManager>.Instance.MBattleStatus.SetTeachEventDelegateType(BattleStatus.TeachBattleEvent.e_startMoving,
 		                                                                              BattleEventDelegate);

@@ -6,15 +6,15 @@ namespace sg
     [ProtoContract]
     public class BI_BossBattle_Player_Top_Mes
     {
-        [ProtoMember(1)] public string roleName;
-        [ProtoMember(2)] public int roleDegree;
-        [ProtoMember(3)] public int harm;
-        [ProtoMember(4)] public bool isLastKilled;
-        [ProtoMember(5)] public int rewardMoney;
-        [ProtoMember(6)] public int rewardFeat;
-        [ProtoMember(7)] public int rewardHonor;
-        [ProtoMember(8)] public int rewardItemId;
-        [ProtoMember(9)] public int rewardItemNumber;
+        [ProtoMember(1)] public string roleName { get; set; }
+        [ProtoMember(2)] public int roleDegree { get; set; }
+        [ProtoMember(3)] public int harm { get; set; }
+        [ProtoMember(4)] public bool isLastKilled { get; set; }
+        [ProtoMember(5)] public int rewardMoney { get; set; }
+        [ProtoMember(6)] public int rewardFeat { get; set; }
+        [ProtoMember(7)] public int rewardHonor { get; set; }
+        [ProtoMember(8)] public int rewardItemId { get; set; }
+        [ProtoMember(9)] public int rewardItemNumber { get; set; }
     }
 
     [ProtoContract]
@@ -70,143 +70,143 @@ namespace sg
     [ProtoContract]
     public class GS2C_BossBattle_Clear_CD_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_BossBattle_Contend_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int harm { get; set; }
+        [ProtoMember(3)] public int totalHarm { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_BossBattle_Description_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public string openTime;
-        [ProtoMember(3)] public int continueMinute;
-        [ProtoMember(4)] public int limitDegree;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public string openTime { get; set; }
+        [ProtoMember(3)] public int continueMinute { get; set; }
+        [ProtoMember(4)] public int limitDegree { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_BossBattle_Get_Fighting_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int bossId;
-        [ProtoMember(3)] public int bossLife;
-        [ProtoMember(4)] public int bossTotalLife;
-        [ProtoMember(5)] public List<PlayerInfo> roles = new List<PlayerInfo>();
-
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int bossId { get; set; }
+        [ProtoMember(3)] public int bossLife { get; set; }
+        [ProtoMember(4)] public int bossTotalLife { get; set; }
+        [ProtoMember(5)] public List<PlayerInfo> roles { get; set; } = new List<PlayerInfo>();
         [ProtoContract]
         public class PlayerInfo
         {
-            [ProtoMember(1)] public int roleId;
-            [ProtoMember(2)] public string roleName;
-            [ProtoMember(3)] public int roleDegree;
-            [ProtoMember(4)] public string roleImage;
-            [ProtoMember(5)] public int warshipModelId;
-            [ProtoMember(6)] public int harm;
-            [ProtoMember(7)] public int totalHarm;
-            [ProtoMember(8)] public int harmNO;
+            [ProtoMember(1)] public int roleId { get; set; }
+            [ProtoMember(2)] public string roleName { get; set; }
+            [ProtoMember(3)] public int roleDegree { get; set; }
+            [ProtoMember(4)] public string roleImage { get; set; }
+            [ProtoMember(5)] public int warshipModelId { get; set; }
+            [ProtoMember(6)] public int harm { get; set; }
+            [ProtoMember(7)] public int totalHarm { get; set; }
+            [ProtoMember(8)] public int harmNO { get; set; }
         }
     }
 
     [ProtoContract]
     public class GS2C_BossBattle_Get_History_Player_Top_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public List<BI_BossBattle_Player_Top_Mes> tops = new List<BI_BossBattle_Player_Top_Mes>();
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public List<BI_BossBattle_Player_Top_Mes> tops { get; set; } = new List<BI_BossBattle_Player_Top_Mes>();
     }
 
     [ProtoContract]
     public class GS2C_BossBattle_Get_Player_Top_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public List<BI_BossBattle_Player_Top_Mes> tops = new List<BI_BossBattle_Player_Top_Mes>();
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public List<BI_BossBattle_Player_Top_Mes> tops { get; set; } = new List<BI_BossBattle_Player_Top_Mes>();
     }
 
     [ProtoContract]
     public class GS2C_BossBattle_Get_Reward_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int totalHarm;
-        [ProtoMember(3)] public int rewardMoney;
-        [ProtoMember(4)] public int rewardFeat;
-        [ProtoMember(5)] public int rewardHonor;
-        [ProtoMember(6)] public int rewardItemId;
-        [ProtoMember(7)] public int rewardItemNumber;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int totalHarm { get; set; }
+        [ProtoMember(3)] public int rewardMoney { get; set; }
+        [ProtoMember(4)] public int rewardFeat { get; set; }
+        [ProtoMember(5)] public int rewardHonor { get; set; }
+        [ProtoMember(6)] public int rewardItemId { get; set; }
+        [ProtoMember(7)] public int rewardItemNumber { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_BossBattle_Info_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public bool isOpen;
-        [ProtoMember(3)] public int status;
-        [ProtoMember(4)] public int nextStatusRemainderSecond;
-        [ProtoMember(5)] public int continueSecond;
-        [ProtoMember(6)] public int clearCDConsumeIngot;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public bool isOpen { get; set; }
+        [ProtoMember(3)] public int status { get; set; }
+        [ProtoMember(4)] public int nextStatusRemainderSecond { get; set; }
+        [ProtoMember(5)] public int continueSecond { get; set; }
+        [ProtoMember(6)] public int clearCDConsumeIngot { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_BossBattle_Notify_End_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public bool bossIsKilled;
-        [ProtoMember(3)] public string lastKilledBossPlayerName;
-        [ProtoMember(4)] public int nextStatusRemainderSecond;
-        [ProtoMember(5)] public int continueSecond;
-        [ProtoMember(6)] public int totalHarm;
-        [ProtoMember(7)] public int rewardMoney;
-        [ProtoMember(8)] public int rewardFeat;
-        [ProtoMember(9)] public int rewardHonor;
-        [ProtoMember(10)] public int rewardItemId;
-        [ProtoMember(11)] public int rewardItemNumber;
-        [ProtoMember(12)] public int rewardLastKillMoney;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public bool bossIsKilled { get; set; }
+        [ProtoMember(3)] public string lastKilledBossPlayerName { get; set; }
+        [ProtoMember(4)] public int nextStatusRemainderSecond { get; set; }
+        [ProtoMember(5)] public int continueSecond { get; set; }
+        [ProtoMember(6)] public int totalHarm { get; set; }
+        [ProtoMember(7)] public int rewardMoney { get; set; }
+        [ProtoMember(8)] public int rewardFeat { get; set; }
+        [ProtoMember(9)] public int rewardHonor { get; set; }
+        [ProtoMember(10)] public int rewardItemId { get; set; }
+        [ProtoMember(11)] public int rewardItemNumber { get; set; }
+        [ProtoMember(12)] public int rewardLastKillMoney { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_BossBattle_Notify_Fighting_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int bossId;
-        [ProtoMember(3)] public int bossLife;
-        [ProtoMember(4)] public int bossTotalLife;
-        [ProtoMember(5)] public List<PlayerInfo> roles = new List<PlayerInfo>();
-
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int bossId { get; set; }
+        [ProtoMember(3)] public int bossLife { get; set; }
+        [ProtoMember(4)] public int bossTotalLife { get; set; }
+        [ProtoMember(5)] public List<PlayerInfo> roles { get; set; } = new List<PlayerInfo>();
         [ProtoContract]
         public class PlayerInfo
         {
-            [ProtoMember(1)] public int roleId;
-            [ProtoMember(2)] public string roleName;
-            [ProtoMember(3)] public int roleDegree;
-            [ProtoMember(4)] public string roleImage;
-            [ProtoMember(5)] public int warshipModelId;
-            [ProtoMember(6)] public int harm;
-            [ProtoMember(7)] public int totalHarm;
-            [ProtoMember(8)] public int harmNO;
+            [ProtoMember(1)] public int roleId { get; set; }
+            [ProtoMember(2)] public string roleName { get; set; }
+            [ProtoMember(3)] public int roleDegree { get; set; }
+            [ProtoMember(4)] public string roleImage { get; set; }
+            [ProtoMember(5)] public int warshipModelId { get; set; }
+            [ProtoMember(6)] public int harm { get; set; }
+            [ProtoMember(7)] public int totalHarm { get; set; }
+            [ProtoMember(8)] public int harmNO { get; set; }
         }
     }
 
     [ProtoContract]
     public class GS2C_BossBattle_Notify_Start_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int bossId;
-        [ProtoMember(3)] public int bossTotalLife;
-        [ProtoMember(4)] public int nextStatusRemainderSecond;
-        [ProtoMember(5)] public int continueSecond;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int bossId { get; set; }
+        [ProtoMember(3)] public int bossTotalLife { get; set; }
+        [ProtoMember(4)] public int nextStatusRemainderSecond { get; set; }
+        [ProtoMember(5)] public int continueSecond { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_BossBattle_Quit_Fighting_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_BossBattle_Receive_Reward_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 }

@@ -16,13 +16,13 @@ namespace sg
     [ProtoContract]
     public class GS2C_Buy_Oil_How_Much_Res
     {
-        [ProtoMember(1)] public ErrorCode errorCode;
-        [ProtoMember(2)] public int costIngot;
+        [ProtoMember(1)] public ErrorCode errorCode { get; set; }
+        [ProtoMember(2)] public int costIngot { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_Buy_Oil_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 }

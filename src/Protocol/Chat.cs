@@ -6,24 +6,24 @@ namespace sg
     [ProtoContract]
     public class C2GS_Chat_Camp_Req
     {
-        [ProtoMember(1)] public string message;
-        [ProtoMember(2)] public string roleName;
+        [ProtoMember(1)] public string message { get; set; }
+        [ProtoMember(2)] public string roleName { get; set; }
     }
 
     [ProtoContract]
     public class C2GS_Chat_Faction_Req
     {
-        [ProtoMember(1)] public string message;
-        [ProtoMember(2)] public string roleName;
+        [ProtoMember(1)] public string message { get; set; }
+        [ProtoMember(2)] public string roleName { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_Chat_Camp_Res
     {
-        [ProtoMember(1)] public int deviceModel;
-        [ProtoMember(2)] public string message;
-        [ProtoMember(3)] public int roleId;
-        [ProtoMember(4)] public string roleName;
+        [ProtoMember(1)] public int deviceModel { get; set; }
+        [ProtoMember(2)] public string message { get; set; }
+        [ProtoMember(3)] public int roleId { get; set; }
+        [ProtoMember(4)] public string roleName { get; set; }
     }
 
     [ProtoContract]
@@ -34,9 +34,9 @@ namespace sg
     [ProtoContract]
     public class GS2C_Chat_Faction_Res
     {
-        [ProtoMember(1)] public int deviceModel;
-        [ProtoMember(2)] public string message;
-        [ProtoMember(3)] public string roleName;
+        [ProtoMember(1)] public int deviceModel { get; set; }
+        [ProtoMember(2)] public string message { get; set; }
+        [ProtoMember(3)] public string roleName { get; set; }
     }
 
     [ProtoContract]

@@ -6,12 +6,12 @@ namespace sg
     [ProtoContract]
     public class Check_Player_Name_Req
     {
-        [ProtoMember(1)] public string admiralName;
+        [ProtoMember(1)] public string admiralName { get; set; }
     }
 
     [ProtoContract]
     public class Check_Player_Name_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 }

@@ -6,50 +6,49 @@ namespace sg
     [ProtoContract]
     public class C2GS_Copy_Fall_Req
     {
-        [ProtoMember(1)] public int copyId;
-        [ProtoMember(2)] public int roleId;
+        [ProtoMember(1)] public int copyId { get; set; }
+        [ProtoMember(2)] public int roleId { get; set; }
     }
 
     [ProtoContract]
     public class C2GS_Copy_List_Req
     {
-        [ProtoMember(1)] public int roleID;
-        [ProtoMember(2)] public int seaID;
+        [ProtoMember(1)] public int roleID { get; set; }
+        [ProtoMember(2)] public int seaID { get; set; }
     }
 
     [ProtoContract]
     public class Copy_Res
     {
-        [ProtoMember(1)] public int copyID;
-        [ProtoMember(2)] public int copyIngotConsume;
-        [ProtoMember(3)] public int copyMoneyConsume;
-        [ProtoMember(4)] public int copyOilConsume;
-        [ProtoMember(5)] public int copyScore;
-        [ProtoMember(6)] public bool isEnter;
-        [ProtoMember(7)] public bool isRaids;
+        [ProtoMember(1)] public int copyID { get; set; }
+        [ProtoMember(2)] public int copyIngotConsume { get; set; }
+        [ProtoMember(3)] public int copyMoneyConsume { get; set; }
+        [ProtoMember(4)] public int copyOilConsume { get; set; }
+        [ProtoMember(5)] public int copyScore { get; set; }
+        [ProtoMember(6)] public bool isEnter { get; set; }
+        [ProtoMember(7)] public bool isRaids { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_Copy_Fall_Res
     {
-        [ProtoMember(1)] public GS2C_Copy_Fall_Res.CopyFall copyFall;
-        [ProtoMember(2)] public int copyScore;
-        [ProtoMember(3)] public int errorCode;
-
+        [ProtoMember(1)] public GS2C_Copy_Fall_Res.CopyFall copyFall { get; set; }
+        [ProtoMember(2)] public int copyScore { get; set; }
+        [ProtoMember(3)] public int errorCode { get; set; }
         [ProtoContract]
         public class CopyFall
         {
-            [ProtoMember(1)] public int contribution;
-            [ProtoMember(2)] public int money;
-            [ProtoMember(3)] public int technology;
+            [ProtoMember(1)] public int contribution { get; set; }
+            [ProtoMember(2)] public int money { get; set; }
+            [ProtoMember(3)] public int technology { get; set; }
         }
     }
 
     [ProtoContract]
     public class GS2C_Copy_List_Res
     {
-        [ProtoMember(1)] public List<Copy_Res> copyRes = new List<Copy_Res>();
-        [ProtoMember(2)] public int errorCode;
-        [ProtoMember(3)] public int seaID;
+        [ProtoMember(1)] public List<Copy_Res> copyRes { get; set; } = new List<Copy_Res>();
+        [ProtoMember(2)] public int errorCode { get; set; }
+        [ProtoMember(3)] public int seaID { get; set; }
     }
 }

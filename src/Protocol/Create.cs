@@ -6,17 +6,17 @@ namespace sg
     [ProtoContract]
     public class Create_Player_Req
     {
-        [ProtoMember(1)] public string admiralAvatar;
-        [ProtoMember(2)] public string admiralName;
-        [ProtoMember(3)] public int countryId;
-        [ProtoMember(4)] public int deviceModel;
-        [ProtoMember(5)] public int generalSex;
+        [ProtoMember(1)] public string admiralAvatar { get; set; }
+        [ProtoMember(2)] public string admiralName { get; set; }
+        [ProtoMember(3)] public int countryId { get; set; }
+        [ProtoMember(4)] public int deviceModel { get; set; }
+        [ProtoMember(5)] public int generalSex { get; set; }
     }
 
     [ProtoContract]
     public class Create_Player_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public Player_Role playerRole;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public Player_Role playerRole { get; set; }
     }
 }

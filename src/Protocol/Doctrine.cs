@@ -6,16 +6,16 @@ namespace sg
     [ProtoContract]
     public class C2GS_Doctrine_Reinforce_Req
     {
-        [ProtoMember(1)] public int masterDoctrineSerialNumber;
-        [ProtoMember(2)] public int slaveDoctrineSerialNumber;
-        [ProtoMember(3)] public bool protectMasterDoctrine;
-        [ProtoMember(4)] public bool useIngot;
+        [ProtoMember(1)] public int masterDoctrineSerialNumber { get; set; }
+        [ProtoMember(2)] public int slaveDoctrineSerialNumber { get; set; }
+        [ProtoMember(3)] public bool protectMasterDoctrine { get; set; }
+        [ProtoMember(4)] public bool useIngot { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_Doctrine_Reinforce_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public bool isSuccessful;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public bool isSuccessful { get; set; }
     }
 }

@@ -11,14 +11,14 @@ namespace sg
     [ProtoContract]
     public class C2GS_DrinkBeer_Req
     {
-        [ProtoMember(1)] public int beerCount;
-        [ProtoMember(2)] public int guestId;
+        [ProtoMember(1)] public int beerCount { get; set; }
+        [ProtoMember(2)] public int guestId { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_DrinkBeer_Initial_Res
     {
-        [ProtoMember(1)] public int giveBeerAvailable;
+        [ProtoMember(1)] public int giveBeerAvailable { get; set; }
     }
 
     [ProtoContract]

@@ -6,12 +6,12 @@ namespace sg
     [ProtoContract]
     public class Elite_Copy_Refresh_Req
     {
-        [ProtoMember(1)] public int seaId;
+        [ProtoMember(1)] public int seaId { get; set; }
     }
 
     [ProtoContract]
     public class Elite_Copy_Refresh_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 }

@@ -6,31 +6,31 @@ namespace sg
     [ProtoContract]
     public class Equipment_Batch_Reinforce_Info_Req
     {
-        [ProtoMember(1)] public int packType;
-        [ProtoMember(2)] public int roleWarShipId;
-        [ProtoMember(3)] public int serialNumber;
+        [ProtoMember(1)] public int packType { get; set; }
+        [ProtoMember(2)] public int roleWarShipId { get; set; }
+        [ProtoMember(3)] public int serialNumber { get; set; }
     }
 
     [ProtoContract]
     public class Equipment_Batch_Reinforce_Info_Res
     {
-        [ProtoMember(1)] public int costMoney;
-        [ProtoMember(2)] public int errorCode;
+        [ProtoMember(1)] public int costMoney { get; set; }
+        [ProtoMember(2)] public int errorCode { get; set; }
     }
 
     [ProtoContract]
     public class Equipment_Batch_Reinforce_Req
     {
-        [ProtoMember(1)] public int packType;
-        [ProtoMember(2)] public int roleWarShipId;
-        [ProtoMember(3)] public int serialNumber;
+        [ProtoMember(1)] public int packType { get; set; }
+        [ProtoMember(2)] public int roleWarShipId { get; set; }
+        [ProtoMember(3)] public int serialNumber { get; set; }
     }
 
     [ProtoContract]
     public class Equipment_Batch_Reinforce_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int roleWarShipId;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int roleWarShipId { get; set; }
     }
 
     [ProtoContract]
@@ -41,25 +41,25 @@ namespace sg
     [ProtoContract]
     public class Equipment_Get_Cooling_Res
     {
-        [ProtoMember(1)] public long coolingEndTime;
-        [ProtoMember(2)] public int errorCode;
-        [ProtoMember(3)] public bool isBang;
+        [ProtoMember(1)] public long coolingEndTime { get; set; }
+        [ProtoMember(2)] public int errorCode { get; set; }
+        [ProtoMember(3)] public bool isBang { get; set; }
     }
 
     [ProtoContract]
     public class Equipment_Reinforce_Req
     {
-        [ProtoMember(1)] public int packType;
-        [ProtoMember(2)] public int roleWarShipId;
-        [ProtoMember(3)] public int serialNumber;
+        [ProtoMember(1)] public int packType { get; set; }
+        [ProtoMember(2)] public int roleWarShipId { get; set; }
+        [ProtoMember(3)] public int serialNumber { get; set; }
     }
 
     [ProtoContract]
     public class Equipment_Reinforce_Res
     {
-        [ProtoMember(1)] public long coolingEndTime;
-        [ProtoMember(2)] public int errorCode;
-        [ProtoMember(3)] public bool isBang;
-        [ProtoMember(4)] public int roleWarShipId;
+        [ProtoMember(1)] public long coolingEndTime { get; set; }
+        [ProtoMember(2)] public int errorCode { get; set; }
+        [ProtoMember(3)] public bool isBang { get; set; }
+        [ProtoMember(4)] public int roleWarShipId { get; set; }
     }
 }

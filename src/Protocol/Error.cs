@@ -6,7 +6,7 @@ namespace sg
     [ProtoContract]
     public class GS2C_Error_Repeat_Request_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 
     /// <summary>

@@ -6,15 +6,15 @@ namespace sg
     [ProtoContract]
     public class Explore_Auto_Req
     {
-        [ProtoMember(1)] public int endExploreId;
-        [ProtoMember(2)] public int startExploreId;
+        [ProtoMember(1)] public int endExploreId { get; set; }
+        [ProtoMember(2)] public int startExploreId { get; set; }
     }
 
     [ProtoContract]
     public class Explore_Auto_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public List<Explore_Fall> exploreFall = new List<Explore_Fall>();
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public List<Explore_Fall> exploreFall { get; set; } = new List<Explore_Fall>();
     }
 
     [ProtoContract]
@@ -30,12 +30,12 @@ namespace sg
     [ProtoContract]
     public class Explore_Manual_Res
     {
-        [ProtoMember(1)] public int currentExploreId;
-        [ProtoMember(2)] public int errorCode;
-        [ProtoMember(3)] public Explore_Fall exploreFall;
-        [ProtoMember(4)] public int farthestExploreId;
-        [ProtoMember(5)] public bool isBattle;
-        [ProtoMember(6)] public bool isBattleWin;
+        [ProtoMember(1)] public int currentExploreId { get; set; }
+        [ProtoMember(2)] public int errorCode { get; set; }
+        [ProtoMember(3)] public Explore_Fall exploreFall { get; set; }
+        [ProtoMember(4)] public int farthestExploreId { get; set; }
+        [ProtoMember(5)] public bool isBattle { get; set; }
+        [ProtoMember(6)] public bool isBattleWin { get; set; }
     }
 
     [ProtoContract]
@@ -46,10 +46,10 @@ namespace sg
     [ProtoContract]
     public class Explore_Refresh_Res
     {
-        [ProtoMember(1)] public int currentExploreId;
-        [ProtoMember(2)] public int errorCode;
-        [ProtoMember(3)] public Explore_Fall exploreFall;
-        [ProtoMember(4)] public int farthestExploreId;
+        [ProtoMember(1)] public int currentExploreId { get; set; }
+        [ProtoMember(2)] public int errorCode { get; set; }
+        [ProtoMember(3)] public Explore_Fall exploreFall { get; set; }
+        [ProtoMember(4)] public int farthestExploreId { get; set; }
     }
 
     [ProtoContract]
@@ -60,8 +60,8 @@ namespace sg
     [ProtoContract]
     public class Explore_Skip_Cost_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int skipCost;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int skipCost { get; set; }
     }
 
     [ProtoContract]
@@ -72,10 +72,10 @@ namespace sg
     [ProtoContract]
     public class Explore_Skip_Res
     {
-        [ProtoMember(1)] public int currentExploreId;
-        [ProtoMember(2)] public int errorCode;
-        [ProtoMember(3)] public Explore_Fall exploreFall;
-        [ProtoMember(4)] public int farthestExploreId;
+        [ProtoMember(1)] public int currentExploreId { get; set; }
+        [ProtoMember(2)] public int errorCode { get; set; }
+        [ProtoMember(3)] public Explore_Fall exploreFall { get; set; }
+        [ProtoMember(4)] public int farthestExploreId { get; set; }
     }
 
     [ProtoContract]
@@ -86,10 +86,10 @@ namespace sg
     [ProtoContract]
     public class Explore_Start_Res
     {
-        [ProtoMember(1)] public int currentExploreId;
-        [ProtoMember(2)] public int errorCode;
-        [ProtoMember(3)] public Explore_Fall exploreFall;
-        [ProtoMember(4)] public int farthestExploreId;
-        [ProtoMember(5)] public int refreshCount;
+        [ProtoMember(1)] public int currentExploreId { get; set; }
+        [ProtoMember(2)] public int errorCode { get; set; }
+        [ProtoMember(3)] public Explore_Fall exploreFall { get; set; }
+        [ProtoMember(4)] public int farthestExploreId { get; set; }
+        [ProtoMember(5)] public int refreshCount { get; set; }
     }
 }

@@ -6,13 +6,13 @@ namespace sg
     [ProtoContract]
     public class Faction_Apply_Add_Req
     {
-        [ProtoMember(1)] public int factionId;
+        [ProtoMember(1)] public int factionId { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Apply_Add_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 
     [ProtoContract]
@@ -23,18 +23,18 @@ namespace sg
     [ProtoContract]
     public class Faction_Casting_Guns_Daily_Info_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int castingGunsDegree;
-        [ProtoMember(3)] public int castingGunsMoney;
-        [ProtoMember(4)] public int castingGunsIngot;
-        [ProtoMember(5)] public int receiveMoney;
-        [ProtoMember(6)] public int receiveFeat;
-        [ProtoMember(7)] public int receiveFactionContribution;
-        [ProtoMember(8)] public int receiveFactionExp;
-        [ProtoMember(9)] public int receiveCastingGunsPoint;
-        [ProtoMember(10)] public int resultDegree;
-        [ProtoMember(11)] public int resultCastingGunsPointNowLevel;
-        [ProtoMember(12)] public int nextLevelCastingGunsPoint;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int castingGunsDegree { get; set; }
+        [ProtoMember(3)] public int castingGunsMoney { get; set; }
+        [ProtoMember(4)] public int castingGunsIngot { get; set; }
+        [ProtoMember(5)] public int receiveMoney { get; set; }
+        [ProtoMember(6)] public int receiveFeat { get; set; }
+        [ProtoMember(7)] public int receiveFactionContribution { get; set; }
+        [ProtoMember(8)] public int receiveFactionExp { get; set; }
+        [ProtoMember(9)] public int receiveCastingGunsPoint { get; set; }
+        [ProtoMember(10)] public int resultDegree { get; set; }
+        [ProtoMember(11)] public int resultCastingGunsPointNowLevel { get; set; }
+        [ProtoMember(12)] public int nextLevelCastingGunsPoint { get; set; }
     }
 
     [ProtoContract]
@@ -45,9 +45,9 @@ namespace sg
     [ProtoContract]
     public class Faction_Casting_Guns_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int castingGunsDegree;
-        [ProtoMember(3)] public int resultDegree;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int castingGunsDegree { get; set; }
+        [ProtoMember(3)] public int resultDegree { get; set; }
     }
 
     [ProtoContract]
@@ -58,24 +58,24 @@ namespace sg
     [ProtoContract]
     public class Faction_Casting_Guns_Result_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int resultDegree;
-        [ProtoMember(3)] public int receiveMoney;
-        [ProtoMember(4)] public int receiveFactionContribution;
-        [ProtoMember(5)] public int receiveFactionExp;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int resultDegree { get; set; }
+        [ProtoMember(3)] public int receiveMoney { get; set; }
+        [ProtoMember(4)] public int receiveFactionContribution { get; set; }
+        [ProtoMember(5)] public int receiveFactionExp { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Create_Req
     {
-        [ProtoMember(1)] public string factionName;
+        [ProtoMember(1)] public string factionName { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Create_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public Faction faction;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public Faction faction { get; set; }
     }
 
     [ProtoContract]
@@ -86,7 +86,7 @@ namespace sg
     [ProtoContract]
     public class Faction_Dismiss_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 
     [ProtoContract]
@@ -97,14 +97,14 @@ namespace sg
     [ProtoContract]
     public class Faction_Donate_Daily_Info_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int donateDegree;
-        [ProtoMember(3)] public int donateMoney;
-        [ProtoMember(4)] public int donateIngot;
-        [ProtoMember(5)] public int receiveMoney;
-        [ProtoMember(6)] public int receiveFeat;
-        [ProtoMember(7)] public int receiveFactionContribution;
-        [ProtoMember(8)] public int receiveFactionExp;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int donateDegree { get; set; }
+        [ProtoMember(3)] public int donateMoney { get; set; }
+        [ProtoMember(4)] public int donateIngot { get; set; }
+        [ProtoMember(5)] public int receiveMoney { get; set; }
+        [ProtoMember(6)] public int receiveFeat { get; set; }
+        [ProtoMember(7)] public int receiveFactionContribution { get; set; }
+        [ProtoMember(8)] public int receiveFactionExp { get; set; }
     }
 
     [ProtoContract]
@@ -115,87 +115,87 @@ namespace sg
     [ProtoContract]
     public class Faction_Donate_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int donateDegree;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int donateDegree { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Expel_Member_Req
     {
-        [ProtoMember(1)] public int expelRoleId;
+        [ProtoMember(1)] public int expelRoleId { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Expel_Member_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Get_All_Apply_Req
     {
-        [ProtoMember(1)] public int startRecordNO;
-        [ProtoMember(2)] public int limitRecordNum;
+        [ProtoMember(1)] public int startRecordNO { get; set; }
+        [ProtoMember(2)] public int limitRecordNum { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Get_All_Apply_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public List<Faction_Member> factionMember = new List<Faction_Member>();
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public List<Faction_Member> factionMember { get; set; } = new List<Faction_Member>();
     }
 
     [ProtoContract]
     public class Faction_Get_All_Faction_Req
     {
-        [ProtoMember(1)] public string factionName;
-        [ProtoMember(2)] public int startRecordNO;
-        [ProtoMember(3)] public int limitRecordNum;
+        [ProtoMember(1)] public string factionName { get; set; }
+        [ProtoMember(2)] public int startRecordNO { get; set; }
+        [ProtoMember(3)] public int limitRecordNum { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Get_All_Faction_Res
     {
-        [ProtoMember(1)] public List<Faction> faction = new List<Faction>();
-        [ProtoMember(2)] public List<int> factionId = new List<int>();
+        [ProtoMember(1)] public List<Faction> faction { get; set; } = new List<Faction>();
+        [ProtoMember(2)] public List<int> factionId { get; set; } = new List<int>();
     }
 
     [ProtoContract]
     public class Faction_Get_All_Member_Req
     {
-        [ProtoMember(1)] public int startRecordNO;
-        [ProtoMember(2)] public int limitRecordNum;
+        [ProtoMember(1)] public int startRecordNO { get; set; }
+        [ProtoMember(2)] public int limitRecordNum { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Get_All_Member_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public List<Faction_Member> factionMember = new List<Faction_Member>();
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public List<Faction_Member> factionMember { get; set; } = new List<Faction_Member>();
     }
 
     [ProtoContract]
     public class Faction_Is_Approve_Req
     {
-        [ProtoMember(1)] public int roleId;
-        [ProtoMember(2)] public bool isAgree;
+        [ProtoMember(1)] public int roleId { get; set; }
+        [ProtoMember(2)] public bool isAgree { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Is_Approve_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Member
     {
-        [ProtoMember(1)] public int roleId;
-        [ProtoMember(2)] public string roleName;
-        [ProtoMember(3)] public int roleDegree;
-        [ProtoMember(4)] public int factionContribution;
-        [ProtoMember(5)] public long lastLoginTime;
-        [ProtoMember(6)] public Faction faction;
+        [ProtoMember(1)] public int roleId { get; set; }
+        [ProtoMember(2)] public string roleName { get; set; }
+        [ProtoMember(3)] public int roleDegree { get; set; }
+        [ProtoMember(4)] public int factionContribution { get; set; }
+        [ProtoMember(5)] public long lastLoginTime { get; set; }
+        [ProtoMember(6)] public Faction faction { get; set; }
     }
 
     [ProtoContract]
@@ -206,8 +206,8 @@ namespace sg
     [ProtoContract]
     public class Faction_Member_Info_Res
     {
-        [ProtoMember(1)] public ErrorCode errorCode;
-        [ProtoMember(2)] public Faction_Member factionMember;
+        [ProtoMember(1)] public ErrorCode errorCode { get; set; }
+        [ProtoMember(2)] public Faction_Member factionMember { get; set; }
     }
 
     [ProtoContract]
@@ -218,88 +218,86 @@ namespace sg
     [ProtoContract]
     public class Faction_Quit_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Transfer_President_Req
     {
-        [ProtoMember(1)] public int factionRoleId;
+        [ProtoMember(1)] public int factionRoleId { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Transfer_President_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 
     [ProtoContract]
     public class Faction_View_Contribution_Logs_Req
     {
-        [ProtoMember(1)] public int startRecordNO;
-        [ProtoMember(2)] public int limitRecordNum;
+        [ProtoMember(1)] public int startRecordNO { get; set; }
+        [ProtoMember(2)] public int limitRecordNum { get; set; }
     }
 
     [ProtoContract]
     public class Faction_View_Contribution_Logs_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public List<Faction_Contribution> factionContribution = new List<Faction_Contribution>();
-
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public List<Faction_Contribution> factionContribution { get; set; } = new List<Faction_Contribution>();
         [ProtoContract]
         public class Faction_Contribution
         {
-            [ProtoMember(1)] public int roleId;
-            [ProtoMember(2)] public string admiralName;
-            [ProtoMember(3)] public long createTime;
-            [ProtoMember(4)] public int receiveFeat;
-            [ProtoMember(5)] public int receiveFactionContribution;
-            [ProtoMember(6)] public int receiveFactionExp;
+            [ProtoMember(1)] public int roleId { get; set; }
+            [ProtoMember(2)] public string admiralName { get; set; }
+            [ProtoMember(3)] public long createTime { get; set; }
+            [ProtoMember(4)] public int receiveFeat { get; set; }
+            [ProtoMember(5)] public int receiveFactionContribution { get; set; }
+            [ProtoMember(6)] public int receiveFactionExp { get; set; }
         }
     }
 
     [ProtoContract]
     public class Faction_Write_Bulletin_Req
     {
-        [ProtoMember(1)] public string bulletinInfo;
+        [ProtoMember(1)] public string bulletinInfo { get; set; }
     }
 
     [ProtoContract]
     public class Faction_Write_Bulletin_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 
     [ProtoContract]
     public class Faction
     {
-        [ProtoMember(1)] public int factionId;
-        [ProtoMember(2)] public int factionCurrentNumber;
-        [ProtoMember(3)] public Faction_Base factionBase;
-        [ProtoMember(4)] public Faction_Degree factionDegree;
-        [ProtoMember(5)] public Faction_Bulletin factionBulletin;
-
+        [ProtoMember(1)] public int factionId { get; set; }
+        [ProtoMember(2)] public int factionCurrentNumber { get; set; }
+        [ProtoMember(3)] public Faction_Base factionBase { get; set; }
+        [ProtoMember(4)] public Faction_Degree factionDegree { get; set; }
+        [ProtoMember(5)] public Faction_Bulletin factionBulletin { get; set; }
         [ProtoContract]
         public class Faction_Base
         {
-            [ProtoMember(1)] public string factionName;
-            [ProtoMember(2)] public int factionRoleId;
-            [ProtoMember(3)] public string factionRoleName;
+            [ProtoMember(1)] public string factionName { get; set; }
+            [ProtoMember(2)] public int factionRoleId { get; set; }
+            [ProtoMember(3)] public string factionRoleName { get; set; }
         }
 
         [ProtoContract]
         public class Faction_Degree
         {
-            [ProtoMember(1)] public int factionDegree;
-            [ProtoMember(2)] public int factionExp;
-            [ProtoMember(3)] public int nextLevelExp;
-            [ProtoMember(4)] public int factionMaxNumber;
+            [ProtoMember(1)] public int factionDegree { get; set; }
+            [ProtoMember(2)] public int factionExp { get; set; }
+            [ProtoMember(3)] public int nextLevelExp { get; set; }
+            [ProtoMember(4)] public int factionMaxNumber { get; set; }
         }
 
         [ProtoContract]
         public class Faction_Bulletin
         {
-            [ProtoMember(1)] public string factionBulletin;
+            [ProtoMember(1)] public string factionBulletin { get; set; }
         }
     }
 }

@@ -6,41 +6,41 @@ namespace sg
     [ProtoContract]
     public class Formation_ChangeWarship_Req
     {
-        [ProtoMember(1)] public int roleFormationId;
-        [ProtoMember(2)] public List<Role_Formation_Location> roleFormationLocationList = new List<Role_Formation_Location>();
+        [ProtoMember(1)] public int roleFormationId { get; set; }
+        [ProtoMember(2)] public List<Role_Formation_Location> roleFormationLocationList { get; set; } = new List<Role_Formation_Location>();
     }
 
     [ProtoContract]
     public class Formation_ChangeWarship_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public Role_Formation roleFormation;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public Role_Formation roleFormation { get; set; }
     }
 
     [ProtoContract]
     public class Formation_GetRoleFormationList_Req
     {
-        [ProtoMember(1)] public int roleId;
+        [ProtoMember(1)] public int roleId { get; set; }
     }
 
     [ProtoContract]
     public class Formation_GetRoleFormationList_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public List<Role_Formation> roleFormationList = new List<Role_Formation>();
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public List<Role_Formation> roleFormationList { get; set; } = new List<Role_Formation>();
     }
 
     [ProtoContract]
     public class Formation_StartUsing_Req
     {
-        [ProtoMember(1)] public int roleFormationId;
-        [ProtoMember(2)] public List<Role_Formation_Location> roleFormationLocationList = new List<Role_Formation_Location>();
+        [ProtoMember(1)] public int roleFormationId { get; set; }
+        [ProtoMember(2)] public List<Role_Formation_Location> roleFormationLocationList { get; set; } = new List<Role_Formation_Location>();
     }
 
     [ProtoContract]
     public class Formation_StartUsing_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public Role_Formation roleFormation;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public Role_Formation roleFormation { get; set; }
     }
 }

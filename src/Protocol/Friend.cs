@@ -6,8 +6,8 @@ namespace sg
     [ProtoContract]
     public class C2GS_Friend_Chat_Req
     {
-        [ProtoMember(1)] public string Admiral_Name;
-        [ProtoMember(2)] public string Chat_Content;
+        [ProtoMember(1)] public string Admiral_Name { get; set; }
+        [ProtoMember(2)] public string Chat_Content { get; set; }
     }
 
     [ProtoContract]
@@ -18,20 +18,20 @@ namespace sg
     [ProtoContract]
     public class Friend_Res
     {
-        [ProtoMember(1)] public string Admiral_Avatar;
-        [ProtoMember(2)] public string Admiral_Name;
-        [ProtoMember(3)] public int Arena_Ranking;
-        [ProtoMember(4)] public int level;
-        [ProtoMember(5)] public string location;
-        [ProtoMember(6)] public int roleId;
+        [ProtoMember(1)] public string Admiral_Avatar { get; set; }
+        [ProtoMember(2)] public string Admiral_Name { get; set; }
+        [ProtoMember(3)] public int Arena_Ranking { get; set; }
+        [ProtoMember(4)] public int level { get; set; }
+        [ProtoMember(5)] public string location { get; set; }
+        [ProtoMember(6)] public int roleId { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_Friend_Chat_Notify_Res
     {
-        [ProtoMember(1)] public string Admiral_Name;
-        [ProtoMember(2)] public int deviceModel;
-        [ProtoMember(3)] public string message;
+        [ProtoMember(1)] public string Admiral_Name { get; set; }
+        [ProtoMember(2)] public int deviceModel { get; set; }
+        [ProtoMember(3)] public string message { get; set; }
     }
 
     [ProtoContract]
@@ -42,7 +42,7 @@ namespace sg
     [ProtoContract]
     public class GS2C_Friend_List_Res
     {
-        [ProtoMember(1)] public ErrorCode errorCode;
-        [ProtoMember(2)] public List<Friend_Res> friendRes = new List<Friend_Res>();
+        [ProtoMember(1)] public ErrorCode errorCode { get; set; }
+        [ProtoMember(2)] public List<Friend_Res> friendRes { get; set; } = new List<Friend_Res>();
     }
 }

@@ -16,35 +16,34 @@ namespace sg
     [ProtoContract]
     public class Gift_Is_Has_Res
     {
-        [ProtoMember(1)] public List<Gift_Is_Has_Res.Gift_Catalog> giftCatalog = new List<Gift_Is_Has_Res.Gift_Catalog>();
-
+        [ProtoMember(1)] public List<Gift_Is_Has_Res.Gift_Catalog> giftCatalog { get; set; } = new List<Gift_Is_Has_Res.Gift_Catalog>();
         [ProtoContract]
         public class Gift_Catalog
         {
-            [ProtoMember(1)] public int currentValue;
-            [ProtoMember(2)] public long endTime;
-            [ProtoMember(3)] public string giftExplain;
-            [ProtoMember(4)] public int giftId;
-            [ProtoMember(5)] public string giftName;
-            [ProtoMember(6)] public int giftReceiveNum;
-            [ProtoMember(7)] public int giftType;
-            [ProtoMember(8)] public long startTime;
-            [ProtoMember(9)] public int thresholdValue;
+            [ProtoMember(1)] public int currentValue { get; set; }
+            [ProtoMember(2)] public long endTime { get; set; }
+            [ProtoMember(3)] public string giftExplain { get; set; }
+            [ProtoMember(4)] public int giftId { get; set; }
+            [ProtoMember(5)] public string giftName { get; set; }
+            [ProtoMember(6)] public int giftReceiveNum { get; set; }
+            [ProtoMember(7)] public int giftType { get; set; }
+            [ProtoMember(8)] public long startTime { get; set; }
+            [ProtoMember(9)] public int thresholdValue { get; set; }
         }
     }
 
     [ProtoContract]
     public class Gift_Receive_Req
     {
-        [ProtoMember(1)] public string activationCode;
-        [ProtoMember(2)] public int giftId;
+        [ProtoMember(1)] public string activationCode { get; set; }
+        [ProtoMember(2)] public int giftId { get; set; }
     }
 
     [ProtoContract]
     public class Gift_Receive_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public string giftExplain;
-        [ProtoMember(3)] public int giftId;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public string giftExplain { get; set; }
+        [ProtoMember(3)] public int giftId { get; set; }
     }
 }

@@ -26,36 +26,36 @@ namespace sg
     [ProtoContract]
     public class GS2C_Grant_GetMoney_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int money;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int money { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_Grant_GetOil_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int oil;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int oil { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_Grant_ReceiveMoney_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int money;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int money { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_Grant_ReceiveOil_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int oil;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int oil { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_Grant_Send_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int money;
-        [ProtoMember(3)] public int oil;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int money { get; set; }
+        [ProtoMember(3)] public int oil { get; set; }
     }
 }

@@ -6,8 +6,8 @@ namespace sg
     [ProtoContract]
     public class C2GS_ItemMall_Buy_Req
     {
-        [ProtoMember(1)] public int id;
-        [ProtoMember(2)] public int num;
+        [ProtoMember(1)] public int id { get; set; }
+        [ProtoMember(2)] public int num { get; set; }
     }
 
     [ProtoContract]
@@ -18,15 +18,14 @@ namespace sg
     [ProtoContract]
     public class GS2C_ItemMall_Buy_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_ItemMall_Get_Goods_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public List<GS2C_ItemMall_Get_Goods_Res.BuyGoodsInfo> goods = new List<GS2C_ItemMall_Get_Goods_Res.BuyGoodsInfo>();
-
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public List<GS2C_ItemMall_Get_Goods_Res.BuyGoodsInfo> goods { get; set; } = new List<GS2C_ItemMall_Get_Goods_Res.BuyGoodsInfo>();
         [ProtoContract]
         public class BuyGoodsInfo
         {

@@ -6,16 +6,16 @@ namespace sg
     [ProtoContract]
     public class Protect_Check_Req
     {
-        [ProtoMember(1)] public int roleId;
+        [ProtoMember(1)] public int roleId { get; set; }
     }
 
     [ProtoContract]
     public class Protect_Check_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int rewardGongJi;
-        [ProtoMember(3)] public int rewardIronWoodRate;
-        [ProtoMember(4)] public int rewardMoney;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int rewardGongJi { get; set; }
+        [ProtoMember(3)] public int rewardIronWoodRate { get; set; }
+        [ProtoMember(4)] public int rewardMoney { get; set; }
     }
 
     [ProtoContract]
@@ -26,12 +26,12 @@ namespace sg
     [ProtoContract]
     public class Protect_End_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int rewardGongJi;
-        [ProtoMember(3)] public int rewardIron;
-        [ProtoMember(4)] public int rewardMoney;
-        [ProtoMember(5)] public int rewardWood;
-        [ProtoMember(6)] public int robbedNum;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int rewardGongJi { get; set; }
+        [ProtoMember(3)] public int rewardIron { get; set; }
+        [ProtoMember(4)] public int rewardMoney { get; set; }
+        [ProtoMember(5)] public int rewardWood { get; set; }
+        [ProtoMember(6)] public int robbedNum { get; set; }
     }
 
     [ProtoContract]
@@ -42,9 +42,9 @@ namespace sg
     [ProtoContract]
     public class Protect_List_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public List<ProtectedFleetData> protectedFleets = new List<ProtectedFleetData>();
-        [ProtoMember(3)] public int robNumber;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public List<ProtectedFleetData> protectedFleets { get; set; } = new List<ProtectedFleetData>();
+        [ProtoMember(3)] public int robNumber { get; set; }
     }
 
     [ProtoContract]
@@ -55,11 +55,11 @@ namespace sg
     [ProtoContract]
     public class Protect_OwnStatus_Res
     {
-        [ProtoMember(1)] public int beenRobNum;
-        [ProtoMember(2)] public int errorCode;
-        [ProtoMember(3)] public ProtectedFleetData ownProtectedFleet;
-        [ProtoMember(4)] public int protectDayNum;
-        [ProtoMember(5)] public bool startProtected;
+        [ProtoMember(1)] public int beenRobNum { get; set; }
+        [ProtoMember(2)] public int errorCode { get; set; }
+        [ProtoMember(3)] public ProtectedFleetData ownProtectedFleet { get; set; }
+        [ProtoMember(4)] public int protectDayNum { get; set; }
+        [ProtoMember(5)] public bool startProtected { get; set; }
     }
 
     [ProtoContract]
@@ -70,20 +70,20 @@ namespace sg
     [ProtoContract]
     public class Protect_Promote_Money_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int nextProtectIdxMoney;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int nextProtectIdxMoney { get; set; }
     }
 
     [ProtoContract]
     public class Protect_Promote_Req
     {
-        [ProtoMember(1)] public int protectIdx;
+        [ProtoMember(1)] public int protectIdx { get; set; }
     }
 
     [ProtoContract]
     public class Protect_Promote_Res
     {
-        [ProtoMember(1)] public int nextProtectIdx;
+        [ProtoMember(1)] public int nextProtectIdx { get; set; }
     }
 
     [ProtoContract]
@@ -94,22 +94,21 @@ namespace sg
     [ProtoContract]
     public class Protect_Report_Res
     {
-        [ProtoMember(1)] public int beenRobbedNum;
-        [ProtoMember(2)] public int beenRobbedNumADay;
-        [ProtoMember(3)] public int errorCode;
-        [ProtoMember(4)] public List<Protect_Report_Res.ProtectedReportData> reportList = new List<Protect_Report_Res.ProtectedReportData>();
-
+        [ProtoMember(1)] public int beenRobbedNum { get; set; }
+        [ProtoMember(2)] public int beenRobbedNumADay { get; set; }
+        [ProtoMember(3)] public int errorCode { get; set; }
+        [ProtoMember(4)] public List<Protect_Report_Res.ProtectedReportData> reportList { get; set; } = new List<Protect_Report_Res.ProtectedReportData>();
         [ProtoContract]
         public class ProtectedReportData
         {
-            [ProtoMember(1)] public int GongJi;
-            [ProtoMember(2)] public int iron;
-            [ProtoMember(3)] public int money;
-            [ProtoMember(4)] public string otherPlayerName;
-            [ProtoMember(5)] public int protectedIdx;
-            [ProtoMember(6)] public Protect_Report_Res.ProtectReportType reportType;
-            [ProtoMember(7)] public long time;
-            [ProtoMember(8)] public int wook;
+            [ProtoMember(1)] public int GongJi { get; set; }
+            [ProtoMember(2)] public int iron { get; set; }
+            [ProtoMember(3)] public int money { get; set; }
+            [ProtoMember(4)] public string otherPlayerName { get; set; }
+            [ProtoMember(5)] public int protectedIdx { get; set; }
+            [ProtoMember(6)] public Protect_Report_Res.ProtectReportType reportType { get; set; }
+            [ProtoMember(7)] public long time { get; set; }
+            [ProtoMember(8)] public int wook { get; set; }
         }
 
         [ProtoContract]
@@ -131,55 +130,54 @@ namespace sg
     [ProtoContract]
     public class Protect_Reward_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public List<Protect_Reward_Res.ProtectRewardData> protectedFleets = new List<Protect_Reward_Res.ProtectRewardData>();
-
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public List<Protect_Reward_Res.ProtectRewardData> protectedFleets { get; set; } = new List<Protect_Reward_Res.ProtectRewardData>();
         [ProtoContract]
         public class ProtectRewardData
         {
-            [ProtoMember(1)] public int GongJiReward;
-            [ProtoMember(2)] public int ironReward;
-            [ProtoMember(3)] public float keepTime;
-            [ProtoMember(4)] public int moneyBase;
-            [ProtoMember(5)] public int woodReward;
+            [ProtoMember(1)] public int GongJiReward { get; set; }
+            [ProtoMember(2)] public int ironReward { get; set; }
+            [ProtoMember(3)] public float keepTime { get; set; }
+            [ProtoMember(4)] public int moneyBase { get; set; }
+            [ProtoMember(5)] public int woodReward { get; set; }
         }
     }
 
     [ProtoContract]
     public class Protect_Rob_Req
     {
-        [ProtoMember(1)] public int robRoleId;
+        [ProtoMember(1)] public int robRoleId { get; set; }
     }
 
     [ProtoContract]
     public class Protect_Rob_Res
     {
-        [ProtoMember(1)] public int robberGongJi;
-        [ProtoMember(2)] public int robberIron;
-        [ProtoMember(3)] public int robberMoney;
-        [ProtoMember(4)] public int robberResult;
-        [ProtoMember(5)] public int robberWood;
+        [ProtoMember(1)] public int robberGongJi { get; set; }
+        [ProtoMember(2)] public int robberIron { get; set; }
+        [ProtoMember(3)] public int robberMoney { get; set; }
+        [ProtoMember(4)] public int robberResult { get; set; }
+        [ProtoMember(5)] public int robberWood { get; set; }
     }
 
     [ProtoContract]
     public class Protect_Start_Req
     {
-        [ProtoMember(1)] public int protectIdx;
+        [ProtoMember(1)] public int protectIdx { get; set; }
     }
 
     [ProtoContract]
     public class Protect_Start_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 
     [ProtoContract]
     public class ProtectedFleetData
     {
-        [ProtoMember(1)] public int roleId;
-        [ProtoMember(2)] public string playerName;
-        [ProtoMember(3)] public int playerLevel;
-        [ProtoMember(4)] public int protectedIdx;
-        [ProtoMember(5)] public float remainLeftTime;
+        [ProtoMember(1)] public int roleId { get; set; }
+        [ProtoMember(2)] public string playerName { get; set; }
+        [ProtoMember(3)] public int playerLevel { get; set; }
+        [ProtoMember(4)] public int protectedIdx { get; set; }
+        [ProtoMember(5)] public float remainLeftTime { get; set; }
     }
 }

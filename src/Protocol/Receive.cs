@@ -6,13 +6,13 @@ namespace sg
     [ProtoContract]
     public class C2GS_Receive_Ingot_Package_Req
     {
-        [ProtoMember(1)] public int roleId;
+        [ProtoMember(1)] public int roleId { get; set; }
     }
 
     [ProtoContract]
     public class C2GS_Receive_Login_Package_Req
     {
-        [ProtoMember(1)] public int loginDay;
+        [ProtoMember(1)] public int loginDay { get; set; }
     }
 
     [ProtoContract]
@@ -23,23 +23,23 @@ namespace sg
     [ProtoContract]
     public class GS2C_Receive_Ingot_Package_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public bool ingotPackageIsRecieve;
-        [ProtoMember(3)] public int ingotPackageNum;
-        [ProtoMember(4)] public long ingotPackageRemainTime;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public bool ingotPackageIsRecieve { get; set; }
+        [ProtoMember(3)] public int ingotPackageNum { get; set; }
+        [ProtoMember(4)] public long ingotPackageRemainTime { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_Receive_Login_Package_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public bool loginPackageIsReceive;
-        [ProtoMember(3)] public int loginPackageReceiveDay;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public bool loginPackageIsReceive { get; set; }
+        [ProtoMember(3)] public int loginPackageReceiveDay { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_Receive_Rank_Package_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 }

@@ -6,62 +6,61 @@ namespace sg
     [ProtoContract]
     public class Role_Formation
     {
-        [ProtoMember(1)] public int aiTacticsId;
-        [ProtoMember(2)] public int formationDegree;
-        [ProtoMember(3)] public List<Role_Formation_Location> formationLocationList = new List<Role_Formation_Location>();
-        [ProtoMember(4)] public int formationTypeId;
-        [ProtoMember(5)] public int roleFormationId;
-        [ProtoMember(6)] public bool roleUsedFormaition;
+        [ProtoMember(1)] public int aiTacticsId { get; set; }
+        [ProtoMember(2)] public int formationDegree { get; set; }
+        [ProtoMember(3)] public List<Role_Formation_Location> formationLocationList { get; set; } = new List<Role_Formation_Location>();
+        [ProtoMember(4)] public int formationTypeId { get; set; }
+        [ProtoMember(5)] public int roleFormationId { get; set; }
+        [ProtoMember(6)] public bool roleUsedFormaition { get; set; }
     }
 
     [ProtoContract]
     public class Role_Formation_Location
     {
-        [ProtoMember(1)] public int roleFormationLocationId;
-        [ProtoMember(2)] public int roleWarShipId;
+        [ProtoMember(1)] public int roleFormationLocationId { get; set; }
+        [ProtoMember(2)] public int roleWarShipId { get; set; }
     }
 
     [ProtoContract]
     public class Role_General
     {
-        [ProtoMember(1)] public int generalListId;
+        [ProtoMember(1)] public int generalListId { get; set; }
     }
 
     [ProtoContract]
     public class Role_WarShip
     {
-        [ProtoMember(1)] public int generalListId;
-        [ProtoMember(2)] public int roleCurrentLife;
-        [ProtoMember(3)] public Role_WarShip.Role_WarShip_Base roleWarShipBase;
-        [ProtoMember(4)] public List<Item_Pack> roleWarShipDoctrineList = new List<Item_Pack>();
-        [ProtoMember(5)] public List<Item_Pack> roleWarShipEquipmentList = new List<Item_Pack>();
-        [ProtoMember(6)] public int roleWarShipId;
-        [ProtoMember(7)] public Role_WarShip.Role_WarShip_Property roleWarShipProperty;
-
+        [ProtoMember(1)] public int generalListId { get; set; }
+        [ProtoMember(2)] public int roleCurrentLife { get; set; }
+        [ProtoMember(3)] public Role_WarShip.Role_WarShip_Base roleWarShipBase { get; set; }
+        [ProtoMember(4)] public List<Item_Pack> roleWarShipDoctrineList { get; set; } = new List<Item_Pack>();
+        [ProtoMember(5)] public List<Item_Pack> roleWarShipEquipmentList { get; set; } = new List<Item_Pack>();
+        [ProtoMember(6)] public int roleWarShipId { get; set; }
+        [ProtoMember(7)] public Role_WarShip.Role_WarShip_Property roleWarShipProperty { get; set; }
         [ProtoContract]
         public class Role_WarShip_Base
         {
-            [ProtoMember(1)] public int warShipId;
-            [ProtoMember(2)] public string warShipName;
-            [ProtoMember(3)] public int warShipTypeId;
-            [ProtoMember(4)] public int warShipTon;
+            [ProtoMember(1)] public int warShipId { get; set; }
+            [ProtoMember(2)] public string warShipName { get; set; }
+            [ProtoMember(3)] public int warShipTypeId { get; set; }
+            [ProtoMember(4)] public int warShipTon { get; set; }
         }
 
         [ProtoContract]
         public class Role_WarShip_Property
         {
-            [ProtoMember(1)] public int maxLife;
-            [ProtoMember(2)] public int warShipDefense;
-            [ProtoMember(3)] public int minSeaAttack;
-            [ProtoMember(4)] public int maxSeaAttack;
-            [ProtoMember(5)] public int minSubmarineAttack;
-            [ProtoMember(6)] public int maxSubmarineAttack;
-            [ProtoMember(7)] public int skillAddition;
-            [ProtoMember(8)] public int hitRate;
-            [ProtoMember(9)] public int critRate;
-            [ProtoMember(10)] public int dodgeRate;
-            [ProtoMember(11)] public int range;
-            [ProtoMember(12)] public int fillSpeed;
+            [ProtoMember(1)] public int maxLife { get; set; }
+            [ProtoMember(2)] public int warShipDefense { get; set; }
+            [ProtoMember(3)] public int minSeaAttack { get; set; }
+            [ProtoMember(4)] public int maxSeaAttack { get; set; }
+            [ProtoMember(5)] public int minSubmarineAttack { get; set; }
+            [ProtoMember(6)] public int maxSubmarineAttack { get; set; }
+            [ProtoMember(7)] public int skillAddition { get; set; }
+            [ProtoMember(8)] public int hitRate { get; set; }
+            [ProtoMember(9)] public int critRate { get; set; }
+            [ProtoMember(10)] public int dodgeRate { get; set; }
+            [ProtoMember(11)] public int range { get; set; }
+            [ProtoMember(12)] public int fillSpeed { get; set; }
         }
     }
 }

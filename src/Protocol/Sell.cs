@@ -6,13 +6,13 @@ namespace sg
     [ProtoContract]
     public class Sell_Role_Warship_Req
     {
-        [ProtoMember(1)] public int roleWarshipId;
+        [ProtoMember(1)] public int roleWarshipId { get; set; }
     }
 
     [ProtoContract]
     public class Sell_Role_Warship_Res
     {
-        [ProtoMember(1)] public int errorCode;
-        [ProtoMember(2)] public int roleWarshipId;
+        [ProtoMember(1)] public int errorCode { get; set; }
+        [ProtoMember(2)] public int roleWarshipId { get; set; }
     }
 }

@@ -6,12 +6,12 @@ namespace sg
     [ProtoContract]
     public class C2GS_Update_Role_Fleet_Name_Req
     {
-        [ProtoMember(1)] public string roleFleetName;
+        [ProtoMember(1)] public string roleFleetName { get; set; }
     }
 
     [ProtoContract]
     public class GS2C_Update_Role_Fleet_Name_Res
     {
-        [ProtoMember(1)] public int errorCode;
+        [ProtoMember(1)] public int errorCode { get; set; }
     }
 }

@@ -1,0 +1,88 @@
+using UnityEngine;
+
+/// <summary>
+/// A building standing in the port scene. Its object is named by the building's logic ID (the
+/// tutorial and the tips find it by that name): the scene's own object of that name when there is
+/// one, otherwise one made from the building's model. The object carries a BuildingProperty with
+/// the building's data.
+/// </summary>
+public class Building
+{
+	private BuildingData _mProperty;
+	private GameObject _mU3DGameObject;
+	private bool _mCreatedObject;
+
+	public Building(BuildingData data)
+	{
+		_mProperty = data;
+	}
+
+	public BuildingData Property
+	{
+		get { return _mProperty; }
+	}
+
+	/// <summary>
+	/// The building's ID among the port's buildings (its logic ID).
+	/// </summary>
+	public int InstanceID
+	{
+		get { return null != _mProperty ? _mProperty.LogicID : 0; }
+	}
+
+	public GameObject U3DGameObject
+	{
+		get { return _mU3DGameObject; }
+	}
+
+	public void Initialize()
+	{
+		if (null == _mProperty)
+		{
+			return;
+		}
+		string objectName = _mProperty.LogicID.ToString();
+		_mU3DGameObject = GameObject.Find(objectName);
+		_mCreatedObject = false;
+		if (null == _mU3DGameObject)
+		{
+			Object prefab = string.IsNullOrEmpty(_mProperty.ModelName) ? null : Resources.Load(_mProperty.ModelName);
+			_mU3DGameObject = null != prefab ? Object.Instantiate(prefab) as GameObject : new GameObject();
+			_mU3DGameObject.name = objectName;
+			_mCreatedObject = true;
+		}
+
+		BuildingProperty property = _mU3DGameObject.GetComponent<BuildingProperty>();
+		if (null == property)
+		{
+			property = _mU3DGameObject.AddComponent<BuildingProperty>();
+		}
+		property.ID = _mProperty.ID;
+		property.LogicID = _mProperty.LogicID;
+		property.Type = _mProperty.Type;
+		property.Name = _mProperty.Name;
+		property.NpcName = _mProperty.NPCName;
+		property.NpcIcon = _mProperty.NPCIcon;
+		property.FlourishRequire = _mProperty.FlourishRequire;
+		property.DefenseRequire = _mProperty.DefenseRequire;
+		property.CampRequire = _mProperty.CampRequire;
+		property.ModelName = _mProperty.ModelName;
+		property.TextureName = _mProperty.TextureName;
+		property.ParticleName = _mProperty.EffectName;
+		property.FunctionID = _mProperty.FunctionID;
+		property.BuffID = _mProperty.BuffID;
+	}
+
+	/// <summary>
+	/// Destroys the object the building made; a scene object stays in its scene.
+	/// </summary>
+	public void Release()
+	{
+		if (null != _mU3DGameObject && _mCreatedObject)
+		{
+			Object.Destroy(_mU3DGameObject);
+		}
+		_mU3DGameObject = null;
+		_mCreatedObject = false;
+	}
+}

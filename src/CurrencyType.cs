@@ -1,0 +1,9 @@
+/// <summary>
+/// The unit a recharge price is given in.
+/// </summary>
+public enum CurrencyType
+{
+	RmbYuan,
+	RmbJiao,
+	RmbFen,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Client-side check failures.
+/// </summary>
+public enum DefineErrorCodes
+{
+	ERR_CHECK_IS_FORBIDDEN,
+}

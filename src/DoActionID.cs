@@ -1,0 +1,9 @@
+/// <summary>
+/// Actions passed to the 360 SDK's DoOnClick.
+/// </summary>
+public enum DoActionID
+{
+	INIT,
+	LOGOUT,
+	SHOWMENU,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Where a drop came from.
+/// </summary>
+public enum DropType
+{
+	BATTLE,
+	COPY,
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// Dialog shown by the boss battle window.
+/// </summary>
+public enum EBossBattleDialogType
+{
+	BOSS_BATTLE_EMPTY,
+	BOSS_BATTLE_HIT_BOSS,
+	BOSS_BATTLE_CLEAR_CD,
+	BOSS_BATTLE_REWARD_INFO,
+	BOSS_BATTLE_END_REWARD_INFO,
+	BOSS_BATTLE_NORMAL_END,
+	BOSS_BATTLE_PLAYER_KILL_END,
+	BOSS_BATTLE_BOSS_RETREAT_END,
+	INGOT_NOT_ENOUGH,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Index of a general attribute in the attribute widgets.
+/// </summary>
+public enum GeneralAttrProperty
+{
+	VALIANT,
+	COMMAND,
+	INTELLIGENCE,
+}

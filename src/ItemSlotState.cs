@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a bag slot is opened.
+/// </summary>
+public enum ItemSlotState
+{
+	LOCK,
+	UNLOCK,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Kind of a dropped thing.
+/// </summary>
+public enum ItemType
+{
+	ITEM_PROP,
+}

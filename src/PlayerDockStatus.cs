@@ -1,0 +1,73 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The player dock state (GAME_STATE_PLAYER_DOCK): other players' ships are shown a page at a
+/// time; the dock window (GUIPlayerDock) acts on the selected one.
+/// </summary>
+public class PlayerDockStatus : GameStatus
+{
+	public class DockPlayer
+	{
+		public sg.Player_Dock_Res.Player_Dock_Info playerInfo;
+	}
+
+	private const int PLAYERS_PER_PAGE = 1;
+
+	private List<DockPlayer> _mPlayerList = new List<DockPlayer>();
+	private int _mPageIndex;
+
+	public override void Initialize()
+	{
+		_mPageIndex = 0;
+		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIPlayerDock>(delegate(GUIPlayerDock gui) { });
+		NetSender.Instance.RequestPlayerDock();
+	}
+
+	public override void Release()
+	{
+		_mPlayerList.Clear();
+	}
+
+	public override void Pause()
+	{
+	}
+
+	public override void Resume()
+	{
+	}
+
+	public override void Update()
+	{
+	}
+
+	/// <summary>
+	/// Shows the ships of the players of the given page.
+	/// </summary>
+	public void ShowPlayerWarship(int pageIndex)
+	{
+		int pageCount = Mathf.Max(1, (_mPlayerList.Count + PLAYERS_PER_PAGE - 1) / PLAYERS_PER_PAGE);
+		_mPageIndex = Mathf.Clamp(pageIndex, 0, pageCount - 1);
+	}
+
+	public void FlipPage(bool forward)
+	{
+		ShowPlayerWarship(forward ? _mPageIndex + 1 : _mPageIndex - 1);
+	}
+
+	/// <summary>
+	/// The chest counts changed: the dock asks for them again.
+	/// </summary>
+	public void RefreshChest()
+	{
+		NetSender.Instance.RequestPlayerDockInfo();
+	}
+
+	public DockPlayer GetCurrSelectedPlayer()
+	{
+		int index = _mPageIndex * PLAYERS_PER_PAGE;
+		if (index < 0 || index >= _mPlayerList.Count)
+			return null;
+		return _mPlayerList[index];
+	}
+}

@@ -1,0 +1,66 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Games;
+
+/// <summary>
+/// The game's scene changes. ChangeScene raises the scene events (Scene:PrepareLoad, Loading,
+/// Loaded) that drive the loading screen, lets the objects of the previous scene go (all but
+/// the starter object's tree and the GUI camera's), and then enters the state that
+/// GameStatusManager.MGameNextState names.
+/// </summary>
+public class SceneManager : MonoBehaviour
+{
+	private ScenePublisher _mScenePublisher = new ScenePublisher();
+	private string _mCurrentSceneName = string.Empty;
+	private Vector3 _mEnterPosition = Vector3.zero;
+
+	public void ChangeScene(string sceneName)
+	{
+		ChangeScene(sceneName, Vector3.zero);
+	}
+
+	public void ChangeScene(string sceneName, Vector3 enterPosition)
+	{
+		StartCoroutine(DoChangeScene(sceneName, enterPosition));
+	}
+
+	private IEnumerator DoChangeScene(string sceneName, Vector3 enterPosition)
+	{
+		_mScenePublisher.NotifyScenePrepareLoad(sceneName);
+		yield return null;
+
+		UnloadCurrentScene();
+		_mCurrentSceneName = sceneName;
+		_mEnterPosition = enterPosition;
+		_mScenePublisher.NotifySceneLoading(sceneName, 0.0f);
+		yield return null;
+
+		_mScenePublisher.NotifySceneLoading(sceneName, 1.0f);
+		yield return null;
+
+		_mScenePublisher.NotifySceneLoaded(sceneName, 1.0f);
+		GameStatusManager statusManager = Singleton<GameStatusManager>.Instance;
+		statusManager.SetGameState(statusManager.MGameNextState);
+	}
+
+	/// <summary>
+	/// The objects of the previous scene go; the starter object's tree (the managers) and the
+	/// GUI camera's tree (the windows) stay, as DontDestroyOnLoad objects do.
+	/// </summary>
+	private void UnloadCurrentScene()
+	{
+		List<GameObject> keep = new List<GameObject>();
+		keep.Add(transform.root.gameObject);
+		GUIManager guiManager = Singleton<Globals>.Instance.MGUIManager;
+		if (guiManager != null && guiManager.MGUICamera != null)
+			keep.Add(guiManager.MGUICamera.transform.root.gameObject);
+
+		List<GameObject> roots = new List<GameObject>(EngineLoop.RootObjects());
+		foreach (GameObject root in roots)
+		{
+			if (!keep.Contains(root))
+				Destroy(root);
+		}
+	}
+}

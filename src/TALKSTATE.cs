@@ -1,0 +1,9 @@
+/// <summary>
+/// Progress of a task dialog.
+/// </summary>
+public enum TALKSTATE
+{
+	BEFORE,
+	MIDDLE,
+	COMPLETE,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Device the player plays on.
+/// </summary>
+public enum UserDeviceMode
+{
+	Android,
+}
