@@ -20,7 +20,7 @@ public class GUIPreLogin : GUIWindow
 	public GameObject WelcomeRoot;
 	public SpriteText CurrServerText;
 	public UIScrollList ServerList;
-	public UIButton ServerItemPreb;
+	public UIListButton ServerItemPreb;
 	public UIButton EnterGameBtn;
 
 	public override void InitializeGUI()
@@ -55,7 +55,7 @@ public class GUIPreLogin : GUIWindow
 		{
 			foreach (LS2C_Login_Proof_Res.LoginGameServer server in servers)
 			{
-				UIButton item = (UIButton)Instantiate(ServerItemPreb);
+				UIListButton item = (UIListButton)Instantiate(ServerItemPreb);
 				item.Text = server.name;
 				item.Data = server;
 				item.SetValueChangedDelegate(OnClickServerItem);

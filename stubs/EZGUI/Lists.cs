@@ -283,3 +283,27 @@ public class UIListItemContainer : ControlBase, IUIListObject
         return s;
     }
 }
+
+// A button that is an item of a scroll list.
+public class UIListButton : UIButton, IUIListObject
+{
+    Rect3D m_clippingRect;
+    int m_index;
+    UIScrollList m_list;
+
+    public Rect3D ClippingRect
+    {
+        get { return m_clippingRect; }
+        set { m_clippingRect = value; }
+    }
+
+    public int Index
+    {
+        get { return m_index; }
+        set { m_index = value; }
+    }
+
+    public void SetList(UIScrollList list) { m_list = list; }
+
+    public UIScrollList GetScrollList() { return m_list; }
+}

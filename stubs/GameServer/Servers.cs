@@ -207,8 +207,8 @@ public class ServerStandIn : IDisposable
     {
         if (body != null) return JsonSerializer.Deserialize(body.ToJsonString(), t, s_json);
         object res = Activator.CreateInstance(t);
-        FieldInfo error = t.GetField("errorCode");
-        if (error != null && error.FieldType == typeof(int)) error.SetValue(res, 10000);
+        PropertyInfo error = t.GetProperty("errorCode");
+        if (error != null && error.PropertyType == typeof(int)) error.SetValue(res, 10000);
         return res;
     }
 

@@ -114,6 +114,15 @@ namespace UnityEngine
             return cur.gameObject;
         }
 
+        // The object of the placeholder's tree with that name (as a view file placed it), or a new
+        // child of the root.
+        static GameObject Named(GameObject root, string name)
+        {
+            foreach (Transform t in root.transform.AllInTree())
+                if (t != root.transform && t.name == name) return t.gameObject;
+            return Child(root, name);
+        }
+
         static void FillFields(Component main)
         {
             for (Type t = main.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -123,10 +132,10 @@ namespace UnityEngine
                     if (!Cloner.IsSerialized(f) || f.GetValue(main) != null) continue;
                     Type ft = f.FieldType;
                     if (ft == typeof(GameObject))
-                        f.SetValue(main, Child(main.gameObject, f.Name));
+                        f.SetValue(main, Named(main.gameObject, f.Name));
                     else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
                     {
-                        GameObject c = Child(main.gameObject, f.Name);
+                        GameObject c = Named(main.gameObject, f.Name);
                         f.SetValue(main, ft == typeof(Transform) ? c.transform : (c.GetComponent(ft) ?? c.AddComponent(ft)));
                     }
                 }
