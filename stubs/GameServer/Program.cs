@@ -14,7 +14,7 @@ public static class GameServerMain
         using (ServerStandIn server = new ServerStandIn(world))
         {
             server.Start(GameDefines.LoginServerHost, GameDefines.LoginServerPort);
-            Console.WriteLine("login server on " + GameDefines.LoginServerHost + ":" + GameDefines.LoginServerPort + ", " + world.gameServers.Count + " game server(s)");
+            Console.WriteLine("login server on " + GameDefines.LoginServerHost + ":" + GameDefines.LoginServerPort + ", " + world.gameServers.Count + " game server(s), " + server.RequestTypeCount + " request and " + server.ResponseTypeCount + " response types");
             Thread.Sleep(Timeout.Infinite);
         }
         return 0;

@@ -15,6 +15,7 @@ using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading;
 using Cryptography;
+using ProtoBuf.Meta;
 using sg;
 
 public class ServerStandIn : IDisposable
@@ -26,9 +27,13 @@ public class ServerStandIn : IDisposable
     readonly ConcurrentDictionary<int, byte[]> m_sessionKeys = new ConcurrentDictionary<int, byte[]>();
     readonly ConcurrentQueue<string> m_log = new ConcurrentQueue<string>();
     Dictionary<int, Type> m_responseTypes;
+    Dictionary<int, Type> m_requestTypes;
     volatile bool m_stopped;
 
     public ServerStandIn(World world) { m_world = world; }
+
+    public int RequestTypeCount { get { return m_requestTypes.Count; } }
+    public int ResponseTypeCount { get { return m_responseTypes.Count; } }
 
     // Every request the servers received, as "LS OPCODE" / "GS OPCODE".
     public IEnumerable<string> Received { get { return m_log; } }
@@ -36,6 +41,7 @@ public class ServerStandIn : IDisposable
     public void Start(string host, int loginPort)
     {
         m_responseTypes = ResponseTypes();
+        m_requestTypes = RequestTypes.Read();
         Listen(host, loginPort, ServeLogin);
         foreach (JsonObject gs in m_world.gameServers)
             Listen((string)gs["ip"], (int)gs["port"], ServeGame);
@@ -177,7 +183,7 @@ public class ServerStandIn : IDisposable
         while (!m_stopped && link.Read(out opcode, out body))
         {
             m_log.Enqueue("GS " + opcode);
-            object res = Answer(opcode);
+            object res = Answer(opcode, body);
             if (res != null) link.Send(opcode, res);
             if (opcode == PacketOpcode.C2GS_LOGIN_GAME_SERVER_REQ || opcode == PacketOpcode.C2GS_RECONNECT_REQ)
             {
@@ -196,11 +202,25 @@ public class ServerStandIn : IDisposable
         }
     }
 
-    object Answer(PacketOpcode opcode)
+    // The response NetReceiver registers for the opcode: the world file's fields for it, then
+    // the request's same-named fields where the world file gives none.
+    object Answer(PacketOpcode opcode, byte[] body)
     {
         Type t;
         if (!m_responseTypes.TryGetValue((int)opcode, out t)) return null;
-        return Build(t, Lookup(m_world.responses, opcode));
+        JsonObject given = Lookup(m_world.responses, opcode);
+        object res = Build(t, given);
+        Type reqType;
+        if (!m_requestTypes.TryGetValue((int)opcode, out reqType)) return res;
+        object req = RuntimeTypeModel.Default.Deserialize(new MemoryStream(body), null, reqType);
+        foreach (PropertyInfo p in reqType.GetProperties())
+        {
+            PropertyInfo target = t.GetProperty(p.Name);
+            if (target == null || !target.CanWrite || target.PropertyType != p.PropertyType) continue;
+            if (given != null && given.ContainsKey(p.Name)) continue;
+            target.SetValue(res, p.GetValue(req));
+        }
+        return res;
     }
 
     static object Build(Type t, JsonObject body)

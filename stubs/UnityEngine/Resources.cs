@@ -123,6 +123,12 @@ namespace UnityEngine
             return Child(root, name);
         }
 
+        static Component Blank(GameObject root, string name, Type ft)
+        {
+            GameObject c = Named(root, name);
+            return ft == typeof(Transform) ? c.transform : (c.GetComponent(ft) ?? c.AddComponent(ft));
+        }
+
         static void FillFields(Component main)
         {
             for (Type t = main.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -134,9 +140,13 @@ namespace UnityEngine
                     if (ft == typeof(GameObject))
                         f.SetValue(main, Named(main.gameObject, f.Name));
                     else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
+                        f.SetValue(main, Blank(main.gameObject, f.Name, ft));
+                    else if (ft.IsArray && typeof(Component).IsAssignableFrom(ft.GetElementType()) && !ft.GetElementType().IsAbstract)
                     {
-                        GameObject c = Named(main.gameObject, f.Name);
-                        f.SetValue(main, ft == typeof(Transform) ? c.transform : (c.GetComponent(ft) ?? c.AddComponent(ft)));
+                        // An array of art (e.g. backgrounds to choose from) holds one blank piece.
+                        Array one = Array.CreateInstance(ft.GetElementType(), 1);
+                        one.SetValue(Blank(main.gameObject, f.Name, ft.GetElementType()), 0);
+                        f.SetValue(main, one);
                     }
                 }
             }

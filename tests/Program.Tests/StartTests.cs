@@ -1,42 +1,30 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class StartTests : IDisposable
+public class StartTests
 {
-    readonly string m_dataPath;
-
-    public StartTests()
-    {
-        m_dataPath = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
-        Environment.SetEnvironmentVariable("PROGRAM_DATA_PATH", m_dataPath);
-        EngineLoop.Reset();
-        Singleton<Globals>.ReleaseInstance();
-        Singleton<GameStatusManager>.ReleaseInstance();
-    }
-
-    public void Dispose()
-    {
-        EngineLoop.Reset();
-        if (Directory.Exists(m_dataPath)) Directory.Delete(m_dataPath, true);
-    }
-
     [Fact]
     public void PlayerStartsTheGameAndGlobalsHoldTheManagers()
     {
-        PlayerSession session = new PlayerSession { Sleep = false };
-        session.Start();
-        Assert.Equal("frame 30", session.Execute("frames 30"));
+        using (GameHarness game = new GameHarness(startServer: false))
+        {
+            Assert.Equal("frame 30", game.Player.Execute("frames 30"));
 
-        Globals globals = Singleton<Globals>.Instance;
-        Assert.Same(globals, Globals.Instance);
-        Assert.NotNull(globals.MStarter);
-        Assert.Same(session.Root, globals.MStarter.gameObject);
-        Assert.Equal(GameState.GAME_STATE_INITIAL, Singleton<GameStatusManager>.Instance.MGameState);
-        Assert.Equal("bye", session.Execute("quit"));
-        Assert.True(session.Quit);
+            Globals globals = Singleton<Globals>.Instance;
+            Assert.Same(globals, Globals.Instance);
+            Assert.Same(game.Player.Root, globals.MStarter.gameObject);
+            Assert.Same(game.Player.Root, globals.MDataTableManager.gameObject);
+            Assert.Same(game.Player.Root, globals.MGUIManager.gameObject);
+            Assert.Same(game.Player.Root, globals.MGameDataManager.gameObject);
+            Assert.Same(game.Player.Root, globals.MLSNetManager.gameObject);
+            Assert.Same(game.Player.Root, globals.MGSNetManager.gameObject);
+            Assert.NotNull(globals.MTeachManager);
+            Assert.NotNull(globals.MSceneManager);
+            Assert.NotNull(globals.MPortDefenseManager);
+            Assert.Equal("bye", game.Player.Execute("quit"));
+            Assert.True(game.Player.Quit);
+        }
     }
 }
