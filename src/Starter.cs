@@ -19,6 +19,7 @@ public partial class Starter : MonoBehaviour
     public Packet m_bufferLoginProofPacket;
 
     private ISubscriber _mTablesLoaded;
+    private ISubscriber _mTablesProgress;
 
     /// <summary>
     /// The first scene's root object with this component, as the player loads it.
@@ -75,11 +76,25 @@ public partial class Starter : MonoBehaviour
     void Start()
     {
         Singleton<GameStatusManager>.Instance.SetGameState(GameState.GAME_STATE_INITIAL);
-        // Once the tables are read, the platform is started and the login server reached.
+        // The loading window follows the tables' load; once they are read, it goes, the platform
+        // is started and the login server reached.
+        GUIManager guiManager = Singleton<Globals>.Instance.MGUIManager;
+        guiManager.CreateWindow<GUILoading>(delegate(GUILoading gui) { gui.SetVisible(true); });
+        _mTablesProgress = EventManager.Subscribe("loading:progress");
+        _mTablesProgress.Handler = delegate(object[] args)
+        {
+            GUILoading gui = guiManager.GetGUIWindow<GUILoading>();
+            if (gui != null)
+                gui.Progress = (float)args[0];
+        };
         _mTablesLoaded = EventManager.Subscribe("loading:init_ok");
         _mTablesLoaded.Handler = delegate(object[] args)
         {
             _mTablesLoaded.Unsubscribe();
+            _mTablesProgress.Unsubscribe();
+            GUILoading gui = guiManager.GetGUIWindow<GUILoading>();
+            if (gui != null)
+                gui.SetVisible(false);
             ThirdPartyPlatform.InitSDK();
         };
     }
