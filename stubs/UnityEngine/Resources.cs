@@ -10,6 +10,7 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly Dictionary<string, Object> s_cache = new Dictionary<string, Object>();
+        static readonly HashSet<Component> s_filled = new HashSet<Component>();
         static readonly string[] s_textExtensions = { ".xml", ".txt", ".bytes", ".json", ".csv" };
 
         public static string Root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
@@ -90,9 +91,20 @@ namespace UnityEngine
             }
             Type t = EngineLoop.FindType(last);
             if (t != null && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && t.Assembly != typeof(Object).Assembly)
+                if (go.GetComponent(t) == null) go.AddComponent(t);
+            // The game's components of the placeholder (its own, those of the view file and those
+            // made for fields) get their null fields filled in turn, a few levels deep.
+            for (int depth = 0; depth < 4; depth++)
             {
-                Component main = go.GetComponent(t) ?? go.AddComponent(t);
-                FillFields(main);
+                bool filled = false;
+                foreach (Transform part in go.transform.AllInTree())
+                    foreach (Component c in part.gameObject.m_components.ToArray())
+                        if (c is MonoBehaviour && c.GetType().Assembly != typeof(Object).Assembly && s_filled.Add(c))
+                        {
+                            FillFields(c);
+                            filled = true;
+                        }
+                if (!filled) break;
             }
             return go;
         }
