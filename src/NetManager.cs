@@ -262,7 +262,10 @@ public abstract class NetManager : MonoBehaviour
     {
         if (m_socket != null)
         {
-            m_socket.EndConnect(ar);
+            // A refused connection is left to StartConnect's wait, which then reports
+            // ConnectFailed (the .NET runtime would end the program on this worker thread's error).
+            try { m_socket.EndConnect(ar); }
+            catch (Exception e) { Debug.LogError("m_socket.EndConnect Exception:" + e.Message); }
         }
     }
 
