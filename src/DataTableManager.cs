@@ -258,6 +258,7 @@ public class DataTableManager : MonoBehaviour
 		TextAsset asset = Resources.Load(path) as TextAsset;
 		if (asset == null)
 		{
+			Debug.LogError("DataTableManager: no table file " + path);
 			return false;
 		}
 		SecurityElement root;

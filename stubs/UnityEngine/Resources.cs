@@ -13,7 +13,15 @@ namespace UnityEngine
         static readonly HashSet<Component> s_filled = new HashSet<Component>();
         static readonly string[] s_textExtensions = { ".xml", ".txt", ".bytes", ".json", ".csv" };
 
-        public static string Root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+        static string s_root = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        // The folder the assets are read from; another folder is another build, so what was
+        // loaded from the previous one is forgotten.
+        public static string Root
+        {
+            get { return s_root; }
+            set { s_root = value; s_cache.Clear(); s_filled.Clear(); }
+        }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
 
