@@ -40,7 +40,9 @@ public partial class Starter : MonoBehaviour
 
         // The managers the first scene's root object carries; the registration script puts them
         // into Globals.
-        new GameObject("UICamera").transform.parent = transform;
+        GameObject uiCamera = new GameObject("UICamera");
+        uiCamera.transform.parent = transform;
+        new GameObject("UIManager", typeof(UIManager)).transform.parent = uiCamera.transform;
         gameObject.AddComponent<DataTableManager>();
         gameObject.AddComponent<EZ3DItemManager>();
         gameObject.AddComponent<GUIManager>();
@@ -64,6 +66,7 @@ public partial class Starter : MonoBehaviour
         globals.MGUIDataManager = gameObject.AddComponent<GUIDataManager>();
         globals.MReinForceManager = gameObject.AddComponent<Games.ReinForceManager>();
         globals.MNpcManager = gameObject.AddComponent<NpcManager>();
+        gameObject.AddComponent<MissileManager>();
         globals.MCopySweepManager = gameObject.AddComponent<CopySweepManager>();
         globals.MPortVieManager = gameObject.AddComponent<PortVieManager>();
         globals.MPortDefenseManager = new PortDefenseManager();

@@ -228,7 +228,8 @@ public class ServerStandIn : IDisposable
         if (body != null) return JsonSerializer.Deserialize(body.ToJsonString(), t, s_json);
         object res = Activator.CreateInstance(t);
         PropertyInfo error = t.GetProperty("errorCode");
-        if (error != null && error.PropertyType == typeof(int)) error.SetValue(res, 10000);
+        if (error != null && (error.PropertyType == typeof(int) || error.PropertyType.IsEnum))
+            error.SetValue(res, error.PropertyType.IsEnum ? Enum.ToObject(error.PropertyType, 10000) : (object)10000);
         return res;
     }
 
