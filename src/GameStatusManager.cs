@@ -85,6 +85,12 @@ public partial class GameStatusManager : Singleton<GameStatusManager>
         _mCurrentGameStatus = next;
         if (_mCurrentGameStatus != null)
             _mCurrentGameStatus.Initialize();
+        // Role creation happens in the role window, which starts at the camp choice.
+        if (state == GameState.GAME_STATE_ROLE_CREATE)
+            Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUILogin>(delegate(GUILogin gui)
+            {
+                gui.GoToLoginType(GUILogin.LoginType.CampSelect);
+            });
     }
 
     public void Update()

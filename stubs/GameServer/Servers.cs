@@ -29,6 +29,7 @@ public class ServerStandIn : IDisposable
     Dictionary<int, Type> m_responseTypes;
     Dictionary<int, Type> m_requestTypes;
     volatile bool m_stopped;
+    readonly List<TcpClient> m_gameLinks = new List<TcpClient>();
 
     public ServerStandIn(World world) { m_world = world; }
 
@@ -44,10 +45,20 @@ public class ServerStandIn : IDisposable
         m_requestTypes = RequestTypes.Read();
         Listen(host, loginPort, ServeLogin);
         foreach (JsonObject gs in m_world.gameServers)
-            Listen((string)gs["ip"], (int)gs["port"], ServeGame);
+            Listen((string)gs["ip"], (int)gs["port"], ServeGame, true);
     }
 
-    void Listen(string host, int port, Action<Framing> serve)
+    // Closes the open game-server links, as a server does that goes away (the client reconnects).
+    public void DropGameLinks()
+    {
+        lock (m_gameLinks)
+        {
+            foreach (TcpClient c in m_gameLinks) c.Close();
+            m_gameLinks.Clear();
+        }
+    }
+
+    void Listen(string host, int port, Action<Framing> serve, bool game = false)
     {
         TcpListener listener = new TcpListener(IPAddress.Parse(host), port);
         listener.Start();
@@ -61,6 +72,7 @@ public class ServerStandIn : IDisposable
                 catch (SocketException) { return; }
                 catch (ObjectDisposedException) { return; }
                 client.NoDelay = true;
+                if (game) lock (m_gameLinks) m_gameLinks.Add(client);
                 Thread c = new Thread(() =>
                 {
                     using (client)
@@ -124,6 +136,10 @@ public class ServerStandIn : IDisposable
                     break;
                 case PacketOpcode.CONFORM_SERVER_REQ:
                     link.Send(opcode, new LS2C_Confirm_Server_Res { errorCode = 10000 });
+                    break;
+                default:
+                    object res = Answer(opcode, body);
+                    if (res != null) link.Send(opcode, res);
                     break;
             }
         }
