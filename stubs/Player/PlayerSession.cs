@@ -54,9 +54,10 @@ public class PlayerSession
             case "tap":
                 return Tap(rest);
             case "type":
+                // With no text, the field is emptied.
                 int sp = rest.IndexOf(' ');
-                if (sp < 0) return "usage: type WINDOW/PATH TEXT";
-                return Type(rest.Substring(0, sp), rest.Substring(sp + 1));
+                if (rest.Length == 0) return "usage: type WINDOW/PATH TEXT";
+                return sp < 0 ? Type(rest, string.Empty) : Type(rest.Substring(0, sp), rest.Substring(sp + 1));
             case "quit":
                 Quit = true;
                 return "bye";

@@ -16,16 +16,24 @@ public sealed class GameHarness : IDisposable
     public readonly PlayerSession Player;
     public readonly World World;
 
-    public GameHarness(World world = null, bool startServer = true)
+    public GameHarness(World world = null, bool startServer = true, Action configure = null, bool tutorialDone = false)
     {
         DataPath = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(DataPath);
         Environment.SetEnvironmentVariable("PROGRAM_DATA_PATH", DataPath);
         EngineLoop.Reset();
-        Singleton<Globals>.ReleaseInstance();
-        Singleton<GameStatusManager>.ReleaseInstance();
+        ForgetTheLastGame();
         GameDefines.LoginServerPort = FreePort();
+        GameDefines.OutputVerDefs = OutputVersionDefs.WIFIOnly;
+        GameDefines.Setting_IsUseSDK = false;
+        GameDefines.Setting_LoginName = string.Empty;
+        GameDefines.Setting_LoginPass = string.Empty;
+        GameDefines.chinaMobileNoRegister = false;
+        GameDefines.chinaMobileDeviceID = string.Empty;
+        if (configure != null) configure();
         GameDefines.WriteConfigFile();
+        // A device that has played the first battle of the tutorial before.
+        if (tutorialDone) File.WriteAllText(Path.Combine(DataPath, "1EnterGameTeachingDone.txt"), "");
 
         World = world ?? new World();
         if (World.gameServers.Count == 0)
@@ -37,6 +45,53 @@ public sealed class GameHarness : IDisposable
         }
         Player = new PlayerSession { Sleep = false };
         Player.Start();
+    }
+
+    /// <summary>
+    /// The example world that ships with the server stand-in, its game server on a free port.
+    /// </summary>
+    public static World ExampleWorld()
+    {
+        World world = World.Load(Path.Combine(AppContext.BaseDirectory, "world.json"));
+        world.gameServers.Clear();
+        return world;
+    }
+
+    /// <summary>
+    /// Runs the start until the login server has answered and the server list is shown.
+    /// </summary>
+    public void LoginToServerList()
+    {
+        if (!RunUntil(() => Globals.Instance.MLSNetManager.AllGameServers != null && Globals.Instance.MGUIManager.GetGUIWindow<GUIPreLogin>() != null))
+            throw new InvalidOperationException("no server list");
+    }
+
+    /// <summary>
+    /// From the server list into the port: taps enter and runs until the main screen is open.
+    /// </summary>
+    public void EnterPort()
+    {
+        LoginToServerList();
+        Player.Execute("tap GUIPreLogin/WelcomeRoot/EnterGameBtn");
+        if (!RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>() != null, 1200))
+            throw new InvalidOperationException("not in the port");
+    }
+
+    // Each test is a new start of the program: what the last one left in static state goes (the
+    // game's singletons, the event subscribers, the newbie-guide switch).
+    static void ForgetTheLastGame()
+    {
+        foreach (Type t in typeof(Globals).Assembly.GetTypes())
+        {
+            if (!t.IsClass || t.IsAbstract || t.ContainsGenericParameters || t.GetConstructor(Type.EmptyTypes) == null) continue;
+            Type singleton;
+            try { singleton = typeof(Singleton<>).MakeGenericType(t); }
+            catch (ArgumentException) { continue; }
+            System.Reflection.FieldInfo f = singleton.GetField("s_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            if (f.GetValue(null) != null) f.SetValue(null, null);
+        }
+        ((System.Collections.IDictionary)typeof(EventManager).GetField("_mSubscribers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+        TeachManager.mMiJiNum = "...";
     }
 
     public static int FreePort()

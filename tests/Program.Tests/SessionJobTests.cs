@@ -1,0 +1,147 @@
+using System.Linq;
+using System.Text.Json.Nodes;
+using Xunit;
+
+/// <summary>
+/// Jobs 2-9 and 12: login, server choice, role creation, entering the game, the player's data.
+/// </summary>
+public class SessionJobTests
+{
+    static World WithTwoServers()
+    {
+        World world = GameHarness.ExampleWorld();
+        world.gameServers.Add(new JsonObject { ["id"] = 1, ["ip"] = "127.0.0.1", ["port"] = GameHarness.FreePort(), ["name"] = "First", ["loginState"] = 3, ["recommendState"] = 2 });
+        world.gameServers.Add(new JsonObject { ["id"] = 2, ["ip"] = "127.0.0.1", ["port"] = GameHarness.FreePort(), ["name"] = "Second", ["loginState"] = 1, ["recommendState"] = 1 });
+        return world;
+    }
+
+    [Fact]
+    public void Job2_TheServerListChoosesTheLastUsedServerAndEntersTheOneTapped()
+    {
+        using (GameHarness game = new GameHarness(WithTwoServers(), tutorialDone: true))
+        {
+            game.LoginToServerList();
+            string list = game.Player.Execute("show GUIPreLogin");
+            Assert.Contains("WelcomeRoot/CurrServerText [SpriteText] text=\"Second\"", list);
+            Assert.Contains("[UIListButton] text=\"First\"", list);
+
+            Assert.Equal("tapped GUIPreLogin/WelcomeRoot/ServerList/ServerItemPreb(Clone)", game.Player.Execute("tap GUIPreLogin/WelcomeRoot/ServerList/ServerItemPreb(Clone)"));
+            Assert.Contains("CurrServerText [SpriteText] text=\"First\"", game.Player.Execute("show GUIPreLogin"));
+            game.EnterPort();
+            Assert.Equal(1, Globals.Instance.MLSNetManager.CurrGameServer.id);
+            Assert.Equal("First", Globals.Instance.MGameDataManager.MActorData.PresentServerName);
+        }
+    }
+
+    [Fact]
+    public void Job3_TheChinaMobileChannelRegistersItsAccountBeforeTheLogin()
+    {
+        World world = GameHarness.ExampleWorld();
+        world.responses["REGISTER_REQ"] = new JsonObject { ["errorCode"] = 10000, ["playerID"] = 5001 };
+        using (GameHarness game = new GameHarness(world, configure: () =>
+        {
+            GameDefines.OutputVerDefs = OutputVersionDefs.ChinaMobile;
+            GameDefines.Setting_IsUseSDK = true;
+        }))
+        {
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIPreLogin").Contains("AccountRoot/RegisterBtn")));
+            // An empty name or password sends nothing.
+            game.Player.Execute("tap GUIPreLogin/AccountRoot/RegisterBtn");
+            game.Player.Execute("type GUIPreLogin/AccountRoot/AccountNameField captain");
+            game.Player.Execute("tap GUIPreLogin/AccountRoot/RegisterBtn");
+            game.RunUntil(() => false, 20);
+            Assert.DoesNotContain("LS REGISTER_REQ", game.Server.Received);
+
+            game.Player.Execute("type GUIPreLogin/AccountRoot/AccountPassField secret");
+            game.Player.Execute("tap GUIPreLogin/AccountRoot/RegisterBtn");
+            game.LoginToServerList();
+            Assert.Equal(1, game.Server.Received.Count(r => r == "LS REGISTER_REQ"));
+            Assert.Equal("5001", GameDefines.chinaMobileDeviceID);
+            Assert.Equal("captain", GameDefines.Setting_LoginName);
+            Assert.Contains("WelcomeRoot/EnterGameBtn", game.Player.Execute("show GUIPreLogin"));
+        }
+    }
+
+    [Fact]
+    public void Job5_TheGameServerLinkBeatsReconnectsWhenDroppedAndEndsOnAMultipleLogin()
+    {
+        World world = GameHarness.ExampleWorld();
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            game.EnterPort();
+            Assert.True(game.RunUntil(() => game.Server.Received.Contains("GS C2GS_HEARTBEAT_REQ"), 1200));
+
+            game.Server.DropGameLinks();
+            Assert.True(game.RunUntil(() => game.Server.Received.Contains("GS C2GS_RECONNECT_REQ"), 6000));
+            Assert.True(game.RunUntil(() => Globals.Instance.MGSNetManager.Connected, 600));
+
+            world.pushes["C2GS_HEARTBEAT_REQ"] = new System.Collections.Generic.List<World.Push> { new World.Push { opcode = "GS2C_MULTIPLE_LOGIN", body = new JsonObject { ["errorCode"] = 10000 } } };
+            Assert.True(game.RunUntil(() => !Globals.Instance.MGSNetManager.Connected, 1200));
+            Assert.Contains("GUIDialog", game.Player.Execute("windows"));
+            Assert.False(Globals.Instance.MLSNetManager.Connected);
+        }
+    }
+
+    [Fact]
+    public void Job6_ANewAccountCreatesItsRoleAndEntersThePort()
+    {
+        World world = GameHarness.ExampleWorld();
+        world.responses["C2GS_LOGIN_GAME_SERVER_REQ"] = new JsonObject { ["errorCode"] = 10000, ["isFirst"] = true };
+        JsonObject role = (JsonObject)GameHarness.ExampleWorld().responses["C2GS_LOGIN_GAME_SERVER_REQ"]["playerRole"].DeepClone();
+        role["playerRoleBase"]["admiralName"] = "Newcomer";
+        world.responses["C2GS_CREATE_ROLE_REQ"] = new JsonObject { ["errorCode"] = 10000, ["playerRole"] = role };
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            game.LoginToServerList();
+            game.Player.Execute("tap GUIPreLogin/WelcomeRoot/EnterGameBtn");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUILogin>() != null));
+            Assert.Equal(GameState.GAME_STATE_ROLE_CREATE, Singleton<GameStatusManager>.Instance.MGameState);
+            Assert.Contains("CampSelect/campButtonOK", game.Player.Execute("show GUILogin"));
+
+            game.Player.Execute("tap GUILogin/CampSelect/campButtonOK");
+            game.Player.Execute("tap GUILogin/RoleSelect/RoleSelectButtonOk");
+            // An empty name is refused.
+            game.Player.Execute("type GUILogin/TextInput/TextField");
+            game.Player.Execute("tap GUILogin/TextInput/InputButtonOK");
+            game.RunUntil(() => false, 10);
+            Assert.DoesNotContain("GS C2GS_CREATE_ROLE_REQ", game.Server.Received);
+
+            game.Player.Execute("tap GUILogin/TextInput/RandomNameBtn");
+            Assert.True(game.RunUntil(() => game.Server.Received.Contains("GS Check_Player_Name_Res")));
+            game.RunUntil(() => false, 10);
+            Assert.DoesNotContain("text=\"\"", game.Player.Execute("show GUILogin").Split('\n').First(l => l.Contains("TextInput/TextField [")));
+            game.Player.Execute("tap GUILogin/TextInput/InputButtonOK");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>() != null, 1200));
+            Assert.Contains("TankLeftTop/Btn_name/SpriteText [SpriteText] text=\"Newcomer\"", game.Player.Execute("show GUIMainTank"));
+        }
+    }
+
+    [Fact]
+    public void Jobs7to9_EnteringThePortLoadsThePlayersDataShowsItOnTheMainScreenAndClosesTheLoading()
+    {
+        using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
+        {
+            game.LoginToServerList();
+            game.Player.Execute("tap GUIPreLogin/WelcomeRoot/EnterGameBtn");
+            Assert.True(game.RunUntil(() => game.Server.Received.Contains("GS GS2C_ENTER_PORT_RES")));
+            GUILoading loading = Globals.Instance.MGUIManager.GetGUIWindow<GUILoading>();
+            Assert.True(loading.IsVisible);
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>() != null, 1200));
+            game.RunUntil(() => false, 5);
+            Assert.False(loading.IsVisible);
+            Assert.Equal(GameState.GAME_STATE_PORT, Singleton<GameStatusManager>.Instance.MGameState);
+
+            PlayerData actor = Globals.Instance.MGameDataManager.MActorData;
+            Assert.Equal("Admiral", actor.BasicData.Name);
+            Assert.Equal(12, actor.BasicData.Level);
+            string main = game.Player.Execute("show GUIMainTank");
+            Assert.Contains("TankLeftTop/Btn_name/SpriteText [SpriteText] text=\"Admiral\"", main);
+            Assert.Contains("TankLeftTop/Btn_duihuang/SpriteText [SpriteText] text=\"52,000\"", main);
+            Assert.Contains("TankLeftTop/Btn_youliao/SpriteText [SpriteText] text=\"180/200\"", main);
+            Assert.Contains("TankLeftTop/Btn_zuanshi/SpriteText [SpriteText] text=\"300\"", main);
+            foreach (string request in new[] { "GS GS2C_GENERAL_INFO_RES", "GS C2GS_WARSHIP_INFO_REQ", "GS C2GS_GET_BAG_INFO", "GS GS2C_FORMATION_GETROLEFORMATIONLIST_RES", "GS C2GS_GRANT_GET_MONEY_REQ" })
+                Assert.Contains(request, game.Server.Received);
+            Assert.Equal(9, game.Server.Received.Count(r => r == "GS C2GS_GET_BAG_INFO"));
+        }
+    }
+}
