@@ -308,7 +308,10 @@ public static class ThirdPartyPlatform
 		{
 			case OutputVersionDefs.FLAndroid: HelpUtil.AndroidNativeCallStatic(TankSDK.JavaClass, "Guest2Official"); break;
 			case OutputVersionDefs.Nd91Android: HelpUtil.AndroidNativeCallStatic(NdSDKAgent.JavaClass, "Guest2Official"); break;
-			default: Debug.LogWarning("ThirdPartyPlatform : Guest2Official, no guest sign-in in this build"); break;
+			default:
+				// Without a platform SDK the game's own account window binds the guest account.
+				Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIAccountMgr>(delegate(GUIAccountMgr gui) { gui.UpdateGUI(); });
+				break;
 		}
 	}
 

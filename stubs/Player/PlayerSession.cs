@@ -142,7 +142,9 @@ public class PlayerSession
         string error;
         IWidgetStandIn w = FindWidget(target, out error);
         if (w == null) return error;
-        w.PlayerTap();
+        // As the engine does for input callbacks, an error in the game's handler is logged.
+        try { w.PlayerTap(); }
+        catch (Exception e) { Debug.LogError(e); }
         return "tapped " + target;
     }
 
@@ -151,7 +153,8 @@ public class PlayerSession
         string error;
         IWidgetStandIn w = FindWidget(target, out error);
         if (w == null) return error;
-        w.PlayerType(text);
+        try { w.PlayerType(text); }
+        catch (Exception e) { Debug.LogError(e); }
         return "typed " + target;
     }
 }

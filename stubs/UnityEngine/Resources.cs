@@ -138,9 +138,14 @@ namespace UnityEngine
         // child of the root.
         static GameObject Named(GameObject root, string name)
         {
+            return Find(root, name) ?? Child(root, name);
+        }
+
+        static GameObject Find(GameObject root, string name)
+        {
             foreach (Transform t in root.transform.AllInTree())
                 if (t != root.transform && t.name == name) return t.gameObject;
-            return Child(root, name);
+            return null;
         }
 
         static Component Blank(GameObject root, string name, Type ft)
@@ -161,12 +166,20 @@ namespace UnityEngine
                         f.SetValue(main, Named(main.gameObject, f.Name));
                     else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
                         f.SetValue(main, Blank(main.gameObject, f.Name, ft));
-                    else if (ft.IsArray && typeof(Component).IsAssignableFrom(ft.GetElementType()) && !ft.GetElementType().IsAbstract)
+                    else if (ft.IsArray && (typeof(Component).IsAssignableFrom(ft.GetElementType()) || ft.GetElementType() == typeof(GameObject)) && !ft.GetElementType().IsAbstract)
                     {
-                        // An array of art (e.g. backgrounds to choose from) holds one blank piece.
-                        Array one = Array.CreateInstance(ft.GetElementType(), 1);
-                        one.SetValue(Blank(main.gameObject, f.Name, ft.GetElementType()), 0);
-                        f.SetValue(main, one);
+                        // An array holds the objects a view file numbers after the field
+                        // (field0, field1 ...), or else one blank piece (e.g. a background).
+                        Type et = ft.GetElementType();
+                        int count = 0;
+                        while (Find(main.gameObject, f.Name + count) != null) count++;
+                        Array items = Array.CreateInstance(et, Math.Max(count, 1));
+                        for (int i = 0; i < items.Length; i++)
+                        {
+                            string name = count == 0 ? f.Name : f.Name + i;
+                            items.SetValue(et == typeof(GameObject) ? (object)Named(main.gameObject, name) : Blank(main.gameObject, name, et), i);
+                        }
+                        f.SetValue(main, items);
                     }
                 }
             }

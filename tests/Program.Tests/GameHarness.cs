@@ -94,6 +94,17 @@ public sealed class GameHarness : IDisposable
         TeachManager.mMiJiNum = "...";
     }
 
+    /// <summary>
+    /// Whether the server stand-in received a request of that opcode ("LS" or "GS" side); the
+    /// opcode names share values, so they are compared as numbers.
+    /// </summary>
+    public bool Got(string side, PacketOpcode opcode)
+    {
+        foreach (string r in Server.Received)
+            if (r.StartsWith(side + " ") && (int)(PacketOpcode)Enum.Parse(typeof(PacketOpcode), r.Substring(3)) == (int)opcode) return true;
+        return false;
+    }
+
     public static int FreePort()
     {
         TcpListener l = new TcpListener(IPAddress.Loopback, 0);

@@ -144,4 +144,63 @@ public class SessionJobTests
             Assert.Equal(9, game.Server.Received.Count(r => r == "GS C2GS_GET_BAG_INFO"));
         }
     }
+
+    [Fact]
+    public void Job4_AGuestBindsItsAccountAndUnbindsItFromTheAccountWindow()
+    {
+        using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), configure: () => GameDefines.Setting_IsGuest = true, tutorialDone: true))
+        {
+            game.EnterPort();
+            game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/xitong/ButtonInvisible");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIConfig>() != null, 10));
+            game.Player.Execute("tap GUIConfig/m_settingParent0/mImproveInfoBtn");
+            Assert.Contains("guestAccPanel/gtBindAccBtn", game.Player.Execute("show GUIAccountMgr"));
+
+            game.Player.Execute("tap GUIAccountMgr/guestAccPanel/gtBindAccBtn");
+            game.Player.Execute("type GUIAccountMgr/bindAccPanel/bindAccInput captain");
+            game.Player.Execute("type GUIAccountMgr/bindAccPanel/bindPwdInput secret");
+            game.Player.Execute("type GUIAccountMgr/bindAccPanel/bindPwdConfirmInput other");
+            game.Player.Execute("tap GUIAccountMgr/bindAccPanel/bindAccBtn");
+            game.Player.Execute("type GUIAccountMgr/bindAccPanel/bindPwdConfirmInput");
+            game.Player.Execute("tap GUIAccountMgr/bindAccPanel/bindAccBtn");
+            game.RunUntil(() => false, 20);
+            Assert.False(game.Got("GS", PacketOpcode.USER_BINDING_REQ));
+
+            game.Player.Execute("type GUIAccountMgr/bindAccPanel/bindPwdConfirmInput secret");
+            game.Player.Execute("tap GUIAccountMgr/bindAccPanel/bindAccBtn");
+            Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.USER_BINDING_REQ)));
+            game.RunUntil(() => false, 20);
+            Assert.Equal("captain", GameDefines.Setting_LoginName);
+
+            Globals.Instance.MGUIManager.GetGUIWindow<GUIAccountMgr>().UpdateGUI();
+            game.Player.Execute("tap GUIAccountMgr/guestAccPanel/gtDelRoleBtn");
+            Assert.Contains("deleteAccPanel/delAccText [SpriteText] text=\"captain\"", game.Player.Execute("show GUIAccountMgr"));
+            game.Player.Execute("tap GUIAccountMgr/deleteAccPanel/delConfirmBtn");
+            Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.USER_UNBINDING_REQ)));
+            Assert.True(game.RunUntil(() => GameDefines.Setting_LoginName == string.Empty, 60));
+        }
+    }
+
+    [Fact]
+    public void Jobs9and12_PushesChangeThePlayersRankAndTasks()
+    {
+        World world = GameHarness.ExampleWorld();
+        world.pushes["C2GS_ENTER_PORT_REQ"] = new System.Collections.Generic.List<World.Push>
+        {
+            new World.Push { opcode = "GS2C_PLAYER_INFO_CHANGE_RES", body = new JsonObject { ["errorCode"] = 10000, ["isAtOnceShow"] = true, ["roleRank"] = 2, ["roleFeat"] = 30, ["nextLevelFeat"] = 400 } },
+            new World.Push { opcode = "GS2C_GM_PLAYER_MODIFY_VALUE", body = new JsonObject { ["errorCode"] = 10000, ["rank"] = 1, ["feat"] = 20, ["rankMaxFeat"] = 900 } },
+            new World.Push { opcode = "GS2C_GM_TASK_COMPLETE", body = new JsonObject { ["errorCode"] = 10000, ["taskId"] = 700000001 } },
+        };
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            game.EnterPort();
+            PlayerRankData rank = Globals.Instance.MGameDataManager.MActorData.RankData;
+            Assert.True(game.RunUntil(() => rank.RankLevel == 3 && Globals.Instance.MTaskManager._mFinishedList.Contains(700000001), 300));
+            Assert.Equal(50, rank.CurrentRankFeat);
+            Assert.Equal(900, rank.MaxRankFeat);
+            Assert.Contains(700000001, Globals.Instance.MTaskManager._mFinishedList);
+            // The rank-up effect ends in the rank window.
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIRank>() != null, 300));
+        }
+    }
 }
