@@ -125,17 +125,11 @@ public class ServerStandIn : IDisposable
             m_log.Enqueue("LS " + opcode);
             switch (opcode)
             {
-                case PacketOpcode.CHANNEL_AND_VERSION_REQ:
-                    link.Send(opcode, new LS2C_Channel_And_Version_Res { errorCode = 10000 });
-                    break;
                 case PacketOpcode.LOGIN_CHALLENGE_REQ:
                     session = Challenge(Framing.Decode<C2LS_Login_Challenge_Req>(body), link, opcode);
                     break;
                 case PacketOpcode.LOGIN_PROOF_REQ:
                     Proof(session, Framing.Decode<C2LS_Login_Proof_Req>(body), link, opcode);
-                    break;
-                case PacketOpcode.CONFORM_SERVER_REQ:
-                    link.Send(opcode, new LS2C_Confirm_Server_Res { errorCode = 10000 });
                     break;
                 default:
                     object res = Answer(opcode, body);

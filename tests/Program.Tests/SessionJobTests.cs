@@ -203,4 +203,52 @@ public class SessionJobTests
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIRank>() != null, 300));
         }
     }
+
+    [Fact]
+    public void Job6_TheFleetRenameOpensWhenItsTaskIsDone()
+    {
+        World world = GameHarness.ExampleWorld();
+        world.responses["C2GS_LOGIN_GAME_SERVER_REQ"]["playerRole"]["playerRoleBase"]["roleFleetName"] = "Ship";
+        world.pushes["C2GS_ENTER_PORT_REQ"] = new System.Collections.Generic.List<World.Push>
+        {
+            new World.Push { opcode = "C2GS_TASK_GETCOMPLETE_REQ", body = new JsonObject { ["errorCode"] = 10000, ["taskId"] = 700000160 } },
+        };
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            game.EnterPort();
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUILogin>() != null, 300));
+            game.Player.Execute("type GUILogin/TextInput/TextField Vanguard");
+            game.Player.Execute("tap GUILogin/TextInput/InputButtonOK");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGameDataManager.MActorData.BasicData.FleetName == "Vanguard", 300));
+            Assert.True(game.Got("GS", PacketOpcode.C2GS_UPDATE_FLEET_NAME_REQ));
+        }
+    }
+
+    [Fact]
+    public void Job2_AnEnforcedUpgradeStopsTheLoginWithTheDownloadAddress()
+    {
+        World world = GameHarness.ExampleWorld();
+        world.responses["CHANNEL_AND_VERSION_REQ"] = new JsonObject { ["errorCode"] = 10037, ["isEnforceUpgrade"] = true, ["versionDownload"] = "http://localhost/download" };
+        using (GameHarness game = new GameHarness(world))
+        {
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>() != null));
+            Assert.Contains("http://localhost/download", game.Player.Execute("show GUIDialog"));
+            game.RunUntil(() => false, 30);
+            Assert.False(game.Got("LS", PacketOpcode.LOGIN_CHALLENGE_REQ));
+            Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUIPreLogin>());
+        }
+    }
+
+    [Fact]
+    public void Job5_AFailedRequestOfTheTipListShowsItsErrorText()
+    {
+        World world = GameHarness.ExampleWorld();
+        world.responses["C2GS_Friend_List_Req"] = new JsonObject { ["errorCode"] = 10037 };
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            game.EnterPort();
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIToolTips>() != null, 60));
+            Assert.Contains("Please update the game.", game.Player.Execute("show GUIToolTips"));
+        }
+    }
 }
