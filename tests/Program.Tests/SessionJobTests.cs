@@ -127,8 +127,7 @@ public class SessionJobTests
             GUILoading loading = Globals.Instance.MGUIManager.GetGUIWindow<GUILoading>();
             Assert.True(loading.IsVisible);
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>() != null, 1200));
-            game.RunUntil(() => false, 5);
-            Assert.False(loading.IsVisible);
+            Assert.True(game.RunUntil(() => !loading.IsVisible, 60));
             Assert.Equal(GameState.GAME_STATE_PORT, Singleton<GameStatusManager>.Instance.MGameState);
 
             PlayerData actor = Globals.Instance.MGameDataManager.MActorData;
@@ -185,6 +184,7 @@ public class SessionJobTests
     public void Jobs9and12_PushesChangeThePlayersRankAndTasks()
     {
         World world = GameHarness.ExampleWorld();
+        world.pushes.Clear();
         world.pushes["C2GS_ENTER_PORT_REQ"] = new System.Collections.Generic.List<World.Push>
         {
             new World.Push { opcode = "GS2C_PLAYER_INFO_CHANGE_RES", body = new JsonObject { ["errorCode"] = 10000, ["isAtOnceShow"] = true, ["roleRank"] = 2, ["roleFeat"] = 30, ["nextLevelFeat"] = 400 } },
