@@ -22,7 +22,6 @@ public static class Debug
 	public static bool EnableDebugMode = false;
 
 	private static readonly object s_fileLock = new object();
-	private static string s_logFilename;
 	private static bool s_fileFailed = false;
 
 	public static void Log(object message)
@@ -71,11 +70,8 @@ public static class Debug
 
 	private static string LogFilename()
 	{
-		if (s_logFilename == null)
-		{
-			s_logFilename = Path.Combine(UnityEngine.Application.persistentDataPath, LOG_FILE_NAME);
-		}
-		return s_logFilename;
+		// Not kept: the data folder is the one of the current start.
+		return Path.Combine(UnityEngine.Application.persistentDataPath, LOG_FILE_NAME);
 	}
 
 	private static void WriteLog(string level, object message)

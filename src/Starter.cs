@@ -34,6 +34,8 @@ public partial class Starter : MonoBehaviour
     void Awake()
     {
         GameDefines.ReadConfigFile();
+        // The dialogs' "don't ask again" choices that GUIDialog saved in an earlier start.
+        GUIDialog.ReadPopTipsConfig();
         Language = GameDefines.Setting_Language;
         Globals globals = Singleton<Globals>.Instance;
         globals.MStarter = this;

@@ -1,0 +1,179 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using ICSharpCode.SharpZipLib.Zip;
+using Xunit;
+
+/// <summary>
+/// Jobs 19 (settings), 20 (feedback) and 10 (the shared dialog and the radar overlay), opened
+/// from the main screen of a player in the port.
+/// </summary>
+public class SettingsJobTests
+{
+    static GUIConfig OpenSettings(GameHarness game)
+    {
+        game.EnterPort();
+        game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/xitong/ButtonInvisible");
+        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIConfig>() != null, 10));
+        return Globals.Instance.MGUIManager.GetGUIWindow<GUIConfig>();
+    }
+
+    [Fact]
+    public void Job19_SettingsChangedInTheWindowAreWrittenOnCloseAndReadAtTheNextStart()
+    {
+        using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true, configure: () =>
+        {
+            GameDefines.Setting_MusicVol = 80;
+            GameDefines.Setting_SoundVol = 60;
+            GameDefines.Setting_ShakeEnable = true;
+            GameDefines.Setting_Language = 0;
+        }))
+        {
+            GUIConfig config = OpenSettings(game);
+            string shown = game.Player.Execute("show GUIConfig");
+            Assert.Contains("m_settingParent1/m_musicSliderVolume [UISlider] value=0.8", shown);
+            Assert.Contains("m_settingParent1/m_soundSliderVolume [UISlider] value=0.6", shown);
+            Assert.Contains("m_settingParent1/ShakeEnableBtn [UIStateToggleBtn] text=\"\" state=1", shown);
+            Assert.Contains("m_settingParent1/m_languageRadio0 [UIRadioBtn] text=\"\" value=true", shown);
+
+            // The player's commands have no slider drag: the knob is moved as a drag would.
+            config.m_musicSliderVolume.Value = 0.35f;
+            game.Player.Execute("tap GUIConfig/m_settingParent1/ShakeEnableBtn");
+            game.Player.Execute("tap GUIConfig/FormRoot/UICloseBtn");
+            game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIConfig>() == null, 30);
+            Assert.Contains("MusicVol=35", File.ReadAllLines(Path.Combine(game.DataPath, "config.txt")));
+
+            // The next start reads the file again.
+            GameDefines.Setting_MusicVol = 100;
+            GameDefines.Setting_ShakeEnable = true;
+            GameDefines.ReadConfigFile();
+            Assert.Equal(35, GameDefines.Setting_MusicVol);
+            Assert.Equal(60, GameDefines.Setting_SoundVol);
+            Assert.False(GameDefines.Setting_ShakeEnable);
+        }
+    }
+
+    [Fact]
+    public void Job19_LogoutAsksFirstAndCancelKeepsThePlayerInThePort()
+    {
+        using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
+        {
+            OpenSettings(game);
+            game.Player.Execute("tap GUIConfig/m_settingParent0/mLogoutBtn");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>() != null, 10));
+            Assert.Contains("Button1Cancel [UIButton] text=\"Cancel\"", game.Player.Execute("show GUIDialog"));
+            game.Player.Execute("tap GUIDialog/Button1Cancel");
+            game.RunUntil(() => false, 10);
+            Assert.True(Globals.Instance.MGSNetManager.Connected);
+            Assert.NotNull(Globals.Instance.MGUIManager.GetGUIWindow<GUIConfig>());
+            Assert.False(UnityEngine.Application.QuitRequested);
+        }
+    }
+
+    [Fact]
+    public void Job20_FeedbackZipsTheTextAndTheLogAndShowsTheFailedUpload()
+    {
+        using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
+        {
+            OpenSettings(game);
+            game.Player.Execute("tap GUIConfig/m_settingParent0/mFeedbackBtn");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIFeedback>() != null, 10));
+            string shown = game.Player.Execute("show GUIFeedback");
+            Assert.Contains("btn_Send [UIButton] text=\"Send\"", shown);
+
+            game.Player.Execute("type GUIFeedback/textfield_input The radar never stops turning");
+            game.Player.Execute("type GUIFeedback/textfield_Email captain@example.org");
+            DateTime started = DateTime.UtcNow;
+            game.Player.Execute("tap GUIFeedback/btn_Send");
+            // The example hosts do not resolve: the mail is only logged as failed and the upload
+            // fails, shown as the window shows it.
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIFeedback").Contains("m_loadingStateText [SpriteText] text=\"Upload failed.\""), 3000));
+            Assert.True(DateTime.UtcNow - started < TimeSpan.FromSeconds(30));
+            Assert.Contains("btn_Send [UIButton] text=\"Send\"", game.Player.Execute("show GUIFeedback"));
+
+            Assert.Contains("The radar never stops turning", File.ReadAllText(Path.Combine(game.DataPath, "suggest.txt")));
+            string zip = Directory.GetFiles(game.DataPath, "*_log_*.zip").Single();
+            using (ZipFile z = new ZipFile(zip))
+                Assert.Equal(new[] { "log.txt", "suggest.txt" }, z.Cast<ZipEntry>().Select(e => e.Name).OrderBy(n => n).ToArray());
+        }
+    }
+
+    [Fact]
+    public void Job20_WithNothingTypedOnlyTheLogIsZippedAndNoMailIsWritten()
+    {
+        using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
+        {
+            OpenSettings(game);
+            game.Player.Execute("tap GUIConfig/m_settingParent0/mFeedbackBtn");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIFeedback>() != null, 10));
+            game.Player.Execute("tap GUIFeedback/btn_Send");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIFeedback").Contains("text=\"Upload failed.\""), 3000));
+            Assert.False(File.Exists(Path.Combine(game.DataPath, "suggest.txt")));
+            string zip = Directory.GetFiles(game.DataPath, "*_log_*.zip").Single();
+            using (ZipFile z = new ZipFile(zip))
+                Assert.Equal(new[] { "log.txt" }, z.Cast<ZipEntry>().Select(e => e.Name).ToArray());
+        }
+    }
+
+    static World WithOilPrice()
+    {
+        World world = GameHarness.ExampleWorld();
+        world.responses["BUY_OIL_PRICE"] = new JsonObject { ["errorCode"] = 10000, ["costIngot"] = 25 };
+        return world;
+    }
+
+    [Fact]
+    public void Job10_TheConfirmationSendsOnOkOnlyAndDontAskAgainHoldsAcrossStarts()
+    {
+        string kept;
+        using (GameHarness game = new GameHarness(WithOilPrice(), tutorialDone: true))
+        {
+            game.EnterPort();
+            game.Player.Execute("tap GUIMainTank/TankLeftTop/Btn_youliao");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>() != null));
+            Assert.Contains("SpriteText [SpriteText] text=\"[#E9E6D8FF]Buy oil for 25 ingots?\"", game.Player.Execute("show GUIDialog"));
+            game.Player.Execute("tap GUIDialog/Button1Cancel");
+            game.RunUntil(() => false, 20);
+            Assert.False(game.Got("GS", PacketOpcode.C2GS_BUY_OIL_INGOT));
+
+            game.Player.Execute("tap GUIMainTank/TankLeftTop/Btn_youliao");
+            Assert.True(game.RunUntil(() => { GUIDialog d = Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>(); return d != null && d.IsVisible; }));
+            game.Player.Execute("tap GUIDialog/Button1OK");
+            Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.C2GS_BUY_OIL_INGOT)));
+            // The oil dialog shows no checkbox; the settings' prompt switches keep the choice.
+            GUIDialog.SetPopTipsDontShowAgain(EDialogType.BUY_OIL_INGOT, true);
+            kept = File.ReadAllText(Path.Combine(game.DataPath, "NewGUIDialogPopupAgainConfig.txt"));
+            Assert.Contains("BUY_OIL_INGOT", kept);
+        }
+
+        // The next start on a device that keeps the choice buys at once, without asking.
+        using (GameHarness game = new GameHarness(WithOilPrice(), tutorialDone: true, configure: () =>
+            File.WriteAllText(Path.Combine(UnityEngine.Application.persistentDataPath, "NewGUIDialogPopupAgainConfig.txt"), kept)))
+        {
+            game.EnterPort();
+            game.Player.Execute("tap GUIMainTank/TankLeftTop/Btn_youliao");
+            Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.C2GS_BUY_OIL_INGOT)));
+            Assert.False(Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>()?.IsVisible ?? false);
+        }
+    }
+
+    [Fact]
+    public void Job10_TheRadarShowsWhileAMarkedRequestWaitsAndHidesOnItsAnswer()
+    {
+        using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
+        {
+            game.EnterPort();
+            // The oil price is not a marked request: no radar.
+            NetSender.Instance.RequestOilPrice();
+            Assert.False(Globals.Instance.MGUIManager.GetGUIWindow<GUIRadarScan>()?.IsVisible ?? false);
+
+            // A short-info request is marked (PacketManager.ShowHideRadarOpcode).
+            Assert.Contains((int)PacketOpcode.Player_Short_Info_Req, PacketManager.ShowHideRadarOpcode);
+            NetSender.Instance.RequestPlayerShortInfo(Globals.Instance.MGameDataManager.MActorData.PlayerID);
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIRadarScan>()?.IsVisible ?? false, 5));
+            Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.Player_Short_Info_Req)));
+            Assert.True(game.RunUntil(() => !Globals.Instance.MGUIManager.GetGUIWindow<GUIRadarScan>().IsVisible));
+        }
+    }
+}
