@@ -11,6 +11,7 @@ public class Building
 	private BuildingData _mProperty;
 	private GameObject _mU3DGameObject;
 	private bool _mCreatedObject;
+	private EZ3DSimipleText _mNameLabel;
 
 	public Building(BuildingData data)
 	{
@@ -71,6 +72,18 @@ public class Building
 		property.ParticleName = _mProperty.EffectName;
 		property.FunctionID = _mProperty.FunctionID;
 		property.BuffID = _mProperty.BuffID;
+
+		// The building's name label over it, under the 3D item root by the same name (the tips
+		// take their title from it).
+		EZ3DItemManager itemManager = Singleton<Globals>.Instance.M3DItemManager;
+		if (null != itemManager && null != itemManager.EZ3DItemParent)
+		{
+			GameObject labelObject = new GameObject(objectName);
+			labelObject.transform.parent = itemManager.EZ3DItemParent;
+			_mNameLabel = labelObject.AddComponent<EZ3DSimipleText>();
+			_mNameLabel.TextLabel = labelObject.AddComponent<SpriteText>();
+			_mNameLabel.SetText(_mProperty.Name);
+		}
 	}
 
 	/// <summary>
@@ -82,6 +95,11 @@ public class Building
 		{
 			Object.Destroy(_mU3DGameObject);
 		}
+		if (null != _mNameLabel)
+		{
+			Object.Destroy(_mNameLabel.gameObject);
+		}
+		_mNameLabel = null;
 		_mU3DGameObject = null;
 		_mCreatedObject = false;
 	}

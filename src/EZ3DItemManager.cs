@@ -33,7 +33,9 @@ public class EZ3DItemManager : MonoBehaviour
 			GameObject parent = GameObject.Find(ITEM_PARENT_NAME);
 			if (null == parent)
 			{
+				// Under the managers' object, so that it stays across scene changes as they do.
 				parent = new GameObject(ITEM_PARENT_NAME);
+				parent.transform.parent = transform;
 			}
 			EZ3DItemParent = parent.transform;
 		}

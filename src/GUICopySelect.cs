@@ -507,7 +507,7 @@ public class GUICopySelect : GUIWindowForm {
             });
 
         }
-        else if (objButton.name == "Button1Refresh")
+        else if (objButton.name == "Button1Refresh" || objButton == btnJingyingRefresh)
         {
             Debug.Log("Button1Refresh");
 

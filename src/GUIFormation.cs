@@ -75,6 +75,7 @@ public class GUIFormation : GUIWindowForm
 			_mCellSprites[i].Init(FormationCells[i]);
 		}
 		Button1FormationControl.SetValueChangedDelegate(OnClickUseFormation);
+		FormationRadioPreb.gameObject.SetActiveRecursively(false);
 
 		InitFormationRadioData();
 	}
@@ -89,6 +90,8 @@ public class GUIFormation : GUIWindowForm
 		{
 			GameData.FormationData data = heldData;
 			UIRadioBtn radio = (UIRadioBtn)Instantiate(FormationRadioPreb);
+			radio.gameObject.name = "Formation" + data.formationTpyeID;
+			radio.gameObject.SetActiveRecursively(true);
 			radio.Text = data.GetDisplayName();
 			radio.Data = data;
 			radio.SetValueChangedDelegate(OnClickFormationRadio);
@@ -166,6 +169,9 @@ public class GUIFormation : GUIWindowForm
 
 	private void OnClickFormationRadio(IUIObject obj)
 	{
+		// The radio that another one pops out of the group reports too; only the chosen one redraws.
+		if (!((UIRadioBtn)obj).Value)
+			return;
 		UpdateFormationMap(obj.Data as GameData.FormationData);
 	}
 

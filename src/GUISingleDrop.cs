@@ -89,7 +89,11 @@ public class GUISingleDrop : GUIWindow
 			{
 				text.Text = (string)item.obj;
 			}
-			DropList.AddItem(text.gameObject);
+			// A list takes list items: each line sits in its own item container.
+			GameObject container = new GameObject("DropItem" + DropList.Count);
+			UIListItemContainer listItem = container.AddComponent<UIListItemContainer>();
+			text.transform.parent = container.transform;
+			DropList.AddItem(listItem);
 		}
 		// The entries are shown once; later drops start a new list.
 		dropItemList.Clear();

@@ -21,7 +21,7 @@ public class GUITechnology : GUIWindowForm
 	private SpriteText tipsText;
 	public SpriteText currTechValText;
 	private PageType currentPageType = PageType.ProducePage;
-	public UIButton pressedStartBtn = null;
+	[System.NonSerialized] public UIButton pressedStartBtn = null;
 	private UIListItemContainer selectContainer = null;
 	private UIButton pressedAccelerateBtn = null;
 	private GameData.TechInfo m_accelerateCallBackInfo = null;

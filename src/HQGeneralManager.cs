@@ -37,6 +37,15 @@ public class HQGeneralManager
 	}
 
 	/// <summary>
+	/// The offered generals of one profession, in the order the reply gave them.
+	/// </summary>
+	public List<HQGeneralData> GetRecruitGeneralDataList(EGeneralProfession profession)
+	{
+		List<HQGeneralData> list;
+		return _mRecruitGeneralDatas.TryGetValue(profession, out list) ? list : new List<HQGeneralData>();
+	}
+
+	/// <summary>
 	/// The offered general with this general ID (the general's LogicID), or null.
 	/// </summary>
 	public HQGeneralData GetRecruitGeneralData(int generalId)

@@ -148,6 +148,13 @@ namespace UnityEngine
             return null;
         }
 
+        static bool IsObjectList(Type ft)
+        {
+            if (!ft.IsGenericType || ft.GetGenericTypeDefinition() != typeof(List<>)) return false;
+            Type et = ft.GetGenericArguments()[0];
+            return et == typeof(GameObject) || (typeof(Component).IsAssignableFrom(et) && !et.IsAbstract);
+        }
+
         static Component Blank(GameObject root, string name, Type ft)
         {
             GameObject c = Named(root, name);
@@ -160,12 +167,25 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!Cloner.IsSerialized(f) || f.GetValue(main) != null) continue;
+                    if (!Cloner.IsSerialized(f)) continue;
                     Type ft = f.FieldType;
+                    object current = f.GetValue(main);
+                    // A prefab's list replaces the empty list the class starts with.
+                    if (current != null && !(IsObjectList(ft) && ((System.Collections.IList)current).Count == 0)) continue;
                     if (ft == typeof(GameObject))
                         f.SetValue(main, Named(main.gameObject, f.Name));
                     else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
                         f.SetValue(main, Blank(main.gameObject, f.Name, ft));
+                    else if (IsObjectList(ft))
+                    {
+                        // A list takes the objects a view file numbers after the field, as an
+                        // array does; with none it stays empty.
+                        Type et = ft.GetGenericArguments()[0];
+                        System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(ft);
+                        for (int i = 0; Find(main.gameObject, f.Name + i) != null; i++)
+                            list.Add(et == typeof(GameObject) ? (object)Named(main.gameObject, f.Name + i) : Blank(main.gameObject, f.Name + i, et));
+                        f.SetValue(main, list);
+                    }
                     else if (ft.IsArray && (typeof(Component).IsAssignableFrom(ft.GetElementType()) || ft.GetElementType() == typeof(GameObject)) && !ft.GetElementType().IsAbstract)
                     {
                         // An array holds the objects a view file numbers after the field

@@ -73,7 +73,8 @@ public sealed class GameHarness : IDisposable
     {
         LoginToServerList();
         Player.Execute("tap GUIPreLogin/WelcomeRoot/EnterGameBtn");
-        if (!RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>() != null, 1200))
+        if (!RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>() != null
+            && Singleton<GameStatusManager>.Instance.MGameState == GameState.GAME_STATE_PORT, 1200))
             throw new InvalidOperationException("not in the port");
     }
 
@@ -92,6 +93,8 @@ public sealed class GameHarness : IDisposable
         }
         ((System.Collections.IDictionary)typeof(EventManager).GetField("_mSubscribers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
         TeachManager.mMiJiNum = "...";
+        typeof(GUIChatForbiddenListDlg).GetField("_mForbiddenList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        GUISingleDrop.dropItemList.Clear();
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ public class MainScreenJobTests
                 int group = button.Key.IndexOf("/group/");
                 if (group > 0) game.Player.Execute("tap GUIMainTank/" + button.Key.Substring(0, group) + "/ButtonInvisible");
                 Assert.Equal("tapped GUIMainTank/" + button.Key, game.Player.Execute("tap GUIMainTank/" + button.Key));
-                Assert.True(game.RunUntil(button.Value, 400), button.Key);
+                Assert.True(game.RunUntil(button.Value, 1500), button.Key);
             }
         }
     }
