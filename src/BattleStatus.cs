@@ -113,6 +113,26 @@ public class BattleStatus : GameStatus
 			RaiseTeachEvent(TeachBattleEvent.e_ownShipDown);
 	}
 
+	/// <summary>
+	/// Quick fight: the steps not yet played are passed over and the battle ends at once.
+	/// </summary>
+	public void SkipToEnd()
+	{
+		if (_mLogicState != EBattleState.PLAYING)
+			return;
+		List<BattleStep> steps = MBattleResult != null ? MBattleResult.BattleSteps : null;
+		_mStepIndex = steps != null ? steps.Count : 0;
+		_mStepTime = STEP_INTERVAL;
+	}
+
+	/// <summary>
+	/// How many steps have been played.
+	/// </summary>
+	public int PlayedStepCount
+	{
+		get { return _mStepIndex; }
+	}
+
 	public EBattleState GetLogicState()
 	{
 		return _mLogicState;
@@ -149,9 +169,10 @@ public class GameStatus_Battle : BattleStatus
 
 	public override void Initialize()
 	{
-		GameState previous = Singleton<GameStatusManager>.Instance.MGameNextState;
-		if (previous == GameState.GAME_STATE_COPY || previous == GameState.GAME_STATE_PORT)
-			_mReturnState = previous;
+		// SetGameState has already moved MGameState/MGameNextState on to the battle; the state it
+		// left is the one to go back to (a copy, or else the port).
+		GameState previous = Singleton<GameStatusManager>.Instance.MGameLastState;
+		_mReturnState = previous == GameState.GAME_STATE_COPY ? GameState.GAME_STATE_COPY : GameState.GAME_STATE_PORT;
 		base.Initialize();
 	}
 
@@ -178,8 +199,39 @@ public class GameStatus_Battle : BattleStatus
 		return _mFightCutscene;
 	}
 
+	/// <summary>
+	/// The state the battle returns to when it is left.
+	/// </summary>
+	public GameState MReturnState
+	{
+		get { return _mReturnState; }
+	}
+
 	protected override void OnBattleEnd()
 	{
-		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIBattle>(delegate(GUIBattle gui) { });
+		BattleResult result = MBattleResult;
+		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIBattle>(delegate(GUIBattle gui)
+		{
+			gui.ShowResult(result);
+		});
+	}
+
+	/// <summary>
+	/// Leaves the ended battle: closes the battle screen, goes back to the state the battle was
+	/// entered from, tells the windows waiting for the battle (arena, port contest) with its result,
+	/// and shows what the beaten fleets dropped.
+	/// </summary>
+	public void LeaveBattle()
+	{
+		if (Singleton<GameStatusManager>.Instance.MCurrentGameStatus != this || _mLogicState != EBattleState.END)
+			return;
+		BattleResult result = MBattleResult;
+		GUIBattle gui = Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUIBattle>();
+		if (gui != null)
+			gui.Close();
+		Singleton<GameStatusManager>.Instance.SetGameState(_mReturnState);
+		new BattleStatusPublisher().NotifyLeaveBattle(result);
+		if (GUISingleDrop.dropItemList.Count > 0)
+			Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUISingleDrop>(delegate(GUISingleDrop drop) { drop.UpdateData(); });
 	}
 }

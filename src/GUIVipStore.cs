@@ -23,7 +23,7 @@ public class GUIVipStore : GUIWindowForm
 	public UIButton RechargeTabBtn;
 	public UIButton GameItemTabBtn;
 	public UIScrollList CommodityList;
-	public UIButton CommodityItemPreb;
+	public UIListButton CommodityItemPreb;
 	public SpriteText VipLevelText;
 	public SpriteText RechargeValText;
 	public UIProgressBar VipProgressBar;
@@ -181,7 +181,7 @@ public class GUIVipStore : GUIWindowForm
 		for (int i = 0; i < datas.Count; i++)
 		{
 			CommodityData data = datas[i];
-			UIButton item = (UIButton)Instantiate(CommodityItemPreb);
+			UIListButton item = (UIListButton)Instantiate(CommodityItemPreb);
 			item.Text = data.currPrice.ToString();
 			item.Data = data;
 			item.SetValueChangedDelegate(OnClickCommodity);

@@ -8,6 +8,7 @@ public partial class GameStatusManager : Singleton<GameStatusManager>
 {
     private GameState _mGameState = GameState.GAME_STATE_INITIAL;
     private GameState _mGameNextState = GameState.GAME_STATE_INITIAL;
+    private GameState _mGameLastState = GameState.GAME_STATE_INITIAL;
     private GameStatus _mCurrentGameStatus;
     private readonly Dictionary<GameState, GameStatus> _mStatusList = new Dictionary<GameState, GameStatus>();
 
@@ -64,6 +65,14 @@ public partial class GameStatusManager : Singleton<GameStatusManager>
         set { _mGameNextState = value; }
     }
 
+    /// <summary>
+    /// The state the game was in before the last SetGameState.
+    /// </summary>
+    public GameState MGameLastState
+    {
+        get { return _mGameLastState; }
+    }
+
     public GameStatus MCurrentGameStatus
     {
         get { return _mCurrentGameStatus; }
@@ -78,6 +87,7 @@ public partial class GameStatusManager : Singleton<GameStatusManager>
     {
         if (_mCurrentGameStatus != null)
             _mCurrentGameStatus.Release();
+        _mGameLastState = _mGameState;
         _mGameState = state;
         _mGameNextState = state;
         GameStatus next;

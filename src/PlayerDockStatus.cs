@@ -16,6 +16,7 @@ public class PlayerDockStatus : GameStatus
 
 	private List<DockPlayer> _mPlayerList = new List<DockPlayer>();
 	private int _mPageIndex;
+	private sg.Player_Dock_Res _mShownRes;
 
 	public override void Initialize()
 	{
@@ -27,6 +28,7 @@ public class PlayerDockStatus : GameStatus
 	public override void Release()
 	{
 		_mPlayerList.Clear();
+		_mShownRes = null;
 	}
 
 	public override void Pause()
@@ -46,13 +48,34 @@ public class PlayerDockStatus : GameStatus
 	/// </summary>
 	public void ShowPlayerWarship(int pageIndex)
 	{
+		// The dock's players are those of the last dock answer (Player_Dock_Res), kept by the
+		// network layer before its handler calls here.
+		sg.Player_Dock_Res res = GameDataManager.GetServerData<sg.Player_Dock_Res>();
+		if (res != null && !object.ReferenceEquals(res, _mShownRes))
+		{
+			_mShownRes = res;
+			_mPlayerList.Clear();
+			foreach (sg.Player_Dock_Res.Player_Dock_Info info in res.players)
+				_mPlayerList.Add(new DockPlayer { playerInfo = info });
+		}
 		int pageCount = Mathf.Max(1, (_mPlayerList.Count + PLAYERS_PER_PAGE - 1) / PLAYERS_PER_PAGE);
 		_mPageIndex = Mathf.Clamp(pageIndex, 0, pageCount - 1);
+
+		GUIPlayerDock gui = Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUIPlayerDock>();
+		if (gui != null)
+		{
+			gui.RefreshPage(_mPageIndex, pageCount);
+			// The actions act on the page's player: they show once there is one.
+			gui.ButtonsParent.gameObject.SetActiveRecursively(GetCurrSelectedPlayer() != null);
+		}
 	}
 
-	public void FlipPage(bool forward)
+	/// <summary>
+	/// Page up (the button hidden on the first page) goes back a page, page down on.
+	/// </summary>
+	public void FlipPage(bool up)
 	{
-		ShowPlayerWarship(forward ? _mPageIndex + 1 : _mPageIndex - 1);
+		ShowPlayerWarship(up ? _mPageIndex - 1 : _mPageIndex + 1);
 	}
 
 	/// <summary>

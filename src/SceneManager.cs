@@ -7,13 +7,17 @@ using Games;
 /// The game's scene changes. ChangeScene raises the scene events (Scene:PrepareLoad, Loading,
 /// Loaded) that drive the loading screen, lets the objects of the previous scene go (all but
 /// the starter object's tree and the GUI camera's), and then enters the state that
-/// GameStatusManager.MGameNextState names.
+/// GameStatusManager.MGameNextState named when the change was asked for. A change asked for
+/// while another is loading replaces it, as a new level load does in the engine: only the
+/// latest change enters its state, so a state is never set up twice by two changes.
 /// </summary>
 public class SceneManager : MonoBehaviour
 {
 	private ScenePublisher _mScenePublisher = new ScenePublisher();
 	private string _mCurrentSceneName = string.Empty;
 	private Vector3 _mEnterPosition = Vector3.zero;
+	// Counts the changes asked for; a loading change that is no longer the latest stops.
+	private int _mChangeCount;
 
 	public void ChangeScene(string sceneName)
 	{
@@ -27,21 +31,25 @@ public class SceneManager : MonoBehaviour
 
 	private IEnumerator DoChangeScene(string sceneName, Vector3 enterPosition)
 	{
+		int change = ++_mChangeCount;
+		GameState nextState = Singleton<GameStatusManager>.Instance.MGameNextState;
 		_mScenePublisher.NotifyScenePrepareLoad(sceneName);
 		yield return null;
+		if (change != _mChangeCount) yield break;
 
 		UnloadCurrentScene();
 		_mCurrentSceneName = sceneName;
 		_mEnterPosition = enterPosition;
 		_mScenePublisher.NotifySceneLoading(sceneName, 0.0f);
 		yield return null;
+		if (change != _mChangeCount) yield break;
 
 		_mScenePublisher.NotifySceneLoading(sceneName, 1.0f);
 		yield return null;
+		if (change != _mChangeCount) yield break;
 
 		_mScenePublisher.NotifySceneLoaded(sceneName, 1.0f);
-		GameStatusManager statusManager = Singleton<GameStatusManager>.Instance;
-		statusManager.SetGameState(statusManager.MGameNextState);
+		Singleton<GameStatusManager>.Instance.SetGameState(nextState);
 	}
 
 	/// <summary>

@@ -33,6 +33,8 @@ public partial class Starter : MonoBehaviour
 
     void Awake()
     {
+        // The code pages Unity's runtime carries (the guild texts count their bytes in GB2312).
+        System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
         GameDefines.ReadConfigFile();
         // The dialogs' "don't ask again" choices that GUIDialog saved in an earlier start.
         GUIDialog.ReadPopTipsConfig();

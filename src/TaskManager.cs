@@ -35,6 +35,9 @@ public class TaskManager : MonoBehaviour
 		_mFinishedList.Clear();
 		mTaskDailyData = new TaskDailyData();
 		ClearCurTask();
+		// The running tasks are asked for anew; their answer asks for the daily task list, and
+		// that one for the running daily task (ReceiveTaskGetRunning, ReceiveTaskDailyGetList).
+		NetSender.Instance.RequestTaskGetRunning();
 	}
 
 	public void SetCurTaskCopyId(int copyId)

@@ -95,6 +95,18 @@ public sealed class GameHarness : IDisposable
         TeachManager.mMiJiNum = "...";
         typeof(GUIChatForbiddenListDlg).GetField("_mForbiddenList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         GUISingleDrop.dropItemList.Clear();
+        System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+        typeof(GUIVipStore).GetField("_mPendingOrderIds", hidden).SetValue(null, null);
+        ((System.Collections.IDictionary)typeof(GUIVipStore).GetField("_mCommodityDatas", hidden).GetValue(null)).Clear();
+        GUIVipStore.PayCommodityData = null;
+        GUIVipStore.OpenRecharge = false;
+        GUIVipStore.OpenVIPCharge = false;
+        GUIVipStore.ShowItemLogicID = 0;
+        ((System.Collections.IDictionary)typeof(GameDataManager).GetField("_mServerDataList", hidden).GetValue(null)).Clear();
+        foreach (string cd in new[] { "smCdTimeLeft", "smCdTimeLast", "smCdTimeDelta" })
+            typeof(GUIPlayerDock).GetField(cd, hidden).SetValue(null, 0f);
+        GUIPlayerDock.TEMPTIME = string.Empty;
+        GUIPlayerDock.data = null;
     }
 
     /// <summary>

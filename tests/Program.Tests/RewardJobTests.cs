@@ -11,22 +11,6 @@ using Xunit;
 /// </summary>
 public class RewardJobTests
 {
-    // The prefab's inspector wiring that the engine stand-in does not make: it fills a null
-    // array field from the view's numbered children, but a List field stays as the class left it.
-    // The login reward's day list takes the view's mDayList0..4 as the prefab would.
-    static void WireLoginDays()
-    {
-        GameObject prefab = (GameObject)Resources.Load(GUIManager.GUI_PREFAB_PATH + "GUIKudo");
-        DengLuManager days = prefab.GetComponentInChildren<DengLuManager>();
-        if (days.mDayList.Count > 0) return;
-        for (int i = 0; ; i++)
-        {
-            Transform day = days.transform.Find("mDayList" + i);
-            if (day == null) break;
-            days.mDayList.Add(day.gameObject);
-        }
-    }
-
     static JsonArray Days(params int[] typeAndCount)
     {
         JsonArray items = new JsonArray();
@@ -43,7 +27,6 @@ public class RewardJobTests
     [Fact]
     public void Job64_EnteringThePortShowsTheLoginRewardAndTodaysPackageIsReceived()
     {
-        WireLoginDays();
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_PACKAGE_LOGIN_CHECK_REQ"] = new JsonObject { ["errorCode"] = 10000, ["loginPackageIsRecive"] = false, ["loginPackageReciveDay"] = 2 };
         world.responses["C2GS_LOGIN_PACKAGE_LIST_REQ"] = new JsonObject { ["errorCode"] = 10000, ["loginPackageIsReceive"] = false, ["loginPackageReceiveDay"] = 2, ["packageItems"] = Days(10, 5000, 13, 100, 16, 20, 10, 8000, 16, 50) };

@@ -1,0 +1,139 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 37-39: the copy scene's triggers and drops, the copy sweep, the story tasks. The copy's
+/// scene is an engine asset: the copy state places the objects its code needs (the player's
+/// ship, a chest trigger per chest, the exit trigger), and the tests send OnTriggerEnter to a
+/// trigger's object with the ship's collider, as the physics engine does when they meet.
+/// </summary>
+public class CopyJobTests
+{
+    static CopyStatus Copy { get { return Singleton<GameStatusManager>.Instance.MCopyStatus; } }
+
+    static bool InState(GameState state) { return Singleton<GameStatusManager>.Instance.MGameState == state; }
+
+    // The example world without the popups of the port entry (its GM task shows GUISingleDrop).
+    static World QuietWorld()
+    {
+        World world = GameHarness.ExampleWorld();
+        world.pushes.Remove("C2GS_PACKAGE_LOGIN_CHECK_REQ");
+        return world;
+    }
+
+    // From the port: the copy list and its first copy's enter button (job 36's path).
+    static void EnterFirstCopy(GameHarness game)
+    {
+        game.EnterPort();
+        game.Player.Execute("tap GUIMainTank/TankLeftBottom/Btn_gongji");
+        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUICopySelect>() != null));
+        game.Player.Execute("tap GUICopySelect/ScrollList/Container1/SingleCopyPrefab(Clone)/Bottom/ButtonEnter");
+        Assert.True(game.RunUntil(() => InState(GameState.GAME_STATE_COPY)));
+    }
+
+    static void Touch(GameObject trigger)
+    {
+        trigger.SendMessage("OnTriggerEnter", Copy.Actor.GetComponent<Collider>());
+    }
+
+    [Fact]
+    public void Job37_AChestDropsItsLootAndTheExitShowsTheCopysDropsBeforeThePort()
+    {
+        using (GameHarness game = new GameHarness(QuietWorld(), tutorialDone: true))
+        {
+            EnterFirstCopy(game);
+            Assert.Equal(new[] { 41, 42 }, Copy.GetHoldChestList());
+
+            Touch(Copy.GetChestObject(41));
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUISingleDrop>() != null));
+            Assert.Contains("DropList/DropItem0/DropTextPreb(Clone) [SpriteText] text=\"Silver300\"", game.Player.Execute("show GUISingleDrop"));
+            Assert.Equal(new[] { 42 }, Copy.GetHoldChestList());
+            Assert.Null(Copy.GetChestObject(41));
+
+            Touch(Copy.Exit);
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUICopyDrop").Contains("QuitBtn [UIButton] text=\"\" state=NORMAL")));
+            string drops = game.Player.Execute("show GUICopyDrop");
+            Assert.Contains("TitleText [SpriteText] text=\"Harbour Raid\"", drops);
+            Assert.Contains("MoneyText [SpriteText] text=\"[#FF8A00FF]500\"", drops);
+            Assert.Contains("ContributionText [SpriteText] text=\"[#D016F2FF]20\"", drops);
+            Assert.Contains("TechnologyText [SpriteText] text=\"[#789EEDFF]7\"", drops);
+            Assert.Contains("PackupNumText [SpriteText] text=\"1\"", drops);
+            Assert.Contains("PingJiaText [SpriteText] text=\"Cleared\"", drops);
+
+            game.Player.Execute("tap GUICopyDrop/QuitBtn");
+            Assert.True(game.RunUntil(() => InState(GameState.GAME_STATE_PORT)));
+            Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUICopyDrop>());
+            Assert.Null(Copy.Actor);
+        }
+    }
+
+    [Fact]
+    public void Job37_OnlyThePlayersShipOpensAChestOrTheExitAndTheExitShowsTheDropsOnce()
+    {
+        using (GameHarness game = new GameHarness(QuietWorld(), tutorialDone: true))
+        {
+            EnterFirstCopy(game);
+            GameObject other = new GameObject("Monster");
+            Collider monster = other.AddComponent<BoxCollider>();
+            Copy.GetChestObject(42).SendMessage("OnTriggerEnter", monster);
+            Copy.Exit.SendMessage("OnTriggerEnter", monster);
+            game.RunUntil(() => false, 20);
+            Assert.False(game.Got("GS", PacketOpcode.C2GS_RANDOM_COPY_CHEST_RES));
+            Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUICopyDrop>());
+            Assert.Equal(new[] { 41, 42 }, Copy.GetHoldChestList());
+
+            Touch(Copy.Exit);
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUICopyDrop>() != null));
+            Globals.Instance.MGUIManager.GetGUIWindow<GUICopyDrop>().Close();
+            game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUICopyDrop>() == null, 20);
+            Touch(Copy.Exit);
+            game.RunUntil(() => false, 20);
+            Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUICopyDrop>());
+        }
+    }
+
+    [Fact]
+    public void Job37_AStaleSceneChangeDoesNotSetUpTheCopyStateASecondTime()
+    {
+        using (GameHarness game = new GameHarness(QuietWorld(), tutorialDone: true))
+        {
+            game.EnterPort();
+            GameStatusManager states = Singleton<GameStatusManager>.Instance;
+            // A port scene change still loading when the copy's change is asked for.
+            states.MGameNextState = GameState.GAME_STATE_PORT;
+            Globals.Instance.MSceneManager.ChangeScene("Port");
+            game.Player.RunFrames(1);
+            states.MGameNextState = GameState.GAME_STATE_COPY;
+            Globals.Instance.MSceneManager.ChangeScene("Copy");
+            Assert.True(game.RunUntil(() => InState(GameState.GAME_STATE_COPY)));
+            GameObject actor = Copy.Actor;
+            game.RunUntil(() => false, 10);
+            Assert.True(InState(GameState.GAME_STATE_COPY));
+            Assert.Same(actor, Copy.Actor);
+        }
+    }
+}
+
+public class TaskJobTests
+{
+    [Fact]
+    public void Job39_TheTaskTrackerRedrawsTheFirstUnfinishedTaskWithoutCallingItselfAgain()
+    {
+        using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
+        {
+            game.EnterPort();
+            // Nothing in the game's code opens the tracker; it is opened as the main screen would.
+            Globals.Instance.MGUIManager.CreateWindow<GUITaskTrack>(delegate(GUITaskTrack gui) { });
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUITaskTrack>() != null));
+            TaskManager tasks = Globals.Instance.MTaskManager;
+            tasks._mUnfinishList.Clear();
+            tasks._mUnfinishList.Add(new TaskData { Task_ID = 1 });
+            tasks.UpdateTaskTrackView();
+            Assert.Equal(1, Globals.Instance.MGUIManager.GetGUIWindow<GUITaskTrack>().MainTaskButton0.Data);
+            tasks._mUnfinishList.Clear();
+            tasks.UpdateTaskTrackView();
+            Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUITaskTrack>().MainTaskButton0.Data);
+        }
+    }
+}
