@@ -36,7 +36,8 @@ public class GUIFormation : GUIWindowForm
 
 		public void SetStatus(ECellAvailableType type)
 		{
-			btn.Data = null;
+			// The cell itself, for the formation window's cell tap.
+			btn.Data = this;
 			btn.controlIsEnabled = type == ECellAvailableType.Available;
 			btn.gameObject.SetActiveRecursively(type != ECellAvailableType.NotAvailable);
 			if (type == ECellAvailableType.NotAvailable)
@@ -73,6 +74,7 @@ public class GUIFormation : GUIWindowForm
 		{
 			_mCellSprites[i] = new CellSprite();
 			_mCellSprites[i].Init(FormationCells[i]);
+			_mCellSprites[i].btn.SetValueChangedDelegate(OnClickCell);
 		}
 		Button1FormationControl.SetValueChangedDelegate(OnClickUseFormation);
 		FormationRadioPreb.gameObject.SetActiveRecursively(false);
@@ -121,6 +123,9 @@ public class GUIFormation : GUIWindowForm
 			_mCellSprites[idx].locationID = loca._formationLocationID;
 			_mCellSprites[idx].SetStatus(loca.canUse ? CellSprite.ECellAvailableType.Available : CellSprite.ECellAvailableType.Locked);
 			validCells[idx] = true;
+			int warshipID;
+			if (loca.canUse && data._dictFormationLocationShip.TryGetValue(loca._formationLocationID, out warshipID))
+				ShowCellShip(_mCellSprites[idx], warshipID);
 		}
 		for (int i = 0; i < _mCellSprites.Length; i++)
 		{
@@ -129,6 +134,48 @@ public class GUIFormation : GUIWindowForm
 				_mCellSprites[i].SetStatus(CellSprite.ECellAvailableType.NotAvailable);
 			}
 		}
+	}
+
+	// The ship standing on a cell: its icon and its life.
+	private void ShowCellShip(CellSprite cell, int warshipID)
+	{
+		WarshipData ship = Singleton<Globals>.Instance.MGameDataManager.MActorData.GetWarshipData(warshipID);
+		if (null == ship)
+			return;
+		cell.shipSprite.gameObject.SetActiveRecursively(true);
+		cell.shipSprite.PlayAnim(ship.BasicData.Icon);
+		cell.blood.gameObject.SetActiveRecursively(true);
+		cell.blood.Value = ship.PropertyData.MaxLife > 0 ? (float)ship.PropertyData.Life / ship.PropertyData.MaxLife : 0f;
+		cell.typeFlagText.Text = ship.GetDisplayName();
+	}
+
+	/// <summary>
+	/// A tap on an open cell puts the player's next ship there (in the order of the ship list,
+	/// skipping ships standing elsewhere in this formation); after the last ship the cell is
+	/// emptied. The server is asked to change the formation's ships.
+	/// </summary>
+	private void OnClickCell(IUIObject obj)
+	{
+		CellSprite cell = obj.Data as CellSprite;
+		if (null == cell || null == currOperateFormationData)
+			return;
+		Dictionary<int, int> locationShips = new Dictionary<int, int>(currOperateFormationData._dictFormationLocationShip);
+		int current;
+		if (!locationShips.TryGetValue(cell.locationID, out current))
+			return;
+
+		List<int> ships = new List<int>(Singleton<Globals>.Instance.MGameDataManager.MActorData.GetWarshipDataList().Keys);
+		int next = -1;
+		for (int i = ships.IndexOf(current) + 1; i < ships.Count; i++)
+		{
+			if (!locationShips.ContainsValue(ships[i]))
+			{
+				next = ships[i];
+				break;
+			}
+		}
+		locationShips[cell.locationID] = next;
+		NetSender.Instance.RequestFormationChangeWarship(currOperateFormationData.roleFormationId, locationShips);
 	}
 
 	public void ResponseFormationShipChange(int errorCode, bool success)

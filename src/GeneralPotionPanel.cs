@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class GeneralPotionPanel : RoleBasePanel
 {
-	public Transform[] Potions = new Transform[0];
+	public Transform[] Potions;
 	public int[] PotionItemIDs = new int[0];
 	public int[] PotionPrices = new int[0];
 	public int[] PotionVipLevels = new int[0];

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class GeneralTrainPanel : RoleBasePanel
 {
-	public UIButton[] TrainBtns = new UIButton[0];
+	public UIButton[] TrainBtns;
 	public int[] TrainVipLevels = new int[0];
 	public UIButton SaveBtn;
 
