@@ -107,6 +107,8 @@ public sealed class GameHarness : IDisposable
             typeof(GUIPlayerDock).GetField(cd, hidden).SetValue(null, 0f);
         GUIPlayerDock.TEMPTIME = string.Empty;
         GUIPlayerDock.data = null;
+        NetSender.Instance.hasSendTechnology = false;
+        NetSender.Instance.NetSenderTime = 0;
     }
 
     /// <summary>
