@@ -40,8 +40,11 @@ public static class RequestTypes
                 int operandSize = OperandSize(op, il, i);
                 if (op == OpCodes.Newobj)
                 {
+                    // The request is the sg object the method makes for the packet; other sg
+                    // objects it makes (its parts) are not requests.
                     MethodBase ctor = m.Module.ResolveMethod(BitConverter.ToInt32(il, i));
-                    if (ctor.DeclaringType.Namespace == "sg" && made == null) made = ctor.DeclaringType;
+                    Type t = ctor.DeclaringType;
+                    if (t.Namespace == "sg" && !t.IsNested && (made == null || (!IsRequestName(made.Name) && IsRequestName(t.Name)))) made = t;
                 }
                 else if (op == OpCodes.Ldc_I4) lastConst = BitConverter.ToInt32(il, i);
                 else if (op == OpCodes.Ldc_I4_S) lastConst = (sbyte)il[i];
@@ -55,6 +58,11 @@ public static class RequestTypes
             }
         }
         return types;
+    }
+
+    static bool IsRequestName(string name)
+    {
+        return name.StartsWith("C2") || name.StartsWith("CS2G") || name.EndsWith("_Req");
     }
 
     static int OperandSize(OpCode op, byte[] il, int at)
