@@ -48,8 +48,30 @@ public class SceneManager : MonoBehaviour
 		yield return null;
 		if (change != _mChangeCount) yield break;
 
+		PlaceSceneObjects(sceneName);
 		_mScenePublisher.NotifySceneLoaded(sceneName, 1.0f);
 		Singleton<GameStatusManager>.Instance.SetGameState(nextState);
+	}
+
+	// The scenes whose objects are placed by this code rather than written as scene files: each
+	// names the prefabs (under Resources) of its objects, each object carrying the scene's
+	// component that its last path segment names (a view file beside it places its children).
+	private static readonly Dictionary<string, string[]> SCENE_OBJECTS = new Dictionary<string, string[]>
+	{
+		{ "T_FirstEnter", new string[] { "Scenes/T_FirstEnter/TeachFirstEnterGame" } },
+	};
+
+	private void PlaceSceneObjects(string sceneName)
+	{
+		string[] prefabs;
+		if (!SCENE_OBJECTS.TryGetValue(sceneName, out prefabs)) return;
+		foreach (string path in prefabs)
+		{
+			Object prefab = Resources.Load(path);
+			if (prefab == null) continue;
+			GameObject go = Instantiate(prefab) as GameObject;
+			go.name = path.Substring(path.LastIndexOf('/') + 1);
+		}
 	}
 
 	/// <summary>

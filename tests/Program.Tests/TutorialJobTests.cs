@@ -1,0 +1,100 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Job 70: the first-enter battle (scene "T_FirstEnter", placed by SceneManager).
+/// </summary>
+public class TutorialJobTests
+{
+    static TeachFirstEnterGame FirstEnterScene()
+    {
+        return (TeachFirstEnterGame)Object.FindObjectOfType(typeof(TeachFirstEnterGame));
+    }
+
+    static bool InPort()
+    {
+        return Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>() != null
+            && Singleton<GameStatusManager>.Instance.MGameState == GameState.GAME_STATE_PORT;
+    }
+
+    static string Marker(GameHarness game)
+    {
+        return Path.Combine(game.DataPath, "1EnterGameTeachingDone.txt");
+    }
+
+    // From the server list to the first-enter scene: the enter reply is kept and the beginners'
+    // data asked for; with no marker file the scene is loaded and its object placed.
+    static void EnterFirstEnterScene(GameHarness game)
+    {
+        game.LoginToServerList();
+        game.Player.Execute("tap GUIPreLogin/WelcomeRoot/EnterGameBtn");
+        Assert.True(game.RunUntil(() => FirstEnterScene() != null, 1200));
+        Assert.True(game.Got("GS", PacketOpcode.C2GS_PLAYER_BEGINNERS_REQ));
+        Assert.NotNull(Globals.Instance.MTeachManager.m_bufferEnterGamePacket);
+    }
+
+    [Fact]
+    public void Job70_TheFirstStartPlaysTheScriptedBattleWithItsTalksThenEntersThePort()
+    {
+        using (GameHarness game = new GameHarness(GameHarness.ExampleWorld()))
+        {
+            EnterFirstEnterScene(game);
+            SpriteText intro = FirstEnterScene().transform.Find("ScrollText").GetComponent<SpriteText>();
+            Assert.True(game.RunUntil(() => intro.Text == "The fleet sails out.", 10));
+            Assert.False(File.Exists(Marker(game)));
+
+            // The intro scrolls and fades, then each talk waits for a tap on the talk view.
+            List<string> talks = new List<string>();
+            bool battle = false;
+            Assert.True(game.RunUntil(() =>
+            {
+                battle |= Globals.Instance.MGUIManager.GetGUIWindow<GUIBattle>() != null;
+                string talk = game.Player.Execute("show GUITaskTalkView");
+                if (talk.Contains("TalkText"))
+                {
+                    talks.Add(talk.Substring(talk.IndexOf("text=\"", talk.IndexOf("TalkText")) + 6).Split('"')[0]);
+                    Assert.Equal("tapped GUITaskTalkView/TalkBtn", game.Player.Execute("tap GUITaskTalkView/TalkBtn"));
+                }
+                return InPort();
+            }, 6000));
+            Assert.True(battle);
+            Assert.Equal(new[] { "Captain, the enemy is near. Tap to go on.", "We are in position.", "Fire!", "A ship is lost. Hold on." }, talks);
+            Assert.True(File.Exists(Marker(game)));
+            Assert.Null(FirstEnterScene());
+            Assert.False(TeachFirstEnterGame.TeachState);
+        }
+    }
+
+    [Fact]
+    public void Job70_SkipEndsTheSceneAtOnceAndTheBufferedEnterTakesThePlayerIntoThePort()
+    {
+        using (GameHarness game = new GameHarness(GameHarness.ExampleWorld()))
+        {
+            EnterFirstEnterScene(game);
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUITaskTalkView").Contains("Captain, the enemy is near."), 1200));
+            Assert.False(game.Got("GS", PacketOpcode.C2GS_ENTER_PORT_REQ));
+
+            // The skip button is the scene's, not a window's: tapped as the player's tap does.
+            FirstEnterScene().transform.Find("skipBtn").GetComponent<UIButton>().PlayerTap();
+            Assert.True(File.Exists(Marker(game)));
+            Assert.True(game.RunUntil(InPort, 1200));
+            Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUIBattle>());
+        }
+    }
+
+    [Fact]
+    public void Job70_AStartWithTheMarkerFileGoesStraightToThePort()
+    {
+        using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
+        {
+            bool scene = false;
+            game.LoginToServerList();
+            game.Player.Execute("tap GUIPreLogin/WelcomeRoot/EnterGameBtn");
+            Assert.True(game.RunUntil(() => { scene |= FirstEnterScene() != null; return InPort(); }, 1200));
+            Assert.True(game.Got("GS", PacketOpcode.C2GS_PLAYER_BEGINNERS_REQ));
+            Assert.False(scene);
+        }
+    }
+}
