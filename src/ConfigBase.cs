@@ -23,7 +23,8 @@ public class ConfigBase
 	/// </summary>
 	public enum TaskTypeConfig
 	{
-		JustTalk,
+		// ReceiveTaskAccept reads a talk task as Task_Type 1.
+		JustTalk = 1,
 	}
 
 	/// <summary>
@@ -32,6 +33,7 @@ public class ConfigBase
 	/// </summary>
 	public enum TaskSayOutConfig
 	{
-		Trunk,
+		// ReceiveTaskAccept puts Task_Category 1 (main tasks, TaskManager.TaskType.TYPE_MAIN) first.
+		Trunk = 1,
 	}
 }

@@ -29,6 +29,12 @@ public class GUITaskTrack : GUIWindow
 		InitializeGUI();
 		TaskManager taskManager = Singleton<Globals>.Instance.MTaskManager;
 		TaskData task = taskManager._mUnfinishList.Count > 0 ? taskManager._mUnfinishList[0] : null;
+		// With no task running, the first task the server offers (RequestTaskGetAccept) is shown,
+		// to be accepted by a tap.
+		if (task == null && taskManager._mCanAcceptList.Count > 0)
+		{
+			task = new TaskData { Task_ID = taskManager._mCanAcceptList[0] };
+		}
 		if (task == null)
 		{
 			MainTaskButton0.Text = string.Empty;
@@ -55,11 +61,30 @@ public class GUITaskTrack : GUIWindow
 		Singleton<Globals>.Instance.MTaskManager.SetCurTaskCopyId(taskId);
 	}
 
+	/// <summary>
+	/// A tap on the main task: an offered task is accepted, a running task whose goal is met
+	/// (State COMPLETE, or its copy passed) is handed in; any other running task is followed.
+	/// </summary>
 	private void OnClickMainTask(IUIObject obj)
 	{
-		if (null != obj.Data)
+		if (null == obj.Data)
 		{
-			UnfinishTaskDoSameThing((int)obj.Data);
+			return;
+		}
+		int taskId = (int)obj.Data;
+		TaskManager taskManager = Singleton<Globals>.Instance.MTaskManager;
+		TaskData running = taskManager._mUnfinishList.Find(t => t.Task_ID == taskId);
+		if (running == null && taskManager._mCanAcceptList.Contains(taskId))
+		{
+			NetSender.Instance.RequestTaskAccept(taskId);
+		}
+		else if (running != null && (running.State == TALKSTATE.COMPLETE || running.IsPass))
+		{
+			NetSender.Instance.RequestTaskComplete(taskId);
+		}
+		else
+		{
+			UnfinishTaskDoSameThing(taskId);
 		}
 	}
 }

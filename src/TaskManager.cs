@@ -81,12 +81,66 @@ public class TaskManager : MonoBehaviour
 				continue;
 
 			_mCurTask = task;
-			if (talkDoneCallback != null)
-				talkDoneCallback();
+			// A task whose goal is met hands in at its target with the completion talk; one still
+			// running shows its middle talk. Without talk lines the callback runs at once.
+			bool handIn = task.State == TALKSTATE.COMPLETE || task.IsPass;
+			int talkId = handIn ? taskObject.Complete_Task_TalkID : taskObject.Middle_Task_TalkID;
+			int taskId = task.Task_ID;
+			ShowTalk(talkId, () =>
+			{
+				if (talkDoneCallback != null)
+					talkDoneCallback();
+				if (handIn)
+					NetSender.Instance.RequestTaskComplete(taskId);
+			});
 			UpdateTaskTrackView();
 			return true;
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// Shows the lines of a talk (TaskTalksIDConfig: per line a side, a portrait and a
+	/// TaskDialogConfig text) in GUITaskTalkView, one a tap; after the last line the view closes
+	/// and talkDone runs. A talk without lines runs talkDone at once.
+	/// </summary>
+	public void ShowTalk(int talkId, Action talkDone)
+	{
+		Dictionary<int, List<TaskTalksIDConfig.TaskTalksIDObject>> talks = null;
+		Singleton<Globals>.Instance.MDataTableManager.GetConfig<TaskTalksIDConfig>().GeTTaskDialogDic(out talks);
+		List<TaskTalksIDConfig.TaskTalksIDObject> lines = null;
+		if (talks == null || !talks.TryGetValue(talkId, out lines) || lines.Count == 0)
+		{
+			if (talkDone != null)
+				talkDone();
+			return;
+		}
+		Dictionary<int, string> dialogs = null;
+		Singleton<Globals>.Instance.MDataTableManager.GetConfig<TaskDialogConfig>().GeTTaskDialogDic(out dialogs);
+		int next = 0;
+		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUITaskTalkView>(delegate(GUITaskTalkView gui)
+		{
+			Action showNext = null;
+			showNext = () =>
+			{
+				if (next >= lines.Count)
+				{
+					gui.mForTZZDelegate = null;
+					gui.Close();
+					if (talkDone != null)
+						talkDone();
+					return;
+				}
+				TaskTalksIDConfig.TaskTalksIDObject line = lines[next++];
+				string text = null;
+				if (dialogs == null || !dialogs.TryGetValue(line.DialogID, out text))
+					text = string.Empty;
+				gui.SetText(text, line.Icon, line.Type);
+			};
+			gui.mForTZZDelegate = showNext;
+			showNext();
+			gui.TalkAniIn();
+		});
 	}
 
 	/// <summary>
