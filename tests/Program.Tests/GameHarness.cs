@@ -109,6 +109,7 @@ public sealed class GameHarness : IDisposable
         GUIPlayerDock.data = null;
         NetSender.Instance.hasSendTechnology = false;
         NetSender.Instance.NetSenderTime = 0;
+        GUIConvoy.curSelectQiangItem = null;
     }
 
     /// <summary>
