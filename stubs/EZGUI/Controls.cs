@@ -607,6 +607,15 @@ public class UISlider : AutoSpriteControlBase
         return m_knob;
     }
 
+    // A drag of the knob: the typed number (0..1) becomes the value, then the change is reported.
+    public override void PlayerType(string t)
+    {
+        float v;
+        if (!float.TryParse(t, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v)) return;
+        Value = v;
+        FireValueChanged();
+    }
+
     public override string DescribeState()
     {
         return "value=" + m_value.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) + EnabledSuffix() + HiddenSuffix();

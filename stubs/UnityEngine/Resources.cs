@@ -91,9 +91,12 @@ namespace UnityEngine
                     if (colon < 0) continue;
                     foreach (string comp in line.Substring(colon + 1).Split(','))
                     {
-                        Type ct = EngineLoop.FindType(comp.Trim());
+                        // "UIStateToggleBtn [one two]": the names of the component's states.
+                        string[] named = comp.Split('[', ']');
+                        Type ct = EngineLoop.FindType(named[0].Trim());
                         if (ct != null && typeof(Component).IsAssignableFrom(ct) && target.GetComponent(ct) == null)
                             target.AddComponent(ct);
+                        if (ct != null && named.Length > 1) NameStates(target.GetComponent(ct), named[1].Split(' ', StringSplitOptions.RemoveEmptyEntries));
                     }
                 }
             }
@@ -115,6 +118,21 @@ namespace UnityEngine
                 if (!filled) break;
             }
             return go;
+        }
+
+        static void NameStates(Component c, string[] names)
+        {
+            FieldInfo f = c.GetType().GetField("states");
+            if (f == null || !f.FieldType.IsArray) return;
+            Type et = f.FieldType.GetElementType();
+            Array states = Array.CreateInstance(et, names.Length);
+            for (int i = 0; i < names.Length; i++)
+            {
+                object state = Activator.CreateInstance(et);
+                et.GetField("name").SetValue(state, names[i]);
+                states.SetValue(state, i);
+            }
+            f.SetValue(c, states);
         }
 
         static GameObject Child(GameObject go, string childPath)

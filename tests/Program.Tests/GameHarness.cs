@@ -23,6 +23,15 @@ public sealed class GameHarness : IDisposable
         Environment.SetEnvironmentVariable("PROGRAM_DATA_PATH", DataPath);
         EngineLoop.Reset();
         ForgetTheLastGame();
+        // The settings start from their defaults, not from what the last test chose.
+        GameDefines.Setting_IsAutoLogin = false;
+        GameDefines.Setting_IsGuest = false;
+        GameDefines.Setting_Language = 0;
+        GameDefines.Setting_MusicVol = GameDefines.Setting_SoundVol = 100;
+        GameDefines.Setting_ScreenQuality = 1;
+        GameDefines.Setting_Gravity = false;
+        GameDefines.Setting_ShakeEnable = true;
+        GameDefines.Setting_SkipCopyCameraTrack = false;
         GameDefines.LoginServerPort = FreePort();
         GameDefines.OutputVerDefs = OutputVersionDefs.WIFIOnly;
         GameDefines.Setting_IsUseSDK = false;

@@ -30,16 +30,23 @@ public class SettingsJobTests
             GameDefines.Setting_Language = 0;
         }))
         {
-            GUIConfig config = OpenSettings(game);
+            OpenSettings(game);
             string shown = game.Player.Execute("show GUIConfig");
             Assert.Contains("m_settingParent1/m_musicSliderVolume [UISlider] value=0.8", shown);
             Assert.Contains("m_settingParent1/m_soundSliderVolume [UISlider] value=0.6", shown);
             Assert.Contains("m_settingParent1/ShakeEnableBtn [UIStateToggleBtn] text=\"\" state=1", shown);
             Assert.Contains("m_settingParent1/m_languageRadio0 [UIRadioBtn] text=\"\" value=true", shown);
 
-            // The player's commands have no slider drag: the knob is moved as a drag would.
-            config.m_musicSliderVolume.Value = 0.35f;
+            game.Player.Execute("type GUIConfig/m_settingParent1/m_musicSliderVolume 0.35");
             game.Player.Execute("tap GUIConfig/m_settingParent1/ShakeEnableBtn");
+            // Quality is on ("two") and a tap turns it off at once; the done tutorial's toggle is
+            // off ("one") and a tap opens the tutorial again.
+            Assert.Contains("m_arrPromptConfig0 [UIStateToggleBtn] text=\"\" state=1 (two)", shown);
+            Assert.Contains("mNewbieIndicatorBtn [UIStateToggleBtn] text=\"\" state=0 (one)", shown);
+            game.Player.Execute("tap GUIConfig/m_settingParent1/m_arrPromptConfig0");
+            Assert.Equal(0, GameDefines.Setting_ScreenQuality);
+            game.Player.Execute("tap GUIConfig/m_settingParent1/mNewbieIndicatorBtn");
+            Assert.True(Globals.Instance.MTeachManager.IsOpenTeach);
             game.Player.Execute("tap GUIConfig/FormRoot/UICloseBtn");
             game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIConfig>() == null, 30);
             Assert.Contains("MusicVol=35", File.ReadAllLines(Path.Combine(game.DataPath, "config.txt")));
@@ -51,11 +58,12 @@ public class SettingsJobTests
             Assert.Equal(35, GameDefines.Setting_MusicVol);
             Assert.Equal(60, GameDefines.Setting_SoundVol);
             Assert.False(GameDefines.Setting_ShakeEnable);
+            Assert.Equal(0, GameDefines.Setting_ScreenQuality);
         }
     }
 
     [Fact]
-    public void Job19_LogoutAsksFirstAndCancelKeepsThePlayerInThePort()
+    public void Job19_LogoutAsksFirstCancelKeepsThePlayerInThePortAndOkStartsAgainFromTheLogin()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
         {
@@ -68,6 +76,14 @@ public class SettingsJobTests
             Assert.True(Globals.Instance.MGSNetManager.Connected);
             Assert.NotNull(Globals.Instance.MGUIManager.GetGUIWindow<GUIConfig>());
             Assert.False(UnityEngine.Application.QuitRequested);
+
+            // OK logs out: the game starts again from the login, no longer logging in by itself.
+            game.Player.Execute("tap GUIConfig/m_settingParent0/mLogoutBtn");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>()?.IsVisible ?? false, 60), game.Player.Execute("windows"));
+            game.Player.Execute("tap GUIDialog/Button1OK");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager?.GetGUIWindow<GUIPreLogin>() != null, 120), game.Player.Execute("windows"));
+            Assert.False(GameDefines.Setting_IsAutoLogin);
+            Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>());
         }
     }
 

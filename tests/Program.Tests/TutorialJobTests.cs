@@ -1,3 +1,4 @@
+using GameData.BattleGameData;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -81,6 +82,22 @@ public class TutorialJobTests
             Assert.True(File.Exists(Marker(game)));
             Assert.True(game.RunUntil(InPort, 1200));
             Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUIBattle>());
+        }
+    }
+
+    [Fact]
+    public void Job70_AtTheLowestQualityTheFirstBattleIsTheFourAgainstFourReplay()
+    {
+        using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), configure: () => GameDefines.Setting_ScreenQuality = 0))
+        {
+            EnterFirstEnterScene(game);
+            Assert.True(game.RunUntil(() =>
+            {
+                if (game.Player.Execute("show GUITaskTalkView").Contains("TalkText")) game.Player.Execute("tap GUITaskTalkView/TalkBtn");
+                return Globals.Instance.MGUIManager.GetGUIWindow<GUIBattle>() != null;
+            }, 3000));
+            BattleResult fought = Singleton<GameStatusManager>.Instance.MBattleStatus.MBattleResult;
+            Assert.Equal(new[] { 4, 4 }, fought.Fleets.ConvertAll(f => f.Ships.Count).ToArray());
         }
     }
 
