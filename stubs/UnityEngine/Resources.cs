@@ -85,6 +85,16 @@ namespace UnityEngine
                 {
                     string line = raw.Trim();
                     if (line.Length == 0 || line.StartsWith("#")) continue;
+                    // "field = A/B, A/C": an array or list field holds the objects at those paths.
+                    int eq = line.IndexOf('=');
+                    if (eq > 0)
+                    {
+                        List<GameObject> items = new List<GameObject>();
+                        foreach (string itemPath in line.Substring(eq + 1).Split(','))
+                            items.Add(Child(go, itemPath.Trim()));
+                        s_fieldItems[line.Substring(0, eq).Trim()] = items;
+                        continue;
+                    }
                     int colon = line.IndexOf(':');
                     string childPath = (colon < 0 ? line : line.Substring(0, colon)).Trim();
                     GameObject target = childPath.Length == 0 ? go : Child(go, childPath);
@@ -117,7 +127,26 @@ namespace UnityEngine
                         }
                 if (!filled) break;
             }
+            s_fieldItems.Clear();
             return go;
+        }
+
+        static readonly Dictionary<string, List<GameObject>> s_fieldItems = new Dictionary<string, List<GameObject>>();
+
+        // The objects a view file names for a field, or those it numbers after the field.
+        static List<GameObject> Items(GameObject owner, string field)
+        {
+            List<GameObject> items;
+            if (s_fieldItems.TryGetValue(field, out items)) return items;
+            items = new List<GameObject>();
+            for (int i = 0; Find(owner, field + i) != null; i++) items.Add(Named(owner, field + i));
+            return items;
+        }
+
+        static object Piece(GameObject item, Type et)
+        {
+            if (et == typeof(GameObject)) return item;
+            return et == typeof(Transform) ? item.transform : (item.GetComponent(et) ?? item.AddComponent(et));
         }
 
         static void NameStates(Component c, string[] names)
@@ -200,8 +229,8 @@ namespace UnityEngine
                         // array does; with none it stays empty.
                         Type et = ft.GetGenericArguments()[0];
                         System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(ft);
-                        for (int i = 0; Find(main.gameObject, f.Name + i) != null; i++)
-                            list.Add(et == typeof(GameObject) ? (object)Named(main.gameObject, f.Name + i) : Blank(main.gameObject, f.Name + i, et));
+                        foreach (GameObject item in Items(main.gameObject, f.Name))
+                            list.Add(Piece(item, et));
                         f.SetValue(main, list);
                     }
                     else if (ft.IsArray && (typeof(Component).IsAssignableFrom(ft.GetElementType()) || ft.GetElementType() == typeof(GameObject)) && !ft.GetElementType().IsAbstract)
@@ -209,14 +238,11 @@ namespace UnityEngine
                         // An array holds the objects a view file numbers after the field
                         // (field0, field1 ...), or else one blank piece (e.g. a background).
                         Type et = ft.GetElementType();
-                        int count = 0;
-                        while (Find(main.gameObject, f.Name + count) != null) count++;
-                        Array items = Array.CreateInstance(et, Math.Max(count, 1));
+                        List<GameObject> named = Items(main.gameObject, f.Name);
+                        if (named.Count == 0) named.Add(Named(main.gameObject, f.Name));
+                        Array items = Array.CreateInstance(et, named.Count);
                         for (int i = 0; i < items.Length; i++)
-                        {
-                            string name = count == 0 ? f.Name : f.Name + i;
-                            items.SetValue(et == typeof(GameObject) ? (object)Named(main.gameObject, name) : Blank(main.gameObject, name, et), i);
-                        }
+                            items.SetValue(Piece(named[i], et), i);
                         f.SetValue(main, items);
                     }
                 }

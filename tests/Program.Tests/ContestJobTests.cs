@@ -10,24 +10,6 @@ using Xunit;
 /// </summary>
 public class ContestJobTests
 {
-    // The activity window's buttons are found by their names (the BtnType names), which the
-    // numbered children of an array field cannot carry: listBtns takes the view's buttons of both
-    // pages as the prefab would.
-    static void WireActivityButtons()
-    {
-        GameObject prefab = (GameObject)Resources.Load(GUIManager.GUI_PREFAB_PATH + "GUIActivity");
-        GUIActivity activity = prefab.GetComponent<GUIActivity>();
-        if (activity.listBtns != null && activity.listBtns.Length > 1) return;
-        List<UIButton> buttons = new List<UIButton>();
-        foreach (string page in new[] { "panelActivity", "panelGetReward" })
-        {
-            Transform panel = prefab.transform.Find(page);
-            for (int i = 0; i < panel.childCount; i++)
-                if (panel.GetChild(i).GetComponent<UIButton>() != null) buttons.Add(panel.GetChild(i).GetComponent<UIButton>());
-        }
-        activity.listBtns = buttons.ToArray();
-    }
-
     static string Line(string shown, string path)
     {
         return shown.Split('\n').FirstOrDefault(l => l.TrimStart().StartsWith(path + " ")) ?? "";
@@ -96,7 +78,6 @@ public class ContestJobTests
     [Fact]
     public void Job48_TheArenaOpensFromTheActivitiesWithItsRivalsAndRewardAndChallengesTheOneChosen()
     {
-        WireActivityButtons();
         using (GameHarness game = new GameHarness(ArenaWorld(), tutorialDone: true))
         {
             OpenActivity(game, "jingjichang");
@@ -131,7 +112,6 @@ public class ContestJobTests
 
     static GameHarness OpenArena(World world)
     {
-        WireActivityButtons();
         GameHarness game = new GameHarness(world, tutorialDone: true);
         OpenActivity(game, "jingjichang");
         Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIArena>() != null

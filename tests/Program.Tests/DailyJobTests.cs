@@ -16,23 +16,6 @@ public class DailyJobTests
         return shown.Split('\n').FirstOrDefault(l => l.Trim().StartsWith(path + " [")) ?? "";
     }
 
-    // The prefab's inspector wiring that the engine stand-in does not make: the activity window's
-    // buttons are found by their names, which numbered children of an array cannot carry.
-    static void WireActivityButtons()
-    {
-        GameObject prefab = (GameObject)Resources.Load(GUIManager.GUI_PREFAB_PATH + "GUIActivity");
-        GUIActivity activity = prefab.GetComponent<GUIActivity>();
-        if (activity.listBtns != null && activity.listBtns.Length > 1) return;
-        List<UIButton> buttons = new List<UIButton>();
-        foreach (string page in new[] { "panelActivity", "panelGetReward" })
-        {
-            Transform panel = prefab.transform.Find(page);
-            for (int i = 0; i < panel.childCount; i++)
-                if (panel.GetChild(i).GetComponent<UIButton>() != null) buttons.Add(panel.GetChild(i).GetComponent<UIButton>());
-        }
-        activity.listBtns = buttons.ToArray();
-    }
-
     // The wheel's icons carry the art of the tasks of the daily task table (an animation named by
     // each row's Task_Icon), as the prefab's do.
     static void WireTaskIcons()
@@ -85,7 +68,6 @@ public class DailyJobTests
     [Fact]
     public void Job40_TheWheelGivesARandomTaskThatIsFinishedNowForIngots()
     {
-        WireActivityButtons();
         using (GameHarness game = new GameHarness(DailyWorld(false), tutorialDone: true))
         {
             string daily = OpenDailyTasks(game);
@@ -121,7 +103,6 @@ public class DailyJobTests
     [Fact]
     public void Job40_ARunningTaskIsRestoredAtEntryAndGivenUp()
     {
-        WireActivityButtons();
         using (GameHarness game = new GameHarness(DailyWorld(true), tutorialDone: true))
         {
             string daily = OpenDailyTasks(game);
@@ -145,7 +126,6 @@ public class DailyJobTests
     [Fact]
     public void Job40_ATaskTheServerCallsDoneIsCompletedForItsReward()
     {
-        WireActivityButtons();
         World world = DailyWorld(true);
         // The server tells the task can be handed in, after the running daily task was given.
         world.pushes["C2GS_TASKDAILY_GETRUNNING_REQ"] = new List<World.Push> { new World.Push { opcode = "GS2C_TASKDAILY_CANCOMPLETE_RES", body = new JsonObject { ["errorCode"] = 10000 } } };
@@ -172,7 +152,6 @@ public class DailyJobTests
     [Fact]
     public void Job40_WithNoTaskLeftTodayTheWheelCannotStart()
     {
-        WireActivityButtons();
         World world = DailyWorld(false);
         world.responses["C2GS_TASKDAILY_GETRUNNING_REQ"] = new JsonObject { ["errorCode"] = 10001, ["maxNumber"] = 10, ["acceptNumber"] = 10 };
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
@@ -282,7 +261,6 @@ public class DailyJobTests
     [Fact]
     public void Job42_TheIslandShowsItsPrizesAndADrawLightsThePrizeWon()
     {
-        WireActivityButtons();
         using (GameHarness game = new GameHarness(TreasureWorld(), tutorialDone: true))
         {
             game.EnterPort();

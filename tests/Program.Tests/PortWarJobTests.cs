@@ -9,23 +9,6 @@ using Xunit;
 /// </summary>
 public class PortWarJobTests
 {
-    // The activity window's buttons are found by their names (the BtnType names), which the
-    // numbered children of an array field cannot carry: listBtns takes the view's buttons.
-    static void WireActivityButtons()
-    {
-        GameObject prefab = (GameObject)Resources.Load(GUIManager.GUI_PREFAB_PATH + "GUIActivity");
-        GUIActivity activity = prefab.GetComponent<GUIActivity>();
-        if (activity.listBtns != null && activity.listBtns.Length > 1) return;
-        List<UIButton> buttons = new List<UIButton>();
-        foreach (string page in new[] { "panelActivity", "panelGetReward" })
-        {
-            Transform panel = prefab.transform.Find(page);
-            for (int i = 0; i < panel.childCount; i++)
-                if (panel.GetChild(i).GetComponent<UIButton>() != null) buttons.Add(panel.GetChild(i).GetComponent<UIButton>());
-        }
-        activity.listBtns = buttons.ToArray();
-    }
-
     static string Line(string shown, string path)
     {
         return shown.Split('\n').FirstOrDefault(l => l.TrimStart().StartsWith(path + " ")) ?? "";
@@ -82,7 +65,6 @@ public class PortWarJobTests
     [Fact]
     public void Job50_PortDefenceOpensWithItsTeamsAndTheLeaderCreatesATeamAndStartsItsBattle()
     {
-        WireActivityButtons();
         World world = DefenceWorld();
         // A mate joins the new team; the battle's result comes after the start.
         world.pushes["PORT_DEFENSE_CREATE_TEAM_RES"] = Pushes(("PORT_DEFENSE_NOTIFY_MEMBER_STATUS_RES", new JsonObject { ["errorCode"] = 10000,
@@ -141,7 +123,6 @@ public class PortWarJobTests
 
     static GameHarness OpenDefence(World world)
     {
-        WireActivityButtons();
         GameHarness game = new GameHarness(world, tutorialDone: true);
         OpenActivity(game, "baoweizhan");
         Assert.True(game.RunUntil(() => game.Player.Execute("show GUIPortDefense").Contains(Row1 + "TextGroup/HeaderName [SpriteText] text=\"[#EEDA10FF]Rival\""), 300));
@@ -285,7 +266,6 @@ public class PortWarJobTests
     [Fact]
     public void Job51_ThePortContestOpensWithItsBoardAndThePlayerJoinsStopsAndInspires()
     {
-        WireActivityButtons();
         World world = ContestWorld();
         world.responses["PORT_CONTEND_BUY_INSPIRE_RES"] = new JsonObject { ["errorCode"] = 10000, ["totalInspire"] = 30 };
         world.responses["PORT_CONTEND_BUY_COMMAND_RES"] = new JsonObject { ["errorCode"] = 10000, ["totalCommand"] = 100 };
@@ -358,7 +338,6 @@ public class PortWarJobTests
     [Fact]
     public void Job51_TheContestsEndClosesTheBoardShowsTheResultAndTheRewardIsClaimed()
     {
-        WireActivityButtons();
         World world = ContestWorld();
         // The contest ends while the player looks at the board: the server pushes the end, the client asks for the result.
         world.pushes["PORT_CONTEND_STOP_BATTLE_RES"] = Pushes(("PORT_CONTEND_CONTEND_REWARD_NOTIFY_RES", new JsonObject { ["errorCode"] = 10000 }));
@@ -399,7 +378,6 @@ public class PortWarJobTests
     [Fact]
     public void Job51_AResultWaitingAtLoginOpensInsteadOfTheBoardAndAFailedInspireSaysSo()
     {
-        WireActivityButtons();
         World world = ContestWorld();
         world.responses["PORT_CONTEND_ISBEGIN_RES"] = new JsonObject { ["errorCode"] = 10000, ["isOpen"] = false };
         world.responses["PORT_CONTEND_GET_CONTEND_REWARD_RES"] = ContestResult();
@@ -429,7 +407,6 @@ public class PortWarJobTests
     [Fact]
     public void Job51_AFightLostInTheContestIsReportedAndJoiningWaitsOutTheCooldown()
     {
-        WireActivityButtons();
         World world = ContestWorld();
         // Joining: the server fights the player's duel (a battle of job 43) and reports it lost.
         JsonObject fight = BattleJobTests.ArenaBattle();

@@ -123,23 +123,6 @@ public class RewardJobTests
             Assert.False(game.Got("GS", PacketOpcode.C2GS_INGOT_EXCHANGE_EXCHANGE_REQ));
         }
     }
-    // The activity window's buttons are found by their names (the BtnType names), which the
-    // numbered children of an array field cannot carry: listBtns takes the view's buttons of both
-    // pages as the prefab would.
-    static void WireActivityButtons()
-    {
-        GameObject prefab = (GameObject)Resources.Load(GUIManager.GUI_PREFAB_PATH + "GUIActivity");
-        GUIActivity activity = prefab.GetComponent<GUIActivity>();
-        if (activity.listBtns != null && activity.listBtns.Length > 1) return;
-        List<UIButton> buttons = new List<UIButton>();
-        foreach (string page in new[] { "panelActivity", "panelGetReward" })
-        {
-            Transform panel = prefab.transform.Find(page);
-            for (int i = 0; i < panel.childCount; i++)
-                if (panel.GetChild(i).GetComponent<UIButton>() != null) buttons.Add(panel.GetChild(i).GetComponent<UIButton>());
-        }
-        activity.listBtns = buttons.ToArray();
-    }
 
     static World RewardWorld()
     {
@@ -167,7 +150,6 @@ public class RewardJobTests
     [Fact]
     public void Job61_TheRewardPageOffersTheGrantsAndPackagesAndEachIsReceivedOnce()
     {
-        WireActivityButtons();
         using (GameHarness game = new GameHarness(RewardWorld(), tutorialDone: true))
         {
             OpenRewards(game);
@@ -205,7 +187,6 @@ public class RewardJobTests
     [Fact]
     public void Jobs61and65_AGiftCodeIsSentFromTheExchangePanelAndAnEmptyOneIsNot()
     {
-        WireActivityButtons();
         World world = RewardWorld();
         world.responses["C2GS_Code_Exchange"] = new JsonObject { ["errorCode"] = 10000 };
         using (GameHarness game = new GameHarness(world, tutorialDone: true))

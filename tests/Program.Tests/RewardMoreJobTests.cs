@@ -12,24 +12,6 @@ using Xunit;
 /// </summary>
 public class RewardMoreJobTests
 {
-    // GUIActivity finds its buttons by their names (the BtnType names); the view's numbered
-    // children of an array field (listBtns0..) cannot carry them, so listBtns takes the view's
-    // buttons of both pages as the prefab's inspector would.
-    static void WireActivityButtons()
-    {
-        GameObject prefab = (GameObject)Resources.Load(GUIManager.GUI_PREFAB_PATH + "GUIActivity");
-        GUIActivity activity = prefab.GetComponent<GUIActivity>();
-        if (activity.listBtns != null && activity.listBtns.Length > 1) return;
-        List<UIButton> buttons = new List<UIButton>();
-        foreach (string page in new[] { "panelActivity", "panelGetReward" })
-        {
-            Transform panel = prefab.transform.Find(page);
-            for (int i = 0; i < panel.childCount; i++)
-                if (panel.GetChild(i).GetComponent<UIButton>() != null) buttons.Add(panel.GetChild(i).GetComponent<UIButton>());
-        }
-        activity.listBtns = buttons.ToArray();
-    }
-
     static string Line(string shown, string path)
     {
         return shown.Split('\n').FirstOrDefault(l => l.Trim().StartsWith(path + " [")) ?? "";
@@ -48,7 +30,6 @@ public class RewardMoreJobTests
     [Fact]
     public void Job61_TheActivityPageButtonsOpenTheirJobs()
     {
-        WireActivityButtons();
         using (GameHarness game = new GameHarness(QuietWorld(), tutorialDone: true))
         {
             game.EnterPort();
@@ -78,7 +59,6 @@ public class RewardMoreJobTests
     [Fact]
     public void Job62_TheOpeningActivityListsItsRewardsAndOneIsReceived()
     {
-        WireActivityButtons();
         using (GameHarness game = new GameHarness(OperationWorld(), tutorialDone: true))
         {
             game.EnterPort();

@@ -274,8 +274,10 @@ public class SocialJobTests
         using (GameHarness game = NewGame(MailWorld()))
         {
             game.EnterPort();
-            // The mail list is asked for by the activity window's mail button.
-            NetSender.Instance.C2GS_Mail_Get_List_Req();
+            // The mail list is asked for by the reward page's mail button.
+            game.Player.Execute("tap GUIMainTank/btnNewPackage");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIActivity").Contains("panelGetReward/youjian [UIButton]"), 100));
+            game.Player.Execute("tap GUIActivity/panelGetReward/youjian");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMail>() != null));
             string mail = game.Player.Execute("show GUIMail");
             Assert.Contains(MailItem + "0/CheckButton/Subject [SpriteText] text=\"A gift\"", mail);

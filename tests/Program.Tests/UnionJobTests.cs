@@ -10,24 +10,6 @@ using Xunit;
 /// </summary>
 public class UnionJobTests
 {
-    // The activity window's buttons are found by their names (the BtnType names), which the
-    // numbered children of an array field cannot carry: listBtns takes the view's buttons of both
-    // pages as the prefab would.
-    static void WireActivityButtons()
-    {
-        GameObject prefab = (GameObject)Resources.Load(GUIManager.GUI_PREFAB_PATH + "GUIActivity");
-        GUIActivity activity = prefab.GetComponent<GUIActivity>();
-        if (activity.listBtns != null && activity.listBtns.Length > 1) return;
-        List<UIButton> buttons = new List<UIButton>();
-        foreach (string page in new[] { "panelActivity", "panelGetReward" })
-        {
-            Transform panel = prefab.transform.Find(page);
-            for (int i = 0; i < panel.childCount; i++)
-                if (panel.GetChild(i).GetComponent<UIButton>() != null) buttons.Add(panel.GetChild(i).GetComponent<UIButton>());
-        }
-        activity.listBtns = buttons.ToArray();
-    }
-
     static string Line(string shown, string path)
     {
         return shown.Split('\n').FirstOrDefault(l => l.TrimStart().StartsWith(path + " ")) ?? "";
@@ -92,7 +74,6 @@ public class UnionJobTests
     [Fact]
     public void Job53_AGuildLeaderSeesTheSeasOfTheQuotaRoundAndContendsForOne()
     {
-        WireActivityButtons();
         using (GameHarness game = new GameHarness(UnionWorld(true, 1), tutorialDone: true))
         {
             OpenGuildBattle(game);
@@ -127,7 +108,6 @@ public class UnionJobTests
     [Fact]
     public void Job53_AWaitingBattleRewardIsShownToAMemberAndClaimedOnConfirm()
     {
-        WireActivityButtons();
         World world = UnionWorld(true, 1);
         world.responses["UNION_BATTLE_GET_REWARD_RES"] = new JsonObject { ["errorCode"] = 10000, ["record"] = 40, ["rewardMoney"] = 300, ["rewardFeat"] = 5, ["rewardHonor"] = 2 };
         world.responses["UNION_BATTLE_RECEIVE_REWARD_RES"] = new JsonObject { ["errorCode"] = 10000 };
@@ -145,7 +125,6 @@ public class UnionJobTests
     [Fact]
     public void Job53_OutsideAGuildOnlyTheRulesShowWithoutACountdownAndNothingIsAsked()
     {
-        WireActivityButtons();
         using (GameHarness game = new GameHarness(UnionWorld(false, 1), tutorialDone: true))
         {
             OpenGuildBattle(game);
@@ -163,7 +142,6 @@ public class UnionJobTests
     [Fact]
     public void Job53_AClosedGuildBattleLeavesItsButtonDisabledAndOpensNothing()
     {
-        WireActivityButtons();
         World world = UnionWorld(true, 1);
         world.responses["UNION_BATTLE_INFO_RES"]["isOpen"] = false;
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
@@ -211,7 +189,6 @@ public class UnionJobTests
     [Fact]
     public void Job54_BeforeTheFightTheBossWindowCountsDownListsTheLastTopAndShowsTheRules()
     {
-        WireActivityButtons();
         World world = BossWorld(0);
         world.responses["BOSS_BATTLE_GET_HISTORY_PLAYER_TOP_RES"] = new JsonObject { ["errorCode"] = 10000, ["tops"] = new JsonArray { Top("Mate", 9, 5000, 300, true), Top("Admiral", 12, 4000, 200, false) } };
         world.responses["BOSS_BATTLE_DESCRIPTION_RES"] = new JsonObject { ["errorCode"] = 10000, ["openTime"] = "21:00", ["continueMinute"] = 30, ["limitDegree"] = 20 };
@@ -241,7 +218,6 @@ public class UnionJobTests
     [Fact]
     public void Job54_AWaitingRewardIsShownOnOpeningAndReceivedOnConfirm()
     {
-        WireActivityButtons();
         World world = BossWorld(0);
         world.responses["BOSS_BATTLE_GET_REWARD_RES"] = new JsonObject { ["errorCode"] = 10000, ["totalHarm"] = 4000, ["rewardMoney"] = 200, ["rewardFeat"] = 3, ["rewardHonor"] = 1, ["rewardItemId"] = -1 };
         world.responses["BOSS_BATTLE_RECEIVE_REWARD_RES"] = new JsonObject { ["errorCode"] = 10000 };
