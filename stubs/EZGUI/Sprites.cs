@@ -445,10 +445,11 @@ public class SpriteText : MonoBehaviour, IWidgetStandIn
         m_tagColliders = new List<TagColorCollider>();
         m_tagCollidersFor = key;
         if (!m_hasColorTagCollider) return m_tagColliders;
-        MatchCollection tags = Regex.Matches(text ?? "", @"\[#([0-9A-Fa-f]{8})\]");
+        // "[#u]" starts an underlined run, drawn in underlineColor.
+        MatchCollection tags = Regex.Matches(text ?? "", @"\[#([0-9A-Fa-f]{8}|u)\]");
         for (int i = 0; i < tags.Count; i++)
         {
-            Color c = ParseColor(tags[i].Groups[1].Value);
+            Color c = tags[i].Groups[1].Value == "u" ? underlineColor : ParseColor(tags[i].Groups[1].Value);
             if (!InCreateList(c)) continue;
             int start = tags[i].Index + tags[i].Length;
             int end = (text ?? "").IndexOf("[#", start);

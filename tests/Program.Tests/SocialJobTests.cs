@@ -77,6 +77,17 @@ public class SocialJobTests
             game.RunUntil(() => false, 20);
             Assert.False(game.Got("GS", PacketOpcode.C2GS_Friend_Chat_Req));
             Assert.Contains("m_chatMsg [UITextField] text=\"\"", game.Player.Execute("show GUIChat"));
+
+            // A tap on a name in the world channel offers his profile and a private chat with him.
+            game.Player.Execute("tap GUIChat/m_channelBtn0");
+            game.Player.Execute("tap GUIChat/" + WorldLine + "/Text");
+            game.Player.Execute("tap GUIChat/PopupButtons/buttonview");
+            Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.Player_Short_Info_Req)));
+            game.Player.Execute("tap GUIChat/" + WorldLine + "/Text");
+            game.Player.Execute("tap GUIChat/PopupButtons/buttonchat");
+            game.Player.Execute("type GUIChat/m_chatMsg Ahoy Skipper");
+            game.Player.Execute("tap GUIChat/m_sendBtn");
+            Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.C2GS_Friend_Chat_Req)));
         }
     }
 
