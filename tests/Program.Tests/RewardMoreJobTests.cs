@@ -109,6 +109,24 @@ public class RewardMoreJobTests
         }
     }
 
+    [Fact]
+    public void Job67_AnOrderLeftPendingIsAskedForAtTheNextEntryAndGoesOnlyWhenTheServerClosesIt()
+    {
+        foreach (int payStatus in new[] { 0, 2 })
+        {
+            World world = StoreWorld();
+            world.responses["PAY_GET_STATUS_REQ"] = new JsonObject { ["errorCode"] = 10000, ["orderId"] = "ORD-7001", ["payStatus"] = payStatus };
+            using (GameHarness game = new GameHarness(world, tutorialDone: true, configure: () => PlayerPrefs.SetString("VipStorePendingOrderIds", "ORD-7001")))
+            {
+                game.EnterPort();
+                Assert.True(game.Got("GS", PacketOpcode.PAY_GET_STATUS_REQ));
+                game.RunUntil(() => false, 30);
+                // Unpaid (0) stays pending; paid (2) leaves the list.
+                Assert.Equal(payStatus == 0 ? "ORD-7001" : "", PlayerPrefs.GetString("VipStorePendingOrderIds"));
+            }
+        }
+    }
+
     // ---- Job 68: the platform SDK agents ----
 
     [Theory]
