@@ -62,21 +62,19 @@ public class CopyChestData
 }
 
 /// <summary>
-/// The enemies of the stage entered: FillDataFromConfig finds the stage's row of the copy table.
+/// The enemies of the stage entered: FillDataFromConfig takes the stage's enemy fleets from the
+/// copy monster table; a fleet beaten in the stage leaves MonsterFleetIDList.
 /// </summary>
 public class CopyMonsterData
 {
 	public int CopyID = 0;
-
-	private CopyElement _mCopyElement;
+	public List<int> MonsterFleetIDList = new List<int>();
 
 	public void FillDataFromConfig()
 	{
-		_mCopyElement = null;
-		CopyConfig config = Singleton<Globals>.Instance.MDataTableManager.GetConfig<CopyConfig>();
+		MonsterFleetIDList.Clear();
+		CopyMonsterConfig config = Singleton<Globals>.Instance.MDataTableManager.GetConfig<CopyMonsterConfig>();
 		if (null != config)
-		{
-			config.GetCopyElement(CopyID, out _mCopyElement);
-		}
+			MonsterFleetIDList.AddRange(config.GetFleetIDs(CopyID));
 	}
 }

@@ -19,10 +19,14 @@ public class CopyStatus : GameStatus
 	/// <summary>
 	/// The objects of the copy's scene that its code needs (the scene itself is an engine asset
 	/// and not part of the program): the player's ship, tagged as the actor the triggers look
-	/// for, a chest trigger for each chest the server placed, and the exit trigger.
+	/// for, a chest trigger for each chest the server placed, each enemy fleet of the copy table
+	/// not yet beaten (its battle trigger, and a scout's detection trigger under it that sets the
+	/// fleet chasing what it detects), and the exit trigger.
 	/// </summary>
 	private GameObject _mActor;
 	private Dictionary<int, GameObject> _mChestObjects = new Dictionary<int, GameObject>();
+	private Dictionary<int, GameObject> _mMonsterObjects = new Dictionary<int, GameObject>();
+	private ISubscriber _mLeaveBattle;
 	private GameObject _mExit;
 
 	public GameObject Actor
@@ -44,6 +48,15 @@ public class CopyStatus : GameStatus
 		return _mChestObjects.TryGetValue(chestID, out chest) ? chest : null;
 	}
 
+	/// <summary>
+	/// The object of an enemy fleet still in the copy, or null.
+	/// </summary>
+	public GameObject GetMonsterObject(int fleetID)
+	{
+		GameObject monster;
+		return _mMonsterObjects.TryGetValue(fleetID, out monster) ? monster : null;
+	}
+
 	public int MonsterFleetCount
 	{
 		get { return _mHoldMonsterList.Count; }
@@ -54,10 +67,18 @@ public class CopyStatus : GameStatus
 		_mPaused = false;
 		isRequestEnterBattle = false;
 		_mHoldChestList.Clear();
+		_mHoldMonsterList.Clear();
 		CopyData copyData = Singleton<Globals>.Instance.MGameDataManager.MCurrentCopyData;
 		if (copyData != null)
+		{
 			_mHoldChestList.AddRange(copyData.MCopyChestData.ChestIDList);
+			_mHoldMonsterList.AddRange(copyData.MCopyMonsterData.MonsterFleetIDList);
+		}
 		PlaceSceneObjects();
+		// A battle of the copy ends back here: the enemy fleets it beat leave the copy.
+		_mLeaveBattle = EventManager.Subscribe(BattleStatusPublisher.NAME + ":" + BattleStatusPublisher.EVENT_LEAVE_BATTLE);
+		_mLeaveBattle.Handler = delegate(object[] args) { RemoveBeatenFleets(args[0] as GameData.BattleGameData.BattleResult); };
+		new CopyStatusPublisher().NotifyNpcFleetCount(_mHoldMonsterList.Count);
 		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIMainTank>(delegate(GUIMainTank gui) { });
 	}
 
@@ -75,8 +96,57 @@ public class CopyStatus : GameStatus
 			trigger.ChestID = chestID;
 			_mChestObjects[chestID] = chest;
 		}
+		foreach (int fleetID in _mHoldMonsterList)
+			PlaceMonster(fleetID);
 		_mExit = new GameObject("LeaveCopy");
 		_mExit.AddComponent<LeaveCopyTrigger>();
+	}
+
+	private void PlaceMonster(int fleetID)
+	{
+		GameObject monster = new GameObject("Monster" + fleetID);
+		monster.AddComponent<MonsterProperty>().FleetID = fleetID;
+		monster.AddComponent<AIChase>();
+		monster.AddComponent<BoxCollider>();
+		monster.AddComponent<BattleTrigger>().EnterEvent = delegate(Collider other) { RequestMonsterBattle(fleetID, other); };
+		GameObject detection = new GameObject("Detection");
+		detection.transform.parent = monster.transform;
+		detection.AddComponent<DetectionTrigger>();
+		_mMonsterObjects[fleetID] = monster;
+	}
+
+	/// <summary>
+	/// The player's ship met an enemy fleet (its fight cut-scene has rendered): the copy battle is
+	/// asked for, one at a time.
+	/// </summary>
+	private void RequestMonsterBattle(int fleetID, Collider other)
+	{
+		if (Singleton<GameStatusManager>.Instance.MCurrentGameStatus != this || isRequestEnterBattle
+			|| !other.CompareTag("Dordano_Actor") || !_mHoldMonsterList.Contains(fleetID))
+			return;
+		isRequestEnterBattle = true;
+		int actorID = Singleton<Globals>.Instance.MGameDataManager.MActorData.PlayerID;
+		NetSender.Instance.RequestEnterBattle(actorID, fleetID, sg.C2GS_Battle_Req.BattleType.PVE, sg.C2GS_Battle_Req.SneakAttack.NONE);
+	}
+
+	/// <summary>
+	/// The NPC fleets of a won battle leave the copy (and the copy's data, so they stay gone).
+	/// </summary>
+	private void RemoveBeatenFleets(GameData.BattleGameData.BattleResult result)
+	{
+		if (result == null || result.BattleWinResult != GameData.BattleGameData.BattleResult.EWinResult.OBSERVER_WIN)
+			return;
+		CopyData copyData = Singleton<Globals>.Instance.MGameDataManager.MCurrentCopyData;
+		foreach (GameData.BattleGameData.Fleet fleet in result.Fleets)
+		{
+			if (!fleet.NPCFleet || !_mHoldMonsterList.Remove(fleet.FleetID))
+				continue;
+			if (copyData != null)
+				copyData.MCopyMonsterData.MonsterFleetIDList.Remove(fleet.FleetID);
+			Object.Destroy(_mMonsterObjects[fleet.FleetID]);
+			_mMonsterObjects.Remove(fleet.FleetID);
+		}
+		new CopyStatusPublisher().NotifyNpcFleetCount(_mHoldMonsterList.Count);
 	}
 
 	private void RemoveSceneObjects()
@@ -86,6 +156,9 @@ public class CopyStatus : GameStatus
 		foreach (GameObject chest in _mChestObjects.Values)
 			Object.Destroy(chest);
 		_mChestObjects.Clear();
+		foreach (GameObject monster in _mMonsterObjects.Values)
+			Object.Destroy(monster);
+		_mMonsterObjects.Clear();
 		if (_mExit != null)
 			Object.Destroy(_mExit);
 		_mActor = null;
@@ -95,6 +168,9 @@ public class CopyStatus : GameStatus
 	public override void Release()
 	{
 		RemoveSceneObjects();
+		if (_mLeaveBattle != null)
+			_mLeaveBattle.Unsubscribe();
+		_mLeaveBattle = null;
 		_mHoldMonsterList.Clear();
 		_mHoldChestList.Clear();
 		isRequestEnterBattle = false;
@@ -128,6 +204,10 @@ public class CopyStatus : GameStatus
 	public void DestroyRandomChest(int chestID)
 	{
 		_mHoldChestList.Remove(chestID);
+		// Taken for good: a battle in between sets the copy up again from its data.
+		CopyData copyData = Singleton<Globals>.Instance.MGameDataManager.MCurrentCopyData;
+		if (copyData != null)
+			copyData.MCopyChestData.ChestIDList.Remove(chestID);
 		GameObject chest;
 		if (_mChestObjects.TryGetValue(chestID, out chest))
 		{

@@ -56,6 +56,7 @@ public class DataTableManager : MonoBehaviour
 		new TableEntry(typeof(BuffConfig), "Config/Buffs", false),
 		new TableEntry(typeof(TechnologyConfig), "Config/Technologies", false),
 		new TableEntry(typeof(CopyConfig), "Config/Copies", false),
+		new TableEntry(typeof(CopyMonsterConfig), "Config/CopyMonsters", false),
 		new TableEntry(typeof(FallItemConfig), "Config/FallItems", false),
 		new TableEntry(typeof(FallCopyConfig), "Config/FallCopies", false),
 		new TableEntry(typeof(CardCompoundConfig), "Config/CardCompound", false),

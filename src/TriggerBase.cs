@@ -32,8 +32,16 @@ public class TriggerBase : MonoBehaviour
 		_mSphereCollider = null;
 	}
 
+	/// <summary>
+	/// What the object that placed the trigger does when a collider enters, once the trigger's own
+	/// handling calls the base (a copy's monster fleet starts its battle here).
+	/// </summary>
+	public System.Action<Collider> EnterEvent;
+
 	protected virtual void OnTriggerEnter (Collider other)
 	{
+		if (EnterEvent != null)
+			EnterEvent(other);
 	}
 
 	protected virtual void OnTriggerExit (Collider other)

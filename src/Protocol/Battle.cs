@@ -26,6 +26,7 @@ namespace sg
         public enum BattleType
         {
             PVP,
+            PVE,
         }
 
         [ProtoContract]
