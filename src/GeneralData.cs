@@ -100,6 +100,18 @@ public class GeneralData
 	public void UpdateFromServerData(sg.Role_General source)
 	{
 		GeneralID = source.generalListId;
+		FillSlots(EquipmentDatas, source.roleGeneralEquipmentList);
+		FillSlots(JunHunDatas, source.roleGeneralArmySoulList);
+	}
+
+	private static void FillSlots(Dictionary<int, ItemSlotData> slots, List<sg.Item_Pack> packs)
+	{
+		foreach (sg.Item_Pack pack in packs)
+		{
+			ItemSlotData slot = new ItemSlotData();
+			slot.UpdateFromServerData(pack);
+			slots[slot.LocationID] = slot;
+		}
 	}
 
 	/// <summary>

@@ -25,6 +25,10 @@ namespace sg
     public class Role_General
     {
         [ProtoMember(1)] public int generalListId { get; set; }
+        /// <summary>The commander's equipment slots (pack type GENERAL_EQUIPMENT, serial = LocationID).</summary>
+        [ProtoMember(2)] public List<Item_Pack> roleGeneralEquipmentList { get; set; } = new List<Item_Pack>();
+        /// <summary>The commander's army soul slots (pack type JUNHUN_EQUIPMENT, serial = LocationID).</summary>
+        [ProtoMember(3)] public List<Item_Pack> roleGeneralArmySoulList { get; set; } = new List<Item_Pack>();
     }
 
     [ProtoContract]

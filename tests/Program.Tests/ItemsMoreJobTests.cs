@@ -140,7 +140,7 @@ public class ItemsMoreJobTests
 
             game.Player.Execute("tap " + Engineer + "ItemBtn");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.Ship_Blueprint_Engineer_Draw_Req), 100));
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIShipProduce").Contains("mShow3DTank/lable [SpriteText] text=\"Not enough"), 200));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIShipProduce").Contains("mShow3DTank/lable [SpriteText] text=\"Obtained: "), 200));
             Assert.DoesNotContain("GUIDialog", game.Player.Execute("windows"));
             shown = game.Player.Execute("show GUIShipProduce");
             Console.WriteLine(shown);
