@@ -35,9 +35,22 @@ public class BattleStatus : GameStatus
 	public static string FightCameraTrack = "FightCameraTrack";
 
 	/// <summary>
-	/// Seconds each battle step takes.
+	/// Seconds each battle step takes at least; a step also waits for its missiles and moves.
 	/// </summary>
 	protected const float STEP_INTERVAL = 1.0f;
+
+	/// <summary>
+	/// The sides stand this far apart (the attackers at negative z, facing the others); the places
+	/// of a fleet's formation are SHIP_SPACING apart along x.
+	/// </summary>
+	public const float SIDE_DISTANCE = 300f;
+	public const float SHIP_SPACING = 60f;
+
+	/// <summary>
+	/// A damage or skill text rises this far (GUI units) while it shows, over TEXT_RISE_TIME.
+	/// </summary>
+	public const float TEXT_RISE = 40f;
+	public const float TEXT_RISE_TIME = 0.8f;
 
 	public BattleResult MBattleResult;
 	public Action<GUIBattle> m_guiLoadedCallback;
@@ -49,6 +62,13 @@ public class BattleStatus : GameStatus
 	private bool _mFirstFireRaised;
 	private bool _mPaused;
 
+	// The battle's ships by their battle ShipID, with their side; the missiles in flight; the texts shown.
+	private Dictionary<int, WarshipL> _mWarships = new Dictionary<int, WarshipL>();
+	private Dictionary<int, bool> _mAttackers = new Dictionary<int, bool>();
+	private List<MissileL> _mMissiles = new List<MissileL>();
+	private List<GameObject> _mTexts = new List<GameObject>();
+	private BattleCamera _mCamera;
+
 	public override void Initialize()
 	{
 		_mLogicState = EBattleState.PLAYING;
@@ -57,6 +77,8 @@ public class BattleStatus : GameStatus
 		_mFirstFireRaised = false;
 		_mPaused = false;
 		CamOrignalPos = Camera.main != null ? Camera.main.transform.position : Vector3.zero;
+		_mCamera = BattleCamera.Use(true);
+		CreateFleets();
 
 		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIBattle>(delegate(GUIBattle gui)
 		{
@@ -71,6 +93,17 @@ public class BattleStatus : GameStatus
 		_mLogicState = EBattleState.INVALID;
 		_mTeachEvents.Clear();
 		MBattleResult = null;
+		foreach (MissileL missile in _mMissiles)
+			missile.OnEnd();
+		_mMissiles.Clear();
+		foreach (WarshipL ship in _mWarships.Values)
+			ship.Release();
+		_mWarships.Clear();
+		_mAttackers.Clear();
+		foreach (GameObject text in _mTexts)
+			UnityEngine.Object.Destroy(text);
+		_mTexts.Clear();
+		BattleCamera.Use(false);
 		if (Camera.main != null)
 			Camera.main.transform.position = CamOrignalPos;
 	}
@@ -91,7 +124,8 @@ public class BattleStatus : GameStatus
 			return;
 
 		_mStepTime += Time.deltaTime;
-		if (_mStepTime < STEP_INTERVAL)
+		bool busy = UpdateShipsAndMissiles();
+		if (_mStepTime < STEP_INTERVAL || busy)
 			return;
 		_mStepTime = 0.0f;
 
@@ -108,20 +142,26 @@ public class BattleStatus : GameStatus
 			_mFirstFireRaised = true;
 			RaiseTeachEvent(TeachBattleEvent.e_firstFire);
 		}
+		PlayStep(steps[_mStepIndex], false);
 		_mStepIndex++;
 		if (_mStepIndex >= steps.Count)
 			RaiseTeachEvent(TeachBattleEvent.e_ownShipDown);
 	}
 
 	/// <summary>
-	/// Quick fight: the steps not yet played are passed over and the battle ends at once.
+	/// Quick fight: the steps not yet played are passed over (their moves and hits take effect at
+	/// once, the missiles in flight land) and the battle ends at once.
 	/// </summary>
 	public void SkipToEnd()
 	{
 		if (_mLogicState != EBattleState.PLAYING)
 			return;
+		foreach (MissileL missile in new List<MissileL>(_mMissiles))
+			missile.Finish();
+		_mMissiles.Clear();
 		List<BattleStep> steps = MBattleResult != null ? MBattleResult.BattleSteps : null;
-		_mStepIndex = steps != null ? steps.Count : 0;
+		for (; steps != null && _mStepIndex < steps.Count; _mStepIndex++)
+			PlayStep(steps[_mStepIndex], true);
 		_mStepTime = STEP_INTERVAL;
 	}
 
@@ -131,6 +171,31 @@ public class BattleStatus : GameStatus
 	public int PlayedStepCount
 	{
 		get { return _mStepIndex; }
+	}
+
+	/// <summary>
+	/// The ship of the battle with this ShipID; null for one not in it or sunk.
+	/// </summary>
+	public WarshipL GetWarship(int shipID)
+	{
+		WarshipL ship;
+		return _mWarships.TryGetValue(shipID, out ship) ? ship : null;
+	}
+
+	/// <summary>
+	/// How many missiles are in flight.
+	/// </summary>
+	public int MissileCount
+	{
+		get { return _mMissiles.Count; }
+	}
+
+	/// <summary>
+	/// Where the formation place of a side lies.
+	/// </summary>
+	public static Vector3 PlacePosition(bool attacker, int place)
+	{
+		return new Vector3(place * SHIP_SPACING, 0f, (attacker ? -0.5f : 0.5f) * SIDE_DISTANCE);
 	}
 
 	public EBattleState GetLogicState()
@@ -155,6 +220,182 @@ public class BattleStatus : GameStatus
 	/// </summary>
 	protected virtual void OnBattleEnd()
 	{
+	}
+
+	/// <summary>
+	/// Each ship of the fleets comes in at its formation place with the life it brings, named.
+	/// </summary>
+	private void CreateFleets()
+	{
+		if (MBattleResult == null)
+			return;
+		foreach (Fleet fleet in MBattleResult.Fleets)
+		{
+			foreach (Ship ship in fleet.Ships)
+			{
+				WarshipData data = new WarshipData(ship.ShipID, ship.TypeID, ship.IsNpc);
+				if (!string.IsNullOrEmpty(ship.ShipName))
+					data.BasicData.Name = ship.ShipName;
+				data.PropertyData.Life = ship.InitialCurrentLife;
+				data.PropertyData.MaxLife = ship.MaxLife;
+				WarshipL warship = new WarshipL(data);
+				bool attacker = fleet.IsAttacker;
+				_mWarships[ship.ShipID] = warship;
+				_mAttackers[ship.ShipID] = attacker;
+				warship.ForceMoveTo(PlacePosition(attacker, ship.Position));
+				warship.Initialize(delegate(WarshipL ws)
+				{
+					ws.U3DGameObject.transform.rotation = Quaternion.LookRotation(attacker ? Vector3.forward : Vector3.back);
+					ws.Show3DName(true);
+				});
+			}
+		}
+	}
+
+	/// <summary>
+	/// One step: each ship named in it takes its power, goes to its place and fires its skill at
+	/// its targets. Played at once (quick fight), the moves and hits take effect without missiles.
+	/// </summary>
+	private void PlayStep(BattleStep step, bool atOnce)
+	{
+		foreach (BattleShip battleShip in step.BattleShips)
+		{
+			WarshipL ship = GetWarship(battleShip.ShipID);
+			if (ship == null)
+				continue;
+			ship.Data.PropertyData.Power = battleShip.CurrentPower;
+			Vector3 place = PlacePosition(_mAttackers[battleShip.ShipID], battleShip.CurrentPosition);
+			if (atOnce)
+				ship.ForceMoveTo(place);
+			else if (place != ship.lastTargetPosition)
+				ship.MoveTo(place, false, null);
+
+			SkillData skill = Singleton<Globals>.Instance.MSkillManager.GetSkillData(battleShip.SkillLogicID);
+			if (!atOnce && skill != null && !skill.BasicData.SkillIsNormalAttack)
+				ShowText(ship, skill.BasicData.SkillName);
+			if (battleShip.AttackedTargets.Count > 0)
+				ship.PlayAnimation(AnimationDefine.ANIMATION_ATTACK);
+			foreach (AttackedTarget attacked in battleShip.AttackedTargets)
+			{
+				WarshipL target = GetWarship(attacked.ShipID);
+				if (target == null)
+					continue;
+				int targetID = attacked.ShipID;
+				float damage = attacked.Damage;
+				if (atOnce)
+				{
+					Hit(targetID, damage, false);
+					continue;
+				}
+				MissileL missile = Singleton<Globals>.Instance.MSkillManager.Fire(skill,
+					ship.GetTagPointPosition(TagPointDefine.TAG_POINT_SHIP_CANNON), target.Position,
+					delegate() { Hit(targetID, damage, true); });
+				if (missile != null)
+					_mMissiles.Add(missile);
+			}
+		}
+	}
+
+	/// <summary>
+	/// A hit lands: the ship takes the damage (shown over it) and, at zero life, sinks and leaves
+	/// the battle.
+	/// </summary>
+	private void Hit(int shipID, float damage, bool show)
+	{
+		WarshipL ship = GetWarship(shipID);
+		if (ship == null)
+			return;
+		bool sunk = ship.TakeDamage(damage);
+		if (show)
+			ShowText(ship, (damage >= 0f ? "-" : "+") + Mathf.RoundToInt(Mathf.Abs(damage)));
+		if (sunk)
+		{
+			ship.Sink();
+			_mWarships.Remove(shipID);
+		}
+	}
+
+	/// <summary>
+	/// Moves the ships and the missiles on; true while any is still under way.
+	/// </summary>
+	private bool UpdateShipsAndMissiles()
+	{
+		bool busy = false;
+		Vector3 centre = Vector3.zero;
+		foreach (WarshipL ship in _mWarships.Values)
+		{
+			ship.Update();
+			busy |= ship._isMoving;
+			centre += ship.Position;
+		}
+		if (_mWarships.Count > 0 && _mCamera != null)
+			_mCamera.LookAtPoint = centre / _mWarships.Count;
+		foreach (MissileL missile in new List<MissileL>(_mMissiles))
+			missile.Update();
+		_mMissiles.RemoveAll(delegate(MissileL missile) { return missile.IsEnd; });
+		return busy || _mMissiles.Count > 0;
+	}
+
+	/// <summary>
+	/// A text over the ship (under EZ3DItemParent) that rises and, after a second, fades
+	/// (AffectorDelayFade) and goes.
+	/// </summary>
+	private void ShowText(WarshipL ship, string text)
+	{
+		if (string.IsNullOrEmpty(text))
+			return;
+		GameObject textObj = new GameObject("BattleText");
+		textObj.transform.parent = Singleton<Globals>.Instance.M3DItemManager.EZ3DItemParent;
+		textObj.transform.localScale = Vector3.one;
+		EZ3DSimipleText label = textObj.AddComponent(typeof(EZ3DSimipleText)) as EZ3DSimipleText;
+		label.TextLabel = textObj.AddComponent(typeof(SpriteText)) as SpriteText;
+		label.SetText(text);
+		label.Reposition(ship.Position + new Vector3(0f, WarshipL.NAME_HEIGHT, 0f));
+		AnimationControl.DoPositionAnimate(textObj, textObj.transform.localPosition + new Vector3(0f, TEXT_RISE, 0f), TEXT_RISE_TIME, null);
+		_mTexts.Add(textObj);
+		new AffectorDelayFade().DoAffect(null, delegate(Affector affector)
+		{
+			_mTexts.Remove(textObj);
+			UnityEngine.Object.Destroy(textObj);
+		}, textObj);
+	}
+}
+
+/// <summary>
+/// The camera controller of a battle (Globals.MCameraController, on which timed affectors run):
+/// while a battle plays, the main camera stands over the middle of its ships (BattleStatus puts it
+/// back at CamOrignalPos when the battle is left).
+/// </summary>
+public class BattleCamera : CameraBehaviour
+{
+	public static Vector3 CAMERA_OFFSET = new Vector3(0f, 300f, -300f);
+
+	public Vector3 LookAtPoint = Vector3.zero;
+
+	/// <summary>
+	/// Turns the controller on for a battle (made, under the starter, when there is none) or off.
+	/// </summary>
+	public static BattleCamera Use(bool on)
+	{
+		Globals globals = Singleton<Globals>.Instance;
+		BattleCamera camera = globals.MCameraController as BattleCamera;
+		if (camera == null && on)
+		{
+			GameObject go = new GameObject("BattleCamera");
+			if (globals.MStarter != null)
+				go.transform.parent = globals.MStarter.transform;
+			camera = go.AddComponent<BattleCamera>();
+			globals.MCameraController = camera;
+		}
+		if (camera != null)
+			camera.enabled = on;
+		return camera;
+	}
+
+	public override void LateUpdate()
+	{
+		if (Camera.main != null)
+			Camera.main.transform.position = LookAtPoint + CAMERA_OFFSET;
 	}
 }
 

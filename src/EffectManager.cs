@@ -22,34 +22,61 @@ public class EffectManager : MonoBehaviour
 	{
 		_mParticleManager.Release();
 	}
+
+	/// <summary>
+	/// A particle effect at position, for lifeTime seconds.
+	/// </summary>
+	public ParticleEffect CreateParticle(string resourceName, Vector3 position, float lifeTime)
+	{
+		ParticleEffect particle = _mParticleManager.CreateParticle(resourceName);
+		particle.Place(position, lifeTime);
+		return particle;
+	}
+
+	/// <summary>
+	/// How many effects are kept (one that has ended goes on the next frame).
+	/// </summary>
+	public int ParticleCount
+	{
+		get { return _mParticleManager._particleList.Count; }
+	}
 }
 
 /// <summary>
-/// One particle effect made from the prefab resourceName; alive from Initialze until Release.
+/// One particle effect made from the prefab resourceName; alive from Initialze until Release, or
+/// until its life time (Place) has run out.
 /// </summary>
 public class ParticleEffect
 {
-	public bool _isAlive = false;
-
 	private string _mResourceName;
 	private GameObject _mEffectObject;
+	private float _mEndTime = -1f;
 
 	public ParticleEffect(string resourceName)
 	{
 		_mResourceName = resourceName;
 	}
 
+	public bool _isAlive
+	{
+		get { return null != _mEffectObject && (_mEndTime < 0f || Time.time < _mEndTime); }
+	}
+
 	public void Initialze()
 	{
-		UnityEngine.Object prefab = Resources.Load(_mResourceName);
-		if (null == prefab)
-		{
-			_isAlive = false;
-			return;
-		}
+		UnityEngine.Object prefab = string.IsNullOrEmpty(_mResourceName) ? null : Resources.Load(_mResourceName);
+		if (null != prefab)
+			_mEffectObject = Object.Instantiate(prefab) as GameObject;
+	}
 
-		_mEffectObject = Object.Instantiate(prefab) as GameObject;
-		_isAlive = null != _mEffectObject;
+	/// <summary>
+	/// Puts the effect at position; it ends after lifeTime seconds (never when not above zero).
+	/// </summary>
+	public void Place(Vector3 position, float lifeTime)
+	{
+		if (null != _mEffectObject)
+			_mEffectObject.transform.position = position;
+		_mEndTime = lifeTime > 0f ? Time.time + lifeTime : -1f;
 	}
 
 	public void Release()
@@ -59,6 +86,5 @@ public class ParticleEffect
 			Object.Destroy(_mEffectObject);
 			_mEffectObject = null;
 		}
-		_isAlive = false;
 	}
 }

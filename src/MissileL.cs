@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -5,6 +6,9 @@ using UnityEngine;
 /// </summary>
 public class MissileL
 {
+	// How long a hit effect stays.
+	public static float HIT_EFFECT_TIME = 2.0f;
+
 	// 表现物体（取自 MissileManager 的池）
 	protected GameObject _mU3DGameObject;
 	// 飞行轨迹
@@ -12,10 +16,13 @@ public class MissileL
 	// 命中特效的资源路径
 	protected string _mHitEffectName;
 	protected bool _mIsEnd = false;
+	// Called when the missile reaches its target.
+	protected Action _mTouchDelegate;
 
-	public MissileL(string missileName, string hitEffectName, MotionTrack track)
+	public MissileL(string missileName, string hitEffectName, MotionTrack track, Action onTouchTarget = null)
 	{
 		_mHitEffectName = hitEffectName;
+		_mTouchDelegate = onTouchTarget;
 		_mMotionTrack = track;
 		_mMotionTrack.mMissile = this;
 		if (MissileManager.Instnace != null)
@@ -33,6 +40,14 @@ public class MissileL
 	}
 
 	/// <summary>
+	/// The missile's object in flight (null once it has ended).
+	/// </summary>
+	public GameObject U3DGameObject
+	{
+		get { return _mU3DGameObject; }
+	}
+
+	/// <summary>
 	/// Advances the track one frame and moves the missile object along it.
 	/// </summary>
 	public void Update()
@@ -45,18 +60,23 @@ public class MissileL
 	}
 
 	/// <summary>
+	/// Lands at once: the track's end (the hit, then the end) without the rest of the flight.
+	/// </summary>
+	public void Finish()
+	{
+		if (!_mIsEnd)
+			_mMotionTrack.OnEnd();
+	}
+
+	/// <summary>
 	/// 命中目标：在当前位置播放命中特效
 	/// </summary>
 	public virtual void OnTouchTarget()
 	{
-		if (string.IsNullOrEmpty(_mHitEffectName))
-			return;
-		Object res = Resources.Load(_mHitEffectName);
-		if (res == null)
-			return;
-		GameObject hit = Object.Instantiate(res, _mMotionTrack.CurrentPosition, Quaternion.identity) as GameObject;
-		if (hit != null)
-			Object.Destroy(hit, 2.0f);
+		if (!string.IsNullOrEmpty(_mHitEffectName))
+			Singleton<Globals>.Instance.MEffectManager.CreateParticle(_mHitEffectName, _mMotionTrack.CurrentPosition, HIT_EFFECT_TIME);
+		if (_mTouchDelegate != null)
+			_mTouchDelegate();
 	}
 
 	/// <summary>
@@ -67,7 +87,7 @@ public class MissileL
 		_mIsEnd = true;
 		if (_mU3DGameObject != null)
 		{
-			Object.Destroy(_mU3DGameObject);
+			UnityEngine.Object.Destroy(_mU3DGameObject);
 			_mU3DGameObject = null;
 		}
 	}

@@ -23,10 +23,34 @@ public class WarshipL
 	private bool _mKeepFacing = false;
 	private Action<WarshipL> _mMoveEndDelegate;
 	private bool _mReleased = false;
+	// The ship's buffs and their effects, from creation to release.
+	private Buff _mBuff = new Buff();
 
 	public WarshipL(WarshipData data)
 	{
 		_mWarshipData = data;
+		_mBuff.Init();
+	}
+
+	public WarshipData Data
+	{
+		get { return _mWarshipData; }
+	}
+
+	/// <summary>
+	/// The ship's life (its data's), which the hits it takes change.
+	/// </summary>
+	public int Life
+	{
+		get { return _mWarshipData.PropertyData.Life; }
+	}
+
+	/// <summary>
+	/// Where the ship is: its model's place, or where it was put while it has no model.
+	/// </summary>
+	public Vector3 Position
+	{
+		get { return null != _mU3DGameObject ? _mU3DGameObject.transform.position : lastTargetPosition; }
 	}
 
 	/// <summary>
@@ -49,11 +73,11 @@ public class WarshipL
 			if (_mReleased || null == obj)
 				return;
 
-			_mU3DGameObject = UnityEngine.Object.Instantiate(obj, Vector3.zero, Quaternion.identity) as GameObject;
+			// The model comes in where the ship was put (ForceMoveTo) before it was loaded.
+			_mU3DGameObject = UnityEngine.Object.Instantiate(obj, lastTargetPosition, Quaternion.identity) as GameObject;
 			if (null == _mU3DGameObject)
 				return;
 			_mU3DGameObject.name = _mWarshipData.BasicData.Name;
-			lastTargetPosition = _mU3DGameObject.transform.position;
 
 			if (null != onLoaded)
 				onLoaded(this);
@@ -86,6 +110,7 @@ public class WarshipL
 		_mKeepFacing = keepFacing;
 		_mMoveEndDelegate = onMoveEnd;
 		_isMoving = true;
+		PlayAnimation(AnimationDefine.ANIMATION_MOVE);
 	}
 
 	public void Update()
@@ -104,6 +129,7 @@ public class WarshipL
 			if ((trans.position - lastTargetPosition).sqrMagnitude < 0.0001f)
 			{
 				_isMoving = false;
+				PlayAnimation(AnimationDefine.ANIMATION_IDLE);
 				Action<WarshipL> onEnd = _mMoveEndDelegate;
 				_mMoveEndDelegate = null;
 				if (null != onEnd)
@@ -142,10 +168,63 @@ public class WarshipL
 	}
 
 	/// <summary>
+	/// Takes a hit: damage comes off the life (a negative one, a heal, adds to it up to the maximum
+	/// life), which stays at zero or above; true when the ship is left at zero life.
+	/// </summary>
+	public bool TakeDamage(float damage)
+	{
+		WarshipPropertyData property = _mWarshipData.PropertyData;
+		int life = property.Life - Mathf.RoundToInt(damage);
+		if (property.MaxLife > 0 && life > property.MaxLife)
+			life = property.MaxLife;
+		property.Life = Mathf.Max(0, life);
+		PlayAnimation(AnimationDefine.ANIMATION_HURT);
+		return property.Life == 0;
+	}
+
+	/// <summary>
+	/// The ship sinks: its death animation, the break-down effect of its tag point (the tag point
+	/// table's), and it goes (Release).
+	/// </summary>
+	public void Sink()
+	{
+		PlayAnimation(AnimationDefine.ANIMATION_DEAD);
+		TagPointElement tagPoint;
+		TagPointsConfig config = Singleton<Globals>.Instance.MDataTableManager.GetConfig<TagPointsConfig>();
+		if (null != config && config.GetTagPointElement(TagPointDefine.TAG_POINT_SHIP_BREAK_DOWN, out tagPoint) && !string.IsNullOrEmpty(tagPoint._effectName))
+			Singleton<Globals>.Instance.MEffectManager.CreateParticle(tagPoint._effectName, GetTagPointPosition(TagPointDefine.TAG_POINT_SHIP_BREAK_DOWN), SINK_EFFECT_TIME);
+		Release();
+	}
+
+	// How long the break-down effect of a sinking ship stays.
+	public static float SINK_EFFECT_TIME = 2f;
+
+	/// <summary>
+	/// Where the model's tag point (a child named by TagPointDefine) is; the ship's place without one.
+	/// </summary>
+	public Vector3 GetTagPointPosition(string tagPointName)
+	{
+		Transform point = null != _mU3DGameObject ? _mU3DGameObject.transform.Find(tagPointName) : null;
+		return null != point ? point.position : Position;
+	}
+
+	/// <summary>
+	/// Plays the model's animation clip of that name (AnimationDefine), if it has one.
+	/// </summary>
+	public void PlayAnimation(string name)
+	{
+		Animation anim = null != _mU3DGameObject ? _mU3DGameObject.GetComponentInChildren<Animation>() : null;
+		if (null != anim && null != anim[name])
+			anim.CrossFade(name);
+	}
+
+	/// <summary>
 	/// 删除名字和模型
 	/// </summary>
 	public void Release()
 	{
+		if (!_mReleased)
+			_mBuff.UnInit();
 		_mReleased = true;
 		_isMoving = false;
 		_mMoveEndDelegate = null;

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Text.Json.Nodes;
+using GameData.BattleGameData;
 using UnityEngine;
 using Xunit;
 
@@ -132,6 +134,102 @@ public class BattleJobTests
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIBattle>() == null));
             Assert.Equal(GameState.GAME_STATE_COPY, Singleton<GameStatusManager>.Instance.MGameState);
             Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUISingleDrop>());
+        }
+    }
+    // The texts shown over the battle's ships (under EZ3DItemParent).
+    static List<string> BattleTexts()
+    {
+        List<string> texts = new List<string>();
+        foreach (EZ3DSimipleText label in Globals.Instance.M3DItemManager.EZ3DItemParent.GetComponentsInChildren<EZ3DSimipleText>())
+            if (label.gameObject.name == "BattleText") texts.Add(label.BtnText);
+        return texts;
+    }
+
+    static JsonObject StepShip(int shipID, int attackState, int skillID, int targetID, int damage)
+    {
+        return new JsonObject { ["ShipID"] = shipID, ["attackState"] = attackState, ["skillID"] = skillID,
+            ["attackedTarget"] = new JsonArray { new JsonObject { ["ShipID"] = targetID, ["damage"] = damage } } };
+    }
+
+    [Fact]
+    public void Job43_TheStepsMissilesHitTheShipsForTheStepsDamageAndTheShipAtZeroLifeSinks()
+    {
+        // The player's ship fires the tank's normal attack, a missile flying at 300 a second.
+        JsonObject fight = ArenaBattle();
+        foreach (JsonNode step in fight["battleStep"].AsArray())
+            step["battleShip"][0]["skillID"] = SkillNormaAttackLogicID.TankNormalAttackLogicID;
+        World world = ArenaWorld();
+        world.responses["C2GS_ENTER_BATTLE_REQ"] = fight;
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            game.EnterPort();
+            Challenge(2002);
+            Assert.True(game.RunUntil(() => Singleton<GameStatusManager>.Instance.MGameState == GameState.GAME_STATE_BATTLE));
+            GameStatus_Battle battle = Singleton<GameStatusManager>.Instance.MBattleStatus;
+            WarshipL own = battle.GetWarship(1), enemy = battle.GetWarship(2);
+            Assert.Equal("Vigilant", enemy.U3DGameObject.name);
+            Assert.Equal(BattleStatus.PlacePosition(false, 0), enemy.U3DGameObject.transform.position);
+            Assert.Equal(BattleStatus.PlacePosition(true, 0), own.U3DGameObject.transform.position);
+            Assert.Equal(300, enemy.Life);
+
+            Assert.True(game.RunUntil(() => battle.MissileCount == 1, 60));
+            Assert.Equal(300, enemy.Life);
+            Assert.True(game.RunUntil(() => enemy.Life == 100, 60));
+            Assert.Contains("-200", BattleTexts());
+            Assert.Equal(1, Globals.Instance.MEffectManager.ParticleCount);
+            Assert.True(game.RunUntil(() => !BattleTexts().Contains("-200"), 60));
+
+            Assert.True(game.RunUntil(() => battle.GetLogicState() == BattleStatus.EBattleState.END, 300));
+            Assert.Equal(0, enemy.Life);
+            Assert.Null(enemy.U3DGameObject);
+            Assert.Null(battle.GetWarship(2));
+            Assert.Same(own, battle.GetWarship(1));
+            Assert.Equal(500, own.Life);
+            Assert.Equal(0, battle.MissileCount);
+
+            game.Player.Execute("tap GUIBattle/LeaveBtn");
+            Assert.True(game.RunUntil(() => Singleton<GameStatusManager>.Instance.MGameState == GameState.GAME_STATE_PORT));
+            Assert.Null(own.U3DGameObject);
+            Assert.True(game.RunUntil(() => BattleTexts().Count == 0, 2));
+        }
+    }
+
+    [Fact]
+    public void Job43_AHealAddsLifeUpToTheMaximumAHitWithoutAFlyingEffectLandsAtOnceAndAQuickFightLandsTheRest()
+    {
+        JsonObject fight = ArenaBattle();
+        fight["fleet"][0]["ship"][0]["Initial_Current_Life"] = 450;
+        fight["battleStep"] = new JsonArray
+        {
+            new JsonObject { ["StepID"] = 1, ["battleShip"] = new JsonArray { StepShip(2, 0, 0, 1, 100) } },
+            // A treating skill's damage counts as a heal whatever its sign.
+            new JsonObject { ["StepID"] = 2, ["battleShip"] = new JsonArray { StepShip(1, (int)AttackState.TREAT_SKILL_ATTACKED, 0, 1, 200) } },
+            new JsonObject { ["StepID"] = 3, ["battleShip"] = new JsonArray { StepShip(1, 0, SkillNormaAttackLogicID.TankNormalAttackLogicID, 2, 300) } },
+        };
+        World world = ArenaWorld();
+        world.responses["C2GS_ENTER_BATTLE_REQ"] = fight;
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            game.EnterPort();
+            Challenge(2002);
+            Assert.True(game.RunUntil(() => Singleton<GameStatusManager>.Instance.MGameState == GameState.GAME_STATE_BATTLE));
+            GameStatus_Battle battle = Singleton<GameStatusManager>.Instance.MBattleStatus;
+            WarshipL own = battle.GetWarship(1), enemy = battle.GetWarship(2);
+            Assert.True(game.RunUntil(() => battle.PlayedStepCount == 1, 60));
+            Assert.Equal(350, own.Life);
+            Assert.Equal(0, battle.MissileCount);
+            Assert.Contains("-100", BattleTexts());
+
+            Assert.True(game.RunUntil(() => battle.PlayedStepCount == 2, 60));
+            Assert.Equal(500, own.Life);
+            Assert.Contains("+200", BattleTexts());
+
+            Assert.True(game.RunUntil(() => battle.MissileCount == 1, 60));
+            game.Player.Execute("tap GUIBattle/QuickFightBtn");
+            Assert.Equal(0, battle.MissileCount);
+            Assert.Equal(0, enemy.Life);
+            Assert.Null(battle.GetWarship(2));
+            Assert.True(game.RunUntil(() => battle.GetLogicState() == BattleStatus.EBattleState.END, 5));
         }
     }
 }

@@ -123,12 +123,13 @@ namespace GameData.BattleGameData
     }
 
     /// <summary>
-    /// How a ship attacks in a step; the values are the server's codes.
+    /// How a ship attacks in a step; the values are the server's codes. 0 (a field the server
+    /// leaves out) is an ordinary attack, whose damage keeps its sign.
     /// </summary>
     public enum AttackState
     {
-        REDUCE_DAMAGE_SKILL_ATTACKED,
-        TREAT_SKILL_ATTACKED,
+        REDUCE_DAMAGE_SKILL_ATTACKED = 1,
+        TREAT_SKILL_ATTACKED = 2,
     }
 
     /// <summary>
