@@ -137,6 +137,8 @@ public class GUIManager : MonoBehaviour
 			AddWindow(window);
 			window.InitializeGUI();
 			window.GUIAllInstantiated();
+			// A new window opens as a shown one does (GUIWindow.SetVisible): the guidance hears of it.
+			if (null != Singleton<Globals>.Instance.MTeachManager) Singleton<Globals>.Instance.MTeachManager.NewOpenWindowEvent(obj.name);
 		}
 		finally
 		{

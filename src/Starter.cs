@@ -65,6 +65,8 @@ public partial class Starter : MonoBehaviour
         globals.MLSNetManager = gameObject.AddComponent<LSNetManager>();
         globals.MGSNetManager = gameObject.AddComponent<GSNetManager>();
         globals.MTeachManager = gameObject.AddComponent<TeachManager>();
+        // The scene's guidance object carries its arrow prefab (a TeachBubble).
+        globals.MTeachManager.mNewJianTouA = (GameObject)Resources.Load("GUI/TeachBubble");
         globals.MTaskManager = gameObject.AddComponent<TaskManager>();
         globals.MSceneManager = gameObject.AddComponent<SceneManager>();
         globals.MGUIDataManager = gameObject.AddComponent<GUIDataManager>();

@@ -119,6 +119,9 @@ public sealed class GameHarness : IDisposable
         NetSender.Instance.hasSendTechnology = false;
         NetSender.Instance.NetSenderTime = 0;
         GUIConvoy.curSelectQiangItem = null;
+        // The library's static listener lists (the guidance listens there).
+        foreach ((Type owner, string list) in new[] { (typeof(AutoSpriteControlBase), "s_ptrListeners"), (typeof(UIButton), "s_doubleClickListeners"), (typeof(UIScrollKnob), "s_dragListeners") })
+            ((System.Collections.IList)owner.GetField(list, hidden).GetValue(null)).Clear();
     }
 
     /// <summary>
