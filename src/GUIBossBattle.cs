@@ -103,6 +103,7 @@ public class GUIBossBattle : GUIWindowForm
         btnClosePageInfo.SetValueChangedDelegate(ButtonDelegate);
         btnAttack.SetValueChangedDelegate(ButtonDelegate);
         btnAttackTxt = btnAttack.transform.GetChild(0).GetComponent<SpriteText>();
+        btnAttackTxt.Text = Singleton<Globals>.Instance.MDataTableManager.GetWordText(24700017);
 
         theTitleText = theDialog.transform.FindChild("Title").GetComponent<SpriteText>();
         theMsgText = theDialog.transform.FindChild("Msg").GetComponent<SpriteText>();

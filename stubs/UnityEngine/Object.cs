@@ -114,7 +114,10 @@ namespace UnityEngine
                     if (type.IsInstanceOfType(c)) found.Add(c);
                 }
             }
-            return found.ToArray();
+            // As Unity does, the array's element type is the type asked for.
+            Object[] typed = (Object[])Array.CreateInstance(typeof(Object).IsAssignableFrom(type) ? type : typeof(Object), found.Count);
+            found.CopyTo(typed);
+            return typed;
         }
 
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
