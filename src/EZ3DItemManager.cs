@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -46,7 +45,7 @@ public class EZ3DItemManager : MonoBehaviour
 	/// </summary>
 	public void PlayTaskEffect(bool accepted, Action onEnd)
 	{
-		StartCoroutine(PlayEffect(accepted ? TASK_ACCEPT_EFFECT : TASK_FINISH_EFFECT, onEnd));
+		StartCoroutine(Singleton<Globals>.Instance.MGUIManager.PlayGUIEffect(accepted ? TASK_ACCEPT_EFFECT : TASK_FINISH_EFFECT, onEnd));
 	}
 
 	/// <summary>
@@ -54,29 +53,6 @@ public class EZ3DItemManager : MonoBehaviour
 	/// </summary>
 	public void PlayBattleEffect(GameData.BattleGameData.BattleResult result, Action onEnd)
 	{
-		StartCoroutine(PlayEffect(BATTLE_END_EFFECT, onEnd));
-	}
-
-	private IEnumerator PlayEffect(string prefabName, Action onEnd)
-	{
-		UnityEngine.Object prefab = Resources.Load(prefabName);
-		GameObject effect = null != prefab ? Instantiate(prefab) as GameObject : null;
-		if (null != effect)
-		{
-			effect.transform.parent = Singleton<Globals>.Instance.MGUIManager.MGUICamera.transform;
-			effect.transform.localPosition = new Vector3(0.0f, 0.0f, effect.transform.localPosition.z);
-
-			ParticleSystem particle = effect.GetComponentInChildren<ParticleSystem>();
-			if (null != particle)
-			{
-				yield return new WaitForSeconds(particle.duration);
-			}
-			Destroy(effect);
-		}
-
-		if (null != onEnd)
-		{
-			onEnd();
-		}
+		StartCoroutine(Singleton<Globals>.Instance.MGUIManager.PlayGUIEffect(BATTLE_END_EFFECT, onEnd));
 	}
 }

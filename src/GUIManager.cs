@@ -307,7 +307,7 @@ public class GUIManager : MonoBehaviour
 	/// Shows the effect in front of the windows for as long as its particles play, then removes it
 	/// and calls onEnd.
 	/// </summary>
-	private IEnumerator PlayGUIEffect(string prefabName, Action onEnd)
+	internal IEnumerator PlayGUIEffect(string prefabName, Action onEnd)
 	{
 		UnityEngine.Object prefab = Resources.Load(prefabName);
 		GameObject effect = null != prefab ? Instantiate(prefab) as GameObject : null;

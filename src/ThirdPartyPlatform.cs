@@ -165,6 +165,38 @@ public static class ThirdPartyPlatform
 		}
 	}
 
+	/// <summary>
+	/// An answer of the Nd, UC and Xiaomi agents' Java side: ';'-separated, event name first
+	/// ("login_ok;user;nick[;session]").
+	/// </summary>
+	public static void OnAgentMessage(string msg)
+	{
+		string[] args = msg.Split(';');
+		if (args[0].Equals("init_ok"))
+		{
+			OnInitSDK(true);
+		}
+		else if (args[0].Equals("init_fail"))
+		{
+			OnInitSDK(false);
+		}
+		else if (args[0].Equals("login_ok") && args.Length > 2)
+		{
+			UserUniqId = args[1];
+			NickName = args[2];
+			SessionId = args.Length > 3 ? args[3] : string.Empty;
+			OnLogin(true);
+		}
+		else if (args[0].Equals("login_fail"))
+		{
+			OnLogin(false);
+		}
+		else if (args[0].Equals("logout_ok"))
+		{
+			Logout_impl(true);
+		}
+	}
+
 	public static void OnLogin(bool success)
 	{
 		OnLogin(success, null);

@@ -44,29 +44,6 @@ public class XiaomiSDKAgent : MonoBehaviour
 	private void OnJava2Unity(string msg)
 	{
 		Debug.Log("XiaomiSDKAgent OnJava2Unity :" + msg);
-		string[] args = msg.Split(';');
-		if (args[0].Equals("init_ok"))
-		{
-			ThirdPartyPlatform.OnInitSDK(true);
-		}
-		else if (args[0].Equals("init_fail"))
-		{
-			ThirdPartyPlatform.OnInitSDK(false);
-		}
-		else if (args[0].Equals("login_ok") && args.Length > 2)
-		{
-			ThirdPartyPlatform.UserUniqId = args[1];
-			ThirdPartyPlatform.NickName = args[2];
-			ThirdPartyPlatform.SessionId = args.Length > 3 ? args[3] : string.Empty;
-			ThirdPartyPlatform.OnLogin(true);
-		}
-		else if (args[0].Equals("login_fail"))
-		{
-			ThirdPartyPlatform.OnLogin(false);
-		}
-		else if (args[0].Equals("logout_ok"))
-		{
-			ThirdPartyPlatform.Logout_impl(true);
-		}
+		ThirdPartyPlatform.OnAgentMessage(msg);
 	}
 }

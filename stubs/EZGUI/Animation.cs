@@ -121,6 +121,17 @@ public class EZAnimation
         return f(Mathf.Clamp(elapsed, 0f, m_duration), 0f, 1f, m_duration);
     }
 
+    protected void Setup(GameObject subject, ANIM_MODE mode, Interpolator interp, float duration, float delay, CompletionDelegate startDel, CompletionDelegate del)
+    {
+        m_subject = subject;
+        m_mode = mode;
+        m_interpolator = interp;
+        m_duration = duration;
+        m_delay = delay;
+        m_startDelegate = startDel;
+        m_completedDelegate = del;
+    }
+
     protected void Run()
     {
         running = true;
@@ -178,13 +189,7 @@ public class AnimatePosition : EZAnimation
     public static AnimatePosition Do(GameObject sprite, ANIM_MODE mode, Vector3 start, Vector3 dest, Interpolator interp, float duration, float delay, CompletionDelegate startDel, CompletionDelegate del)
     {
         AnimatePosition a = new AnimatePosition();
-        a.m_subject = sprite;
-        a.m_mode = mode;
-        a.m_interpolator = interp;
-        a.m_duration = duration;
-        a.m_delay = delay;
-        a.m_startDelegate = startDel;
-        a.m_completedDelegate = del;
+        a.Setup(sprite, mode, interp, duration, delay, startDel, del);
         Vector3 now = sprite == null ? Vector3.zero : sprite.transform.localPosition;
         a.m_start = mode == ANIM_MODE.FromTo ? start : now;
         a.m_end = mode == ANIM_MODE.By ? now + dest : dest;
@@ -212,13 +217,7 @@ public class AnimateScale : EZAnimation
     public static AnimateScale Do(GameObject sprite, ANIM_MODE mode, Vector3 start, Vector3 dest, Interpolator interp, float duration, float delay, CompletionDelegate startDel, CompletionDelegate del)
     {
         AnimateScale a = new AnimateScale();
-        a.m_subject = sprite;
-        a.m_mode = mode;
-        a.m_interpolator = interp;
-        a.m_duration = duration;
-        a.m_delay = delay;
-        a.m_startDelegate = startDel;
-        a.m_completedDelegate = del;
+        a.Setup(sprite, mode, interp, duration, delay, startDel, del);
         Vector3 now = sprite == null ? Vector3.one : sprite.transform.localScale;
         a.m_start = mode == ANIM_MODE.FromTo ? start : now;
         a.m_end = mode == ANIM_MODE.By ? Vector3.Scale(now, dest) : dest;
@@ -248,13 +247,7 @@ public class FadeSpriteAlpha : EZAnimation
     {
         FadeSpriteAlpha a = new FadeSpriteAlpha();
         a.m_sprite = sprite;
-        a.m_subject = sprite == null ? null : sprite.gameObject;
-        a.m_mode = mode;
-        a.m_interpolator = interp;
-        a.m_duration = duration;
-        a.m_delay = delay;
-        a.m_startDelegate = startDel;
-        a.m_completedDelegate = del;
+        a.Setup(sprite == null ? null : sprite.gameObject, mode, interp, duration, delay, startDel, del);
         Color now = sprite == null ? Color.white : sprite.Color;
         a.m_start = mode == ANIM_MODE.FromTo ? start : now;
         a.m_end = mode == ANIM_MODE.By ? now + dest : dest;
