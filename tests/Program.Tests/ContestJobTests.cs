@@ -4,17 +4,13 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
+using static GameHarness;
 
 /// <summary>
 /// Jobs 48-51: the arena, a player's harbour and the PK duel, port defence, port contest.
 /// </summary>
 public class ContestJobTests
 {
-    static string Line(string shown, string path)
-    {
-        return shown.Split('\n').FirstOrDefault(l => l.TrimStart().StartsWith(path + " ")) ?? "";
-    }
-
     static World QuietWorld()
     {
         World world = GameHarness.ExampleWorld();

@@ -23,7 +23,7 @@ public class CopyJobTests
     }
 
     // From the port: the copy list and its first copy's enter button (job 36's path).
-    static void EnterFirstCopy(GameHarness game)
+    internal static void EnterFirstCopy(GameHarness game)
     {
         game.EnterPort();
         game.Player.Execute("tap GUIMainTank/TankLeftBottom/Btn_gongji");

@@ -33,21 +33,12 @@ public class CopyTriggerJobTests
         return world;
     }
 
-    static void EnterFirstCopy(GameHarness game)
-    {
-        game.EnterPort();
-        game.Player.Execute("tap GUIMainTank/TankLeftBottom/Btn_gongji");
-        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUICopySelect>() != null));
-        game.Player.Execute("tap GUICopySelect/ScrollList/Container1/SingleCopyPrefab(Clone)/Bottom/ButtonEnter");
-        Assert.True(game.RunUntil(() => State == GameState.GAME_STATE_COPY));
-    }
-
     [Fact]
     public void Job37_ThePlayersShipMeetsAnEnemyFleetFightsItAndTheBeatenFleetLeavesTheCopy()
     {
         using (GameHarness game = new GameHarness(CopyBattleWorld(), tutorialDone: true))
         {
-            EnterFirstCopy(game);
+            CopyJobTests.EnterFirstCopy(game);
             Assert.Equal(new[] { 1 }, Copy.GetHoldMonsterList());
             GameObject monster = Copy.GetMonsterObject(1);
             Assert.Equal(1, monster.GetComponent<MonsterProperty>().FleetID);
@@ -74,7 +65,7 @@ public class CopyTriggerJobTests
     {
         using (GameHarness game = new GameHarness(CopyBattleWorld(), tutorialDone: true))
         {
-            EnterFirstCopy(game);
+            CopyJobTests.EnterFirstCopy(game);
             GameObject monster = Copy.GetMonsterObject(1);
             Collider other = new GameObject("Monster").AddComponent<BoxCollider>();
             monster.SendMessage("OnTriggerEnter", other);
@@ -97,7 +88,7 @@ public class CopyTriggerJobTests
     {
         using (GameHarness game = new GameHarness(CopyBattleWorld(), tutorialDone: true))
         {
-            EnterFirstCopy(game);
+            CopyJobTests.EnterFirstCopy(game);
             GameObject monster = Copy.GetMonsterObject(1);
             Assert.True(monster.GetComponent<BoxCollider>().isTrigger);
             GameObject detection = monster.transform.Find("Detection").gameObject;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
+using static GameHarness;
 
 /// <summary>
 /// Jobs 40-42 (issue 10): the daily task wheel, the exploration of the sea grid, the treasure
@@ -11,11 +12,6 @@ using Xunit;
 /// </summary>
 public class DailyJobTests
 {
-    static string Line(string shown, string path)
-    {
-        return shown.Split('\n').FirstOrDefault(l => l.Trim().StartsWith(path + " [")) ?? "";
-    }
-
     // The wheel's icons carry the art of the tasks of the daily task table (an animation named by
     // each row's Task_Icon), as the prefab's do.
     static void WireTaskIcons()

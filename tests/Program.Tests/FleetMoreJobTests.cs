@@ -262,14 +262,6 @@ public class FleetMoreJobTests
 
     // ---------------------------------------------------------------- job 24
 
-    static JsonObject Formation(int type, int roleFormationId, bool used, params int[] locationShips)
-    {
-        JsonArray locations = new JsonArray();
-        for (int i = 0; i < locationShips.Length; i += 2)
-            locations.Add(new JsonObject { ["roleFormationLocationId"] = locationShips[i], ["roleWarShipId"] = locationShips[i + 1] });
-        return new JsonObject { ["formationTypeId"] = type, ["roleFormationId"] = roleFormationId, ["roleUsedFormaition"] = used, ["formationLocationList"] = locations };
-    }
-
     [Fact]
     public void Job24_ATappedFormationPlaceTakesTheNextShipAndTheAnswerShowsIt()
     {
@@ -277,9 +269,9 @@ public class FleetMoreJobTests
         world.responses["C2GS_FORMATION_GETROLEFORMATIONLIST_REQ"] = new JsonObject
         {
             ["errorCode"] = 10000,
-            ["roleFormationList"] = new JsonArray { Formation(1, 601, true, 1, 501, 4, -1) },
+            ["roleFormationList"] = new JsonArray { FleetServiceJobTests.Formation(1, 601, true, 1, 501, 4, -1) },
         };
-        world.responses["C2GS_FORMATION_CHANGE_WARSHIP_REQ"] = new JsonObject { ["errorCode"] = 10000, ["roleFormation"] = Formation(1, 601, true, 1, 501, 4, 502) };
+        world.responses["C2GS_FORMATION_CHANGE_WARSHIP_REQ"] = new JsonObject { ["errorCode"] = 10000, ["roleFormation"] = FleetServiceJobTests.Formation(1, 601, true, 1, 501, 4, 502) };
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             game.EnterPort();

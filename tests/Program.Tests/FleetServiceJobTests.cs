@@ -71,7 +71,7 @@ public class FleetServiceJobTests
         }
     }
 
-    static JsonObject Formation(int type, int roleFormationId, bool used, params int[] locationShips)
+    internal static JsonObject Formation(int type, int roleFormationId, bool used, params int[] locationShips)
     {
         JsonArray locations = new JsonArray();
         for (int i = 0; i < locationShips.Length; i += 2)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.Json.Nodes;
@@ -133,6 +134,14 @@ public sealed class GameHarness : IDisposable
         foreach (string r in Server.Received)
             if (r.StartsWith(side + " ") && (int)(PacketOpcode)Enum.Parse(typeof(PacketOpcode), r.Substring(3)) == (int)opcode) return true;
         return false;
+    }
+
+    /// <summary>
+    /// The line of `show` output for the widget at that path, or "".
+    /// </summary>
+    public static string Line(string shown, string path)
+    {
+        return shown.Split('\n').FirstOrDefault(l => l.Trim().StartsWith(path + " [")) ?? "";
     }
 
     public static int FreePort()

@@ -3,17 +3,13 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
+using static GameHarness;
 
 /// <summary>
 /// Jobs 50-51 (issue 12): port defence (teams against the waves) and the port contest.
 /// </summary>
 public class PortWarJobTests
 {
-    static string Line(string shown, string path)
-    {
-        return shown.Split('\n').FirstOrDefault(l => l.TrimStart().StartsWith(path + " ")) ?? "";
-    }
-
     static void OpenActivity(GameHarness game, string button)
     {
         game.EnterPort();

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
+using static GameHarness;
 
 /// <summary>
 /// Jobs 61-68 (issue 14): the activity hub, server activities, the daily login reward, the ingot
@@ -17,11 +18,6 @@ public class RewardJobTests
         for (int i = 0; i < typeAndCount.Length; i += 2)
             items.Add(new JsonObject { ["itemTypeId"] = typeAndCount[i], ["itemCount"] = typeAndCount[i + 1] });
         return items;
-    }
-
-    static string Line(string shown, string path)
-    {
-        return shown.Split('\n').FirstOrDefault(l => l.Trim().StartsWith(path + " [")) ?? "";
     }
 
     [Fact]

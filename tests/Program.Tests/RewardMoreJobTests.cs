@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
+using static GameHarness;
 
 /// <summary>
 /// Jobs 61 (the activity page), 62, 63, 67 and 68 (issue 14): the activity page's buttons, the
@@ -12,11 +13,6 @@ using Xunit;
 /// </summary>
 public class RewardMoreJobTests
 {
-    static string Line(string shown, string path)
-    {
-        return shown.Split('\n').FirstOrDefault(l => l.Trim().StartsWith(path + " [")) ?? "";
-    }
-
     // The port without the login reward window over it.
     static World QuietWorld()
     {

@@ -4,6 +4,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
+using static GameHarness;
 
 /// <summary>
 /// Jobs 38 and 39 (issue 10): the copy sweep; story tasks and NPC talks.
@@ -12,11 +13,6 @@ public class SweepTaskJobTests
 {
     readonly ITestOutputHelper _out;
     public SweepTaskJobTests(ITestOutputHelper output) { _out = output; }
-
-    static string Line(string shown, string path)
-    {
-        return shown.Split('\n').FirstOrDefault(l => l.Trim().StartsWith(path + " [")) ?? "";
-    }
 
     static World QuietWorld()
     {

@@ -4,17 +4,13 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
+using static GameHarness;
 
 /// <summary>
 /// Jobs 53-55 (issue 12): the guild battle, the world boss, the convoy.
 /// </summary>
 public class UnionJobTests
 {
-    static string Line(string shown, string path)
-    {
-        return shown.Split('\n').FirstOrDefault(l => l.TrimStart().StartsWith(path + " ")) ?? "";
-    }
-
     static World QuietWorld()
     {
         World world = GameHarness.ExampleWorld();
