@@ -36,6 +36,21 @@ public class Building
 		get { return _mU3DGameObject; }
 	}
 
+	/// <summary>
+	/// A building the port makes stands at its place with a collider that catches the player's
+	/// taps.
+	/// </summary>
+	public void Initialize(Vector3 place)
+	{
+		Initialize();
+		if (_mCreatedObject)
+		{
+			_mU3DGameObject.transform.position = place;
+			if (null == _mU3DGameObject.GetComponent<Collider>())
+				_mU3DGameObject.AddComponent<BoxCollider>().size = new Vector3(40f, 20f, 40f);
+		}
+	}
+
 	public void Initialize()
 	{
 		if (null == _mProperty)

@@ -4,10 +4,14 @@ using UnityEngine;
 
 /// <summary>
 /// The port state (GAME_STATE_PORT): builds the port's buildings from the current port data,
-/// opens the main screen GUIMainTank and tells the listeners the player entered the port.
+/// opens the main screen GUIMainTank and tells the listeners the player entered the port. A tap on
+/// the scene that hits a building is the player's interaction with it.
 /// </summary>
-public class PortStatus : GameStatus
+public class PortStatus : GameStatus, IFingerEventListener
 {
+	// Where the port's buildings stand and the main camera looks down on them.
+	private static readonly Vector3 PortCentre = new Vector3(1000f, 0f, 1000f);
+
 	/// <summary>
 	/// Runs once when the port has been entered (and then is cleared).
 	/// </summary>
@@ -20,13 +24,16 @@ public class PortStatus : GameStatus
 	public override void Initialize()
 	{
 		_mPaused = false;
+		SceneManager.PlaceSea(PortCentre, 400f);
 		PortData portData = Singleton<Globals>.Instance.MGameDataManager.MCurrentPortData;
 		foreach (BuildingData buildingData in portData.BuildingDataList.Values)
 		{
 			Building building = new Building(buildingData);
-			building.Initialize();
+			int index = _mHoldBuildingList.Count;
+			building.Initialize(PortCentre + new Vector3((index % 5 - 2) * 80f, 0f, (index / 5) * 80f - 80f));
 			_mHoldBuildingList[buildingData.LogicID] = building;
 		}
+		Singleton<Globals>.Instance.MFingerEvent.Add3DEventListener(this);
 
 		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIMainTank>(delegate(GUIMainTank gui)
 		{
@@ -48,6 +55,7 @@ public class PortStatus : GameStatus
 
 	public override void Release()
 	{
+		Singleton<Globals>.Instance.MFingerEvent.Remove3DEventListener(this);
 		foreach (Building building in _mHoldBuildingList.Values)
 			building.Release();
 		_mHoldBuildingList.Clear();
@@ -93,4 +101,51 @@ public class PortStatus : GameStatus
 		if (moveDone != null)
 			moveDone();
 	}
+
+	#region IFingerEventListener methods
+	public bool IsFingerEventActive()
+	{
+		return !_mPaused;
+	}
+
+	public void SetFingerEventActive(bool active)
+	{
+		_mPaused = !active;
+	}
+
+	public bool OnFingerDownEvent(int fingerIndex, Vector2 fingerPos)
+	{
+		return false;
+	}
+
+	/// <summary>
+	/// A tap: the building whose object the ray from the main camera hits is interacted with.
+	/// </summary>
+	public bool OnFingerUpEvent(int fingerIndex, Vector2 fingerPos, float timeHeldDown)
+	{
+		Camera camera = Camera.main;
+		RaycastHit hitInfo;
+		if (null == camera || !Physics.Raycast(camera.ScreenPointToRay(fingerPos), out hitInfo))
+			return false;
+		foreach (Building building in _mHoldBuildingList.Values)
+		{
+			if (null != building.U3DGameObject && hitInfo.transform.IsChildOf(building.U3DGameObject.transform))
+				return Singleton<Globals>.Instance.MNpcManager.InteractWith(building);
+		}
+		return false;
+	}
+
+	public bool OnFingerMoveBeginEvent(int fingerIndex, Vector2 fingerPos) { return false; }
+	public bool OnFingerMoveEvent(int fingerIndex, Vector2 fingerPos) { return false; }
+	public bool OnFingerMoveEndEvent(int fingerIndex, Vector2 fingerPos) { return false; }
+	public bool OnFingerPinchBegin(Vector2 fingerPos1, Vector2 fingerPos2) { return false; }
+	public bool OnFingerPinchMove(Vector2 fingerPos1, Vector2 fingerPos2, float delta) { return false; }
+	public bool OnFingerPinchEnd(Vector2 fingerPos1, Vector2 fingerPos2) { return false; }
+	public bool OnFingerStationaryBeginEvent(int fingerIndex, Vector2 fingerPos) { return false; }
+	public bool OnFingerStationaryEvent(int fingerIndex, Vector2 fingerPos, float elapsedTime) { return false; }
+	public bool OnFingerStationaryEndEvent(int fingerIndex, Vector2 fingerPos, float elapsedTime) { return false; }
+	public bool OnFingerDragBeginEvent(int fingerIndex, Vector2 fingerPos, Vector2 startPos) { return false; }
+	public bool OnFingerDragMoveEvent(int fingerIndex, Vector2 fingerPos, Vector2 delta) { return false; }
+	public bool OnFingerDragEndEvent(int fingerIndex, Vector2 fingerPos) { return false; }
+	#endregion
 }

@@ -61,8 +61,37 @@ public class SceneManager : MonoBehaviour
 		{ "T_FirstEnter", new string[] { "Scenes/T_FirstEnter/TeachFirstEnterGame" } },
 	};
 
+	// The sea scenes whose water and main camera are placed by this code, by the point the camera
+	// looks down on (the first-enter battle: between its ship and its move destination).
+	private static readonly Dictionary<string, Vector3> SCENE_SEA = new Dictionary<string, Vector3>
+	{
+		{ "T_FirstEnter", new Vector3(940f, 0f, 716f) },
+	};
+
+	/// <summary>
+	/// A sea scene's water, on layer 4 (which the taps that steer a ship hit), and its main camera
+	/// looking down on the point from the height given; the camera only where the scene has none.
+	/// </summary>
+	public static void PlaceSea(Vector3 centre, float height)
+	{
+		GameObject sea = new GameObject("Sea");
+		sea.layer = 4;
+		sea.transform.position = centre;
+		sea.AddComponent<BoxCollider>().size = new Vector3(10000f, 1f, 10000f);
+		if (null != Camera.main)
+			return;
+		GameObject cameraObject = new GameObject("Main Camera");
+		cameraObject.tag = "MainCamera";
+		cameraObject.AddComponent<Camera>();
+		cameraObject.transform.position = centre + new Vector3(0f, height, 0f);
+		cameraObject.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
+	}
+
 	private void PlaceSceneObjects(string sceneName)
 	{
+		Vector3 seaCentre;
+		if (SCENE_SEA.TryGetValue(sceneName, out seaCentre))
+			PlaceSea(seaCentre, 1400f);
 		string[] prefabs;
 		if (!SCENE_OBJECTS.TryGetValue(sceneName, out prefabs)) return;
 		foreach (string path in prefabs)

@@ -177,6 +177,16 @@ public class AutoSpriteControlBase : AutoSpriteBase, IUIObject
         OnInput(ref tap);
     }
 
+    // A touch that slid: PRESS, then RELEASE.
+    public override void PlayerSlide()
+    {
+        if (!AcceptsInput()) return;
+        POINTER_INFO press = EZInput.Pointer(this, POINTER_INFO.INPUT_EVENT.PRESS);
+        OnInput(ref press);
+        POINTER_INFO release = EZInput.Pointer(this, POINTER_INFO.INPUT_EVENT.RELEASE);
+        OnInput(ref release);
+    }
+
     protected string TextPart()
     {
         return "text=" + EZText.Quote(Text);
@@ -283,6 +293,15 @@ public class ControlBase : MonoBehaviour, IUIObject, IWidgetStandIn
     }
 
     public virtual void PlayerType(string t) { }
+
+    public virtual void PlayerSlide()
+    {
+        if (!EZInput.Accepts(this, m_hidden, controlIsEnabled)) return;
+        POINTER_INFO press = EZInput.Pointer(this, POINTER_INFO.INPUT_EVENT.PRESS);
+        OnInput(ref press);
+        POINTER_INFO release = EZInput.Pointer(this, POINTER_INFO.INPUT_EVENT.RELEASE);
+        OnInput(ref release);
+    }
 }
 
 public class UIButton : AutoSpriteControlBase

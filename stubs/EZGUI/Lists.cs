@@ -235,6 +235,8 @@ public class UIScrollList : MonoBehaviour, IUIObject, IWidgetStandIn
     }
 
     public void PlayerType(string text) { }
+
+    public void PlayerSlide() { }
 }
 
 public class UIListItemContainer : ControlBase, IUIListObject

@@ -141,6 +141,8 @@ public class SpriteRoot : MonoBehaviour, IWidgetStandIn
     public virtual void PlayerTap() { }
 
     public virtual void PlayerType(string text) { }
+
+    public virtual void PlayerSlide() { }
 }
 
 public class SpriteBase : SpriteRoot
@@ -497,4 +499,6 @@ public class SpriteText : MonoBehaviour, IWidgetStandIn
     }
 
     public virtual void PlayerType(string t) { }
+
+    public virtual void PlayerSlide() { }
 }

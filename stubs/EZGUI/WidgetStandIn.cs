@@ -1,5 +1,5 @@
 // Stand-in for the EZ GUI library: what the stand-in player reads off a widget and how its
-// input reaches a widget (the player's `show`, `tap` and `type` commands).
+// input reaches a widget (the player's `show`, `tap`, `type` and `slide` commands).
 public interface IWidgetStandIn
 {
     // One line: the widget's text and state as the scripts set them, e.g. `text="Login" state=NORMAL`.
@@ -11,4 +11,8 @@ public interface IWidgetStandIn
 
     // The player types text into the widget (text fields); other widgets ignore it.
     void PlayerType(string text);
+
+    // A touch that moves on the control before it is let go: the control gets RELEASE instead of
+    // TAP, as the library sends it; other widgets ignore it.
+    void PlayerSlide();
 }

@@ -1,5 +1,7 @@
 // Stand-in for the Unity player: one game started as the player starts it, its frame loop, and
-// the commands that stand for the screen and the touches (frames, windows, show, tap, type, quit).
+// the commands that stand for the screen and the touches (frames, windows, show, tap, type, slide,
+// touch, quit). A path starts at a window or at a scene root object; `Name#N` is the Nth child of
+// that name.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -58,6 +60,10 @@ public class PlayerSession
                 int sp = rest.IndexOf(' ');
                 if (rest.Length == 0) return "usage: type WINDOW/PATH TEXT";
                 return sp < 0 ? Type(rest, string.Empty) : Type(rest.Substring(0, sp), rest.Substring(sp + 1));
+            case "slide":
+                return Slide(rest);
+            case "touch":
+                return Touch(rest);
             case "quit":
                 Quit = true;
                 return "bye";
@@ -103,18 +109,57 @@ public class PlayerSession
     string Show(string name)
     {
         MonoBehaviour w = FindWindow(name);
-        if (w == null) return "no window " + name;
+        Transform t = w != null ? w.transform : Resolve(name);
+        if (t == null) return "no window " + name;
         StringBuilder sb = new StringBuilder();
-        sb.AppendLine(WindowName(w));
-        Walk(w.transform, "", sb);
+        sb.AppendLine(w != null ? WindowName(w) : name);
+        Walk(t, "", sb);
         return sb.ToString().TrimEnd();
+    }
+
+    // The object at a path: its first segment a window or a scene root object, the others
+    // children by name, `Name#N` the Nth child of that name (from 1).
+    static Transform Resolve(string target)
+    {
+        string[] parts = target.Split('/');
+        MonoBehaviour w = FindWindow(parts[0]);
+        Transform t = w != null ? w.transform : null;
+        if (t == null)
+        {
+            List<Transform> roots = new List<Transform>();
+            foreach (GameObject go in EngineLoop.RootObjects()) roots.Add(go.transform);
+            t = Pick(roots, parts[0]);
+        }
+        for (int i = 1; i < parts.Length && t != null; i++)
+        {
+            List<Transform> children = new List<Transform>();
+            foreach (Transform child in t) children.Add(child);
+            t = Pick(children, parts[i]);
+        }
+        return t;
+    }
+
+    static Transform Pick(List<Transform> candidates, string segment)
+    {
+        int n = 1;
+        int hash = segment.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(segment.Substring(hash + 1), out n)) segment = segment.Substring(0, hash);
+        else n = 1;
+        foreach (Transform t in candidates)
+            if (t.name == segment && --n == 0) return t;
+        return null;
     }
 
     static void Walk(Transform t, string path, StringBuilder sb)
     {
+        Dictionary<string, int> seen = new Dictionary<string, int>();
         foreach (Transform child in t)
         {
-            string p = path.Length == 0 ? child.name : path + "/" + child.name;
+            int n;
+            seen.TryGetValue(child.name, out n);
+            seen[child.name] = ++n;
+            string name = n == 1 ? child.name : child.name + "#" + n;
+            string p = path.Length == 0 ? name : path + "/" + name;
             if (!child.gameObject.activeInHierarchy) continue;
             foreach (Component c in child.gameObject.GetComponents<Component>())
                 if (c is IWidgetStandIn wdg) sb.AppendLine("  " + p + " [" + c.GetType().Name + "] " + wdg.DescribeState());
@@ -127,9 +172,7 @@ public class PlayerSession
         error = null;
         int slash = target.IndexOf('/');
         if (slash < 0) { error = "usage: WINDOW/PATH"; return null; }
-        MonoBehaviour w = FindWindow(target.Substring(0, slash));
-        if (w == null) { error = "no window " + target.Substring(0, slash); return null; }
-        Transform t = w.transform.Find(target.Substring(slash + 1));
+        Transform t = Resolve(target);
         if (t == null || !t.gameObject.activeInHierarchy) { error = "no widget " + target; return null; }
         foreach (Component c in t.gameObject.GetComponents<Component>())
             if (c is IWidgetStandIn wdg) return wdg;
@@ -146,6 +189,39 @@ public class PlayerSession
         try { w.PlayerTap(); }
         catch (Exception e) { Debug.LogError(e); }
         return "tapped " + target;
+    }
+
+    // A touch that moves on the control before it is let go.
+    string Slide(string target)
+    {
+        string error;
+        IWidgetStandIn w = FindWidget(target, out error);
+        if (w == null) return error;
+        try { w.PlayerSlide(); }
+        catch (Exception e) { Debug.LogError(e); }
+        return "slid " + target;
+    }
+
+    // A press and let-go on the 3D scene, at a screen point or at the screen point of a scene
+    // object (its collider's centre, else its position) as the main camera sees it.
+    string Touch(string target)
+    {
+        string[] xy = target.Split(' ');
+        float x, y;
+        System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+        if (xy.Length == 2 && float.TryParse(xy[0], System.Globalization.NumberStyles.Float, inv, out x) && float.TryParse(xy[1], System.Globalization.NumberStyles.Float, inv, out y))
+        {
+            Input.Press(new Vector2(x, y));
+            return "touched " + target;
+        }
+        Transform t = target.Length == 0 ? null : Resolve(target);
+        if (t == null || !t.gameObject.activeInHierarchy) return "no object " + target;
+        Camera camera = Camera.main;
+        if (camera == null) return "no main camera";
+        Collider c = t.GetComponent<Collider>();
+        Vector3 p = camera.WorldToScreenPoint(c != null ? c.bounds.center : t.position);
+        Input.Press(new Vector2(p.x, p.y));
+        return "touched " + target + " at " + p.x.ToString("0", inv) + " " + p.y.ToString("0", inv);
     }
 
     string Type(string target, string text)

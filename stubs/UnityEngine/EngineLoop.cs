@@ -110,6 +110,7 @@ namespace UnityEngine
             s_timers.Clear();
             lock (s_lock) s_posted.Clear();
             Time.ResetClock();
+            Input.Reset();
             FrameCount = 0;
         }
 

@@ -1,5 +1,6 @@
-// Stand-in for part of the Unity engine: UnityEngine.Input with no touches, no mouse buttons
-// and no keys held (the player's taps reach the game through other ways), Touch and its enums.
+// Stand-in for part of the Unity engine: UnityEngine.Input with no touches and no keys held; the
+// mouse's left button and position are the player's touches on the scene (Press: down on the
+// next frame, let go on the one after), Touch and its enums.
 using System;
 
 namespace UnityEngine
@@ -59,15 +60,32 @@ namespace UnityEngine
 
         public static bool multiTouchEnabled { get; set; } = true;
 
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        static Vector3 s_mousePosition;
+        static int s_downFrame = -1;
 
-        public static bool mousePresent { get { return false; } }
+        // The player presses the left button at a screen point on the next frame and lets it go
+        // on the frame after.
+        public static void Press(Vector2 screenPoint)
+        {
+            s_mousePosition = new Vector3(screenPoint.x, screenPoint.y, 0f);
+            s_downFrame = EngineLoop.FrameCount + 1;
+        }
 
-        public static bool GetMouseButton(int button) { return false; }
+        internal static void Reset()
+        {
+            s_mousePosition = Vector3.zero;
+            s_downFrame = -1;
+        }
 
-        public static bool GetMouseButtonDown(int button) { return false; }
+        public static Vector3 mousePosition { get { return s_mousePosition; } }
 
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool mousePresent { get { return true; } }
+
+        public static bool GetMouseButton(int button) { return button == 0 && EngineLoop.FrameCount == s_downFrame; }
+
+        public static bool GetMouseButtonDown(int button) { return button == 0 && EngineLoop.FrameCount == s_downFrame; }
+
+        public static bool GetMouseButtonUp(int button) { return button == 0 && s_downFrame >= 0 && EngineLoop.FrameCount == s_downFrame + 1; }
 
         public static bool anyKey { get { return false; } }
 

@@ -213,10 +213,7 @@ public class ContestJobTests
         GameHarness game = new GameHarness(world, tutorialDone: true);
         game.EnterPort();
         Assert.True(game.RunUntil(() => Globals.Instance.MGameDataManager.MCurrentSeaAreaData.SeaAreaID != 0, 600));
-        // No player command touches the 3D scene: the tapped building is handed to the NPC
-        // manager as the port's touch handler would.
-        Building dock = Singleton<GameStatusManager>.Instance.MPortStatus.GetHoldBuildingList().Values.Single(b => b.Property.Type == EBuildingType.PLAYER_PORT);
-        Assert.True(Globals.Instance.MNpcManager.InteractWith(dock));
+        game.TouchBuilding(EBuildingType.PLAYER_PORT);
         Assert.True(game.RunUntil(() => game.Player.Execute("show GUIPlayerDock").Contains("Page 1/2"), 300));
         return game;
     }

@@ -197,19 +197,13 @@ public class FleetMoreJobTests
         return world;
     }
 
-    // The materials centre (MATERIALS_CENTRE) sends this request when tapped (NpcManager.InteractWith).
-    static void TapMaterialsCentre()
-    {
-        NetSender.Instance.RequestShopInfo(Globals.Instance.MGameDataManager.MCurrentSeaAreaData.SeaAreaID, 0);
-    }
-
     [Fact]
     public void Job27_TheShopListsItsGoodsAndABoughtGunLandsInTheBagAndTheMoneyFalls()
     {
         using (GameHarness game = new GameHarness(ShopWorld(), tutorialDone: true))
         {
             game.EnterPort();
-            TapMaterialsCentre();
+            game.TouchBuilding(EBuildingType.MATERIALS_CENTRE);
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUINewShop>() != null, 120));
             game.RunUntil(() => false, 2);
             string shown = game.Player.Execute("show GUINewShop");
@@ -238,7 +232,7 @@ public class FleetMoreJobTests
         using (GameHarness game = new GameHarness(ShopWorld(), tutorialDone: true))
         {
             game.EnterPort();
-            TapMaterialsCentre();
+            game.TouchBuilding(EBuildingType.MATERIALS_CENTRE);
             Assert.True(game.RunUntil(() => ItemDataManager.Instance.GetItemDataList(ItemSlotType.SHOP).Count == 2, 120));
             // No code opens the black market: it is created as its callers would, then filled.
             Globals.Instance.MGUIManager.CreateWindow<GUIBlackMarket>(gui => gui.UpdateData());

@@ -30,19 +30,13 @@ public class FleetServiceJobTests
         return world;
     }
 
-    // The headquarters building (DIRECTORATE) sends this request when tapped (NpcManager.InteractWith).
-    static void TapHeadquarters()
-    {
-        NetSender.Instance.RequestGeneralGetHarborGeneral(Globals.Instance.MGameDataManager.MCurrentSeaAreaData.SeaAreaID);
-    }
-
     [Fact]
     public void Job23_TheHeadquartersHiresDismissesAndRecallsCommanders()
     {
         using (GameHarness game = new GameHarness(WithHarbour(), tutorialDone: true))
         {
             game.EnterPort();
-            TapHeadquarters();
+            game.TouchBuilding(EBuildingType.DIRECTORATE);
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIHeadQuarter>() != null));
             string hq = game.Player.Execute("show GUIHeadQuarter");
             Assert.Contains("GeneralList/General1200001/Name [SpriteText] text=\"" + GUIFontColor.NewColor8H + "Nelson\"", hq);

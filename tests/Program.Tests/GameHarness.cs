@@ -64,6 +64,9 @@ public sealed class GameHarness : IDisposable
     {
         World world = World.Load(Path.Combine(AppContext.BaseDirectory, "world.json"));
         world.gameServers.Clear();
+        // Today's login package is already received, so its window (which covers the port until
+        // it is received) does not open; the tests of that window set their own answer.
+        world.responses["C2GS_PACKAGE_LOGIN_CHECK_REQ"]["loginPackageIsRecive"] = true;
         return world;
     }
 
@@ -142,6 +145,22 @@ public sealed class GameHarness : IDisposable
     public static string Line(string shown, string path)
     {
         return shown.Split('\n').FirstOrDefault(l => l.Trim().StartsWith(path + " [")) ?? "";
+    }
+
+    /// <summary>
+    /// The player's touch on the port's building of that type (`touch` at its object), then the
+    /// frames of the press and the let-go; returns the player's answer.
+    /// </summary>
+    public string TouchBuilding(EBuildingType type)
+    {
+        // A window over the scene is closed first, as the player would.
+        foreach (string window in Player.Execute("windows").Split('\n'))
+            Player.Execute("tap " + window.Trim() + "/FormRoot/UICloseBtn");
+        RunUntil(() => Camera.main != null, 60);
+        Building building = Singleton<GameStatusManager>.Instance.MPortStatus.GetHoldBuildingList().Values.Single(b => b.Property.Type == type);
+        string answer = Player.Execute("touch " + building.U3DGameObject.name);
+        Player.RunFrames(2);
+        return answer;
     }
 
     public static int FreePort()

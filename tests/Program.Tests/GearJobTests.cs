@@ -136,6 +136,7 @@ public class GearJobTests
             // The bag is drawn again when its tab is chosen again.
             game.Player.Execute("tap " + General + "RoleBagPanel/OtherBtn");
             game.Player.Execute("tap " + General + "RoleBagPanel/GLEquipBtn");
+            game.Player.RunFrames(1);
             Assert.Contains("OwnPackageUnit/ItemScrollList/Page0/2/Name [SpriteText] text=\"\"", game.Player.Execute("show GUIGeneralInfo"));
             Assert.True(Globals.Instance.MGSNetManager.Connected);
         }
@@ -349,23 +350,14 @@ public class GearJobTests
         }
     }
 
-    // The compose button answers only EZ GUI's RELEASE, a touch that slid before it was let go; a
-    // tap gives TAP and is ignored, and the player's commands have no slide, so the slide is made
-    // here on the button.
-    static void SlideOnComposeButton()
-    {
-        UIButton compose = Globals.Instance.MGUIManager.GetGUIWindow<GUINewCard>().ShipCardComposeButton;
-        POINTER_INFO slide = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.RELEASE, targetObj = compose };
-        compose.OnInput(ref slide);
-    }
-
     static string OpenBreakthrough(GameHarness game)
     {
         OpenBlueprints(game);
         game.Player.Execute("tap " + Card + "ShipCardComposeButton");
         game.RunUntil(() => false, 5);
+        // The compose button answers only a touch that slid before it was let go.
         Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUINewCardC>());
-        SlideOnComposeButton();
+        game.Player.Execute("slide " + Card + "ShipCardComposeButton");
         Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUINewCardC>() != null, 60));
         game.RunUntil(() => false, 3);
         return game.Player.Execute("show GUINewCardC");
@@ -414,7 +406,7 @@ public class GearJobTests
             Assert.Contains("GUINewCardCm", game.Player.Execute("windows"));
             game.Player.Execute("tap GUINewCardCm/CancelBtn");
 
-            SlideOnComposeButton();
+            game.Player.Execute("slide " + Card + "ShipCardComposeButton");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUINewCardC>() != null, 60));
             game.Player.Execute("tap GUINewCardC/ComposeBtn");
             game.RunUntil(() => false, 20);

@@ -109,11 +109,11 @@ public class GuildBossJobTests
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             OpenGuildBattle(game);
-            Assert.True(game.RunUntil(() => Shows(game, "GUISociatyBattle", Rows + "/name1 [SpriteText] text=\"" + GUIFontColor.NewColor8H + "Storm Gulls\""), 100));
+            Assert.True(game.RunUntil(() => Shows(game, "GUISociatyBattle", Rows + "#2/name1 [SpriteText] text=\"" + GUIFontColor.NewColor8H + "Storm Gulls\""), 100));
             string battle = game.Player.Execute("show GUISociatyBattle");
             Assert.Contains("CustomRoot/TitleBG/SpriteText [SpriteText] text=\"Semifinal\"", battle);
             Assert.Contains(Rows + "/count2 [SpriteText] text=\"" + GUIFontColor.NewColor12H + "2 seats\"", battle);
-            Assert.Contains(Rows + "/name2 [SpriteText] text=\"" + GUIFontColor.NewColor6H + "Empty seat\"", battle);
+            Assert.Contains(Rows + "#2/name2 [SpriteText] text=\"" + GUIFontColor.NewColor6H + "Empty seat\"", battle);
 
             // The player's guild is in a match: its button leads to that match's seats.
             Tap(game, "GUISociatyBattle/juesaizhankuang/btnBenfangzhanchang");
@@ -218,11 +218,11 @@ public class GuildBossJobTests
 
             // The guild ranking: without a first place, an empty row 1 leads.
             Tap(game, "GUISociatyBattle/lingqujiangli/btnlingqujiangli");
-            Assert.True(game.RunUntil(() => Shows(game, "GUISociatyBattle", "itemPreb(Clone)/gonghui [SpriteText] text=\"Sea Wolves\""), 100));
+            Assert.True(game.RunUntil(() => Shows(game, "GUISociatyBattle", "itemPreb(Clone)#2/gonghui [SpriteText] text=\"Sea Wolves\""), 100));
             battle = game.Player.Execute("show GUISociatyBattle");
             Assert.Contains("gonghuipaiming/scrolist [UIScrollList] items=2", battle);
-            Assert.Contains("itemPreb(Clone)/paiming [SpriteText] text=\"1\"", battle);
-            Assert.Contains("itemPreb(Clone)/zhanji [SpriteText] text=\"90\"", battle);
+            Assert.Contains("gonghuipaiming/scrolist/itemPreb(Clone)/paiming [SpriteText] text=\"1\"", battle);
+            Assert.Contains("gonghuipaiming/scrolist/itemPreb(Clone)#2/zhanji [SpriteText] text=\"90\"", battle);
             Tap(game, "GUISociatyBattle/gonghuipaiming/btnFanhui");
             Assert.True(game.RunUntil(() => Count(game, "UNION_BATTLE_GET_HISTORY_PLAYER_TOP_RES") == 2, 100));
         }
@@ -324,6 +324,11 @@ public class GuildBossJobTests
             Assert.Contains("labelBattleTime [SpriteText] text=\"Battle ends in 19:5", boss);
             Assert.Contains("btnAttack/SpriteText [SpriteText] text=\"Attack\"", boss);
 
+            // Each fleet's button over the scene shows its admiral: the second is Mate's.
+            Tap(game, "Starter/EZ3DItemParent/_ShipButton(Clone)(Clone)");
+            Assert.Contains("labelMyName [SpriteText] text=\"Mate\"", game.Player.Execute("show GUIBossBattle"));
+            Tap(game, "Starter/EZ3DItemParent/_ShipButton(Clone)");
+            Assert.Contains("labelMyName [SpriteText] text=\"Admiral\"", game.Player.Execute("show GUIBossBattle"));
             AttackAndCoolDown(game);
             Assert.True(game.RunUntil(() => Shows(game, "GUIBossBattle", "btnAttack/SpriteText [SpriteText] text=\"Wait 29\""), 100));
             // Without the question asked for, a tap in the cooldown clears it at once.

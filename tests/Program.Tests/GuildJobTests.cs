@@ -57,6 +57,7 @@ public class GuildJobTests
     }
 
     const string MemberRow = "_mListGroupMember/_mMemberItemContainer(Clone)/_mMemberItem(Clone)";
+    const string SecondMemberRow = "_mListGroupMember/_mMemberItemContainer(Clone)#2/_mMemberItem(Clone)";
     const string ApplyRow = "_mListApplyingMember/_mApplyingItemContainer(Clone)/_mApplyingItem(Clone)";
 
     [Fact]
@@ -94,8 +95,8 @@ public class GuildJobTests
             game.Player.Execute("tap GUIArmyGroupInfo/_mBtnMember");
             Assert.True(game.RunUntil(() => Items(game.Player.Execute("show GUIArmyGroupInfo"), "_mListGroupMember ") == "items=2"));
             info = game.Player.Execute("show GUIArmyGroupInfo");
-            Assert.Contains(MemberRow + "/MemberListNameTxt [SpriteText] text=\"Mate\"", info);
-            Assert.Contains(MemberRow + "/MemberListLevelTxt [SpriteText] text=\"Lv.9\"", info);
+            Assert.Contains(SecondMemberRow + "/MemberListNameTxt [SpriteText] text=\"Mate\"", info);
+            Assert.Contains(SecondMemberRow + "/MemberListLevelTxt [SpriteText] text=\"Lv.9\"", info);
             Assert.Contains(MemberRow + "/_mGroupOwnerPackedSprite(Clone)", info);
 
             // The leader's manager tab lists the applicant, his name padded; agreeing asks the server.
@@ -105,6 +106,34 @@ public class GuildJobTests
             game.Player.Execute("tap GUIArmyGroupInfo/" + ApplyRow + "/AgreeBtn");
             Assert.True(game.RunUntil(() => game.Server.Received.Count(r => r == "GS FACTION_GET_ALL_APPLY_REQ") == applies + 1));
             Assert.True(game.Got("GS", PacketOpcode.FACTION_IS_APPROVE_REQ));
+        }
+    }
+
+    // Rows of one name are told apart by their number: the third member is asked about as the
+    // new leader, the second is expelled.
+    [Fact]
+    public void Job52_TheLeaderAsksToHandTheGuildToTheThirdMemberAndExpelsTheSecond()
+    {
+        World world = LeaderWorld();
+        world.responses["FACTION_GET_ALL_MEMBER_REQ"]["factionMember"].AsArray().Add(Member(22, "Bosun", 7, 5));
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            OpenShejiao(game, "Btn_gonghui");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIArmyGroupInfo").Contains("Needs Silverx1000"), 300));
+            game.Player.Execute("tap GUIArmyGroupInfo/_mBtnMember");
+            Assert.True(game.RunUntil(() => Items(game.Player.Execute("show GUIArmyGroupInfo"), "_mListGroupMember ") == "items=3"));
+            game.Player.Execute("tap GUIArmyGroupInfo/_mListGroupMember/_mMemberItemContainer(Clone)#3/_mMemberItem(Clone)/TransferOwnerBtn");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>() != null, 30));
+            Assert.Equal(22, Globals.Instance.MGameDataManager.GetTransferId());
+            game.Player.Execute("tap GUIDialog/Button1Cancel");
+            game.RunUntil(() => false, 10);
+
+            game.Player.Execute("tap GUIArmyGroupInfo/" + SecondMemberRow + "/ExpelBtn");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Button1OK"), 30));
+            Assert.Equal(21, Globals.Instance.MGameDataManager.GetExpelId());
+            game.Player.Execute("tap GUIDialog/Button1OK");
+            Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.FACTION_EXPEL_MEMBER_REQ)));
+            Assert.False(game.Got("GS", PacketOpcode.FACTION_TRANSFER_PRESIDENT_REQ));
         }
     }
 

@@ -119,8 +119,7 @@ public class ItemsMoreJobTests
     static string OpenShipyard(GameHarness game)
     {
         game.EnterPort();
-        Building yard = Singleton<GameStatusManager>.Instance.MPortStatus.GetHoldBuildingList().Values.Single(b => b.Property.Type == EBuildingType.SHIPYARD);
-        Globals.Instance.MNpcManager.InteractWith(yard);
+        game.TouchBuilding(EBuildingType.SHIPYARD);
         Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIShipProduce>() != null, 200));
         game.RunUntil(() => false, 3);
         Assert.True(Globals.Instance.MGSNetManager.Connected);

@@ -33,11 +33,6 @@ public class PortJobTests
             && Globals.Instance.MGameDataManager.MCurrentSeaAreaData.SeaAreaID != 0, 1200));
     }
 
-    static Building BuildingOf(EBuildingType type)
-    {
-        return Singleton<GameStatusManager>.Instance.MPortStatus.GetHoldBuildingList().Values.Single(b => b.Property.Type == type);
-    }
-
     [Fact]
     public void Job14_EnteringThePortBuildsItsBuildingsAndATapOpensEachOnesFeature()
     {
@@ -51,10 +46,7 @@ public class PortJobTests
             Assert.Equal(10, buildings.Values.Select(b => b.Property.Type).Distinct().Count());
             Assert.All(buildings.Values, b => Assert.Equal(b.Property.LogicID, b.U3DGameObject.GetComponent<BuildingProperty>().LogicID));
 
-            // No player command touches the 3D scene: the test hands the tapped building to the
-            // NPC manager as the port's touch handler would.
-            NpcManager npcs = Globals.Instance.MNpcManager;
-            Assert.True(npcs.InteractWith(BuildingOf(EBuildingType.TTRN)));
+            Assert.StartsWith("touched", game.TouchBuilding(EBuildingType.TTRN));
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIPortInvest>() != null));
             Assert.True(game.Got("GS", PacketOpcode.C2GS_PORT_INVERT_INFO_REQ));
 
@@ -67,17 +59,17 @@ public class PortJobTests
             };
             foreach (var (type, opcode) in requests)
             {
-                npcs.InteractWith(BuildingOf(type));
+                game.TouchBuilding(type);
                 Assert.True(game.RunUntil(() => game.Got("GS", opcode)), type.ToString());
             }
 
-            npcs.InteractWith(BuildingOf(EBuildingType.MARINE_BOARD));
+            game.TouchBuilding(EBuildingType.MARINE_BOARD);
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIToolTips").Contains("Post commissions on the marine board."), 30));
-            npcs.InteractWith(BuildingOf(EBuildingType.OIL_REFINERY));
+            game.TouchBuilding(EBuildingType.OIL_REFINERY);
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIToolTips").Contains("Oil output: 0"), 30));
             Assert.True(Globals.Instance.MGSNetManager.Connected);
 
-            npcs.InteractWith(BuildingOf(EBuildingType.PLAYER_PORT));
+            game.TouchBuilding(EBuildingType.PLAYER_PORT);
             Assert.True(game.RunUntil(() => Singleton<GameStatusManager>.Instance.GetStatus() == GameState.GAME_STATE_PLAYER_DOCK, 300));
         }
     }
@@ -91,7 +83,7 @@ public class PortJobTests
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             EnterThePort(game);
-            NetSender.Instance.RequestPortInvestInfo(Globals.Instance.MGameDataManager.MCurrentSeaAreaData.SeaAreaID);
+            game.TouchBuilding(EBuildingType.TTRN);
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIPortInvest>() != null));
             string shown = game.Player.Execute("show GUIPortInvest");
             Assert.Contains("Prosperity level: 2", shown);
@@ -200,7 +192,7 @@ public class PortJobTests
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             EnterThePort(game);
-            NetSender.Instance.RequestPortInvestInfo(Globals.Instance.MGameDataManager.MCurrentSeaAreaData.SeaAreaID);
+            game.TouchBuilding(EBuildingType.TTRN);
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIPortInvest>() != null));
             string shown = game.Player.Execute("show GUIPortInvest");
             Assert.Contains("Investment closed.", shown);

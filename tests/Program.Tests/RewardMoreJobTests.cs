@@ -67,7 +67,7 @@ public class RewardMoreJobTests
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIOperation").Contains("05-01-05-07"), 100));
             game.Player.Execute("tap GUIOperation/CustomRoot/scrollList/singleItemPrefab(Clone)/btn");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.ACTIVITY_REVEIVE_RES), 100));
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIOperation").Contains("btnText [SpriteText] text=\"已领取\"\n  CustomRoot/scrollList/singleItemPrefab(Clone) [UIListItemContainer] item 1"), 100));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIOperation").Contains("btnText [SpriteText] text=\"已领取\"\n  CustomRoot/scrollList/singleItemPrefab(Clone)#2 [UIListItemContainer] item 1"), 100));
         }
     }
 

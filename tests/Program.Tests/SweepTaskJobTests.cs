@@ -263,10 +263,8 @@ public class SweepTaskJobTests
             Assert.True(game.RunUntil(() => Globals.Instance.MTaskManager._mUnfinishList.Count == 1));
             // A talk task (Task_Type 1) has met its goal once it runs.
             Assert.Equal(TALKSTATE.COMPLETE, Globals.Instance.MTaskManager._mUnfinishList[0].State);
-            // No player command touches the 3D scene: the tapped building goes to the NPC manager
-            // as the port's touch handler would.
-            Building target = Singleton<GameStatusManager>.Instance.MPortStatus.GetHoldBuildingList()[7];
-            Assert.True(Globals.Instance.MNpcManager.InteractWith(target));
+            // The task's target is building 7, the oil refinery.
+            game.TouchBuilding(EBuildingType.OIL_REFINERY);
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUITaskTalkView>() != null));
             Assert.Contains("TalkText [SpriteText] text=\"The harbour master sent for me?\"", game.Player.Execute("show GUITaskTalkView"));
             game.Player.Execute("tap GUITaskTalkView/TalkBtn");

@@ -46,7 +46,8 @@ public class TutorialJobTests
             Assert.True(game.RunUntil(() => intro.Text == "The fleet sails out.", 10));
             Assert.False(File.Exists(Marker(game)));
 
-            // The intro scrolls and fades, then each talk waits for a tap on the talk view.
+            // The intro scrolls and fades, then each talk waits for a tap on the talk view; the
+            // ship sails where the sea is touched, to its destination.
             List<string> talks = new List<string>();
             bool battle = false;
             Assert.True(game.RunUntil(() =>
@@ -58,6 +59,8 @@ public class TutorialJobTests
                     talks.Add(talk.Substring(talk.IndexOf("text=\"", talk.IndexOf("TalkText")) + 6).Split('"')[0]);
                     Assert.Equal("tapped GUITaskTalkView/TalkBtn", game.Player.Execute("tap GUITaskTalkView/TalkBtn"));
                 }
+                else if (talks.Count == 1 && EngineLoop.FrameCount % 30 == 0)
+                    Assert.StartsWith("touched", game.Player.Execute("touch TeachFirstEnterGame/MoveDestination"));
                 return InPort();
             }, 6000));
             Assert.True(battle);
@@ -77,8 +80,8 @@ public class TutorialJobTests
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUITaskTalkView").Contains("Captain, the enemy is near."), 1200));
             Assert.False(game.Got("GS", PacketOpcode.C2GS_ENTER_PORT_REQ));
 
-            // The skip button is the scene's, not a window's: tapped as the player's tap does.
-            FirstEnterScene().transform.Find("skipBtn").GetComponent<UIButton>().PlayerTap();
+            // The skip button is the scene's, not a window's.
+            Assert.Equal("tapped TeachFirstEnterGame/skipBtn", game.Player.Execute("tap TeachFirstEnterGame/skipBtn"));
             Assert.True(File.Exists(Marker(game)));
             Assert.True(game.RunUntil(InPort, 1200));
             Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUIBattle>());
@@ -94,6 +97,7 @@ public class TutorialJobTests
             Assert.True(game.RunUntil(() =>
             {
                 if (game.Player.Execute("show GUITaskTalkView").Contains("TalkText")) game.Player.Execute("tap GUITaskTalkView/TalkBtn");
+                else if (EngineLoop.FrameCount % 30 == 0) game.Player.Execute("touch TeachFirstEnterGame/MoveDestination");
                 return Globals.Instance.MGUIManager.GetGUIWindow<GUIBattle>() != null;
             }, 3000));
             BattleResult fought = Singleton<GameStatusManager>.Instance.MBattleStatus.MBattleResult;

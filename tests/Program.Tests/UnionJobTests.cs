@@ -202,7 +202,7 @@ public class UnionJobTests
             Assert.Contains("tScrollList/List [UIScrollList] items=2", boss);
             Assert.Contains("itemPfb(Clone)/Lable1 [SpriteText] text=\"" + GUIFontColor.NewColor8H + "Mate\"", boss);
             Assert.Contains("itemPfb(Clone)/Lable4 [SpriteText] text=\"" + GUIFontColor.NewColor8H + "Silverx300、\"", boss);
-            Assert.Contains("itemPfb(Clone)/Lable1 [SpriteText] text=\"" + GUIFontColor.NewColor3H + "Admiral\"", boss);
+            Assert.Contains("itemPfb(Clone)#2/Lable1 [SpriteText] text=\"" + GUIFontColor.NewColor3H + "Admiral\"", boss);
             Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUIActivity>());
 
             game.Player.Execute("tap GUIBossBattle/btnRuleInfo");
