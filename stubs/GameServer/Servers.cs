@@ -2,7 +2,8 @@
 // requests so that the game's code runs. The login server does the server's side of the SRP-6
 // login proof with the client's own SecureRemotePassword; the game server answers each request
 // with the response type that NetReceiver registers for its opcode, filled from the world file,
-// and sends the pushes the world file lists after it. It computes nothing of the game's rules.
+// and sends the pushes the world file lists after it (or before it). It computes nothing of the
+// game's rules.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -194,21 +195,28 @@ public class ServerStandIn : IDisposable
         {
             m_log.Enqueue("GS " + opcode);
             object res = Answer(opcode, body);
+            List<World.Push> pushes = Lookup(m_world.pushes, opcode);
+            SendPushes(link, pushes, true);
             if (res != null) link.Send(opcode, res);
             if (opcode == PacketOpcode.C2GS_LOGIN_GAME_SERVER_REQ || opcode == PacketOpcode.C2GS_RECONNECT_REQ)
             {
                 byte[] key;
                 if (m_sessionKeys.TryGetValue(m_world.accountId, out key)) link.Crypt = new PacketCrypt(key);
             }
-            List<World.Push> pushes = Lookup(m_world.pushes, opcode);
-            if (pushes == null) continue;
-            foreach (World.Push p in pushes)
-            {
-                PacketOpcode pushCode = ParseOpcode(p.opcode);
-                Type t;
-                if (!m_responseTypes.TryGetValue((int)pushCode, out t)) continue;
-                link.Send(pushCode, Build(t, p.body));
-            }
+            SendPushes(link, pushes, false);
+        }
+    }
+
+    // The pushes listed to go before the answer (or those after it).
+    void SendPushes(Framing link, List<World.Push> pushes, bool beforeAnswer)
+    {
+        if (pushes == null) return;
+        foreach (World.Push p in pushes)
+        {
+            PacketOpcode pushCode = ParseOpcode(p.opcode);
+            Type t;
+            if (p.before != beforeAnswer || !m_responseTypes.TryGetValue((int)pushCode, out t)) continue;
+            link.Send(pushCode, Build(t, p.body));
         }
     }
 

@@ -16,13 +16,14 @@ public class World
     // response type that NetReceiver registers for that opcode.
     public Dictionary<string, JsonObject> responses = new Dictionary<string, JsonObject>();
 
-    // Pushes sent after the answer to the request named by the key.
+    // Pushes sent after the answer to the request named by the key (before it, where "before").
     public Dictionary<string, List<Push>> pushes = new Dictionary<string, List<Push>>();
 
     public class Push
     {
         public string opcode { get; set; }
         public JsonObject body { get; set; }
+        public bool before { get; set; }
     }
 
     public static World Load(string path)

@@ -73,7 +73,9 @@ namespace UnityEngine
         // A blank prefab named by its path. Where the last segment names a MonoBehaviour class of
         // the game, it carries that component, and each null serialized field of a Component or
         // GameObject type is a blank child named after the field. A view file (<path>.view) may
-        // list children by path and their components, "A/B: UIButton, Other".
+        // list children by path and their components, "A/B: UIButton, Other", a sprite's
+        // animations, "A: PackedSprite [Idle Run]", and a component's number field,
+        // "A: Panel {Prices 10 20}".
         static GameObject Placeholder(string path)
         {
             string last = path.Substring(path.LastIndexOf('/') + 1);
@@ -101,12 +103,16 @@ namespace UnityEngine
                     if (colon < 0) continue;
                     foreach (string comp in line.Substring(colon + 1).Split(','))
                     {
-                        // "UIStateToggleBtn [one two]": the names of the component's states.
-                        string[] named = comp.Split('[', ']');
+                        // "UIStateToggleBtn [one two]": the names of the component's states (a
+                        // sprite's: its animations); "Panel {Prices 10 20}": a number field.
+                        string[] named = comp.Split('[', ']', '{', '}');
                         Type ct = EngineLoop.FindType(named[0].Trim());
                         if (ct != null && typeof(Component).IsAssignableFrom(ct) && target.GetComponent(ct) == null)
                             target.AddComponent(ct);
-                        if (ct != null && named.Length > 1) NameStates(target.GetComponent(ct), named[1].Split(' ', StringSplitOptions.RemoveEmptyEntries));
+                        if (ct == null || named.Length < 2) continue;
+                        string[] words = named[1].Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        if (comp.Contains('{')) SetNumbers(target.GetComponent(ct), words);
+                        else NameStates(target.GetComponent(ct), words);
                     }
                 }
             }
@@ -151,7 +157,7 @@ namespace UnityEngine
 
         static void NameStates(Component c, string[] names)
         {
-            FieldInfo f = c.GetType().GetField("states");
+            FieldInfo f = c.GetType().GetField("states") ?? c.GetType().GetField("animations");
             if (f == null || !f.FieldType.IsArray) return;
             Type et = f.FieldType.GetElementType();
             Array states = Array.CreateInstance(et, names.Length);
@@ -162,6 +168,16 @@ namespace UnityEngine
                 states.SetValue(state, i);
             }
             f.SetValue(c, states);
+        }
+
+        static void SetNumbers(Component c, string[] words)
+        {
+            FieldInfo f = c.GetType().GetField(words[0]);
+            Type et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+            Array values = Array.CreateInstance(et, words.Length - 1);
+            for (int i = 1; i < words.Length; i++)
+                values.SetValue(Convert.ChangeType(words[i], et, System.Globalization.CultureInfo.InvariantCulture), i - 1);
+            f.SetValue(c, f.FieldType.IsArray ? values : values.GetValue(0));
         }
 
         static GameObject Child(GameObject go, string childPath)

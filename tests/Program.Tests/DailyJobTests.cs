@@ -12,18 +12,6 @@ using static GameHarness;
 /// </summary>
 public class DailyJobTests
 {
-    // The wheel's icons carry the art of the tasks of the daily task table (an animation named by
-    // each row's Task_Icon), as the prefab's do.
-    static void WireTaskIcons()
-    {
-        GameObject prefab = (GameObject)Resources.Load(GUIManager.GUI_PREFAB_PATH + "GUITaskDaily");
-        GUITaskDaily daily = prefab.GetComponent<GUITaskDaily>();
-        List<TaskDailyConfig.TaskDailyObject> rows;
-        Globals.Instance.MDataTableManager.GetConfig<TaskDailyConfig>().GeTaskDailyObjectList(out rows);
-        for (int i = 0; i < daily.itemIconList.Length; i++)
-            daily.itemIconList[i].Icon.animations = new[] { new TextureAnim { name = rows[i].Task_Icon } };
-    }
-
     static JsonObject Task(int id, int begin, int percent)
     {
         return new JsonObject { ["taskId"] = id, ["beginPercent"] = begin, ["percent"] = percent };
@@ -34,8 +22,6 @@ public class DailyJobTests
         World world = GameHarness.ExampleWorld();
         world.pushes.Clear();
         world.responses["C2GS_PACKAGE_LOGIN_CHECK_REQ"] = new JsonObject { ["errorCode"] = 10000, ["loginPackageIsRecive"] = true, ["loginPackageReciveDay"] = 1 };
-        // The fleet's formation in use: a task's experience goes to the generals of its ships.
-        world.responses["C2GS_FORMATION_GETROLEFORMATIONLIST_REQ"] = new JsonObject { ["errorCode"] = 10000, ["roleFormationList"] = new JsonArray { new JsonObject { ["formationTypeId"] = 1, ["formationDegree"] = 1, ["roleFormationId"] = 1, ["roleUsedFormaition"] = true } } };
         world.responses["C2GS_TASKDAILY_GETLIST_REQ"] = new JsonObject { ["errorCode"] = 10000, ["tasks"] = new JsonArray { Task(710000002, 0, 50), Task(710000003, 50, 50) } };
         // Without a running task the server answers with an error and the day's counts.
         world.responses["C2GS_TASKDAILY_GETRUNNING_REQ"] = running
@@ -51,7 +37,6 @@ public class DailyJobTests
     static string OpenDailyTasks(GameHarness game)
     {
         game.EnterPort();
-        WireTaskIcons();
         Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.C2GS_TASKDAILY_GETRUNNING_REQ), 300));
         game.RunUntil(() => false, 20);
         game.Player.Execute("tap GUIMainTank/btnActivity");

@@ -115,7 +115,7 @@ public class FleetDetailJobTests
             // A ship with a commander is not sold: the dialog only says why.
             game.Player.Execute("tap " + ShipThumb(501));
             game.Player.Execute("tap " + Ship + "ShipMainPanel/SellBtn");
-            Assert.Contains("Choose a ship first.", game.Player.Execute("show GUIDialog"));
+            Assert.Contains("Take off its equipment and commander before selling.", game.Player.Execute("show GUIDialog"));
             game.Player.Execute("tap GUIDialog/Button1OK");
             game.RunUntil(() => false, 5);
             Assert.False(game.Got("GS", PacketOpcode.SELL_ROLE_WARSHIP_REQ));

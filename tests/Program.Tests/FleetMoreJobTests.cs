@@ -130,7 +130,7 @@ public class FleetMoreJobTests
         world.responses["C2GS_EQUIPMENT_REINFORCE_REQ"] = new JsonObject { ["errorCode"] = 10000, ["coolingEndTime"] = 125000, ["isBang"] = false, ["roleWarShipId"] = 501 };
         world.pushes["C2GS_EQUIPMENT_REINFORCE_REQ"] = new List<World.Push>
         {
-            new World.Push { opcode = "G2CS_SEND_ROLE_WARSHIP", body = new JsonObject { ["roleWarShipList"] = new JsonArray { Warship(501, "Dauntless", 701, 203, 2) } } },
+            new World.Push { opcode = "G2CS_SEND_ROLE_WARSHIP", before = true, body = new JsonObject { ["roleWarShipList"] = new JsonArray { Warship(501, "Dauntless", 701, 203, 2) } } },
         };
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
@@ -149,6 +149,7 @@ public class FleetMoreJobTests
             Assert.True(game.RunUntil(() => Globals.Instance.MReinForceManager.isTimeGoing, 120));
             // The gun's new level came with the ship push.
             Assert.True(game.RunUntil(() => Globals.Instance.MGameDataManager.MActorData.GetWarshipData(501).EquipmentDatas[11].MItemData.StrengthenData.StrengthenLevel == 2, 120));
+            Assert.Contains("BackGround22/level [SpriteText] text=\"+2\"", game.Player.Execute("show GUIReinforce"));
             Assert.Contains("TextCDTime [SpriteText] text=\"Cooldown 02:0", game.Player.Execute("show GUIReinforce"));
             long before = Globals.Instance.MReinForceManager.coolingEndTime;
             game.RunUntil(() => Globals.Instance.MReinForceManager.coolingEndTime <= before - 2000, 600);

@@ -104,7 +104,7 @@ public class PortJobTests
             Assert.Contains("control_textShow [SpriteText] text=\"1200\"", game.Player.Execute("show GUIPortInvest"));
             game.Player.Execute("tap GUIPortInvest/InvestPanelMain/Button1Invest");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>() != null, 30));
-            Assert.Contains("Invest  silver for 1200 influence?", game.Player.Execute("show GUIDialog"));
+            Assert.Contains("Invest 1200 silver in Brussels?", game.Player.Execute("show GUIDialog"));
             game.Player.Execute("tap GUIDialog/Button1OK");
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Investment done.Silver: 1200")));
             Assert.True(game.Got("GS", PacketOpcode.C2GS_PORT_INVERT_REQ));

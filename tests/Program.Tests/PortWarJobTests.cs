@@ -359,7 +359,7 @@ public class PortWarJobTests
             Assert.Contains("CustomRoot/BackGround8Package3/TextGroup/TextName [SpriteText] text=\"Mate\"", shown);
             // The fourth line of the top list goes below the three.
             Assert.Contains("CustomRoot/PackedBlack_BG/TextGroup/TextIndex [SpriteText] text=\"9\"", shown);
-            Assert.Contains(" took Berlin from . Berlin now belongs to ", Line(shown, "CustomRoot/TextScroll"));
+            Assert.Contains("Alliance took Berlin from Axis. Berlin now belongs to Alliance.", Line(shown, "CustomRoot/TextScroll"));
 
             game.Player.Execute("tap GUIPortVieEnd/CustomRoot/BtnGet");
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIPortVieEnd").Contains("CustomRoot/BackGround21/Text [SpriteText] text=\"You got feat 30, contribution 20, ingots 5, honor 10.\""), 100));

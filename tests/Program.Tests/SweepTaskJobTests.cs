@@ -89,7 +89,7 @@ public class SweepTaskJobTests
             Assert.True(game.Got("GS", PacketOpcode.C2GS_RAID_START_REQ));
             shown = game.Player.Execute("show GUICopySweep");
             Assert.Contains("TextTime [SpriteText] text=\"00:00:03\"", shown);
-            Assert.Contains("ButtonSweep [UIButton] text=\"Stop\" state=NORMAL", shown);
+            Assert.Contains("ButtonSweep [UIButton] text=\"Speed up\" state=NORMAL", shown);
             Assert.Contains("ButtonEndSweep [UIButton] text=\"End sweep\" state=NORMAL", shown);
 
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUICopySweep").Contains("TextTime [SpriteText] text=\"00:00:01\"")));
@@ -165,7 +165,7 @@ public class SweepTaskJobTests
             game.Player.Execute("tap GUIMainTank/TankLeftBottom/Btn_gongji");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUICopySweep>() != null));
             string shown = game.Player.Execute("show GUICopySweep");
-            Assert.Contains("ButtonSweep [UIButton] text=\"Stop\" state=NORMAL", shown);
+            Assert.Contains("ButtonSweep [UIButton] text=\"Speed up\" state=NORMAL", shown);
             Assert.Matches("TextTime \\[SpriteText\\] text=\"00:(10:00|09:5\\d)\"", shown);
             Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUICopySelect>());
         }

@@ -38,7 +38,7 @@ public class TableTests
             Assert.Equal("Entering port...", tables.GetWordText(22800001));
             Assert.Equal("Camp: Alliance", tables.GetWordText(11030058, tables.GetWordText(800000001)));
             Assert.Equal("Supply crate", tables.GetItemText(40000001));
-            Assert.Equal(string.Empty, tables.GetWordText(1));
+            Assert.Equal(string.Empty, tables.GetWordText(999));
             ItemConfig.ItemElement item;
             Assert.True(tables.GetConfig<ItemConfig>().GetItemElement(1, out item));
             Assert.Equal(40000001, item.NameID);
