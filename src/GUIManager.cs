@@ -36,6 +36,7 @@ public class GUIManager : MonoBehaviour
 
 	private List<GUIWindow> _mWindows = new List<GUIWindow>();
 	private List<Type> _mLoadingWindows = new List<Type>();
+	private List<Action> _mCallbacks = new List<Action>();
 	private GUIWindow _mTopWindow;
 
 	private MonoEventPublisher _mMonoEventPublisher = new MonoEventPublisher();
@@ -77,7 +78,8 @@ public class GUIManager : MonoBehaviour
 
 	/// <summary>
 	/// Makes the window T (or takes the one that exists), sets it up (InitializeGUI) and then hands
-	/// it to the callback. A request for a window that is still being made is ignored.
+	/// it to the callback at the end of the frame, after the caller's next lines, as the engine's
+	/// prefab load does. A request for a window that is still being made is ignored.
 	/// </summary>
 	public void CreateWindow<T>(Action<T> callback = null) where T : GUIWindow
 	{
@@ -91,7 +93,7 @@ public class GUIManager : MonoBehaviour
 			window.InitializeGUI();
 			if (null != callback)
 			{
-				callback(window);
+				_mCallbacks.Add(delegate { callback(window); });
 			}
 			return;
 		}
@@ -147,7 +149,20 @@ public class GUIManager : MonoBehaviour
 
 		if (null != callback)
 		{
-			callback(window);
+			_mCallbacks.Add(delegate { callback(window); });
+		}
+	}
+
+	/// <summary>
+	/// The callbacks of CreateWindow run at the end of the frame, in the order asked.
+	/// </summary>
+	void LateUpdate()
+	{
+		while (_mCallbacks.Count > 0)
+		{
+			Action callback = _mCallbacks[0];
+			_mCallbacks.RemoveAt(0);
+			callback();
 		}
 	}
 

@@ -100,6 +100,16 @@ public class GeneralData
 	public void UpdateFromServerData(sg.Role_General source)
 	{
 		GeneralID = source.generalListId;
+		BasicData.LogicID = source.generalId;
+		BasicData.Name = source.generalName;
+		BasicData.Avatar = source.generalAvatar;
+		BasicData.Level = source.generalDegree;
+		BasicData.CurrentExp = source.generalExp;
+		BasicData.NextLevelExp = source.generalMaxExp;
+		BasicData.IsAdmiral = source.isAdmiral;
+		PropertyData.Valiant = source.generalChivalrous;
+		PropertyData.Command = source.generalCommand;
+		PropertyData.Intelligence = source.generalIntelligence;
 		FillSlots(EquipmentDatas, source.roleGeneralEquipmentList);
 		FillSlots(JunHunDatas, source.roleGeneralArmySoulList);
 	}

@@ -29,6 +29,17 @@ namespace sg
         [ProtoMember(2)] public List<Item_Pack> roleGeneralEquipmentList { get; set; } = new List<Item_Pack>();
         /// <summary>The commander's army soul slots (pack type JUNHUN_EQUIPMENT, serial = LocationID).</summary>
         [ProtoMember(3)] public List<Item_Pack> roleGeneralArmySoulList { get; set; } = new List<Item_Pack>();
+        /// <summary>The commander's logic id.</summary>
+        [ProtoMember(4)] public int generalId { get; set; }
+        [ProtoMember(5)] public string generalName { get; set; } = string.Empty;
+        [ProtoMember(6)] public string generalAvatar { get; set; } = string.Empty;
+        [ProtoMember(7)] public int generalDegree { get; set; }
+        [ProtoMember(8)] public int generalExp { get; set; }
+        [ProtoMember(9)] public int generalMaxExp { get; set; }
+        [ProtoMember(10)] public bool isAdmiral { get; set; }
+        [ProtoMember(11)] public int generalChivalrous { get; set; }
+        [ProtoMember(12)] public int generalCommand { get; set; }
+        [ProtoMember(13)] public int generalIntelligence { get; set; }
     }
 
     [ProtoContract]

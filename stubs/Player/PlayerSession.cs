@@ -142,9 +142,10 @@ public class PlayerSession
         string error;
         IWidgetStandIn w = FindWidget(target, out error);
         if (w == null) return error;
-        // As the engine does for input callbacks, an error in the game's handler is logged.
-        try { w.PlayerTap(); }
-        catch (Exception e) { Debug.LogError(e); }
+        // As the engine does, the touch is handled in a frame (an error in the game's handler is
+        // logged) and the screen is seen after that frame.
+        EngineLoop.Post(w.PlayerTap);
+        RunFrames(1);
         return "tapped " + target;
     }
 
@@ -153,8 +154,8 @@ public class PlayerSession
         string error;
         IWidgetStandIn w = FindWidget(target, out error);
         if (w == null) return error;
-        try { w.PlayerType(text); }
-        catch (Exception e) { Debug.LogError(e); }
+        EngineLoop.Post(() => w.PlayerType(text));
+        RunFrames(1);
         return "typed " + target;
     }
 }

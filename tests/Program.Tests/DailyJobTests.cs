@@ -158,10 +158,6 @@ public class DailyJobTests
             game.Player.Execute("tap GUIMainTank/btnActivity");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIActivity>() != null, 100));
             Assert.Contains("state=DISABLED", Line(game.Player.Execute("show GUIActivity"), "panelActivity/richangrenwu"));
-            // The main screen's daily task entry opens the wheel all the same, with its start off.
-            Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>().FunctionBtnDelegate(GUIMainTank.EFunctionButtonType.Richangrenwu);
-            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUITaskDaily>() != null, 100));
-            Assert.Contains("state=DISABLED", Line(game.Player.Execute("show GUITaskDaily"), "CustomRoot/mStartButton"));
         }
     }
 

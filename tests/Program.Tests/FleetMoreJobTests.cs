@@ -62,6 +62,9 @@ public class FleetMoreJobTests
             Assert.Contains("GLMainPanel/AvatarScrollList [UIScrollList] items=2", shown);
             Assert.Contains("GLMainPanel/MoneyText [SpriteText] text=\"52,000\"", shown);
             Assert.Contains("GLTrainPanel/SaveBtn [UIButton]", shown);
+            // The commanders carry the server's names and levels; the GM push raised the admiral's.
+            Assert.Contains("GLInfoUnit/NameText [SpriteText] text=\"Admiral\"", shown);
+            Assert.Contains("GLInfoUnit/LevelText [SpriteText] text=\"13 Lv\"", shown);
 
             // Commander 701 is chosen; a training way asks the server for the change.
             game.Player.Execute("tap " + GeneralThumb(701));
@@ -242,7 +245,7 @@ public class FleetMoreJobTests
             Assert.True(game.RunUntil(() => ItemDataManager.Instance.GetItemDataList(ItemSlotType.SHOP).Count == 2, 120));
             // No code opens the black market: it is created as its callers would, then filled.
             Globals.Instance.MGUIManager.CreateWindow<GUIBlackMarket>(gui => gui.UpdateData());
-            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIBlackMarket>() != null, 60));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIBlackMarket").Contains("items=1"), 60));
             string shown = game.Player.Execute("show GUIBlackMarket");
             Assert.Contains("ScrollListPanel [UIScrollList] items=1", shown);
             Assert.Contains("ScrollListPanel/Page0/0/Count [SpriteText] text=\"1\"", shown);

@@ -31,6 +31,9 @@ public class FrameworkTests
             List<GUIPreLogin> made = new List<GUIPreLogin>();
             gui.CreateWindow<GUIPreLogin>(w => made.Add(w));
             gui.CreateWindow<GUIPreLogin>(w => made.Add(w));
+            // The callbacks run at the end of the frame, after the caller's lines.
+            Assert.Empty(made);
+            game.Player.RunFrames(1);
             Assert.Equal(2, made.Count);
             Assert.Same(made[0], made[1]);
             Assert.Same(made[0], gui.GetGUIWindow<GUIPreLogin>());
@@ -39,6 +42,7 @@ public class FrameworkTests
 
             GUIChatForbiddenListDlg dialog = null;
             gui.CreateWindow<GUIChatForbiddenListDlg>(w => dialog = w);
+            game.Player.RunFrames(1);
             Assert.True(gui.IsTopWindow(dialog));
             Assert.False(gui.IsTopWindow(made[0]));
 

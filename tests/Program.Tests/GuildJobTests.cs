@@ -97,10 +97,14 @@ public class GuildJobTests
             Assert.Contains(MemberRow + "/MemberListNameTxt [SpriteText] text=\"Mate\"", info);
             Assert.Contains(MemberRow + "/MemberListLevelTxt [SpriteText] text=\"Lv.9\"", info);
             Assert.Contains(MemberRow + "/_mGroupOwnerPackedSprite(Clone)", info);
+            // Expelling asks first, naming the member of the row.
+            game.Player.Execute("tap GUIArmyGroupInfo/" + MemberRow + "/ExpelBtn");
+            Assert.Contains("Expel Admiral?", game.Player.Execute("show GUIDialog"));
+            game.Player.Execute("tap GUIDialog/Button1Cancel");
 
             // The leader's manager tab lists the applicant, his name padded; agreeing asks the server.
             game.Player.Execute("tap GUIArmyGroupInfo/_mBtnManager");
-            Assert.Contains(ApplyRow + "/ApplyingListNameTxt [SpriteText] text=\"Stranger         Lv.5\"", game.Player.Execute("show GUIArmyGroupInfo"));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIArmyGroupInfo").Contains(ApplyRow + "/ApplyingListNameTxt [SpriteText] text=\"Stranger         Lv.5\"")));
             int applies = game.Server.Received.Count(r => r == "GS FACTION_GET_ALL_APPLY_REQ");
             game.Player.Execute("tap GUIArmyGroupInfo/" + ApplyRow + "/AgreeBtn");
             Assert.True(game.RunUntil(() => game.Server.Received.Count(r => r == "GS FACTION_GET_ALL_APPLY_REQ") == applies + 1));

@@ -142,9 +142,7 @@ public class ItemsMoreJobTests
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.Ship_Blueprint_Engineer_Draw_Req), 100));
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIShipProduce").Contains("mShow3DTank/lable [SpriteText] text=\"Obtained: "), 200));
             Assert.DoesNotContain("GUIDialog", game.Player.Execute("windows"));
-            shown = game.Player.Execute("show GUIShipProduce");
-            Console.WriteLine(shown);
-            Assert.Contains("EngineerTipsTxt [SpriteText] text=\"Ready in :59:5", shown);
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIShipProduce").Contains("EngineerTipsTxt [SpriteText] text=\"Ready in :59:5"), 10));
         }
     }
 

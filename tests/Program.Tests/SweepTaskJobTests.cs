@@ -267,8 +267,7 @@ public class SweepTaskJobTests
             // as the port's touch handler would.
             Building target = Singleton<GameStatusManager>.Instance.MPortStatus.GetHoldBuildingList()[7];
             Assert.True(Globals.Instance.MNpcManager.InteractWith(target));
-            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUITaskTalkView>() != null));
-            Assert.Contains("TalkText [SpriteText] text=\"The harbour master sent for me?\"", game.Player.Execute("show GUITaskTalkView"));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUITaskTalkView").Contains("TalkText [SpriteText] text=\"The harbour master sent for me?\"")));
             game.Player.Execute("tap GUITaskTalkView/TalkBtn");
             Assert.Contains("TalkText [SpriteText] text=\"Yes, Admiral. Here is your pay.\"", game.Player.Execute("show GUITaskTalkView"));
             Assert.False(game.Got("GS", PacketOpcode.C2GS_TASK_GETCOMPLETE_REQ));

@@ -274,7 +274,7 @@ public class UnionJobTests
             game.Player.Execute("tap GUIConvoy/btnHuHangStart");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.Protect_Start_Req), 100));
             Assert.True(game.RunUntil(() => !game.Player.Execute("show GUIConvoy").Contains("btnHuHangStart"), 100));
-            Assert.Contains("lableLeftTime [SpriteText] text=\"Time left: 29:59\"", game.Player.Execute("show GUIConvoy"));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIConvoy").Contains("lableLeftTime [SpriteText] text=\"Time left: 29:59\""), 10));
 
             // Reopened when the escort has run its time, the same button claims the reward.
             world.responses["Protect_OwnStatus_Req"] = new JsonObject { ["errorCode"] = 10000, ["beenRobNum"] = 1, ["protectDayNum"] = 2, ["startProtected"] = true,
