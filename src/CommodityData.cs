@@ -27,8 +27,7 @@ public class CommodityData
 	public ItemBasicData BasicData = new ItemBasicData();
 
 	/// <summary>
-	/// Takes an in-game good of the item mall. sg.GS2C_ItemMall_Get_Goods_Res.BuyGoodsInfo
-	/// declares no fields yet, so there is nothing to copy.
+	/// Takes an in-game good of the item mall.
 	/// </summary>
 	public void UpdateFromServerData(GS2C_ItemMall_Get_Goods_Res.BuyGoodsInfo source)
 	{
@@ -36,13 +35,15 @@ public class CommodityData
 		{
 			return;
 		}
+		ItemID = source.itemId;
+		currPrice = source.price;
+		originalPrice = source.originalPrice;
 		BasicData.LogicID = ItemID;
 		BasicData.FillDataFromConfig();
 	}
 
 	/// <summary>
-	/// Takes a recharge good. sg.GS2C_Pay_Get_Goods_Res.PayGoodInfo declares no fields yet, so
-	/// there is nothing to copy.
+	/// Takes a recharge good.
 	/// </summary>
 	public void UpdateFromServerData(GS2C_Pay_Get_Goods_Res.PayGoodInfo source)
 	{
@@ -50,6 +51,10 @@ public class CommodityData
 		{
 			return;
 		}
+		ItemID = source.goodId;
+		currPrice = source.price;
+		originalPrice = source.originalPrice;
+		recvIgnotCnt = source.ingot;
 		BasicData.Count = 1;
 	}
 }

@@ -79,7 +79,7 @@ public class CopyStatus : GameStatus
 		_mLeaveBattle = EventManager.Subscribe(BattleStatusPublisher.NAME + ":" + BattleStatusPublisher.EVENT_LEAVE_BATTLE);
 		_mLeaveBattle.Handler = delegate(object[] args) { RemoveBeatenFleets(args[0] as GameData.BattleGameData.BattleResult); };
 		new CopyStatusPublisher().NotifyNpcFleetCount(_mHoldMonsterList.Count);
-		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIMainTank>(delegate(GUIMainTank gui) { });
+		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIMainTank>(delegate(GUIMainTank gui) { gui.SetUISceneStatus(GUIMainTank.ESceneType.COPY); });
 	}
 
 	private void PlaceSceneObjects()
@@ -89,6 +89,8 @@ public class CopyStatus : GameStatus
 		_mActor.tag = "Dordano_Actor";
 		BoxCollider actorCollider = _mActor.AddComponent<BoxCollider>();
 		actorCollider.isTrigger = false;
+		// The player's ship finds its own way (the repair button stops it).
+		_mActor.AddComponent<XunluControl>();
 		foreach (int chestID in _mHoldChestList)
 		{
 			GameObject chest = new GameObject("Chest" + chestID);

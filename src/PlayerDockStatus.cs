@@ -21,6 +21,7 @@ public class PlayerDockStatus : GameStatus
 	public override void Initialize()
 	{
 		_mPageIndex = 0;
+		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIMainTank>(delegate(GUIMainTank gui) { gui.SetUISceneStatus(GUIMainTank.ESceneType.DOCK); });
 		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIPlayerDock>(delegate(GUIPlayerDock gui) { });
 		NetSender.Instance.RequestPlayerDock();
 	}

@@ -30,6 +30,7 @@ public class PortStatus : GameStatus
 
 		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIMainTank>(delegate(GUIMainTank gui)
 		{
+			gui.SetUISceneStatus(GUIMainTank.ESceneType.PORT);
 			// The main screen's task tracker comes with it (TeachManager shows or hides it as
 			// "GUITaskTrack" opens; the task replies redraw it).
 			Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUITaskTrack>(delegate(GUITaskTrack track)

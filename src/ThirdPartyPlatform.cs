@@ -385,7 +385,7 @@ public static class ThirdPartyPlatform
 	/// </summary>
 	public static void PayForCommodity(CommodityData data)
 	{
-		Debug.Log("ThirdPartyPlatform : PayForCommodity " + data.orderId);
+		Debug.Log("ThirdPartyPlatform : PayForCommodity " + data.orderId + " good " + data.ItemID + " price " + data.currPrice);
 		if (!HasPlatformSDK())
 		{
 			Debug.LogWarning("ThirdPartyPlatform : no platform SDK in this build, order " + data.orderId + " is not paid");

@@ -29,6 +29,11 @@ namespace sg
         [ProtoContract]
         public class BuyGoodsInfo
         {
+            /// <summary>The item's logic id.</summary>
+            [ProtoMember(1)] public int itemId { get; set; }
+            /// <summary>The price in ingots.</summary>
+            [ProtoMember(2)] public int price { get; set; }
+            [ProtoMember(3)] public float originalPrice { get; set; }
         }
     }
 }

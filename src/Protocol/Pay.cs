@@ -79,6 +79,12 @@ namespace sg
         [ProtoContract]
         public class PayGoodInfo
         {
+            [ProtoMember(1)] public int goodId { get; set; }
+            /// <summary>The price, in the unit CommodityData.currency names.</summary>
+            [ProtoMember(2)] public int price { get; set; }
+            [ProtoMember(3)] public float originalPrice { get; set; }
+            /// <summary>The ingots the recharge gives.</summary>
+            [ProtoMember(4)] public int ingot { get; set; }
         }
     }
 

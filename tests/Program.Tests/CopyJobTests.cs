@@ -1,3 +1,4 @@
+using System.Text.Json.Nodes;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -35,6 +36,35 @@ public class CopyJobTests
     static void Touch(GameObject trigger)
     {
         trigger.SendMessage("OnTriggerEnter", Copy.Actor.GetComponent<Collider>());
+    }
+
+    [Fact]
+    public void Job17_InACopyTheShipsHealthAndTheRepairShowAndTheRepairIsOfferedAndSent()
+    {
+        World world = FleetDetailJobTests.FleetWorld();
+        world.pushes.Remove("C2GS_PACKAGE_LOGIN_CHECK_REQ");
+        world.responses["C2GS_WARSHIP_INFO_REQ"]["roleWarShip"][0]["roleCurrentLife"] = 300;
+        world.responses["C2GS_FORMATION_GETROLEFORMATIONLIST_REQ"] = new JsonObject { ["errorCode"] = 10000, ["roleFormationList"] = new JsonArray { FleetServiceJobTests.Formation(1, 1, true, 1, 501) } };
+        world.responses["C2GS_GET_SHIP_BLOOD_REQ"] = new JsonObject { ["errorCode"] = 10000, ["freeAddNum"] = -1, ["consumeMoney"] = 60000 };
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            EnterFirstCopy(game);
+            // In the copy the main screen shows the formation's ship at 300 of 1000 and the repair.
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIMainTank").Contains("ProgressBarSurfaceShip(Clone) [UIProgressBar] value=0.3")));
+            // The repair button asks its cost; dearer than the silver it is refused, not sent.
+            game.Player.Execute("tap GUIMainTank/buttonInvisible(Clone)");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Restore health for 60000 ingots?")));
+            game.Player.Execute("tap GUIDialog/Button1OK");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIToolTips>() != null, 60));
+            game.RunUntil(() => false, 20);
+            Assert.False(game.Got("GS", PacketOpcode.C2GS_ADD_SHIP_BLOOD_REQ));
+            // Asked again at a cost the silver covers, the repair confirmed is sent.
+            world.responses["C2GS_GET_SHIP_BLOOD_REQ"]["consumeMoney"] = 500;
+            game.Player.Execute("tap GUIMainTank/buttonInvisible(Clone)");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Restore health for 500 ingots?")));
+            game.Player.Execute("tap GUIDialog/Button1OK");
+            Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.C2GS_ADD_SHIP_BLOOD_REQ)));
+        }
     }
 
     [Fact]

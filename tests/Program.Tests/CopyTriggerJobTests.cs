@@ -53,10 +53,9 @@ public class CopyTriggerJobTests
 
             game.Player.Execute("tap GUIBattle/LeaveBtn");
             Assert.True(game.RunUntil(() => State == GameState.GAME_STATE_COPY
-                && Globals.Instance.MGUIManager.GetGUIWindow<GUISingleDrop>() != null));
+                && game.Player.Execute("show GUISingleDrop").Contains("120")));
             Assert.Empty(Copy.GetHoldMonsterList());
             Assert.Null(Copy.GetMonsterObject(1));
-            Assert.Contains("120", game.Player.Execute("show GUISingleDrop"));
         }
     }
 

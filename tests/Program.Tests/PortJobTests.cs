@@ -138,7 +138,7 @@ public class PortJobTests
     }
 
     [Fact]
-    public void Job17_TheOilButtonBuysOilAtTheQuotedPriceAndTheRepairIsOfferedAndSent()
+    public void Job17_TheOilButtonBuysOilAtTheQuotedPrice()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["BUY_OIL_PRICE"] = new JsonObject { ["errorCode"] = 10000, ["costIngot"] = 20 };
@@ -146,7 +146,6 @@ public class PortJobTests
         role["playerRoleWealth"]["roleIngot"] = 280;
         role["playerRoleWealth"]["roleOil"] = 200;
         world.pushes["C2GS_BUY_OIL_INGOT"] = new List<World.Push> { new World.Push { opcode = "G2CS_SEND_PLAYER_ROLE", body = new JsonObject { ["playerRole"] = role } } };
-        world.responses["C2GS_GET_SHIP_BLOOD_REQ"] = new JsonObject { ["errorCode"] = 10000, ["freeAddNum"] = -1, ["consumeMoney"] = 500 };
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             EnterThePort(game);
@@ -157,12 +156,6 @@ public class PortJobTests
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIMainTank").Contains("TankLeftTop/Btn_youliao/SpriteText [SpriteText] text=\"200/200\"")));
             Assert.True(game.Got("GS", PacketOpcode.C2GS_BUY_OIL_INGOT));
             Assert.Contains("TankLeftTop/Btn_zuanshi/SpriteText [SpriteText] text=\"280\"", game.Player.Execute("show GUIMainTank"));
-
-            // The repair: its price asked and offered, the confirmed repair sent.
-            NetSender.Instance.RequestGetShipBlood();
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Restore health for 500 ingots?")));
-            game.Player.Execute("tap GUIDialog/Button1OK");
-            Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.C2GS_ADD_SHIP_BLOOD_REQ)));
         }
     }
 
@@ -208,23 +201,6 @@ public class PortJobTests
             game.Player.Execute("tap GUIPortInvest/InvestPanelMain/Button1Invest");
             game.RunUntil(() => false, 10);
             Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>());
-        }
-    }
-
-    [Fact]
-    public void Job17_ARepairDearerThanTheSilverIsRefusedAndNotSent()
-    {
-        World world = GameHarness.ExampleWorld();
-        world.responses["C2GS_GET_SHIP_BLOOD_REQ"] = new JsonObject { ["errorCode"] = 10000, ["freeAddNum"] = -1, ["consumeMoney"] = 60000 };
-        using (GameHarness game = new GameHarness(world, tutorialDone: true))
-        {
-            EnterThePort(game);
-            NetSender.Instance.RequestGetShipBlood();
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Restore health for 60000 ingots?")));
-            game.Player.Execute("tap GUIDialog/Button1OK");
-            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIToolTips>() != null, 60));
-            game.RunUntil(() => false, 20);
-            Assert.False(game.Got("GS", PacketOpcode.C2GS_ADD_SHIP_BLOOD_REQ));
         }
     }
 

@@ -76,8 +76,6 @@ public class RewardMoreJobTests
     static World StoreWorld()
     {
         World world = QuietWorld();
-        world.responses["PAY_GET_GOODS_REQ"] = new JsonObject { ["errorCode"] = 10000, ["goods"] = new JsonArray { new JsonObject(), new JsonObject() } };
-        world.responses["ITEMMALL_GET_GOODS_REQ"] = new JsonObject { ["errorCode"] = 10000, ["goods"] = new JsonArray { new JsonObject() } };
         world.responses["PAY_ADD_ORDER_REQ"] = new JsonObject { ["errorCode"] = 10000, ["orderId"] = "ORD-7001" };
         world.responses["PAY_GET_STATUS_REQ"] = new JsonObject { ["errorCode"] = 10000, ["orderId"] = "ORD-7001", ["payStatus"] = 0 };
         return world;
@@ -92,8 +90,14 @@ public class RewardMoreJobTests
             game.Player.Execute("tap GUIMainTank/TankLeftTop/Btn_shangcheng");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIVipStore>() != null, 100));
             Assert.True(game.Got("GS", PacketOpcode.PAY_GET_GOODS_REQ));
+            string shown = game.Player.Execute("show GUIVipStore");
+            Assert.Equal(3, shown.Split('\n').Count(l => l.Contains("CommodityList/CommodityItemPreb(Clone) [")));
+            // The first row (the last good sent) is the 6 for 60 ingots; its order carries its id and price.
             game.Player.Execute("tap GUIVipStore/CommodityList/CommodityItemPreb(Clone)");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.PAY_ADD_ORDER_REQ), 100));
+            Assert.True(game.RunUntil(() => GUIVipStore.PayCommodityData.orderId == "ORD-7001", 100));
+            Assert.Equal(1, GUIVipStore.PayCommodityData.ItemID);
+            Assert.Equal(6, GUIVipStore.PayCommodityData.currPrice);
             // The platform answers unpaid: the order stays pending, kept for the next entry.
             Assert.True(game.RunUntil(() => PlayerPrefs.GetString("VipStorePendingOrderIds") == "ORD-7001", 100));
             game.RunUntil(() => false, 30);
