@@ -103,6 +103,10 @@ public class BattleStatus : GameStatus
 		foreach (GameObject text in _mTexts)
 			UnityEngine.Object.Destroy(text);
 		_mTexts.Clear();
+		// The battle screen (its result) goes with the battle.
+		GUIBattle gui = Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUIBattle>();
+		if (gui != null)
+			gui.Close();
 		BattleCamera.Use(false);
 		if (Camera.main != null)
 			Camera.main.transform.position = CamOrignalPos;

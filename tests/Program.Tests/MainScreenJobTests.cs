@@ -53,6 +53,7 @@ public class MainScreenJobTests
         world.pushes["C2GS_BulletinBoard_Get_List_Req"] = new List<World.Push>
         {
             new World.Push { opcode = "GS2C_NOTIFY_SEND_RES", body = new JsonObject { ["roleId"] = 7, ["roleName"] = "Skipper", ["message"] = "Fair winds" } },
+            new World.Push { opcode = "GS2C_Notify_System_Send_Res", body = new JsonObject { ["message"] = "The port fair opens at noon." } },
             new World.Push { opcode = "GS2C_Arena_Attacked_Log_Res", body = new JsonObject { ["errorCode"] = 10000, ["arenaAttackedLog"] = new JsonArray { new JsonObject { ["admiralName"] = "Raider", ["rankChange"] = 3, ["rankNumNow"] = 40 } } } },
         };
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
@@ -60,6 +61,8 @@ public class MainScreenJobTests
             game.EnterPort();
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIMainTank").Contains("Fair winds"), 120));
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIMainTank").Contains("hintMsgBtn [UIButton] text=\"Raider\""), 120));
+            // The system notice runs in the ticker.
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIMainTank").Contains("SystemNotifyText/NotifyText [SpriteText] text=\"The port fair opens at noon.\""), 120));
         }
     }
 }
