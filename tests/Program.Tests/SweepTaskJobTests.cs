@@ -265,8 +265,7 @@ public class SweepTaskJobTests
             Assert.Equal(TALKSTATE.COMPLETE, Globals.Instance.MTaskManager._mUnfinishList[0].State);
             // The task's target is building 7, the oil refinery.
             game.TouchBuilding(EBuildingType.OIL_REFINERY);
-            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUITaskTalkView>() != null));
-            Assert.Contains("TalkText [SpriteText] text=\"The harbour master sent for me?\"", game.Player.Execute("show GUITaskTalkView"));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUITaskTalkView").Contains("TalkText [SpriteText] text=\"The harbour master sent for me?\"")));
             game.Player.Execute("tap GUITaskTalkView/TalkBtn");
             Assert.Contains("TalkText [SpriteText] text=\"Yes, Admiral. Here is your pay.\"", game.Player.Execute("show GUITaskTalkView"));
             Assert.False(game.Got("GS", PacketOpcode.C2GS_TASK_GETCOMPLETE_REQ));
