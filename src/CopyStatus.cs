@@ -3,10 +3,16 @@ using UnityEngine;
 
 /// <summary>
 /// The copy state (GAME_STATE_COPY): the player sails a copy's scene, meets its monster fleets
-/// and chests; the main screen stays open.
+/// and chests; the main screen stays open. A touch on the sea sends the player's ship there.
 /// </summary>
-public class CopyStatus : GameStatus
+public class CopyStatus : GameStatus, IFingerEventListener
 {
+	// The copy's area: the player's ship starts at its origin, the chests lie to one side, the
+	// enemy fleets ahead (their scouts' zones clear of the start and of the chests) and the exit
+	// behind; the main camera looks down on it all.
+	private static readonly Vector3 SeaCentre = new Vector3(0f, 0f, 300f);
+	private static readonly Vector3 ExitPlace = new Vector3(-400f, 0f, 0f);
+
 	/// <summary>
 	/// Set while a battle request of this copy waits for its answer.
 	/// </summary>
@@ -28,6 +34,7 @@ public class CopyStatus : GameStatus
 	private Dictionary<int, GameObject> _mMonsterObjects = new Dictionary<int, GameObject>();
 	private ISubscriber _mLeaveBattle;
 	private GameObject _mExit;
+	private GameObject _mIndicator;
 
 	public GameObject Actor
 	{
@@ -74,7 +81,9 @@ public class CopyStatus : GameStatus
 			_mHoldChestList.AddRange(copyData.MCopyChestData.ChestIDList);
 			_mHoldMonsterList.AddRange(copyData.MCopyMonsterData.MonsterFleetIDList);
 		}
+		SceneManager.PlaceSea(SeaCentre, 1100f);
 		PlaceSceneObjects();
+		Singleton<Globals>.Instance.MFingerEvent.Add3DEventListener(this);
 		// A battle of the copy ends back here: the enemy fleets it beat leave the copy.
 		_mLeaveBattle = EventManager.Subscribe(BattleStatusPublisher.NAME + ":" + BattleStatusPublisher.EVENT_LEAVE_BATTLE);
 		_mLeaveBattle.Handler = delegate(object[] args) { RemoveBeatenFleets(args[0] as GameData.BattleGameData.BattleResult); };
@@ -89,11 +98,17 @@ public class CopyStatus : GameStatus
 		_mActor.tag = "Dordano_Actor";
 		BoxCollider actorCollider = _mActor.AddComponent<BoxCollider>();
 		actorCollider.isTrigger = false;
+		actorCollider.size = new Vector3(20f, 10f, 20f);
+		// The ship moves by script: its rigidbody is kinematic, and it meets the triggers.
+		_mActor.AddComponent<Rigidbody>().isKinematic = true;
 		// The player's ship finds its own way (the repair button stops it).
-		_mActor.AddComponent<XunluControl>();
+		_mIndicator = GraphicsTools.ManualCreateObject("TempArtist/Prefab/Particle/S_Point", "Indicator", false);
+		_mIndicator.SetActiveRecursively(false);
+		_mActor.AddComponent<XunluControl>().Indicator = _mIndicator;
 		foreach (int chestID in _mHoldChestList)
 		{
 			GameObject chest = new GameObject("Chest" + chestID);
+			chest.transform.position = new Vector3(250f, 0f, -150f * _mChestObjects.Count);
 			ChestTrigger trigger = chest.AddComponent<ChestTrigger>();
 			trigger.ChestID = chestID;
 			_mChestObjects[chestID] = chest;
@@ -101,15 +116,18 @@ public class CopyStatus : GameStatus
 		foreach (int fleetID in _mHoldMonsterList)
 			PlaceMonster(fleetID);
 		_mExit = new GameObject("LeaveCopy");
+		_mExit.transform.position = ExitPlace;
 		_mExit.AddComponent<LeaveCopyTrigger>();
 	}
 
 	private void PlaceMonster(int fleetID)
 	{
 		GameObject monster = new GameObject("Monster" + fleetID);
+		monster.transform.position = new Vector3(0f, 0f, 450f + 300f * _mMonsterObjects.Count);
 		monster.AddComponent<MonsterProperty>().FleetID = fleetID;
 		monster.AddComponent<AIChase>();
-		monster.AddComponent<BoxCollider>();
+		// The fleet's battle zone reaches past the distance its chase stops at.
+		monster.AddComponent<BoxCollider>().size = new Vector3(80f, 20f, 80f);
 		monster.AddComponent<BattleTrigger>().EnterEvent = delegate(Collider other) { RequestMonsterBattle(fleetID, other); };
 		GameObject detection = new GameObject("Detection");
 		detection.transform.parent = monster.transform;
@@ -163,12 +181,16 @@ public class CopyStatus : GameStatus
 		_mMonsterObjects.Clear();
 		if (_mExit != null)
 			Object.Destroy(_mExit);
+		if (_mIndicator != null)
+			Object.Destroy(_mIndicator);
 		_mActor = null;
 		_mExit = null;
+		_mIndicator = null;
 	}
 
 	public override void Release()
 	{
+		Singleton<Globals>.Instance.MFingerEvent.Remove3DEventListener(this);
 		RemoveSceneObjects();
 		if (_mLeaveBattle != null)
 			_mLeaveBattle.Unsubscribe();
@@ -233,4 +255,44 @@ public class CopyStatus : GameStatus
 	{
 		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUICopyDrop>(delegate(GUICopyDrop gui) { gui.UpdateData(); });
 	}
+
+	#region IFingerEventListener methods
+	public bool IsFingerEventActive()
+	{
+		return !_mPaused;
+	}
+
+	public void SetFingerEventActive(bool active)
+	{
+		_mPaused = !active;
+	}
+
+	/// <summary>
+	/// As the first-enter battle moves its ship: a ray onto the sea (layer 4) from the main
+	/// camera, and the player's ship sails to the point it hits.
+	/// </summary>
+	public bool OnFingerDownEvent(int fingerIndex, Vector2 fingerPos)
+	{
+		Camera camera = Camera.main;
+		RaycastHit hitInfo;
+		if (null == _mActor || null == camera || !Physics.Raycast(camera.ScreenPointToRay(fingerPos), out hitInfo, Mathf.Infinity, 1 << 4))
+			return false;
+		_mActor.GetComponent<XunluControl>().MoveTo(hitInfo.point);
+		return true;
+	}
+
+	public bool OnFingerUpEvent(int fingerIndex, Vector2 fingerPos, float timeHeldDown) { return false; }
+	public bool OnFingerMoveBeginEvent(int fingerIndex, Vector2 fingerPos) { return false; }
+	public bool OnFingerMoveEvent(int fingerIndex, Vector2 fingerPos) { return false; }
+	public bool OnFingerMoveEndEvent(int fingerIndex, Vector2 fingerPos) { return false; }
+	public bool OnFingerPinchBegin(Vector2 fingerPos1, Vector2 fingerPos2) { return false; }
+	public bool OnFingerPinchMove(Vector2 fingerPos1, Vector2 fingerPos2, float delta) { return false; }
+	public bool OnFingerPinchEnd(Vector2 fingerPos1, Vector2 fingerPos2) { return false; }
+	public bool OnFingerStationaryBeginEvent(int fingerIndex, Vector2 fingerPos) { return false; }
+	public bool OnFingerStationaryEvent(int fingerIndex, Vector2 fingerPos, float elapsedTime) { return false; }
+	public bool OnFingerStationaryEndEvent(int fingerIndex, Vector2 fingerPos, float elapsedTime) { return false; }
+	public bool OnFingerDragBeginEvent(int fingerIndex, Vector2 fingerPos, Vector2 startPos) { return false; }
+	public bool OnFingerDragMoveEvent(int fingerIndex, Vector2 fingerPos, Vector2 delta) { return false; }
+	public bool OnFingerDragEndEvent(int fingerIndex, Vector2 fingerPos) { return false; }
+	#endregion
 }

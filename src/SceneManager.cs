@@ -70,10 +70,12 @@ public class SceneManager : MonoBehaviour
 
 	/// <summary>
 	/// A sea scene's water, on layer 4 (which the taps that steer a ship hit), and its main camera
-	/// looking down on the point from the height given; the camera only where the scene has none.
+	/// looking down on the point from the height given; each only where the scene has none.
 	/// </summary>
 	public static void PlaceSea(Vector3 centre, float height)
 	{
+		if (null != GameObject.Find("Sea"))
+			return;
 		GameObject sea = new GameObject("Sea");
 		sea.layer = 4;
 		sea.transform.position = centre;

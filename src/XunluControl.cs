@@ -1,13 +1,20 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Automatic path finding of the player's ship to a target; DoStopPathfinding stops it.
+/// Automatic path finding of the player's ship to a target (straight over the sea, at the ships'
+/// speed, the indicator on the target while it sails); DoStopPathfinding stops it.
 /// </summary>
 public class XunluControl : MonoBehaviour
 {
 	public static XunluControl Instance = null;
 
 	private bool _mIsPathfinding = false;
+
+	/// <summary>
+	/// The marker shown on the sea where the ship is sailing to.
+	/// </summary>
+	public GameObject Indicator;
 
 	private void Awake()
 	{
@@ -26,5 +33,32 @@ public class XunluControl : MonoBehaviour
 	{
 		_mIsPathfinding = false;
 		StopAllCoroutines();
+		if (null != Indicator)
+			Indicator.SetActiveRecursively(false);
+	}
+
+	public void MoveTo(Vector3 target)
+	{
+		DoStopPathfinding();
+		target.y = transform.position.y;
+		_mIsPathfinding = true;
+		if (null != Indicator)
+		{
+			Indicator.transform.position = target;
+			Indicator.SetActiveRecursively(true);
+		}
+		StartCoroutine(Sail(target));
+	}
+
+	private IEnumerator Sail(Vector3 target)
+	{
+		while (_mIsPathfinding && (transform.position - target).sqrMagnitude > 0.0001f)
+		{
+			transform.position = Vector3.MoveTowards(transform.position, target, WarshipL.MOVE_SPEED * Time.deltaTime);
+			yield return null;
+		}
+		_mIsPathfinding = false;
+		if (null != Indicator)
+			Indicator.SetActiveRecursively(false);
 	}
 }

@@ -53,6 +53,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour mb in all)
                 if (Runs(mb) && mb.m_started) Call(mb, "Update");
+            Physics.SendTriggerMessages();
 
             foreach (Routine r in s_routines.ToArray())
             {
@@ -111,6 +112,7 @@ namespace UnityEngine
             lock (s_lock) s_posted.Clear();
             Time.ResetClock();
             Input.Reset();
+            Physics.ResetTriggers();
             FrameCount = 0;
         }
 

@@ -130,6 +130,59 @@ namespace UnityEngine
 
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
+        // The pairs (a collider with a rigidbody, another collider, one of them a trigger) whose
+        // bounds overlapped at the last pass.
+        static readonly HashSet<(Collider, Collider)> s_touching = new HashSet<(Collider, Collider)>();
+
+        internal static void ResetTriggers() { s_touching.Clear(); }
+
+        // After the frame's Update, as the physics step does: OnTriggerEnter / OnTriggerExit go
+        // to the behaviours of both objects when a trigger's bounds start / stop overlapping
+        // another enabled collider's. As in Unity, one of the two moves with a rigidbody (on its
+        // object or a parent), and the colliders of one rigidbody do not touch each other.
+        internal static void SendTriggerMessages()
+        {
+            List<Collider> all = new List<Collider>();
+            foreach (GameObject go in EngineLoop.SceneObjects())
+                if (go.activeInHierarchy)
+                    foreach (Collider c in go.GetComponents<Collider>())
+                        if (c.enabled) all.Add(c);
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            foreach (Collider a in all)
+            {
+                Rigidbody body = BodyOf(a);
+                if (body == null) continue;
+                foreach (Collider b in all)
+                {
+                    if (b == a || (!a.isTrigger && !b.isTrigger) || BodyOf(b) == body) continue;
+                    if (now.Contains((b, a)) || !a.bounds.Intersects(b.bounds)) continue;
+                    now.Add((a, b));
+                    if (!s_touching.Contains((a, b)) && !s_touching.Contains((b, a))) Tell(a, b, "OnTriggerEnter");
+                }
+            }
+            foreach ((Collider a, Collider b) in s_touching)
+                if (!now.Contains((a, b)) && !now.Contains((b, a)) && a.gameObject != null && b.gameObject != null && a.enabled && b.enabled)
+                    Tell(a, b, "OnTriggerExit");
+            s_touching.Clear();
+            s_touching.UnionWith(now);
+        }
+
+        static Rigidbody BodyOf(Collider c)
+        {
+            for (Transform t = c.transform; t != null; t = t.parent)
+            {
+                Rigidbody body = t.GetComponent<Rigidbody>();
+                if (body != null) return body;
+            }
+            return null;
+        }
+
+        static void Tell(Collider a, Collider b, string message)
+        {
+            if (a.gameObject != null) a.gameObject.SendMessage(message, b);
+            if (b.gameObject != null) b.gameObject.SendMessage(message, a);
+        }
+
         public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, Mathf.Infinity, DefaultRaycastLayers); }
         public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, DefaultRaycastLayers); }
         public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, layerMask); }

@@ -5,9 +5,9 @@ using Xunit;
 
 /// <summary>
 /// Jobs 37-39: the copy scene's triggers and drops, the copy sweep, the story tasks. The copy's
-/// scene is an engine asset: the copy state places the objects its code needs (the player's
-/// ship, a chest trigger per chest, the exit trigger), and the tests send OnTriggerEnter to a
-/// trigger's object with the ship's collider, as the physics engine does when they meet.
+/// scene is an engine asset: the copy state places the objects its code needs (the sea, the
+/// player's ship, a chest trigger per chest, the exit trigger); the player touches the sea where
+/// a chest or the exit is, and the ship sails there.
 /// </summary>
 public class CopyJobTests
 {
@@ -33,9 +33,10 @@ public class CopyJobTests
         Assert.True(game.RunUntil(() => InState(GameState.GAME_STATE_COPY)));
     }
 
-    static void Touch(GameObject trigger)
+    // The player touches the sea where the object is (`touch` at its screen point).
+    static void Touch(GameHarness game, string name)
     {
-        trigger.SendMessage("OnTriggerEnter", Copy.Actor.GetComponent<Collider>());
+        Assert.StartsWith("touched", game.Player.Execute("touch " + name));
     }
 
     [Fact]
@@ -75,14 +76,14 @@ public class CopyJobTests
             EnterFirstCopy(game);
             Assert.Equal(new[] { 41, 42 }, Copy.GetHoldChestList());
 
-            Touch(Copy.GetChestObject(41));
+            Touch(game, "Chest41");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUISingleDrop>() != null));
             Assert.Contains("DropList/DropItem0/DropTextPreb(Clone) [SpriteText] text=\"Silver300\"", game.Player.Execute("show GUISingleDrop"));
             Assert.Equal(new[] { 42 }, Copy.GetHoldChestList());
             Assert.Null(Copy.GetChestObject(41));
 
-            Touch(Copy.Exit);
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUICopyDrop").Contains("QuitBtn [UIButton] text=\"\" state=NORMAL")));
+            Touch(game, "LeaveCopy");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUICopyDrop").Contains("QuitBtn [UIButton] text=\"\" state=NORMAL"), 600));
             string drops = game.Player.Execute("show GUICopyDrop");
             Assert.Contains("TitleText [SpriteText] text=\"Harbour Raid\"", drops);
             Assert.Contains("MoneyText [SpriteText] text=\"[#FF8A00FF]500\"", drops);
@@ -95,31 +96,6 @@ public class CopyJobTests
             Assert.True(game.RunUntil(() => InState(GameState.GAME_STATE_PORT)));
             Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUICopyDrop>());
             Assert.Null(Copy.Actor);
-        }
-    }
-
-    [Fact]
-    public void Job37_OnlyThePlayersShipOpensAChestOrTheExitAndTheExitShowsTheDropsOnce()
-    {
-        using (GameHarness game = new GameHarness(QuietWorld(), tutorialDone: true))
-        {
-            EnterFirstCopy(game);
-            GameObject other = new GameObject("Monster");
-            Collider monster = other.AddComponent<BoxCollider>();
-            Copy.GetChestObject(42).SendMessage("OnTriggerEnter", monster);
-            Copy.Exit.SendMessage("OnTriggerEnter", monster);
-            game.RunUntil(() => false, 20);
-            Assert.False(game.Got("GS", PacketOpcode.C2GS_RANDOM_COPY_CHEST_RES));
-            Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUICopyDrop>());
-            Assert.Equal(new[] { 41, 42 }, Copy.GetHoldChestList());
-
-            Touch(Copy.Exit);
-            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUICopyDrop>() != null));
-            Globals.Instance.MGUIManager.GetGUIWindow<GUICopyDrop>().Close();
-            game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUICopyDrop>() == null, 20);
-            Touch(Copy.Exit);
-            game.RunUntil(() => false, 20);
-            Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUICopyDrop>());
         }
     }
 

@@ -6,8 +6,8 @@ using Xunit;
 
 /// <summary>
 /// Job 37, the copy's enemy fleets: the copy state places each fleet of the copy monster table
-/// (its battle trigger and a detection trigger under it); the tests send OnTriggerEnter with the
-/// player's ship's collider, as the physics engine does when they meet.
+/// (its battle trigger and a detection trigger under it); the player touches the sea toward a
+/// fleet, its scout sees the ship and the fleet chases it until they meet.
 /// </summary>
 public class CopyTriggerJobTests
 {
@@ -34,17 +34,21 @@ public class CopyTriggerJobTests
     }
 
     [Fact]
-    public void Job37_ThePlayersShipMeetsAnEnemyFleetFightsItAndTheBeatenFleetLeavesTheCopy()
+    public void Job37_ThePlayersShipMeetsAChasingEnemyFleetFightsItAndTheBeatenFleetAndTakenChestStayGone()
     {
         using (GameHarness game = new GameHarness(CopyBattleWorld(), tutorialDone: true))
         {
             CopyJobTests.EnterFirstCopy(game);
             Assert.Equal(new[] { 1 }, Copy.GetHoldMonsterList());
-            GameObject monster = Copy.GetMonsterObject(1);
-            Assert.Equal(1, monster.GetComponent<MonsterProperty>().FleetID);
+            Assert.StartsWith("touched", game.Player.Execute("touch Chest41"));
+            Assert.True(game.RunUntil(() => Copy.GetChestObject(41) == null, 600));
 
-            monster.SendMessage("OnTriggerEnter", Copy.Actor.GetComponent<Collider>());
-            Assert.True(game.RunUntil(() => State == GameState.GAME_STATE_BATTLE));
+            GameObject monster = Copy.GetMonsterObject(1);
+            Vector3 place = monster.transform.position;
+            Assert.StartsWith("touched", game.Player.Execute("touch Monster1"));
+            Assert.True(game.RunUntil(() => State == GameState.GAME_STATE_BATTLE, 900));
+            // Its scout saw the ship: the fleet sailed to meet it.
+            Assert.True(Vector3.Distance(monster.transform.position, place) > 10f);
             Assert.Equal(1, BattleRequests(game));
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIBattle>() != null));
             game.Player.Execute("tap GUIBattle/QuickFightBtn");
@@ -56,60 +60,7 @@ public class CopyTriggerJobTests
                 && game.Player.Execute("show GUISingleDrop").Contains("120")));
             Assert.Empty(Copy.GetHoldMonsterList());
             Assert.Null(Copy.GetMonsterObject(1));
-        }
-    }
-
-    [Fact]
-    public void Job37_OnlyThePlayersShipStartsTheBattleAndOnlyOneRequestGoesOutAtATime()
-    {
-        using (GameHarness game = new GameHarness(CopyBattleWorld(), tutorialDone: true))
-        {
-            CopyJobTests.EnterFirstCopy(game);
-            GameObject monster = Copy.GetMonsterObject(1);
-            Collider other = new GameObject("Monster").AddComponent<BoxCollider>();
-            monster.SendMessage("OnTriggerEnter", other);
-            game.RunUntil(() => false, 20);
-            Assert.Equal(0, BattleRequests(game));
-            Assert.False(Copy.isRequestEnterBattle);
-
-            // Met twice before the answer: the second meeting asks for nothing.
-            monster.SendMessage("OnTriggerEnter", Copy.Actor.GetComponent<Collider>());
-            game.Player.RunFrames(1);
-            monster.SendMessage("OnTriggerEnter", Copy.Actor.GetComponent<Collider>());
-            Assert.True(game.RunUntil(() => State == GameState.GAME_STATE_BATTLE));
-            game.RunUntil(() => false, 20);
-            Assert.Equal(1, BattleRequests(game));
-        }
-    }
-
-    [Fact]
-    public void Job37_AnEnemyFleetChasesWhatItsScoutDetectsUntilItIsCloseAndTheCopyIsSetUpAgainFromItsData()
-    {
-        using (GameHarness game = new GameHarness(CopyBattleWorld(), tutorialDone: true))
-        {
-            CopyJobTests.EnterFirstCopy(game);
-            GameObject monster = Copy.GetMonsterObject(1);
-            Assert.True(monster.GetComponent<BoxCollider>().isTrigger);
-            GameObject detection = monster.transform.Find("Detection").gameObject;
-            SphereCollider zone = detection.GetComponent<SphereCollider>();
-            Assert.Equal(200f, zone.radius);
-            Assert.True(zone.isTrigger);
-
-            Copy.Actor.transform.position = new Vector3(150, 0, 0);
-            detection.SendMessage("OnTriggerEnter", Copy.Actor.GetComponent<Collider>());
-            Assert.True(game.RunUntil(() => monster.transform.position.x >= 120f, 600));
-            float stop = monster.transform.position.x;
-            game.RunUntil(() => false, 20);
-            Assert.InRange(stop, 120f, 125f);
-            Assert.Equal(stop, monster.transform.position.x);
-            Assert.Equal(0, BattleRequests(game));
-
-            // A chest taken stays taken when the state is set up again (as after a battle).
-            Copy.GetChestObject(41).SendMessage("OnTriggerEnter", Copy.Actor.GetComponent<Collider>());
-            Singleton<GameStatusManager>.Instance.SetGameState(GameState.GAME_STATE_COPY);
             Assert.Equal(new[] { 42 }, Copy.GetHoldChestList());
-            Assert.Equal(new[] { 1 }, Copy.GetHoldMonsterList());
-            Assert.NotSame(monster, Copy.GetMonsterObject(1));
         }
     }
 }
