@@ -127,13 +127,13 @@ public class GuildJobTests
             game.Player.Execute("tap GUIArmyGroupInfo/_mBtnMember");
             Assert.True(game.RunUntil(() => Items(game.Player.Execute("show GUIArmyGroupInfo"), "_mListGroupMember ") == "items=3"));
             game.Player.Execute("tap GUIArmyGroupInfo/_mListGroupMember/_mMemberItemContainer(Clone)#3/_mMemberItem(Clone)/TransferOwnerBtn");
-            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>() != null, 30));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Make Bosun the leader?"), 30));
             Assert.Equal(22, Globals.Instance.MGameDataManager.GetTransferId());
             game.Player.Execute("tap GUIDialog/Button1Cancel");
             game.RunUntil(() => false, 10);
 
             game.Player.Execute("tap GUIArmyGroupInfo/" + SecondMemberRow + "/ExpelBtn");
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Button1OK"), 30));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Expel Mate?"), 30));
             Assert.Equal(21, Globals.Instance.MGameDataManager.GetExpelId());
             game.Player.Execute("tap GUIDialog/Button1OK");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.FACTION_EXPEL_MEMBER_REQ)));

@@ -145,6 +145,23 @@ public class ItemsMoreJobTests
         }
     }
 
+    // This port has a shipyard (its sea area's blueprint sort): the blueprint window's retrieve
+    // button closes the window and takes the player to it.
+    [Fact]
+    public void Job32_TheBlueprintWindowsRetrieveButtonLeadsToThePortsShipyard()
+    {
+        using (GameHarness game = new GameHarness(EngineerWorld(0, true), tutorialDone: true))
+        {
+            game.EnterPort();
+            game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/jiandui/ButtonInvisible");
+            game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/jiandui/group/Btn_zhizao");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUINewCard>() != null, 60));
+            game.Player.Execute("tap GUINewCard/RetreiveBlueprintBtn");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIShipProduce>() != null, 200));
+            Assert.True(game.Got("GS", PacketOpcode.Ship_Blueprint_Engineer_Get_Cd_Time_Req));
+        }
+    }
+
     [Fact]
     public void Job32_AnEngineerCoolingDownCountsDownAndDrawsOnlyAfterTheConfirm()
     {
