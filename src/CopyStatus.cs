@@ -5,7 +5,7 @@ using UnityEngine;
 /// The copy state (GAME_STATE_COPY): the player sails a copy's scene, meets its monster fleets
 /// and chests; the main screen stays open. A touch on the sea sends the player's ship there.
 /// </summary>
-public class CopyStatus : GameStatus, IFingerEventListener
+public class CopyStatus : GameStatus
 {
 	// The copy's area: the player's ship starts at its origin, the chests lie to one side, the
 	// enemy fleets ahead (their scouts' zones clear of the start and of the chests) and the exit
@@ -257,12 +257,12 @@ public class CopyStatus : GameStatus, IFingerEventListener
 	}
 
 	#region IFingerEventListener methods
-	public bool IsFingerEventActive()
+	public override bool IsFingerEventActive()
 	{
 		return !_mPaused;
 	}
 
-	public void SetFingerEventActive(bool active)
+	public override void SetFingerEventActive(bool active)
 	{
 		_mPaused = !active;
 	}
@@ -271,7 +271,7 @@ public class CopyStatus : GameStatus, IFingerEventListener
 	/// As the first-enter battle moves its ship: a ray onto the sea (layer 4) from the main
 	/// camera, and the player's ship sails to the point it hits.
 	/// </summary>
-	public bool OnFingerDownEvent(int fingerIndex, Vector2 fingerPos)
+	public override bool OnFingerDownEvent(int fingerIndex, Vector2 fingerPos)
 	{
 		Camera camera = Camera.main;
 		RaycastHit hitInfo;
@@ -281,18 +281,5 @@ public class CopyStatus : GameStatus, IFingerEventListener
 		return true;
 	}
 
-	public bool OnFingerUpEvent(int fingerIndex, Vector2 fingerPos, float timeHeldDown) { return false; }
-	public bool OnFingerMoveBeginEvent(int fingerIndex, Vector2 fingerPos) { return false; }
-	public bool OnFingerMoveEvent(int fingerIndex, Vector2 fingerPos) { return false; }
-	public bool OnFingerMoveEndEvent(int fingerIndex, Vector2 fingerPos) { return false; }
-	public bool OnFingerPinchBegin(Vector2 fingerPos1, Vector2 fingerPos2) { return false; }
-	public bool OnFingerPinchMove(Vector2 fingerPos1, Vector2 fingerPos2, float delta) { return false; }
-	public bool OnFingerPinchEnd(Vector2 fingerPos1, Vector2 fingerPos2) { return false; }
-	public bool OnFingerStationaryBeginEvent(int fingerIndex, Vector2 fingerPos) { return false; }
-	public bool OnFingerStationaryEvent(int fingerIndex, Vector2 fingerPos, float elapsedTime) { return false; }
-	public bool OnFingerStationaryEndEvent(int fingerIndex, Vector2 fingerPos, float elapsedTime) { return false; }
-	public bool OnFingerDragBeginEvent(int fingerIndex, Vector2 fingerPos, Vector2 startPos) { return false; }
-	public bool OnFingerDragMoveEvent(int fingerIndex, Vector2 fingerPos, Vector2 delta) { return false; }
-	public bool OnFingerDragEndEvent(int fingerIndex, Vector2 fingerPos) { return false; }
 	#endregion
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// opens the main screen GUIMainTank and tells the listeners the player entered the port. A tap on
 /// the scene that hits a building is the player's interaction with it.
 /// </summary>
-public class PortStatus : GameStatus, IFingerEventListener
+public class PortStatus : GameStatus
 {
 	// Where the port's buildings stand and the main camera looks down on them.
 	private static readonly Vector3 PortCentre = new Vector3(1000f, 0f, 1000f);
@@ -104,25 +104,20 @@ public class PortStatus : GameStatus, IFingerEventListener
 	}
 
 	#region IFingerEventListener methods
-	public bool IsFingerEventActive()
+	public override bool IsFingerEventActive()
 	{
 		return !_mPaused;
 	}
 
-	public void SetFingerEventActive(bool active)
+	public override void SetFingerEventActive(bool active)
 	{
 		_mPaused = !active;
-	}
-
-	public bool OnFingerDownEvent(int fingerIndex, Vector2 fingerPos)
-	{
-		return false;
 	}
 
 	/// <summary>
 	/// A tap: the building whose object the ray from the main camera hits is interacted with.
 	/// </summary>
-	public bool OnFingerUpEvent(int fingerIndex, Vector2 fingerPos, float timeHeldDown)
+	public override bool OnFingerUpEvent(int fingerIndex, Vector2 fingerPos, float timeHeldDown)
 	{
 		Camera camera = Camera.main;
 		RaycastHit hitInfo;
@@ -136,17 +131,5 @@ public class PortStatus : GameStatus, IFingerEventListener
 		return false;
 	}
 
-	public bool OnFingerMoveBeginEvent(int fingerIndex, Vector2 fingerPos) { return false; }
-	public bool OnFingerMoveEvent(int fingerIndex, Vector2 fingerPos) { return false; }
-	public bool OnFingerMoveEndEvent(int fingerIndex, Vector2 fingerPos) { return false; }
-	public bool OnFingerPinchBegin(Vector2 fingerPos1, Vector2 fingerPos2) { return false; }
-	public bool OnFingerPinchMove(Vector2 fingerPos1, Vector2 fingerPos2, float delta) { return false; }
-	public bool OnFingerPinchEnd(Vector2 fingerPos1, Vector2 fingerPos2) { return false; }
-	public bool OnFingerStationaryBeginEvent(int fingerIndex, Vector2 fingerPos) { return false; }
-	public bool OnFingerStationaryEvent(int fingerIndex, Vector2 fingerPos, float elapsedTime) { return false; }
-	public bool OnFingerStationaryEndEvent(int fingerIndex, Vector2 fingerPos, float elapsedTime) { return false; }
-	public bool OnFingerDragBeginEvent(int fingerIndex, Vector2 fingerPos, Vector2 startPos) { return false; }
-	public bool OnFingerDragMoveEvent(int fingerIndex, Vector2 fingerPos, Vector2 delta) { return false; }
-	public bool OnFingerDragEndEvent(int fingerIndex, Vector2 fingerPos) { return false; }
 	#endregion
 }
