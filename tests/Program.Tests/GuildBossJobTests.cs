@@ -400,7 +400,7 @@ public class GuildBossJobTests
             // Its OK leaves the boss scene for the port and asks for the reward, now waiting.
             world.responses["BOSS_BATTLE_GET_REWARD_RES"] = new JsonObject { ["errorCode"] = 10000, ["totalHarm"] = 650, ["rewardMoney"] = 200, ["rewardFeat"] = 3, ["rewardHonor"] = 1, ["rewardItemId"] = -1 };
             Tap(game, "GUIBossBattle/theDialog/Button1OK");
-            Assert.True(game.RunUntil(() => Shows(game, "GUIBossBattle", "theDialog/Msg [SpriteText] text=\"Damage 650, silver 200, feat 3, honor 1, hits \""), 100));
+            Assert.True(game.RunUntil(() => Shows(game, "GUIBossBattle", "theDialog/Msg [SpriteText] text=\"Damage 650, silver 200, feat 3, honor 1. \""), 100));
             Assert.Equal(GameState.GAME_STATE_PORT, Singleton<GameStatusManager>.Instance.MGameState);
             Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(C_BossBattle)));
         }

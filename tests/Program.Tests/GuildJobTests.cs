@@ -75,7 +75,7 @@ public class GuildJobTests
             Assert.Contains("_mManagerTxtMemberGroupExperience [SpriteText] text=\"Group EXP 300/1200\"", info);
             Assert.Contains("_mActivityLevelProgress [UIProgressBar] value=0.25", info);
             Assert.Contains("_mDonateTab/GroupMaterialTitleTxt [SpriteText] text=\"Donation grade 1\"", info);
-            Assert.Contains("_mDonateTab/GroupAddTitleTxt [SpriteText] text=\"EXP +Group EXPx20, Featx5,Group contributionx10,\\nSilverx0\"", info);
+            Assert.Contains("_mDonateTab/GroupAddTitleTxt [SpriteText] text=\"Gain: Group EXPx20, Featx5,Group contributionx10,\\nSilverx0\"", info);
             // The bulletin pops up on the first visit of the day; the last cast's reward shows too.
             Assert.Contains("_mGroupNotice [SpriteText] text=\"Meet at dawn\"", game.Player.Execute("show GUIArmyGroupNotice"));
             Assert.Contains("_mRewardText [SpriteText] text=\"Cannon Grade 2 cannon cast! Group EXPx30, Group contributionx8, Silverx500\"", game.Player.Execute("show GUIArmyGroupCastCannonReward"));
@@ -89,7 +89,7 @@ public class GuildJobTests
             Assert.True(game.Got("GS", PacketOpcode.FACTION_DONATE_REQ));
             Assert.True(game.RunUntil(() => Items(game.Player.Execute("show GUIArmyGroupInfo"), "_mListGroupLog ") == "items=1"));
             Assert.Contains("LogItemTxt [SpriteText] text=\"", game.Player.Execute("show GUIArmyGroupInfo"));
-            Assert.Contains(" Mate donated Featx5,Group contributionx10, EXP Group EXPx20\"", game.Player.Execute("show GUIArmyGroupInfo"));
+            Assert.Contains(" Mate donated: Featx5,Group contributionx10 Group EXPx20\"", game.Player.Execute("show GUIArmyGroupInfo"));
 
             // The members, the leader first.
             game.Player.Execute("tap GUIArmyGroupInfo/_mBtnMember");

@@ -68,6 +68,8 @@ public class PortJobTests
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIToolTips").Contains("Post commissions on the marine board."), 30));
             game.TouchBuilding(EBuildingType.OIL_REFINERY);
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIToolTips").Contains("Oil output: 0"), 30));
+            game.TouchBuilding(EBuildingType.STATUE);
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIToolTips").Contains("The [#68C829FF]Alliance camp's statue blesses its fleets."), 30));
             Assert.True(Globals.Instance.MGSNetManager.Connected);
 
             game.TouchBuilding(EBuildingType.PLAYER_PORT);

@@ -156,8 +156,8 @@ public class RewardJobTests
             GUIManager gui = Globals.Instance.MGUIManager;
             var taps = new[]
             {
-                Tuple.Create("meirijinqian", "Got 500.", PacketOpcode.C2GS_GRANT_RECEIVE_MONEY_REQ),
-                Tuple.Create("meiriyouliao", "Got 40.", PacketOpcode.C2GS_GRANT_RECEIVE_OIL_REQ),
+                Tuple.Create("meirijinqian", "Got 500 silver.", PacketOpcode.C2GS_GRANT_RECEIVE_MONEY_REQ),
+                Tuple.Create("meiriyouliao", "Got 40 oil.", PacketOpcode.C2GS_GRANT_RECEIVE_OIL_REQ),
                 Tuple.Create("suijizhenying", "Camp gift received", PacketOpcode.GIFT_RECEIVE_REQ),
             };
             foreach (var t in taps)

@@ -220,7 +220,7 @@ public class UnionJobTests
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             OpenBoss(game);
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIBossBattle").Contains("theDialog/Msg [SpriteText] text=\"Damage 4000, silver 200, feat 3, honor 1, hits \""), 100));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIBossBattle").Contains("theDialog/Msg [SpriteText] text=\"Damage 4000, silver 200, feat 3, honor 1. \""), 100));
             // Until confirmed, the info page does not count down.
             Assert.Contains("labelInfoTime [SpriteText] text=\"\"", game.Player.Execute("show GUIBossBattle"));
             Assert.False(game.Got("GS", PacketOpcode.BOSS_BATTLE_RECEIVE_REWARD_RES));
@@ -321,7 +321,7 @@ public class UnionJobTests
 
             // Looking at an escort asks what robbing it would bring.
             game.Player.Execute("tap GUIConvoy/" + RaidRow + "/btnLook");
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Reward:  Silverx400 Featx4 all iron and wood"), 100));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Reward: Silverx400 Featx4. Iron and wood: all of it"), 100));
         }
     }
 
