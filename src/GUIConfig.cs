@@ -167,8 +167,13 @@ public class GUIConfig : GUIWindowForm
 		m_languageRadio[GameDefines.Setting_Language].Value = true;
 		
 		
-		// Selecting the first tab here is expected to drive ShowTab, which sets mCurrTabIndex and
-		// the visibility of the default button.
+		// Selecting a tab drives ShowTab, which sets mCurrTabIndex and the visibility of the
+		// default button.
+		for (int i = 0; i < m_tabsRadioBtn.Length; i++)
+		{
+			int tab = i;
+			m_tabsRadioBtn[i].SetValueChangedDelegate(delegate(IUIObject obj){ if (m_tabsRadioBtn[tab].Value) ShowTab(tab); });
+		}
 		m_tabsRadioBtn[0].Value = true;
         
 		GUILevel = 10 ;
@@ -666,6 +671,10 @@ public class GUIConfig : GUIWindowForm
 		GameDefines.Setting_SoundVol = (int)(m_soundSliderVolume.Value*100f);
 		GameDefines.Setting_SkipCopyCameraTrack = SkipCopyCameraTrackBtn.Checked;
 		GameDefines.Setting_ShakeEnable = ShakeEnableBtn.Checked;
+		for (int i = 0; i < m_languageRadio.Length; i++)
+		{
+			if (m_languageRadio[i].Value) GameDefines.Setting_Language = i;
+		}
 
 		GameDefines.WriteConfigFile(); 
 	}

@@ -36,17 +36,26 @@ public class SettingsJobTests
             Assert.Contains("m_settingParent1/m_soundSliderVolume [UISlider] value=0.6", shown);
             Assert.Contains("m_settingParent1/ShakeEnableBtn [UIStateToggleBtn] text=\"\" state=1", shown);
             Assert.Contains("m_settingParent1/m_languageRadio0 [UIRadioBtn] text=\"\" value=true", shown);
-
-            game.Player.Execute("type GUIConfig/m_settingParent1/m_musicSliderVolume 0.35");
-            game.Player.Execute("tap GUIConfig/m_settingParent1/ShakeEnableBtn");
-            // Quality is on ("two") and a tap turns it off at once; the done tutorial's toggle is
-            // off ("one") and a tap opens the tutorial again.
+            // Quality is on ("two"); the done tutorial's toggle is off ("one") and a tap opens the
+            // tutorial again.
             Assert.Contains("m_arrPromptConfig0 [UIStateToggleBtn] text=\"\" state=1 (two)", shown);
             Assert.Contains("mNewbieIndicatorBtn [UIStateToggleBtn] text=\"\" state=0 (one)", shown);
-            game.Player.Execute("tap GUIConfig/m_settingParent1/m_arrPromptConfig0");
-            Assert.Equal(0, GameDefines.Setting_ScreenQuality);
             game.Player.Execute("tap GUIConfig/m_settingParent1/mNewbieIndicatorBtn");
             Assert.True(Globals.Instance.MTeachManager.IsOpenTeach);
+
+            // The first tab (the player's information) has no defaults to restore; the second has.
+            Assert.Contains("m_defaultConfigBtn [UIButton] text=\"\" state=NORMAL hidden", shown);
+            game.Player.Execute("tap GUIConfig/m_tabsRadioBtn1");
+            game.Player.Execute("type GUIConfig/m_settingParent1/m_musicSliderVolume 0.9");
+            game.Player.Execute("tap GUIConfig/m_settingParent1/m_defaultConfigBtn");
+            Assert.Contains("m_musicSliderVolume [UISlider] value=0.5", game.Player.Execute("show GUIConfig"));
+
+            game.Player.Execute("type GUIConfig/m_settingParent1/m_musicSliderVolume 0.35");
+            game.Player.Execute("tap GUIConfig/m_settingParent1/m_languageRadio2");
+            game.Player.Execute("tap GUIConfig/m_settingParent1/ShakeEnableBtn");
+            // A tap turns quality off at once.
+            game.Player.Execute("tap GUIConfig/m_settingParent1/m_arrPromptConfig0");
+            Assert.Equal(0, GameDefines.Setting_ScreenQuality);
             game.Player.Execute("tap GUIConfig/FormRoot/UICloseBtn");
             game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIConfig>() == null, 30);
             Assert.Contains("MusicVol=35", File.ReadAllLines(Path.Combine(game.DataPath, "config.txt")));
@@ -54,11 +63,14 @@ public class SettingsJobTests
             // The next start reads the file again.
             GameDefines.Setting_MusicVol = 100;
             GameDefines.Setting_ShakeEnable = true;
+            GameDefines.Setting_Language = 0;
             GameDefines.ReadConfigFile();
             Assert.Equal(35, GameDefines.Setting_MusicVol);
-            Assert.Equal(60, GameDefines.Setting_SoundVol);
+            // The restored defaults hold where not changed after.
+            Assert.Equal(50, GameDefines.Setting_SoundVol);
             Assert.False(GameDefines.Setting_ShakeEnable);
             Assert.Equal(0, GameDefines.Setting_ScreenQuality);
+            Assert.Equal(2, GameDefines.Setting_Language);
         }
     }
 
