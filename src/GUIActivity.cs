@@ -106,6 +106,8 @@ public class GUIActivity : GUIWindowForm
                     {
                         AddBtn(BtnType.zhengduozhan, false, "  开始时间\n20:00-20:30");
                     }
+                    AddBtn(BtnType.tansuo, true);
+                    AddBtn(BtnType.husong, true);
                     if (ShowJingjichang())
                     {
                         // With no cached arena reply, the button is active but shows no remaining

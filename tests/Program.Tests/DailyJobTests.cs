@@ -165,9 +165,9 @@ public class DailyJobTests
     static void OpenExploration(GameHarness game)
     {
         game.EnterPort();
-        // No widget of the program carries the exploration entry (the activity window never adds
-        // its button): the main screen's function entry opens it.
-        Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>().FunctionBtnDelegate(GUIMainTank.EFunctionButtonType.Tansuo);
+        game.Player.Execute("tap GUIMainTank/btnActivity");
+        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIActivity>() != null, 100));
+        game.Player.Execute("tap GUIActivity/panelActivity/tansuo");
         Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIExploration>() != null, 100));
     }
 

@@ -64,14 +64,12 @@ public class GuildBossJobTests
         return world;
     }
 
-    // As UnionJobTests: the guild member info flagged as the guild-battle entry asks for the info,
-    // which puts the button on the activity page; its tap opens the battle window.
+    // As UnionJobTests: the pushed info puts the button on the activity page; its tap opens the
+    // battle window.
     static void OpenGuildBattle(GameHarness game)
     {
         OpenActivityPage(game);
-        Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>().isJoinSociaty = true;
-        NetSender.Instance.RequestFactionMemberInfo();
-        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIActivity>().DictBtn.ContainsKey(GUIActivity.BtnType.juntuanzhan), 300));
+        UnionJobTests.AwaitPushedButton(game, "UNION_BATTLE_INFO_RES", GUIActivity.BtnType.juntuanzhan);
         Tap(game, "GUIActivity/panelActivity/juntuanzhan");
         Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUISociatyBattle>() != null, 300));
     }
@@ -284,14 +282,13 @@ public class GuildBossJobTests
         return world;
     }
 
-    // As UnionJobTests: the boss info answer, asked for while the activity page is open, puts the
-    // boss button there; its tap opens the boss window. With the boss being fought (status 1) the
-    // window enters the boss battle state, which places the boss scene's objects.
+    // As UnionJobTests: the pushed boss info puts the boss button on the activity page; its tap
+    // opens the boss window. With the boss being fought (status 1) the window enters the boss
+    // battle state, which places the boss scene's objects.
     static void OpenBoss(GameHarness game)
     {
         OpenActivityPage(game);
-        NetSender.Instance.RequestBossBattleInfo();
-        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIActivity>().DictBtn.ContainsKey(GUIActivity.BtnType.bosszhan), 300));
+        UnionJobTests.AwaitPushedButton(game, "BOSS_BATTLE_INFO_RES", GUIActivity.BtnType.bosszhan);
         Tap(game, "GUIActivity/panelActivity/bosszhan");
         Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIBossBattle>() != null, 300));
     }

@@ -51,17 +51,21 @@ public class UnionJobTests
         return world;
     }
 
-    // The guild-battle button (juntuanzhan) is put on the activity page by the guild battle's info
-    // answer arriving while the page is open, which nothing on the page asks for: the test sends the
-    // request the button itself sends (the guild member info, flagged as the guild-battle entry),
-    // whose answer asks for the info; the button then shows and its tap opens the battle window.
+    // The guild battle's and the boss's buttons are put on the activity page by their info
+    // arriving while the page is open: the server pushes it after a heartbeat while the event runs.
+    internal static void AwaitPushedButton(GameHarness game, string info, GUIActivity.BtnType button)
+    {
+        game.World.pushes["C2GS_HEARTBEAT_REQ"] = new List<World.Push> { new World.Push { opcode = info, body = game.World.responses[info] } };
+        // The page's view always holds the button; it is the page's own once the info added it.
+        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIActivity>().DictBtn.ContainsKey(button), 1200));
+    }
+
+    // The guild-battle button's tap asks for the guild member info, whose answer asks for the
+    // battle's info, which opens the battle window.
     static void OpenGuildBattle(GameHarness game)
     {
         OpenActivityPage(game);
-        Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>().isJoinSociaty = true;
-        NetSender.Instance.RequestFactionMemberInfo();
-        // The page's view always holds the button; it is the page's own once the answer added it.
-        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIActivity>().DictBtn.ContainsKey(GUIActivity.BtnType.juntuanzhan), 300));
+        AwaitPushedButton(game, "UNION_BATTLE_INFO_RES", GUIActivity.BtnType.juntuanzhan);
         Assert.Contains("state=NORMAL", Line(game.Player.Execute("show GUIActivity"), "panelActivity/juntuanzhan"));
         Assert.Equal("tapped GUIActivity/panelActivity/juntuanzhan", game.Player.Execute("tap GUIActivity/panelActivity/juntuanzhan"));
         Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUISociatyBattle>() != null, 300));
@@ -143,9 +147,8 @@ public class UnionJobTests
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             OpenActivityPage(game);
-            Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>().isJoinSociaty = true;
-            NetSender.Instance.RequestFactionMemberInfo();
-            Assert.True(game.RunUntil(() => Line(game.Player.Execute("show GUIActivity"), "panelActivity/juntuanzhan").Contains("state=DISABLED"), 100));
+            AwaitPushedButton(game, "UNION_BATTLE_INFO_RES", GUIActivity.BtnType.juntuanzhan);
+            Assert.Contains("state=DISABLED", Line(game.Player.Execute("show GUIActivity"), "panelActivity/juntuanzhan"));
             game.Player.Execute("tap GUIActivity/panelActivity/juntuanzhan");
             game.RunUntil(() => false, 30);
             Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUISociatyBattle>());
@@ -163,15 +166,11 @@ public class UnionJobTests
         return world;
     }
 
-    // The boss button (bosszhan) is put on the activity page by the boss battle's info answer
-    // arriving while the page is open; only the boss window asks for it. The test sends that
-    // request while the page is open; the button then shows and its tap opens the boss window.
+    // The boss button's tap opens the boss window.
     static void OpenBoss(GameHarness game)
     {
         OpenActivityPage(game);
-        NetSender.Instance.RequestBossBattleInfo();
-        // The page's view always holds the button; it is the page's own once the answer added it.
-        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIActivity>().DictBtn.ContainsKey(GUIActivity.BtnType.bosszhan), 300));
+        AwaitPushedButton(game, "BOSS_BATTLE_INFO_RES", GUIActivity.BtnType.bosszhan);
         Assert.Contains("state=NORMAL", Line(game.Player.Execute("show GUIActivity"), "panelActivity/bosszhan"));
         Assert.Equal("tapped GUIActivity/panelActivity/bosszhan", game.Player.Execute("tap GUIActivity/panelActivity/bosszhan"));
         Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIBossBattle>() != null, 300));
@@ -248,12 +247,10 @@ public class UnionJobTests
         return world;
     }
 
-    // The activity page has a convoy button (husong) whose tap sends Protect_Reward_Req, but no code
-    // ever adds it to the page; the test sends that request in the port as the button would.
     static void OpenConvoy(GameHarness game)
     {
-        game.EnterPort();
-        NetSender.Instance.Protect_Reward_Req();
+        OpenActivityPage(game);
+        game.Player.Execute("tap GUIActivity/panelActivity/husong");
         Assert.True(game.RunUntil(() => game.Player.Execute("show GUIConvoy").Contains("Escorts left: 3"), 200));
     }
 
