@@ -64,6 +64,7 @@ public class TutorialJobTests
                 return InPort();
             }, 6000));
             Assert.True(battle);
+            Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUIBattle>());
             Assert.Equal(new[] { "Captain, the enemy is near. Tap to go on.", "We are in position.", "Fire!", "A ship is lost. Hold on." }, talks);
             Assert.True(File.Exists(Marker(game)));
             Assert.Null(FirstEnterScene());
