@@ -147,7 +147,7 @@ public class GuidanceJobTests
             game.Player.Execute("tap GUIPreLogin/WelcomeRoot/EnterGameBtn");
             Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType(typeof(TeachFirstEnterGame)) != null, 1200));
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUITaskTalkView").Contains("TalkText"), 1200));
-            ((TeachFirstEnterGame)UnityEngine.Object.FindObjectOfType(typeof(TeachFirstEnterGame))).transform.Find("skipBtn").GetComponent<UIButton>().PlayerTap();
+            game.Player.Execute("tap TeachFirstEnterGame/skipBtn");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>() != null
                 && Singleton<GameStatusManager>.Instance.MGameState == GameState.GAME_STATE_PORT, 1200));
             Assert.True(game.RunUntil(() => Points(game, Zhanshu, "x081"), 30));
