@@ -82,6 +82,11 @@ public class SessionJobTests
         }
     }
 
+    static bool NameShown(GameHarness game)
+    {
+        return !game.Player.Execute("show GUILogin").Split('\n').First(l => l.Contains("TextInput/TextField [")).Contains("text=\"\"");
+    }
+
     [Fact]
     public void Job6_ANewAccountCreatesItsRoleAndEntersThePort()
     {
@@ -100,16 +105,15 @@ public class SessionJobTests
 
             game.Player.Execute("tap GUILogin/CampSelect/campButtonOK");
             game.Player.Execute("tap GUILogin/RoleSelect/RoleSelectButtonOk");
-            // An empty name is refused.
+            // The name field asks for a random name at once; once it is in, an emptied name is refused.
+            Assert.True(game.RunUntil(() => NameShown(game)));
             game.Player.Execute("type GUILogin/TextInput/TextField");
             game.Player.Execute("tap GUILogin/TextInput/InputButtonOK");
             game.RunUntil(() => false, 10);
             Assert.DoesNotContain("GS C2GS_CREATE_ROLE_REQ", game.Server.Received);
 
             game.Player.Execute("tap GUILogin/TextInput/RandomNameBtn");
-            Assert.True(game.RunUntil(() => game.Server.Received.Contains("GS Check_Player_Name_Res")));
-            game.RunUntil(() => false, 10);
-            Assert.DoesNotContain("text=\"\"", game.Player.Execute("show GUILogin").Split('\n').First(l => l.Contains("TextInput/TextField [")));
+            Assert.True(game.RunUntil(() => NameShown(game)));
             game.Player.Execute("tap GUILogin/TextInput/InputButtonOK");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>() != null, 1200));
             Assert.Contains("TankLeftTop/Btn_name/SpriteText [SpriteText] text=\"Newcomer\"", game.Player.Execute("show GUIMainTank"));
@@ -123,10 +127,10 @@ public class SessionJobTests
         {
             game.LoginToServerList();
             game.Player.Execute("tap GUIPreLogin/WelcomeRoot/EnterGameBtn");
-            Assert.True(game.RunUntil(() => game.Server.Received.Contains("GS GS2C_ENTER_PORT_RES")));
-            GUILoading loading = Globals.Instance.MGUIManager.GetGUIWindow<GUILoading>();
-            Assert.True(loading.IsVisible);
+            GUILoading loading = null;
+            Assert.True(game.RunUntil(() => (loading = Globals.Instance.MGUIManager.GetGUIWindow<GUILoading>()) != null && loading.IsVisible));
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>() != null, 1200));
+            Assert.True(game.Server.Received.Contains("GS GS2C_ENTER_PORT_RES"));
             Assert.True(game.RunUntil(() => !loading.IsVisible, 60));
             Assert.Equal(GameState.GAME_STATE_PORT, Singleton<GameStatusManager>.Instance.MGameState);
 
