@@ -14,6 +14,16 @@ static class EZInput
         return m == null || !m.blockInput;
     }
 
+    // A touch on the control: PRESS, then the event that ends it (TAP where the pointer stayed on
+    // it, RELEASE where it slid first).
+    internal static void Touch(IUIObject target, EZInputDelegate onInput, POINTER_INFO.INPUT_EVENT end)
+    {
+        POINTER_INFO press = Pointer(target, POINTER_INFO.INPUT_EVENT.PRESS);
+        onInput(ref press);
+        POINTER_INFO last = Pointer(target, end);
+        onInput(ref last);
+    }
+
     internal static POINTER_INFO Pointer(IUIObject target, POINTER_INFO.INPUT_EVENT evt)
     {
         POINTER_INFO ptr = new POINTER_INFO();
@@ -170,21 +180,13 @@ public class AutoSpriteControlBase : AutoSpriteBase, IUIObject
     // A touch: PRESS, then TAP (a press and release on the control without moving).
     public override void PlayerTap()
     {
-        if (!AcceptsInput()) return;
-        POINTER_INFO press = EZInput.Pointer(this, POINTER_INFO.INPUT_EVENT.PRESS);
-        OnInput(ref press);
-        POINTER_INFO tap = EZInput.Pointer(this, POINTER_INFO.INPUT_EVENT.TAP);
-        OnInput(ref tap);
+        if (AcceptsInput()) EZInput.Touch(this, OnInput, POINTER_INFO.INPUT_EVENT.TAP);
     }
 
     // A touch that slid: PRESS, then RELEASE.
     public override void PlayerSlide()
     {
-        if (!AcceptsInput()) return;
-        POINTER_INFO press = EZInput.Pointer(this, POINTER_INFO.INPUT_EVENT.PRESS);
-        OnInput(ref press);
-        POINTER_INFO release = EZInput.Pointer(this, POINTER_INFO.INPUT_EVENT.RELEASE);
-        OnInput(ref release);
+        if (AcceptsInput()) EZInput.Touch(this, OnInput, POINTER_INFO.INPUT_EVENT.RELEASE);
     }
 
     protected string TextPart()
@@ -285,22 +287,14 @@ public class ControlBase : MonoBehaviour, IUIObject, IWidgetStandIn
 
     public virtual void PlayerTap()
     {
-        if (!EZInput.Accepts(this, m_hidden, controlIsEnabled)) return;
-        POINTER_INFO press = EZInput.Pointer(this, POINTER_INFO.INPUT_EVENT.PRESS);
-        OnInput(ref press);
-        POINTER_INFO tap = EZInput.Pointer(this, POINTER_INFO.INPUT_EVENT.TAP);
-        OnInput(ref tap);
+        if (EZInput.Accepts(this, m_hidden, controlIsEnabled)) EZInput.Touch(this, OnInput, POINTER_INFO.INPUT_EVENT.TAP);
     }
 
     public virtual void PlayerType(string t) { }
 
     public virtual void PlayerSlide()
     {
-        if (!EZInput.Accepts(this, m_hidden, controlIsEnabled)) return;
-        POINTER_INFO press = EZInput.Pointer(this, POINTER_INFO.INPUT_EVENT.PRESS);
-        OnInput(ref press);
-        POINTER_INFO release = EZInput.Pointer(this, POINTER_INFO.INPUT_EVENT.RELEASE);
-        OnInput(ref release);
+        if (EZInput.Accepts(this, m_hidden, controlIsEnabled)) EZInput.Touch(this, OnInput, POINTER_INFO.INPUT_EVENT.RELEASE);
     }
 }
 
