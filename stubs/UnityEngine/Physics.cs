@@ -143,18 +143,24 @@ namespace UnityEngine
         internal static void SendTriggerMessages()
         {
             List<Collider> all = new List<Collider>();
+            List<Rigidbody> bodies = new List<Rigidbody>();
             foreach (GameObject go in EngineLoop.SceneObjects())
                 if (go.activeInHierarchy)
                     foreach (Collider c in go.GetComponents<Collider>())
-                        if (c.enabled) all.Add(c);
+                        if (c.enabled)
+                        {
+                            all.Add(c);
+                            bodies.Add(BodyOf(c));
+                        }
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-            foreach (Collider a in all)
+            for (int i = 0; i < all.Count; i++)
             {
-                Rigidbody body = BodyOf(a);
-                if (body == null) continue;
-                foreach (Collider b in all)
+                if (bodies[i] == null) continue;
+                Collider a = all[i];
+                for (int j = 0; j < all.Count; j++)
                 {
-                    if (b == a || (!a.isTrigger && !b.isTrigger) || BodyOf(b) == body) continue;
+                    Collider b = all[j];
+                    if (j == i || (!a.isTrigger && !b.isTrigger) || bodies[j] == bodies[i]) continue;
                     if (now.Contains((b, a)) || !a.bounds.Intersects(b.bounds)) continue;
                     now.Add((a, b));
                     if (!s_touching.Contains((a, b)) && !s_touching.Contains((b, a))) Tell(a, b, "OnTriggerEnter");
