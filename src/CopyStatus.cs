@@ -9,7 +9,7 @@ public class CopyStatus : GameStatus
 {
 	// The copy's area: the player's ship starts at its origin, the chests lie to one side, the
 	// enemy fleets ahead (their scouts' zones clear of the start and of the chests) and the exit
-	// behind; the main camera looks down on it all.
+	// to the other side; the main camera looks down on it all.
 	private static readonly Vector3 SeaCentre = new Vector3(0f, 0f, 300f);
 	private static readonly Vector3 ExitPlace = new Vector3(-400f, 0f, 0f);
 
@@ -34,7 +34,6 @@ public class CopyStatus : GameStatus
 	private Dictionary<int, GameObject> _mMonsterObjects = new Dictionary<int, GameObject>();
 	private ISubscriber _mLeaveBattle;
 	private GameObject _mExit;
-	private GameObject _mIndicator;
 
 	public GameObject Actor
 	{
@@ -102,9 +101,7 @@ public class CopyStatus : GameStatus
 		// The ship moves by script: its rigidbody is kinematic, and it meets the triggers.
 		_mActor.AddComponent<Rigidbody>().isKinematic = true;
 		// The player's ship finds its own way (the repair button stops it).
-		_mIndicator = GraphicsTools.ManualCreateObject("TempArtist/Prefab/Particle/S_Point", "Indicator", false);
-		_mIndicator.SetActiveRecursively(false);
-		_mActor.AddComponent<XunluControl>().Indicator = _mIndicator;
+		_mActor.AddComponent<XunluControl>();
 		foreach (int chestID in _mHoldChestList)
 		{
 			GameObject chest = new GameObject("Chest" + chestID);
@@ -181,11 +178,8 @@ public class CopyStatus : GameStatus
 		_mMonsterObjects.Clear();
 		if (_mExit != null)
 			Object.Destroy(_mExit);
-		if (_mIndicator != null)
-			Object.Destroy(_mIndicator);
 		_mActor = null;
 		_mExit = null;
-		_mIndicator = null;
 	}
 
 	public override void Release()
@@ -260,11 +254,6 @@ public class CopyStatus : GameStatus
 	public override bool IsFingerEventActive()
 	{
 		return !_mPaused;
-	}
-
-	public override void SetFingerEventActive(bool active)
-	{
-		_mPaused = !active;
 	}
 
 	/// <summary>

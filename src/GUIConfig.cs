@@ -172,7 +172,13 @@ public class GUIConfig : GUIWindowForm
 		for (int i = 0; i < m_tabsRadioBtn.Length; i++)
 		{
 			int tab = i;
-			m_tabsRadioBtn[i].SetValueChangedDelegate(delegate(IUIObject obj){ if (m_tabsRadioBtn[tab].Value) ShowTab(tab); });
+			m_tabsRadioBtn[i].SetValueChangedDelegate(delegate(IUIObject obj)
+			{
+				if (m_tabsRadioBtn[tab].Value)
+				{
+					ShowTab(tab);
+				}
+			});
 		}
 		m_tabsRadioBtn[0].Value = true;
         
@@ -673,7 +679,10 @@ public class GUIConfig : GUIWindowForm
 		GameDefines.Setting_ShakeEnable = ShakeEnableBtn.Checked;
 		for (int i = 0; i < m_languageRadio.Length; i++)
 		{
-			if (m_languageRadio[i].Value) GameDefines.Setting_Language = i;
+			if (m_languageRadio[i].Value)
+			{
+				GameDefines.Setting_Language = i;
+			}
 		}
 
 		GameDefines.WriteConfigFile(); 

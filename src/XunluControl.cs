@@ -3,18 +3,13 @@ using UnityEngine;
 
 /// <summary>
 /// Automatic path finding of the player's ship to a target (straight over the sea, at the ships'
-/// speed, the indicator on the target while it sails); DoStopPathfinding stops it.
+/// speed); DoStopPathfinding stops it.
 /// </summary>
 public class XunluControl : MonoBehaviour
 {
 	public static XunluControl Instance = null;
 
 	private bool _mIsPathfinding = false;
-
-	/// <summary>
-	/// The marker shown on the sea where the ship is sailing to.
-	/// </summary>
-	public GameObject Indicator;
 
 	private void Awake()
 	{
@@ -33,8 +28,6 @@ public class XunluControl : MonoBehaviour
 	{
 		_mIsPathfinding = false;
 		StopAllCoroutines();
-		if (null != Indicator)
-			Indicator.SetActiveRecursively(false);
 	}
 
 	public void MoveTo(Vector3 target)
@@ -42,11 +35,6 @@ public class XunluControl : MonoBehaviour
 		DoStopPathfinding();
 		target.y = transform.position.y;
 		_mIsPathfinding = true;
-		if (null != Indicator)
-		{
-			Indicator.transform.position = target;
-			Indicator.SetActiveRecursively(true);
-		}
 		StartCoroutine(Sail(target));
 	}
 
@@ -58,7 +46,5 @@ public class XunluControl : MonoBehaviour
 			yield return null;
 		}
 		_mIsPathfinding = false;
-		if (null != Indicator)
-			Indicator.SetActiveRecursively(false);
 	}
 }

@@ -182,25 +182,25 @@ public class PlayerSession
 
     string Tap(string target)
     {
-        string error;
-        IWidgetStandIn w = FindWidget(target, out error);
-        if (w == null) return error;
-        // As the engine does, the touch is handled in a frame (an error in the game's handler is
-        // logged) and the screen is seen after that frame.
-        EngineLoop.Post(w.PlayerTap);
-        RunFrames(1);
-        return "tapped " + target;
+        return Act(target, w => w.PlayerTap(), "tapped ");
     }
 
     // A touch that moves on the control before it is let go.
     string Slide(string target)
     {
+        return Act(target, w => w.PlayerSlide(), "slid ");
+    }
+
+    // As the engine does, the player's input on a widget is handled in a frame (an error in the
+    // game's handler is logged) and the screen is seen after that frame.
+    string Act(string target, Action<IWidgetStandIn> act, string done)
+    {
         string error;
         IWidgetStandIn w = FindWidget(target, out error);
         if (w == null) return error;
-        EngineLoop.Post(w.PlayerSlide);
+        EngineLoop.Post(() => act(w));
         RunFrames(1);
-        return "slid " + target;
+        return done + target;
     }
 
     // A press and let-go on the 3D scene, at a screen point or at the screen point of a scene
@@ -210,7 +210,8 @@ public class PlayerSession
         string[] xy = target.Split(' ');
         float x, y;
         System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
-        if (xy.Length == 2 && float.TryParse(xy[0], System.Globalization.NumberStyles.Float, inv, out x) && float.TryParse(xy[1], System.Globalization.NumberStyles.Float, inv, out y))
+        System.Globalization.NumberStyles number = System.Globalization.NumberStyles.Float;
+        if (xy.Length == 2 && float.TryParse(xy[0], number, inv, out x) && float.TryParse(xy[1], number, inv, out y))
         {
             Input.Press(new Vector2(x, y));
             return "touched " + target;
@@ -227,11 +228,6 @@ public class PlayerSession
 
     string Type(string target, string text)
     {
-        string error;
-        IWidgetStandIn w = FindWidget(target, out error);
-        if (w == null) return error;
-        EngineLoop.Post(() => w.PlayerType(text));
-        RunFrames(1);
-        return "typed " + target;
+        return Act(target, w => w.PlayerType(text), "typed ");
     }
 }

@@ -79,10 +79,6 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get { return s_mousePosition; } }
 
-        public static bool mousePresent { get { return true; } }
-
-        public static bool GetMouseButton(int button) { return button == 0 && EngineLoop.FrameCount == s_downFrame; }
-
         public static bool GetMouseButtonDown(int button) { return button == 0 && EngineLoop.FrameCount == s_downFrame; }
 
         public static bool GetMouseButtonUp(int button) { return button == 0 && s_downFrame >= 0 && EngineLoop.FrameCount == s_downFrame + 1; }

@@ -1,7 +1,8 @@
-// Stand-in for part of the Unity engine: no physics world. Colliders are plain components with
-// bounds worked out from their transform; Physics.Raycast tests a ray against the bounds of the
-// enabled colliders of active objects on the layers asked for. Also Ray, RaycastHit, Bounds and
-// LayerMask.
+// Stand-in for part of the Unity engine: no physics world (no forces, no collisions). Colliders
+// are plain components with bounds worked out from their transform; Physics.Raycast tests a ray
+// against the bounds of the enabled colliders of active objects on the layers asked for, and each
+// frame a trigger whose bounds start or stop overlapping a collider with a rigidbody gets
+// OnTriggerEnter / OnTriggerExit. Also Ray, RaycastHit, Bounds and LayerMask.
 using System;
 using System.Collections.Generic;
 
