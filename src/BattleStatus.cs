@@ -59,6 +59,7 @@ public class BattleStatus : GameStatus
 	protected int _mStepIndex;
 	protected float _mStepTime;
 	private Dictionary<TeachBattleEvent, Action<TeachBattleEvent>> _mTeachEvents = new Dictionary<TeachBattleEvent, Action<TeachBattleEvent>>();
+	private bool _mStartMovingRaised;
 	private bool _mFirstFireRaised;
 	private bool _mPaused;
 
@@ -74,6 +75,7 @@ public class BattleStatus : GameStatus
 		_mLogicState = EBattleState.PLAYING;
 		_mStepIndex = 0;
 		_mStepTime = 0.0f;
+		_mStartMovingRaised = false;
 		_mFirstFireRaised = false;
 		_mPaused = false;
 		CamOrignalPos = Camera.main != null ? Camera.main.transform.position : Vector3.zero;
@@ -85,7 +87,6 @@ public class BattleStatus : GameStatus
 			if (m_guiLoadedCallback != null)
 				m_guiLoadedCallback(gui);
 		});
-		RaiseTeachEvent(TeachBattleEvent.e_startMoving);
 	}
 
 	public override void Release()
@@ -127,6 +128,11 @@ public class BattleStatus : GameStatus
 		if (_mPaused || _mLogicState != EBattleState.PLAYING)
 			return;
 
+		if (!_mStartMovingRaised)
+		{
+			_mStartMovingRaised = true;
+			RaiseTeachEvent(TeachBattleEvent.e_startMoving);
+		}
 		_mStepTime += Time.deltaTime;
 		bool busy = UpdateShipsAndMissiles();
 		if (_mStepTime < STEP_INTERVAL || busy)

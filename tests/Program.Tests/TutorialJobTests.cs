@@ -57,6 +57,13 @@ public class TutorialJobTests
                 if (talk.Contains("TalkText"))
                 {
                     talks.Add(talk.Substring(talk.IndexOf("text=\"", talk.IndexOf("TalkText")) + 6).Split('"')[0]);
+                    if (talks.Count == 3)
+                    {
+                        // The battle waits on its first talk: no step plays until the tap.
+                        game.Player.Execute("frames 120");
+                        Assert.Equal(0, Singleton<GameStatusManager>.Instance.MBattleStatus.PlayedStepCount);
+                        Assert.Contains("Battle stations.", game.Player.Execute("show GUITaskTalkView"));
+                    }
                     Assert.Equal("tapped GUITaskTalkView/TalkBtn", game.Player.Execute("tap GUITaskTalkView/TalkBtn"));
                 }
                 else if (talks.Count == 1 && EngineLoop.FrameCount % 30 == 0)
@@ -65,7 +72,7 @@ public class TutorialJobTests
             }, 6000));
             Assert.True(battle);
             Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUIBattle>());
-            Assert.Equal(new[] { "Captain, the enemy is near. Tap to go on.", "We are in position.", "Fire!", "A ship is lost. Hold on." }, talks);
+            Assert.Equal(new[] { "Captain, the enemy is near. Tap to go on.", "We are in position.", "The enemy fleet! Battle stations.", "Fire!", "A ship is lost. Hold on." }, talks);
             Assert.True(File.Exists(Marker(game)));
             Assert.Null(FirstEnterScene());
             Assert.False(TeachFirstEnterGame.TeachState);
