@@ -480,6 +480,13 @@ public class GameStatus_Battle : BattleStatus
 		GUIBattle gui = Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUIBattle>();
 		if (gui != null)
 			gui.Close();
+		// The player's ships keep the lives they ended the battle with.
+		foreach (WarshipBattleEndCurrLife life in result.ListWarshipBattleEndCurrLife)
+		{
+			WarshipData warshipData = Singleton<Globals>.Instance.MGameDataManager.MActorData.GetWarshipData(life.ShipID);
+			if (warshipData != null)
+				warshipData.PropertyData.Life = life.ShipCurrLife;
+		}
 		Singleton<GameStatusManager>.Instance.SetGameState(_mReturnState);
 		new BattleStatusPublisher().NotifyLeaveBattle(result);
 		if (GUISingleDrop.dropItemList.Count > 0)

@@ -63,4 +63,25 @@ public class CopyTriggerJobTests
             Assert.Equal(new[] { 42 }, Copy.GetHoldChestList());
         }
     }
+
+    [Fact]
+    public void Job43_TheShipsLivesAtACopyBattlesEndAreTheirsBackInTheCopy()
+    {
+        World world = CopyBattleWorld();
+        world.responses["C2GS_ENTER_BATTLE_REQ"]["warShipCurrentLife"] = new JsonArray { new JsonObject { ["roleWarShipId"] = 502, ["roleCurrentLife"] = 280 } };
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            CopyJobTests.EnterFirstCopy(game);
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIMainTank").Contains("ProgressBarSurfaceShip(Clone) [UIProgressBar] value=1")));
+            Assert.StartsWith("touched", game.Player.Execute("touch Monster1"));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIBattle").Contains("QuickFightBtn"), 900));
+            game.Player.Execute("tap GUIBattle/QuickFightBtn");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIBattle").Contains("LeaveBtn [UIButton]")));
+            game.Player.Execute("tap GUIBattle/LeaveBtn");
+            // The ship of 700 ended the battle at 280: the copy's health bar shows 0.4.
+            Assert.True(game.RunUntil(() => State == GameState.GAME_STATE_COPY
+                && game.Player.Execute("show GUIMainTank").Contains("ProgressBarSurfaceShip(Clone) [UIProgressBar] value=0.4")));
+            Assert.Equal(280, Globals.Instance.MGameDataManager.MActorData.GetWarshipData(502).PropertyData.Life);
+        }
+    }
 }
