@@ -418,6 +418,8 @@ public class GameStatus_Battle : BattleStatus
 		// left is the one to go back to (a copy, or else the port).
 		GameState previous = Singleton<GameStatusManager>.Instance.MGameLastState;
 		_mReturnState = previous == GameState.GAME_STATE_COPY ? GameState.GAME_STATE_COPY : GameState.GAME_STATE_PORT;
+		// A duel from the dock goes back there after its result (the TASK_BATTLE dialog's OK).
+		Singleton<GameStatusManager>.Instance.EnterPKBattleByPlayerDock = previous == GameState.GAME_STATE_PLAYER_DOCK;
 		base.Initialize();
 	}
 
@@ -459,6 +461,12 @@ public class GameStatus_Battle : BattleStatus
 		{
 			gui.ShowResult(result);
 		});
+		// A duel's result (the PK result the server pushed) shows in its dialog, whose OK leaves.
+		if (result != null && result.BattleType == BattleType.TASK_BATTLE)
+			Singleton<Globals>.Instance.MGUIManager.CreateGUIDialog(delegate(GUIDialog dialog)
+			{
+				dialog.SetDialogType(EDialogType.TASK_BATTLE);
+			}, EDialogStyle.DialogOk);
 	}
 
 	/// <summary>

@@ -40,8 +40,8 @@ public class ArenaHintMsg : HintMsg
 }
 
 /// <summary>
-/// Another player attacked this player's dock; a tap opens the dock with the result
-/// (GUIPlayerDock.data holds it).
+/// Another player attacked this player's dock; a tap opens the dock with the result in its
+/// dialog (TASK_NOBATTLE, which reads GUIPlayerDock.data).
 /// </summary>
 public class PkHintMsg : HintMsg
 {
@@ -61,6 +61,10 @@ public class PkHintMsg : HintMsg
 	{
 		GUIPlayerDock.data = _mResult;
 		Singleton<GameStatusManager>.Instance.SetGameState(GameState.GAME_STATE_PLAYER_DOCK);
+		Singleton<Globals>.Instance.MGUIManager.CreateGUIDialog(delegate(GUIDialog dialog)
+		{
+			dialog.SetDialogType(EDialogType.TASK_NOBATTLE);
+		}, EDialogStyle.DialogOk);
 	}
 }
 

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player dock state (GAME_STATE_PLAYER_DOCK): other players' ships are shown a page at a
-/// time; the dock window (GUIPlayerDock) acts on the selected one.
+/// time, placed and named as a battle places the other side's ships; the dock window
+/// (GUIPlayerDock) acts on the selected player.
 /// </summary>
 public class PlayerDockStatus : GameStatus
 {
@@ -17,6 +18,7 @@ public class PlayerDockStatus : GameStatus
 	private List<DockPlayer> _mPlayerList = new List<DockPlayer>();
 	private int _mPageIndex;
 	private sg.Player_Dock_Res _mShownRes;
+	private List<WarshipL> _mWarships = new List<WarshipL>();
 
 	public override void Initialize()
 	{
@@ -30,6 +32,10 @@ public class PlayerDockStatus : GameStatus
 	{
 		_mPlayerList.Clear();
 		_mShownRes = null;
+		ReleaseWarships();
+		GUIPlayerDock gui = Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUIPlayerDock>();
+		if (gui != null)
+			gui.Close();
 	}
 
 	public override void Pause()
@@ -62,6 +68,26 @@ public class PlayerDockStatus : GameStatus
 		int pageCount = Mathf.Max(1, (_mPlayerList.Count + PLAYERS_PER_PAGE - 1) / PLAYERS_PER_PAGE);
 		_mPageIndex = Mathf.Clamp(pageIndex, 0, pageCount - 1);
 
+		ReleaseWarships();
+		DockPlayer player = GetCurrSelectedPlayer();
+		if (player != null)
+		{
+			foreach (sg.Ship ship in player.playerInfo.ships)
+			{
+				WarshipData data = new WarshipData(ship.ShipID, ship.WarShip_TypeId, ship.isNpc);
+				if (!string.IsNullOrEmpty(ship.shipName))
+					data.BasicData.Name = ship.shipName;
+				WarshipL warship = new WarshipL(data);
+				_mWarships.Add(warship);
+				warship.ForceMoveTo(BattleStatus.PlacePosition(false, ship.Position));
+				warship.Initialize(delegate(WarshipL ws)
+				{
+					ws.U3DGameObject.transform.rotation = Quaternion.LookRotation(Vector3.back);
+					ws.Show3DName(true);
+				});
+			}
+		}
+
 		GUIPlayerDock gui = Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUIPlayerDock>();
 		if (gui != null)
 		{
@@ -85,6 +111,13 @@ public class PlayerDockStatus : GameStatus
 	public void RefreshChest()
 	{
 		NetSender.Instance.RequestPlayerDockInfo();
+	}
+
+	private void ReleaseWarships()
+	{
+		foreach (WarshipL warship in _mWarships)
+			warship.Release();
+		_mWarships.Clear();
 	}
 
 	public DockPlayer GetCurrSelectedPlayer()

@@ -91,6 +91,7 @@ namespace sg
             [ProtoMember(6)] public int roleRank { get; set; }
             [ProtoMember(7)] public int vipDegree { get; set; }
             [ProtoMember(8)] public int roleId { get; set; }
+            [ProtoMember(9)] public List<Ship> ships { get; set; } = new List<Ship>();
         }
     }
 
