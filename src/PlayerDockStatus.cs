@@ -35,7 +35,12 @@ public class PlayerDockStatus : GameStatus
 		ReleaseWarships();
 		GUIPlayerDock gui = Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUIPlayerDock>();
 		if (gui != null)
+		{
 			gui.Close();
+			// Forgotten at once: the dock entered again in this frame (a duel hint tapped in the
+			// dock) opens a new window, not the one going at the frame's end.
+			Singleton<Globals>.Instance.MGUIManager.RemoveWindow(gui);
+		}
 	}
 
 	public override void Pause()

@@ -199,13 +199,26 @@ public class ContestJobTests
             ["errorCode"] = 10000, ["pkCD"] = pkCd,
             ["players"] = new JsonArray
             {
-                new JsonObject { ["roleId"] = 701, ["admiralName"] = "Corsair", ["admiralDegree"] = 15, ["campId"] = 22400010, ["roleRank"] = 4, ["vipDegree"] = 2 },
-                new JsonObject { ["roleId"] = 702, ["admiralName"] = "Ally", ["admiralDegree"] = 11, ["campId"] = 1, ["roleRank"] = 2, ["vipDegree"] = 0 },
+                new JsonObject { ["roleId"] = 701, ["admiralName"] = "Corsair", ["admiralDegree"] = 15, ["campId"] = 22400010, ["roleRank"] = 4, ["vipDegree"] = 2,
+                    ["ships"] = new JsonArray { DockShip(2, "Black Gull", 0), DockShip(3, "Sea Wolf", 1) } },
+                new JsonObject { ["roleId"] = 702, ["admiralName"] = "Ally", ["admiralDegree"] = 11, ["campId"] = 1, ["roleRank"] = 2, ["vipDegree"] = 0,
+                    ["ships"] = new JsonArray { DockShip(4, "Harbour Guard", 0) } },
             },
         };
         world.responses["C2GS_Pk_Begin_Req"] = new JsonObject { ["errorCode"] = 10000, ["PK_CD"] = 125 };
         world.responses["C2GS_Pk_Clear_CD_Req"] = new JsonObject { ["errorCode"] = 10000, ["costIngot"] = 3 };
         return world;
+    }
+
+    static JsonObject DockShip(int id, string name, int place)
+    {
+        return new JsonObject { ["ShipID"] = id, ["WarShip_TypeId"] = 1230000001, ["shipName"] = name, ["Position"] = place };
+    }
+
+    // The name labels of the ships in the scene.
+    static string ShipNames(GameHarness game)
+    {
+        return string.Join(",", game.Player.Execute("show Starter/EZ3DItemParent").Split('\n').Where(l => l.Contains("_Name [")).Select(l => l.Trim().Split(" [")[0]));
     }
 
     static GameHarness OpenDock(World world)
@@ -215,6 +228,8 @@ public class ContestJobTests
         Assert.True(game.RunUntil(() => Globals.Instance.MGameDataManager.MCurrentSeaAreaData.SeaAreaID != 0, 600));
         game.TouchBuilding(EBuildingType.PLAYER_PORT);
         Assert.True(game.RunUntil(() => game.Player.Execute("show GUIPlayerDock").Contains("Page 1/2"), 300));
+        // The bulletin the main screen asked for has come over the dock: the player closes it.
+        game.Player.Execute("tap GUISystemBb/FormRoot/UICloseBtn");
         return game;
     }
 
@@ -227,9 +242,14 @@ public class ContestJobTests
             GUIPlayerDock dock = Globals.Instance.MGUIManager.GetGUIWindow<GUIPlayerDock>();
             Assert.True(dock.ButtonsParent.gameObject.activeSelf);
             Assert.Contains("PageUpBtn [UIButton] text=\"\" state=NORMAL hidden", game.Player.Execute("show GUIPlayerDock"));
+            // The page's player's ships lie named where a battle places the other side.
+            Assert.True(game.RunUntil(() => ShipNames(game) == "Black Gull_Name,Sea Wolf_Name", 60));
+            Assert.Contains("Black Gull_Name [SpriteText] text=\"[#FFFFFFFF]Black Gull\"", game.Player.Execute("show Starter/EZ3DItemParent"));
+            Assert.Equal(BattleStatus.PlacePosition(false, 1), GameObject.Find("Sea Wolf").transform.position);
 
             // The second page's player is of the player's own camp: no duel, a friend request.
             game.Player.Execute("tap GUIPlayerDock/PageDownBtn");
+            Assert.True(game.RunUntil(() => ShipNames(game) == "Harbour Guard_Name", 60));
             string shown = game.Player.Execute("show GUIPlayerDock");
             Assert.Contains("PageLabelText [SpriteText] text=\"Page 2/2\"", shown);
             Assert.Contains("PageDownBtn [UIButton] text=\"\" state=NORMAL hidden", shown);
@@ -256,7 +276,36 @@ public class ContestJobTests
     }
 
     [Fact]
-    public void Job49_AChestCountPushAsksForTheDockAgainAndADuelAgainstThePlayerIsKeptAsAHint()
+    public void Job49_ADuelIsPlayedAsABattleWhoseResultDialogGoesBackToTheDockAndReturnLeavesTheDock()
+    {
+        World world = DockWorld();
+        // The example world's answer to a duel: the battle, then the result.
+        world.pushes["C2GS_Pk_Begin_Req"] = GameHarness.ExampleWorld().pushes["C2GS_Pk_Begin_Req"];
+        using (GameHarness game = OpenDock(world))
+        {
+            game.Player.Execute("tap GUIPlayerDock/PKBtn");
+            Assert.True(game.RunUntil(() => Singleton<GameStatusManager>.Instance.GetStatus() == GameState.GAME_STATE_BATTLE, 300));
+            Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUIPlayerDock>());
+            Assert.Equal(BattleType.TASK_BATTLE, Singleton<GameStatusManager>.Instance.MBattleStatus.MBattleResult.BattleType);
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("SpriteText [SpriteText] text=\"You beat Corsair: honor +6, reputation +3. " + GUIPlayerDock.TEMPTIME + "\""), 1200));
+            Assert.Contains("ResultText [SpriteText] text=\"won\"", game.Player.Execute("show GUIBattle"));
+
+            game.Player.Execute("tap GUIDialog/Button1OK");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIPlayerDock").Contains("Page 1/2"), 300));
+            Assert.Equal(GameState.GAME_STATE_PLAYER_DOCK, Singleton<GameStatusManager>.Instance.GetStatus());
+            Assert.False(Singleton<GameStatusManager>.Instance.EnterPKBattleByPlayerDock);
+            Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUIBattle>());
+            Assert.True(game.RunUntil(() => ShipNames(game) == "Black Gull_Name,Sea Wolf_Name", 60));
+
+            game.Player.Execute("tap GUIMainTank/TankLeftBottom/Btn_return");
+            Assert.True(game.RunUntil(() => Singleton<GameStatusManager>.Instance.GetStatus() == GameState.GAME_STATE_PORT, 60));
+            Assert.DoesNotContain("GUIPlayerDock", game.Player.Execute("windows"));
+            Assert.Equal("", ShipNames(game));
+        }
+    }
+
+    [Fact]
+    public void Job49_AChestCountPushAsksForTheDockAgainAndADuelAgainstThePlayerIsAHintThatShowsItsResultInTheDock()
     {
         World world = DockWorld();
         int me = (int)world.responses["C2GS_LOGIN_GAME_SERVER_REQ"]["playerRole"]["roleId"];
@@ -275,6 +324,16 @@ public class ContestJobTests
             Assert.Equal("Corsair", GUIPlayerDock.data.Attacker_Admiral_Name);
             Assert.Equal(1, Globals.Instance.MGUIDataManager.HintMsgMgr.Count);
             Assert.IsType<PkHintMsg>(Globals.Instance.MGUIDataManager.HintMsgMgr.GetHintMsg(0));
+
+            // The hint tapped: the dock again, with the attacked side's result.
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIMainTank").Contains("hintMsgBtn [UIButton] text=\"Corsair\""), 60));
+            game.Player.Execute("tap GUIMainTank/hintMsgBtn");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("SpriteText [SpriteText] text=\"Corsair beat you: reputation -4. " + GUIPlayerDock.TEMPTIME + "\""), 100));
+            Assert.Equal(GameState.GAME_STATE_PLAYER_DOCK, Singleton<GameStatusManager>.Instance.GetStatus());
+            Assert.Equal(0, Globals.Instance.MGUIDataManager.HintMsgMgr.Count);
+            game.Player.Execute("tap GUIDialog/Button1OK");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIPlayerDock").Contains("Page 1/2"), 300));
+            Assert.DoesNotContain("GUIDialog", game.Player.Execute("windows"));
         }
     }
 }
