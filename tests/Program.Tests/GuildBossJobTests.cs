@@ -38,16 +38,6 @@ public class GuildBossJobTests
         return world;
     }
 
-    static void OpenActivityPage(GameHarness game)
-    {
-        game.EnterPort();
-        // The main screen's own guild battle info answer is let in before the page opens.
-        Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.UNION_BATTLE_INFO_RES), 300));
-        game.RunUntil(() => false, 30);
-        Tap(game, "GUIMainTank/btnActivity");
-        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIActivity>() != null, 100));
-    }
-
     // ---- Job 53: the guild battle's later stages ----
 
     static World UnionWorld(int status)
@@ -62,16 +52,6 @@ public class GuildBossJobTests
         world.responses["UNION_BATTLE_KNOCKOUT_GET_AGAINST_RES"] = new JsonObject { ["errorCode"] = 10000, ["againstId"] = 11, ["unionId1"] = 5, ["unionName1"] = "Sea Wolves", ["unionId2"] = 6, ["unionName2"] = "Reef Hawks",
             ["seats"] = new JsonArray { Seat(1, -1, "", -1), Seat(2, 33, "Stranger", 6), Seat(3, 34, "Mate", 5), Seat(4, -1, "", -1), Seat(5, 35, "Pirate", 6) } };
         return world;
-    }
-
-    // As UnionJobTests: the pushed info puts the button on the activity page; its tap opens the
-    // battle window.
-    static void OpenGuildBattle(GameHarness game)
-    {
-        OpenActivityPage(game);
-        UnionJobTests.AwaitPushedButton(game, "UNION_BATTLE_INFO_RES", GUIActivity.BtnType.juntuanzhan);
-        Tap(game, "GUIActivity/panelActivity/juntuanzhan");
-        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUISociatyBattle>() != null, 300));
     }
 
     static JsonObject Against(int id, int union1, string name1, int seats1, int union2, string name2, int seats2)
@@ -93,7 +73,7 @@ public class GuildBossJobTests
 
     static void OpenSeats(GameHarness game)
     {
-        OpenGuildBattle(game);
+        UnionJobTests.OpenGuildBattle(game);
         Assert.True(game.RunUntil(() => Shows(game, "GUISociatyBattle", "juesaizhankuang/btnBenfangzhanchang/SpriteText [SpriteText] text=\"Seats\""), 100));
         Tap(game, "GUISociatyBattle/juesaizhankuang/btnBenfangzhanchang");
         Assert.True(game.RunUntil(() => Shows(game, "GUISociatyBattle", "juesai/PanelL1/name [SpriteText] text=\"Stranger\""), 100));
@@ -106,7 +86,7 @@ public class GuildBossJobTests
         world.responses["UNION_BATTLE_KNOCKOUT_CONTEND_RES"] = new JsonObject { ["errorCode"] = 10000, ["isWin"] = true, ["oldLeaderName"] = "Stranger", ["oldunionId"] = 6 };
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
-            OpenGuildBattle(game);
+            UnionJobTests.OpenGuildBattle(game);
             Assert.True(game.RunUntil(() => Shows(game, "GUISociatyBattle", Rows + "#2/name1 [SpriteText] text=\"" + GUIFontColor.NewColor8H + "Storm Gulls\""), 100));
             string battle = game.Player.Execute("show GUISociatyBattle");
             Assert.Contains("CustomRoot/TitleBG/SpriteText [SpriteText] text=\"Semifinal\"", battle);
@@ -202,7 +182,7 @@ public class GuildBossJobTests
             new JsonObject { ["top"] = 2, ["unionName"] = "Sea Wolves", ["unionDegree"] = 4, ["totalRecord"] = 90 } } };
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
-            OpenGuildBattle(game);
+            UnionJobTests.OpenGuildBattle(game);
             Assert.True(game.RunUntil(() => Shows(game, "GUISociatyBattle", "juesaizhankuang/textWin [SpriteText] text=\"Storm Gulls wins!\""), 100));
             string battle = game.Player.Execute("show GUISociatyBattle");
             Assert.Contains("CustomRoot/TitleBG/SpriteText [SpriteText] text=\"Champion\"", battle);
@@ -238,7 +218,7 @@ public class GuildBossJobTests
             Push("UNION_BATTLE_NOTIFY_SEAS_CHANGE_RES", new JsonObject { ["seasId"] = 1, ["battleLeaderId"] = 33, ["battleLeaderName"] = "Stranger", ["belongsUnionId"] = 6, ["belongsUnionName"] = "Reef Hawks" }) };
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
-            OpenGuildBattle(game);
+            UnionJobTests.OpenGuildBattle(game);
             Assert.True(game.RunUntil(() => Shows(game, "GUIDialog", "Stranger: North Sea vs Reef Hawks"), 100));
             const string Row = "mingesai/scrolist/container/Radio7(Clone)";
             Assert.Contains(Row + "/leizhu [SpriteText] text=\"Stranger\"", game.Player.Execute("show GUISociatyBattle"));
@@ -282,20 +262,11 @@ public class GuildBossJobTests
         return world;
     }
 
-    // As UnionJobTests: the pushed boss info puts the boss button on the activity page; its tap
-    // opens the boss window. With the boss being fought (status 1) the window enters the boss
-    // battle state, which places the boss scene's objects.
-    static void OpenBoss(GameHarness game)
-    {
-        OpenActivityPage(game);
-        UnionJobTests.AwaitPushedButton(game, "BOSS_BATTLE_INFO_RES", GUIActivity.BtnType.bosszhan);
-        Tap(game, "GUIActivity/panelActivity/bosszhan");
-        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIBossBattle>() != null, 300));
-    }
-
+    // With the boss being fought (status 1) the boss window enters the boss battle state, which
+    // places the boss scene's objects.
     static void OpenFight(GameHarness game)
     {
-        OpenBoss(game);
+        UnionJobTests.OpenBoss(game);
         Assert.True(game.RunUntil(() => Shows(game, "GUIBossBattle", "labelBossName [SpriteText] text=\"Sea Serpent appears!\""), 200));
     }
 
@@ -416,7 +387,7 @@ public class GuildBossJobTests
             Push("BOSS_BATTLE_NOTIFY_END_RES", new JsonObject { ["bossIsKilled"] = true, ["lastKilledBossPlayerName"] = "Admiral", ["rewardLastKillMoney"] = 500 }) };
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
-            OpenBoss(game);
+            UnionJobTests.OpenBoss(game);
             // The start push turns the waiting window to the fight; the fighting push updates the ships.
             Assert.True(game.RunUntil(() => Shows(game, "GUIBossBattle", "labelMyHunt [SpriteText] text=\"Damage 900\""), 300));
             Assert.Equal(GameState.GAME_STATE_BOSSBATTLE, Singleton<GameStatusManager>.Instance.MGameState);

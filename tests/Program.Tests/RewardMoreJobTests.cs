@@ -113,11 +113,23 @@ public class RewardMoreJobTests
     [Fact]
     public void Job67_AnOrderLeftPendingIsAskedForAtTheNextEntryAndGoesOnlyWhenTheServerClosesIt()
     {
+        // The store's recharge makes the order, left unpaid; each next start is in a data folder
+        // holding what this one kept.
+        string kept;
+        using (GameHarness game = new GameHarness(StoreWorld(), tutorialDone: true))
+        {
+            game.EnterPort();
+            game.Player.Execute("tap GUIMainTank/TankLeftTop/Btn_shangcheng");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIVipStore>() != null, 100));
+            game.Player.Execute("tap GUIVipStore/CommodityList/CommodityItemPreb(Clone)");
+            Assert.True(game.RunUntil(() => PlayerPrefs.GetString("VipStorePendingOrderIds") == "ORD-7001", 100));
+            kept = File.ReadAllText(PlayerPrefs.FilePath);
+        }
         foreach (int payStatus in new[] { 0, 2 })
         {
             World world = StoreWorld();
-            world.responses["PAY_GET_STATUS_REQ"] = new JsonObject { ["errorCode"] = 10000, ["orderId"] = "ORD-7001", ["payStatus"] = payStatus };
-            using (GameHarness game = new GameHarness(world, tutorialDone: true, configure: () => PlayerPrefs.SetString("VipStorePendingOrderIds", "ORD-7001")))
+            world.responses["PAY_GET_STATUS_REQ"]["payStatus"] = payStatus;
+            using (GameHarness game = new GameHarness(world, tutorialDone: true, configure: () => File.WriteAllText(PlayerPrefs.FilePath, kept)))
             {
                 game.EnterPort();
                 Assert.True(game.Got("GS", PacketOpcode.PAY_GET_STATUS_REQ));

@@ -192,13 +192,20 @@ public class SettingsJobTests
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
         {
             game.EnterPort();
-            // The oil price is not a marked request: no radar.
-            NetSender.Instance.RequestOilPrice();
+            // The oil price (the oil button's) is not a marked request: no radar.
+            game.Player.Execute("tap GUIMainTank/TankLeftTop/Btn_youliao");
             Assert.False(Globals.Instance.MGUIManager.GetGUIWindow<GUIRadarScan>()?.IsVisible ?? false);
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>() != null));
+            game.Player.Execute("tap GUIDialog/Button1Cancel");
 
-            // A short-info request is marked (PacketManager.ShowHideRadarOpcode).
+            // A short-info request (a friend's profile, from the friends list) is marked
+            // (PacketManager.ShowHideRadarOpcode).
             Assert.Contains((int)PacketOpcode.Player_Short_Info_Req, PacketManager.ShowHideRadarOpcode);
-            NetSender.Instance.RequestPlayerShortInfo(Globals.Instance.MGameDataManager.MActorData.PlayerID);
+            game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/shejiao/ButtonInvisible");
+            game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/shejiao/group/Btn_haoyou");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIFriend").Contains("FriendsListItem(Clone)/Name [SpriteText] text=\"Mate\""), 120));
+            game.Player.Execute("tap GUIFriend/m_friendsList/FriendsListItemUIContainer(Clone)/FriendsListItem(Clone)/BgBtn");
+            game.Player.Execute("tap GUIFriend/m_friendAttrParent/m_shipInfoBtn");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIRadarScan>()?.IsVisible ?? false, 5));
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.Player_Short_Info_Req)));
             Assert.True(game.RunUntil(() => !Globals.Instance.MGUIManager.GetGUIWindow<GUIRadarScan>().IsVisible));

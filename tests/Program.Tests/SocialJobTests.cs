@@ -279,17 +279,22 @@ public class SocialJobTests
         return world;
     }
 
+    // The mail list is asked for by the reward page's mail button.
+    static void OpenMail(GameHarness game)
+    {
+        game.EnterPort();
+        game.Player.Execute("tap GUIMainTank/btnNewPackage");
+        Assert.True(game.RunUntil(() => game.Player.Execute("show GUIActivity").Contains("panelGetReward/youjian [UIButton]"), 100));
+        game.Player.Execute("tap GUIActivity/panelGetReward/youjian");
+        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMail>() != null));
+    }
+
     [Fact]
     public void Job60_TheMailListPutsUnreadFirstOpensAMailAndReceivesItsGift()
     {
         using (GameHarness game = NewGame(MailWorld()))
         {
-            game.EnterPort();
-            // The mail list is asked for by the reward page's mail button.
-            game.Player.Execute("tap GUIMainTank/btnNewPackage");
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIActivity").Contains("panelGetReward/youjian [UIButton]"), 100));
-            game.Player.Execute("tap GUIActivity/panelGetReward/youjian");
-            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMail>() != null));
+            OpenMail(game);
             string mail = game.Player.Execute("show GUIMail");
             Assert.Contains(MailItem + "0/CheckButton/Subject [SpriteText] text=\"A gift\"", mail);
             Assert.Contains(MailItem + "1/CheckButton/Subject [SpriteText] text=\"Welcome\"", mail);
@@ -315,9 +320,7 @@ public class SocialJobTests
         world.responses["MAIL_GET_CONTENT_REQ"] = new JsonObject { ["errorCode"] = 10000, ["mailId"] = 1, ["mailType"] = 1, ["subject"] = "Welcome", ["content"] = "Hello captain" };
         using (GameHarness game = NewGame(world))
         {
-            game.EnterPort();
-            NetSender.Instance.C2GS_Mail_Get_List_Req();
-            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMail>() != null));
+            OpenMail(game);
             game.Player.Execute("tap GUIMail/" + MailItem + "1/CheckButton");
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIMail").Contains("dialogBG/Button1 [UIButton] text=\"确定\"")));
             game.Player.Execute("tap GUIMail/dialogBG/Button1");

@@ -62,7 +62,7 @@ public class UnionJobTests
 
     // The guild-battle button's tap asks for the guild member info, whose answer asks for the
     // battle's info, which opens the battle window.
-    static void OpenGuildBattle(GameHarness game)
+    internal static void OpenGuildBattle(GameHarness game)
     {
         OpenActivityPage(game);
         AwaitPushedButton(game, "UNION_BATTLE_INFO_RES", GUIActivity.BtnType.juntuanzhan);
@@ -167,7 +167,7 @@ public class UnionJobTests
     }
 
     // The boss button's tap opens the boss window.
-    static void OpenBoss(GameHarness game)
+    internal static void OpenBoss(GameHarness game)
     {
         OpenActivityPage(game);
         AwaitPushedButton(game, "BOSS_BATTLE_INFO_RES", GUIActivity.BtnType.bosszhan);
