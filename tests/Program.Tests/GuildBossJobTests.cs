@@ -238,7 +238,14 @@ public class GuildBossJobTests
                     ["tops"] = new JsonArray { new JsonObject { ["seasName"] = "North Sea", ["unionId"] = 6, ["unionName"] = "Reef Hawks" } } }) };
             world.pushes["UNION_BATTLE_GET_REWARD_RES"] = new List<World.Push> {
                 Push("UNION_BATTLE_NOTIFY_START_RES", new JsonObject { ["nextStatusRemainderSecond"] = 900, ["continueSecond"] = 1800 }) };
-            NetSender.Instance.C2GS_UnionBattle_Get_Reward_Req();
+            // The window, left and opened again from the activity page, asks for the reward and the
+            // seas; the start pushed after the reward's answer asks for the seas once more.
+            Tap(game, "GUISociatyBattle/FormRoot/UICloseBtn");
+            Tap(game, "GUIMainTank/btnActivity");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIActivity>() != null, 100));
+            UnionJobTests.AwaitPushedButton(game, "UNION_BATTLE_INFO_RES", GUIActivity.BtnType.juntuanzhan);
+            Tap(game, "GUIActivity/panelActivity/juntuanzhan");
+            Assert.True(game.RunUntil(() => Count(game, "UNION_BATTLE_GET_SEAS_LIST_RES") == 3, 100));
             Assert.True(game.RunUntil(() => Shows(game, "GUISociatyBattle", "baqiangmingdan/scrolist/item(Clone)/text [SpriteText] text=\"North Sea          Reef Hawks\""), 100));
             Assert.Contains("CustomRoot/TimeDeadline/SpriteText [SpriteText] text=\"Time left: 5 min", game.Player.Execute("show GUISociatyBattle"));
         }
