@@ -306,8 +306,9 @@ public class GuildBossJobTests
             Assert.Contains("labelMyName [SpriteText] text=\"Admiral\"", game.Player.Execute("show GUIBossBattle"));
             AttackAndCoolDown(game);
             Assert.True(game.RunUntil(() => Shows(game, "GUIBossBattle", "btnAttack/SpriteText [SpriteText] text=\"Wait 29\""), 100));
-            // Without the question asked for, a tap in the cooldown clears it at once.
+            // A tap in the cooldown asks first (a player's first fight); its OK clears it.
             Tap(game, "GUIBossBattle/btnAttack");
+            Tap(game, "GUIBossBattle/theDialog/Button1OK");
             Assert.True(game.RunUntil(() => Shows(game, "GUIBossBattle", "btnAttack/SpriteText [SpriteText] text=\"Attack\""), 100));
             Assert.True(game.Got("GS", PacketOpcode.BOSS_BATTLE_CLEAR_CD_RES));
 
@@ -323,7 +324,6 @@ public class GuildBossJobTests
     {
         using (GameHarness game = new GameHarness(BossWorld(1), tutorialDone: true))
         {
-            PlayerPrefs.SetString("ShowClearCDTip1001", "true");
             OpenFight(game);
             AttackAndCoolDown(game);
             Tap(game, "GUIBossBattle/btnAttack");
@@ -356,6 +356,7 @@ public class GuildBossJobTests
             OpenFight(game);
             AttackAndCoolDown(game);
             Tap(game, "GUIBossBattle/btnAttack");
+            Tap(game, "GUIBossBattle/theDialog/Button1OK");
             Assert.True(game.RunUntil(() => Shows(game, "GUIBossBattle", "theDialog/Msg [SpriteText] text=\"Not enough ingots.\""), 100));
             Assert.Contains("btnAttack/SpriteText [SpriteText] text=\"Wait ", game.Player.Execute("show GUIBossBattle"));
         }
