@@ -34,11 +34,6 @@ public class BossBattleStatus : GameStatus
 			for (int i = 0; i < battle.myShips.Length; i++)
 				battle.myShips[i].transform.localPosition = new Vector3(100f * i, 0f, 0f);
 		}
-		// A player's first fight asks before a cooldown is cleared: the question's toggle, its only
-		// writer, keeps it or stops it.
-		string tip = "ShowClearCDTip" + Singleton<Globals>.Instance.MGameDataManager.MActorData.PlayerID;
-		if (!PlayerPrefs.HasKey(tip))
-			PlayerPrefs.SetString(tip, "true");
 		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIBossBattle>(delegate(GUIBossBattle gui) { });
 	}
 

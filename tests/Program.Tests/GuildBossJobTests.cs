@@ -306,9 +306,8 @@ public class GuildBossJobTests
             Assert.Contains("labelMyName [SpriteText] text=\"Admiral\"", game.Player.Execute("show GUIBossBattle"));
             AttackAndCoolDown(game);
             Assert.True(game.RunUntil(() => Shows(game, "GUIBossBattle", "btnAttack/SpriteText [SpriteText] text=\"Wait 29\""), 100));
-            // A tap in the cooldown asks first (a player's first fight); its OK clears it.
+            // Without the question asked for, a tap in the cooldown clears it at once.
             Tap(game, "GUIBossBattle/btnAttack");
-            Tap(game, "GUIBossBattle/theDialog/Button1OK");
             Assert.True(game.RunUntil(() => Shows(game, "GUIBossBattle", "btnAttack/SpriteText [SpriteText] text=\"Attack\""), 100));
             Assert.True(game.Got("GS", PacketOpcode.BOSS_BATTLE_CLEAR_CD_RES));
 
@@ -322,7 +321,10 @@ public class GuildBossJobTests
     [Fact]
     public void Job54_WhileTheToggleKeepsAskingTheCooldownIsClearedOnlyOnOkAndStateOneStopsTheQuestion()
     {
-        using (GameHarness game = new GameHarness(BossWorld(1), tutorialDone: true))
+        // Only the question itself writes its choice, and it is asked only where the data folder
+        // holds "true": a device whose player chose to be asked.
+        string saved = "{\"ShowClearCDTip1001\": {\"Kind\": \"s\", \"Value\": \"true\"}}";
+        using (GameHarness game = new GameHarness(BossWorld(1), tutorialDone: true, configure: () => System.IO.File.WriteAllText(PlayerPrefs.FilePath, saved)))
         {
             OpenFight(game);
             AttackAndCoolDown(game);
@@ -356,7 +358,6 @@ public class GuildBossJobTests
             OpenFight(game);
             AttackAndCoolDown(game);
             Tap(game, "GUIBossBattle/btnAttack");
-            Tap(game, "GUIBossBattle/theDialog/Button1OK");
             Assert.True(game.RunUntil(() => Shows(game, "GUIBossBattle", "theDialog/Msg [SpriteText] text=\"Not enough ingots.\""), 100));
             Assert.Contains("btnAttack/SpriteText [SpriteText] text=\"Wait ", game.Player.Execute("show GUIBossBattle"));
         }
