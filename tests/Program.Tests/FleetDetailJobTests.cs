@@ -81,6 +81,9 @@ public class FleetDetailJobTests
         {
             string shown = OpenShipInfo(game);
             Assert.Contains("ShipMainPanel/AvatarScrollList [UIScrollList] items=2", shown);
+            // The window opens on the first ship of the list (502).
+            Assert.Contains("ShipMainPanel/AvatarScrollList/Container0/0 [UICheckButton] text=\"\" checked=true", shown);
+            Assert.Contains("ShipMainPanel/ShipLife/AttributeIcon/ValueText [SpriteText] text=\"700\"", shown);
             Assert.Contains("RoleBagPanel/OwnPackageUnit/ItemScrollList/Page0/1/Name [SpriteText] text=\"[#FFFFFFFF]Naval gun\"", shown);
 
             game.Player.Execute("tap " + ShipThumb(501));
@@ -128,9 +131,10 @@ public class FleetDetailJobTests
             game.RunUntil(() => false, 5);
             Assert.Contains("ShipMainPanel/AvatarScrollList [UIScrollList] items=1", game.Player.Execute("show GUIShipInfo"));
 
-            // Commander 702 (on no ship) is appointed to ship 501.
+            // The commander panel opens on the first commander; 702 (on no ship) is appointed to ship 501.
             game.Player.Execute("tap " + ShipThumb(501));
             game.Player.Execute("tap " + Ship + "ShipMainPanel/GLChangeBtn");
+            Assert.Contains("GLChangePanel/NameText [SpriteText] text=\"Admiral\"", game.Player.Execute("show GUIShipInfo"));
             game.Player.Execute("tap " + GeneralThumb(702));
             Assert.Contains("GLChangePanel/AppointBtn [UIButton] text=\"Appoint\"", game.Player.Execute("show GUIShipInfo"));
             game.Player.Execute("tap " + Ship + "GLChangePanel/AppointBtn");
