@@ -45,8 +45,14 @@ public class GUITaskTrack : GUIWindow
 		System.Collections.Generic.Dictionary<int, TaskConfig.TaskObject> taskList = null;
 		taskConfig.GeTaskObjectList(out taskList);
 		TaskConfig.TaskObject taskObject;
-		MainTaskButton0.Text = taskList != null && taskList.TryGetValue(task.Task_ID, out taskObject)
-			? Singleton<Globals>.Instance.MDataTableManager.GetWordText(taskObject.Name) : string.Empty;
+		// A daily task's name is in the daily task table.
+		TaskDailyConfig.TaskDailyObject dailyObject = task.IsTaskDaily
+			? Singleton<Globals>.Instance.MDataTableManager.GetConfig<TaskDailyConfig>().GetTaskID(task.Task_ID) : null;
+		if (null != dailyObject)
+			MainTaskButton0.Text = Singleton<Globals>.Instance.MDataTableManager.GetWordText(dailyObject.Name);
+		else
+			MainTaskButton0.Text = taskList != null && taskList.TryGetValue(task.Task_ID, out taskObject)
+				? Singleton<Globals>.Instance.MDataTableManager.GetWordText(taskObject.Name) : string.Empty;
 		MainTaskButton0.Data = task.Task_ID;
 	}
 

@@ -93,6 +93,8 @@ public class DailyJobTests
             Assert.Contains("Tasks left today:   [#FF0000FF]6", Line(daily, "CustomRoot/mTimesText"));
             Assert.Contains("state=DISABLED", Line(daily, "CustomRoot/mStartButton"));
             Assert.Contains(Globals.Instance.MTaskManager._mUnfinishList, t => t.Task_ID == 710000003 && t.IsTaskDaily);
+            // The main screen's tracker names it.
+            Assert.Contains("MainTaskButton0 [UIButton] text=\"Visit the shipyard\"", game.Player.Execute("show GUITaskTrack"));
 
             game.Player.Execute("tap GUITaskDaily/CustomRoot/mGaveUpBtn");
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Give up this task?"), 100));
