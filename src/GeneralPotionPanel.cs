@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// 武将药剂面板：每个药剂格（Potions[i]，其中的按钮用来选中）对应物品 PotionItemIDs[i]，显示图标和背包中的数量。
-/// 使用按钮让当前武将使用选中的药剂：背包中有就用背包里的，没有就按 PotionPrices[i] 用金锭购买使用。
+/// 使用按钮让当前武将使用选中的药剂：背包中有就用背包里的，没有就按 PotionPrices[i]（显示在药剂格的 Price 中）
+/// 用金锭购买使用，先经 USE_GOLD_POTION 对话框确认。
 /// 药剂需要的 VIP 等级在 PotionVipLevels 中。
 /// </summary>
 public class GeneralPotionPanel : RoleBasePanel
@@ -48,6 +49,10 @@ public class GeneralPotionPanel : RoleBasePanel
 			SpriteText countText = Potions[i].GetComponentInChildren<SpriteText>();
 			if (null != countText)
 				countText.Text = ItemDataManager.Instance.GetItemNumById(PotionItemIDs[i], null, false, false).ToString();
+
+			Transform priceText = Potions[i].Find("Price");
+			if (null != priceText && i < PotionPrices.Length)
+				priceText.GetComponent<SpriteText>().Text = PotionPrices[i].ToString();
 		}
 		OnVipLevelLimit();
 	}
@@ -109,9 +114,21 @@ public class GeneralPotionPanel : RoleBasePanel
 		}
 		else
 		{
-			int price = (null != PotionPrices && selectIndex < PotionPrices.Length) ? PotionPrices[selectIndex] : 0;
-			GUIRadarScan.Show();
-			NetSender.Instance.RequestDiamondUseItem(data.GeneralID, logicID, selectIndex.ToString(), price);
+			int index = selectIndex;
+			int price = (null != PotionPrices && index < PotionPrices.Length) ? PotionPrices[index] : 0;
+			ItemConfig.ItemElement element;
+			string name = Singleton<Globals>.Instance.MDataTableManager.GetConfig<ItemConfig>().GetItemElement(logicID, out element)
+				? Singleton<Globals>.Instance.MDataTableManager.GetWordText(element.NameID) : string.Empty;
+			string ingots = Singleton<Globals>.Instance.MGameDataManager.MActorData.WealthData.GoldIngot.ToString();
+			// The dialog's OK buys and uses the potion.
+			Singleton<Globals>.Instance.MGUIManager.CreateGUIDialog((gui) =>
+			{
+				gui.SetDialogType(EDialogType.USE_GOLD_POTION, name, price.ToString(), ingots);
+			}, EDialogStyle.DialogOkCancel, () =>
+			{
+				GUIRadarScan.Show();
+				NetSender.Instance.RequestDiamondUseItem(data.GeneralID, logicID, index.ToString(), price);
+			});
 		}
 	}
 }

@@ -107,6 +107,33 @@ public class FleetMoreJobTests
         }
     }
 
+    [Fact]
+    public void Job22_APotionNotInTheBagIsBoughtAtItsShownPriceAfterTheDialog()
+    {
+        using (GameHarness game = new GameHarness(FleetDetailJobTests.FleetWorld(), tutorialDone: true))
+        {
+            game.EnterPort();
+            game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/junguan/ButtonInvisible");
+            game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/junguan/group/Btn_yaoji");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIGeneralInfo>() != null, 60));
+            game.RunUntil(() => false, 2);
+            string shown = game.Player.Execute("show GUIGeneralInfo");
+            Assert.Contains("GLPotionPanel/Potions0/Price [SpriteText] text=\"10\"", shown);
+            Assert.Contains("GLPotionPanel/Potions1/Price [SpriteText] text=\"20\"", shown);
+
+            // None in the bag: using it asks first, at its price; OK buys it.
+            game.Player.Execute("tap " + General + "GLPotionPanel/Potions1/Btn");
+            game.Player.Execute("tap " + General + "GLPotionPanel/UsePotionBtn");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Large potion"), 60));
+            Assert.Contains("[#EEDA10FF]20", game.Player.Execute("show GUIDialog"));
+            game.RunUntil(() => false, 5);
+            Assert.False(game.Got("GS", PacketOpcode.GENERAL_USE_PHARMACY_REQ));
+            game.Player.Execute("tap GUIDialog/Button1OK");
+            Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.GENERAL_USE_PHARMACY_REQ)));
+            Assert.True(Globals.Instance.MGSNetManager.Connected);
+        }
+    }
+
     // ---------------------------------------------------------------- job 26
 
     static World ReinforceWorld(int vip = 0)
