@@ -5,11 +5,14 @@ using UnityEngine;
 // How a tap reaches a control, shared by every control class.
 static class EZInput
 {
-    // Input is refused while UIManager.blockInput is set, and by hidden, disabled or inactive controls.
+    // Input is refused while UIManager.blockInput is set, and by hidden, disabled or inactive
+    // controls, and by those whose collider is off (the touch's ray would miss them).
     internal static bool Accepts(Component c, bool hidden, bool enabled)
     {
         if (c == null || hidden || !enabled) return false;
         if (c.gameObject == null || !c.gameObject.activeInHierarchy) return false;
+        Collider collider = c.GetComponent<Collider>();
+        if (collider != null && !collider.enabled) return false;
         UIManager m = UIManager.Current;
         return m == null || !m.blockInput;
     }

@@ -96,7 +96,7 @@ public class UIScrollList : MonoBehaviour, IUIObject, IWidgetStandIn
         if (item != null) InsertItem(item, position);
     }
 
-    // The item becomes a child of the list, at the given place among the items.
+    // The item becomes an active child of the list, at the given place among the items.
     public void InsertItem(IUIListObject item, int position)
     {
         if (item == null) return;
@@ -104,6 +104,7 @@ public class UIScrollList : MonoBehaviour, IUIObject, IWidgetStandIn
         position = Mathf.Clamp(position, 0, m_items.Count);
         m_items.Insert(position, item);
         item.transform.parent = transform;
+        item.gameObject.SetActive(true);
         item.SetList(this);
         Reindex();
     }

@@ -98,6 +98,10 @@ public class GuildJobTests
             Assert.Contains(SecondMemberRow + "/MemberListNameTxt [SpriteText] text=\"Mate\"", info);
             Assert.Contains(SecondMemberRow + "/MemberListLevelTxt [SpriteText] text=\"Lv.9\"", info);
             Assert.Contains(MemberRow + "/_mGroupOwnerPackedSprite(Clone)", info);
+            // The leader's quit button takes no touch.
+            game.Player.Execute("tap GUIArmyGroupInfo/_mBtnQuitGroup");
+            game.RunUntil(() => false, 10);
+            Assert.DoesNotContain("Leave Sea Wolves?", game.Player.Execute("show GUIDialog"));
             // Expelling asks first, naming the member of the row.
             game.Player.Execute("tap GUIArmyGroupInfo/" + MemberRow + "/ExpelBtn");
             Assert.Contains("Expel Admiral?", game.Player.Execute("show GUIDialog"));

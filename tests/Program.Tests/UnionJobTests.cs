@@ -308,6 +308,11 @@ public class UnionJobTests
             Assert.Contains("scrollList [UIScrollList] items=2", raid);
             Assert.Contains(RaidRow + "/lable [SpriteText] text=\"Route 2     LV:9      Mate\"", raid);
             Assert.Contains("scrollList/Container1/lable [SpriteText] text=\"Route 4     LV:5      Stranger\"", raid);
+            // Sorted by time left, the rows stay, the shorter first.
+            game.Player.Execute("tap GUIConvoy/btnSort");
+            raid = game.Player.Execute("show GUIConvoy");
+            Assert.Contains("scrollList [UIScrollList] items=2", raid);
+            Assert.InRange(raid.IndexOf("LV:9      Mate\""), raid.IndexOf("LV:5      Stranger\"") + 1, raid.Length);
 
             // Robbing asks first.
             game.Player.Execute("tap GUIConvoy/" + RaidRow + "/btnQiang");
