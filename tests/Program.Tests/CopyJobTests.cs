@@ -90,7 +90,7 @@ public class CopyJobTests
             Assert.Contains("ContributionText [SpriteText] text=\"[#D016F2FF]20\"", drops);
             Assert.Contains("TechnologyText [SpriteText] text=\"[#789EEDFF]7\"", drops);
             Assert.Contains("PackupNumText [SpriteText] text=\"1\"", drops);
-            Assert.Contains("PingJiaText [SpriteText] text=\"Cleared\"", drops);
+            Assert.Contains("PingJiaText [SpriteText] text=\"Perfect\"", drops);
 
             game.Player.Execute("tap GUICopyDrop/QuitBtn");
             Assert.True(game.RunUntil(() => InState(GameState.GAME_STATE_PORT)));

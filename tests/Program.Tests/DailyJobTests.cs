@@ -199,7 +199,7 @@ public class DailyJobTests
 
             game.Player.Execute("tap GUIExploration/CustomRoot/btnRefresh");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.Explore_Refresh_Req), 100));
-            Assert.True(game.RunUntil(() => Line(game.Player.Execute("show GUIExploration"), "CustomRoot/btnRefresh").Contains("text=\"Refresh\""), 200));
+            Assert.True(game.RunUntil(() => Line(game.Player.Execute("show GUIExploration"), "CustomRoot/btnRefresh").Contains("text=\"Auto sail\""), 200));
 
             // Behind the farthest point the button sails on its own, up to five steps a request.
             game.Player.Execute("tap GUIExploration/CustomRoot/btnRefresh");

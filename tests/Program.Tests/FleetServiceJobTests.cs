@@ -57,7 +57,7 @@ public class FleetServiceJobTests
             Assert.Contains("Togo will leave ", game.Player.Execute("show GUIDialog"));
             game.Player.Execute("tap GUIDialog/Button1OK");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.GENERAL_LEAVE_REQ)));
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIHeadQuarter").Contains("General1200002/RecuitBtn [UIButton] text=\"" + GUIFontColor.NewColor1H + "Dismissed\"")));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIHeadQuarter").Contains("General1200002/RecuitBtn [UIButton] text=\"" + GUIFontColor.NewColor1H + "Recall\"")));
 
             game.Player.Execute("tap GUIHeadQuarter/CustomRoot/GeneralList/General1200002/RecuitBtn");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.GENERAL_RECALL_REQ)));

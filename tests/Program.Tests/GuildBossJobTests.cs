@@ -120,13 +120,13 @@ public class GuildBossJobTests
             battle = game.Player.Execute("show GUISociatyBattle");
             Assert.Contains("juesai/PackedSprite2/VS [SpriteText] text=\"" + GUIFontColor.BloodRed + "Sea Wolves" + GUIFontColor.NewColor6H + " VS " + GUIFontColor.NewColor3H + "Reef Hawks\"", battle);
             Assert.Contains("juesai/PanelL2/info [SpriteText] text=\"No leader\"", battle);
-            Assert.Contains("juesai/PanelL1/Button/SpriteText [SpriteText] text=\"Sign up\"", battle);
+            Assert.Contains("juesai/PanelL1/Button/SpriteText [SpriteText] text=\"Attack\"", battle);
             // The seat of the player's own guild has no button.
             Assert.Contains("juesai/Panel/name [SpriteText] text=\"Mate\"", battle);
             Assert.DoesNotContain("juesai/Panel/Button", battle);
 
             Tap(game, "GUISociatyBattle/juesai/PanelL1/Button");
-            Assert.True(game.RunUntil(() => Shows(game, "GUIDialog", "Reef Hawks beat Stranger"), 100));
+            Assert.True(game.RunUntil(() => Shows(game, "GUIDialog", "You beat Stranger of Reef Hawks and took the seat."), 100));
             Assert.True(game.Got("GS", PacketOpcode.UNION_BATTLE_KNOCKOUT_CONTEND_RES));
         }
     }
@@ -153,7 +153,7 @@ public class GuildBossJobTests
             float tapped = Time.time;
             game.RunUntil(() => Time.time - tapped > 3.1f, 1000);
             Tap(game, "GUISociatyBattle/juesai/PanelR2/Button");
-            Assert.True(game.RunUntil(() => Shows(game, "GUIDialog", "300 beat Pirate"), 100));
+            Assert.True(game.RunUntil(() => Shows(game, "GUIDialog", "Pirate is protected for 300 s."), 100));
         }
     }
 
@@ -170,10 +170,10 @@ public class GuildBossJobTests
             OpenSeats(game);
             // The player held seat 3; a guild took it: the player is told, and the seats of the
             // other guild can be contended again.
-            Assert.True(game.RunUntil(() => Shows(game, "GUIDialog", "Stranger beat Reef Hawks"), 100));
+            Assert.True(game.RunUntil(() => Shows(game, "GUIDialog", "Stranger of Reef Hawks took your seat."), 100));
             string seats = game.Player.Execute("show GUISociatyBattle");
             Assert.Contains("juesai/Panel/name [SpriteText] text=\"Stranger\"", seats);
-            Assert.Contains("juesai/Panel/Button/SpriteText [SpriteText] text=\"Sign up\"", seats);
+            Assert.Contains("juesai/Panel/Button/SpriteText [SpriteText] text=\"Attack\"", seats);
             Tap(game, "GUIDialog/Button1OK");
 
             // Back to the matches: a fighting push redraws a score; the end of the event (status 9)
@@ -239,7 +239,7 @@ public class GuildBossJobTests
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             OpenGuildBattle(game);
-            Assert.True(game.RunUntil(() => Shows(game, "GUIDialog", "Stranger: North Sea vs Reef Hawks"), 100));
+            Assert.True(game.RunUntil(() => Shows(game, "GUIDialog", "Stranger of Reef Hawks took your seat in North Sea."), 100));
             const string Row = "mingesai/scrolist/container/Radio7(Clone)";
             Assert.Contains(Row + "/leizhu [SpriteText] text=\"Stranger\"", game.Player.Execute("show GUISociatyBattle"));
             Tap(game, "GUIDialog/Button1OK");

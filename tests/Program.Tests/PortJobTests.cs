@@ -90,8 +90,8 @@ public class PortJobTests
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIPortInvest>() != null));
             string shown = game.Player.Execute("show GUIPortInvest");
             Assert.Contains("Prosperity level: 2", shown);
-            Assert.Contains("Axis reputation: 30  Alliance reputation: 10", shown);
-            Assert.Contains("Invested: 400  Reputation: 7  Rank: 4", shown);
+            Assert.Contains("Alliance reputation: 30  Axis reputation: 10", shown);
+            Assert.Contains("Invested: 400  Reputation: 7  Influence: 4", shown);
             Assert.Contains("[Admiral] Invest 400: influence 4, Alliance, prosperity 3", shown);
             Assert.DoesNotContain("Idle", shown);
 

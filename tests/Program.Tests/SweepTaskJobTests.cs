@@ -80,7 +80,7 @@ public class SweepTaskJobTests
             Assert.Contains("ButtonSweep [UIButton] text=\"Sweep\" state=NORMAL", shown);
             Assert.Contains("ButtonEndSweep [UIButton] text=\"End sweep\" state=DISABLED", shown);
             Assert.Contains("textSweepCount [SpriteText] text=\"4\"", shown);
-            Assert.Contains("textCosumeOil [SpriteText] text=\"Needs 20 oil\"", shown);
+            Assert.Contains("textCosumeOil [SpriteText] text=\"Needs 20 Oil\"", shown);
             Assert.Equal(CopyId, Sweep.CopyID);
 
             game.Player.Execute("tap GUICopySweep/ButtonPlus");
@@ -104,7 +104,7 @@ public class SweepTaskJobTests
             Assert.Contains("text=\"Round 1\"", shown);
             Assert.Contains("text=\"Round 2\"", shown);
             Assert.Contains("EXP +45", shown);
-            Assert.Contains("Silver: +110", shown);
+            Assert.Contains("Silver +110", shown);
         }
     }
 

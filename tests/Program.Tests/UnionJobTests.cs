@@ -80,7 +80,7 @@ public class UnionJobTests
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUISociatyBattle").Contains("haiyu [SpriteText] text=\"Coral Sea\""), 100));
             string battle = game.Player.Execute("show GUISociatyBattle");
             const string Row = "mingesai/scrolist/container/Radio7(Clone)";
-            Assert.Contains("CustomRoot/TimeDeadline/SpriteText [SpriteText] text=\"Time left: 1 h to go\"", battle);
+            Assert.Contains("CustomRoot/TimeDeadline/SpriteText [SpriteText] text=\"Time left: 1 h\"", battle);
             Assert.Contains("CustomRoot/TimeDeadline/Bar [UIProgressBar] value=0.25", battle);
             Assert.Contains(Row + "/haiyu [SpriteText] text=\"North Sea\"", battle);
             Assert.Contains(Row + "/gonghui [SpriteText] text=\"Reef Hawks\"", battle);
@@ -92,7 +92,7 @@ public class UnionJobTests
             // The leader contends for the first sea (selected, held by another guild) and wins it.
             game.World.responses["UNION_BATTLE_CONTEND_RES"] = new JsonObject { ["errorCode"] = 10000, ["isWin"] = true, ["seasId"] = 1, ["oldLeaderName"] = "Stranger", ["oldUnionName"] = "Reef Hawks" };
             game.Player.Execute("tap GUISociatyBattle/" + Row + "/gonglei");
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Stranger: Reef Hawks vs North Sea"), 100));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("You beat Stranger of Reef Hawks and took the seat in North Sea."), 100));
             Assert.True(game.Got("GS", PacketOpcode.UNION_BATTLE_CONTEND_RES));
             game.Player.Execute("tap GUIDialog/Button1OK");
             game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>() == null || !Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>().IsVisible, 30);
@@ -114,7 +114,7 @@ public class UnionJobTests
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             OpenGuildBattle(game);
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Score 40, best kills 300, prestige 5, total 2"), 100));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Score 40. Reward: 300 silver, 5 feat, 2 honor."), 100));
             Assert.False(game.Got("GS", PacketOpcode.UNION_BATTLE_RECEIVE_REWARD_RES));
             game.Player.Execute("tap GUIDialog/Button1OK");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.UNION_BATTLE_RECEIVE_REWARD_RES), 100));
@@ -251,7 +251,7 @@ public class UnionJobTests
     {
         OpenActivityPage(game);
         game.Player.Execute("tap GUIActivity/panelActivity/husong");
-        Assert.True(game.RunUntil(() => game.Player.Execute("show GUIConvoy").Contains("Escorts left: 3"), 200));
+        Assert.True(game.RunUntil(() => game.Player.Execute("show GUIConvoy").Contains("Escorts done: 3"), 200));
     }
 
     [Fact]
@@ -303,7 +303,7 @@ public class UnionJobTests
         {
             OpenConvoy(game);
             game.Player.Execute("tap GUIConvoy/radioQiangJie");
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIConvoy").Contains("lableTopTimes [SpriteText] text=\"Raids left: 1\""), 100));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIConvoy").Contains("lableTopTimes [SpriteText] text=\"Raids done: 1\""), 100));
             string raid = game.Player.Execute("show GUIConvoy");
             Assert.Contains("scrollList [UIScrollList] items=2", raid);
             Assert.Contains(RaidRow + "/lable [SpriteText] text=\"Route 2     LV:9      Mate\"", raid);
