@@ -123,6 +123,7 @@ public class FleetDetailJobTests
             // The bare ship sells after the confirm; the list loses it.
             game.Player.Execute("tap " + ShipThumb(502));
             game.Player.Execute("tap " + Ship + "ShipMainPanel/SellBtn");
+            Assert.Contains("Sell [#FFFFFFFF]Frigate[#E9E6D8FF] for [#EEDA10FF]500[#E9E6D8FF] silver?", game.Player.Execute("show GUIDialog"));
             game.Player.Execute("tap GUIDialog/Button1OK");
             Assert.True(game.RunUntil(() => Globals.Instance.MGameDataManager.MActorData.GetWarshipData(502) == null, 120));
             game.RunUntil(() => false, 5);

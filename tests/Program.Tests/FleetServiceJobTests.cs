@@ -62,6 +62,7 @@ public class FleetServiceJobTests
             game.Player.Execute("tap GUIHeadQuarter/CustomRoot/GeneralList/General1200002/RecuitBtn");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.GENERAL_RECALL_REQ)));
             Assert.True(game.RunUntil(() => Globals.Instance.MHQGeneralManager.GetRecruitGeneralData(1200002).State == GeneralState.RECRUITED));
+            Assert.True(game.RunUntil(() => System.Array.Exists((GeneralRecruitUnitSucc[])UnityEngine.Object.FindObjectsOfType(typeof(GeneralRecruitUnitSucc)), l => l.Name.Text == "Togo" && !l.CloseBtn.IsHidden()), 300));
         }
     }
 

@@ -134,6 +134,8 @@ public class ItemsMoreJobTests
             string shown = OpenShipyard(game);
             Console.WriteLine(shown);
             Assert.Contains("Container1/EngineerTipsTxt [SpriteText] text=\"Engineer ready\"", shown);
+            Assert.Contains("Container1/EngineerNameTxt [SpriteText] text=\"Junior engineer\"", shown);
+            Assert.Contains("Container1/EngineerDesTxt [SpriteText] text=\"Draw for 120 honor\"", shown);
             Assert.Contains("Hornblower", shown);
             Assert.Contains("Naval gun", shown);
 
@@ -171,6 +173,7 @@ public class ItemsMoreJobTests
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIShipProduce").Contains("EngineerTipsTxt [SpriteText] text=\"Ready in 01:02:0"), 100));
             game.Player.Execute("tap " + Engineer + "ItemBtn");
             Assert.True(game.RunUntil(() => game.Player.Execute("windows").Contains("GUIDialog"), 60));
+            Assert.Contains("Draw for 120 honor", game.Player.Execute("show GUIDialog"));
             game.RunUntil(() => false, 10);
             Assert.False(game.Got("GS", PacketOpcode.Ship_Blueprint_Engineer_Draw_Req));
             game.Player.Execute("tap GUIDialog/Button1OK");
