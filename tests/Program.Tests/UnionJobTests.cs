@@ -280,13 +280,13 @@ public class UnionJobTests
             game.Player.Execute("tap GUIConvoy/radioHuHang");
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIConvoy").Contains("btnHuHangStart [UIButton] text=\"Claim reward\""), 100));
             game.Player.Execute("tap GUIConvoy/btnHuHangStart");
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Escort on Route 3 done. Robbed 1 times. Reward:  Silverx1000 Featx10"), 100));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Escort on Route 3 done. Robbed 1 times. Reward: Silverx1000 Featx10"), 100));
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIConvoy").Contains("btnHuHangStart [UIButton] text=\"Start escort\""), 100));
 
             // The report tab writes each report into its row.
             world.responses["Protect_Report_Req"] = new JsonObject { ["errorCode"] = 10000, ["reportList"] = new JsonArray { new JsonObject { ["money"] = 1000, ["protectedIdx"] = 2, ["reportType"] = 0 } } };
             game.Player.Execute("tap GUIConvoy/radioZhangBao");
-            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIConvoy").Contains(" escort Route 3 done:  Silverx1000"), 100));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIConvoy").Contains(" escort on Route 3 done: Silverx1000"), 100));
         }
     }
 
