@@ -82,7 +82,7 @@ public class ItemsMoreJobTests
         {
             OpenTempBag(game);
             game.Player.Execute("tap " + Temp + "FormRoot/UICloseBtn");
-            Assert.Contains("The temporary bag is full.", game.Player.Execute("show GUIDialog"));
+            Assert.Contains("Items left in the temporary bag will be lost. Close it?", game.Player.Execute("show GUIDialog"));
             Assert.NotNull(Globals.Instance.MGUIManager.GetGUIWindow<GUITempPack>());
             game.Player.Execute("tap GUIDialog/Button1OK");
             Assert.True(game.RunUntil(() => ItemDataManager.Instance.GetItemDataList(ItemSlotType.TEMP_BAG).Count == 0, 60));
