@@ -102,17 +102,18 @@ public class Building
 	}
 
 	/// <summary>
-	/// Destroys the object the building made; a scene object stays in its scene.
+	/// Destroys the object the building made and its name label at once (the next port's buildings
+	/// of the same names look for their objects in the same frame); a scene object stays in its scene.
 	/// </summary>
 	public void Release()
 	{
 		if (null != _mU3DGameObject && _mCreatedObject)
 		{
-			Object.Destroy(_mU3DGameObject);
+			Object.DestroyImmediate(_mU3DGameObject);
 		}
 		if (null != _mNameLabel)
 		{
-			Object.Destroy(_mNameLabel.gameObject);
+			Object.DestroyImmediate(_mNameLabel.gameObject);
 		}
 		_mNameLabel = null;
 		_mU3DGameObject = null;

@@ -32,9 +32,10 @@ public class EZ3DItemManager : MonoBehaviour
 			GameObject parent = GameObject.Find(ITEM_PARENT_NAME);
 			if (null == parent)
 			{
-				// Under the managers' object, so that it stays across scene changes as they do.
+				// Under the GUI camera's object, where the guidance looks for the building labels
+				// (and which stays across scene changes).
 				parent = new GameObject(ITEM_PARENT_NAME);
-				parent.transform.parent = transform;
+				parent.transform.parent = GameObject.Find(GUIManager.GUI_CAMERA_NAME).transform;
 			}
 			EZ3DItemParent = parent.transform;
 		}

@@ -97,23 +97,13 @@ public class PortStatus : GameStatus
 				moveDone();
 			return;
 		}
-		Vector3 offset = camera.transform.position - BattleStatus.CamOrignalPos;
-		camera.transform.position = target.transform.position + offset;
+		// The port's camera looks straight down (SceneManager.PlaceSea): it comes over the target.
+		camera.transform.position = new Vector3(target.transform.position.x, camera.transform.position.y, target.transform.position.z);
 		if (moveDone != null)
 			moveDone();
 	}
 
 	#region IFingerEventListener methods
-	public override bool IsFingerEventActive()
-	{
-		return !_mPaused;
-	}
-
-	public override void SetFingerEventActive(bool active)
-	{
-		_mPaused = !active;
-	}
-
 	/// <summary>
 	/// A tap: the building whose object the ray from the main camera hits is interacted with.
 	/// </summary>

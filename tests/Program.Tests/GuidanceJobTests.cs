@@ -141,7 +141,9 @@ public class GuidanceJobTests
     [Fact]
     public void Job69_AfterTheFirstEnterBattleTheGuidancePointsInThePort()
     {
-        using (GameHarness game = new GameHarness(GuidanceWorld((8, 1), (64, 0))))
+        // x03 (left at 0) opens as the first battle ends: its arrow stands on the coastal battery's
+        // name label, and touching the building ends the module.
+        using (GameHarness game = new GameHarness(GuidanceWorld((3, 0), (8, 1), (64, 0))))
         {
             game.LoginToServerList();
             game.Player.Execute("tap GUIPreLogin/WelcomeRoot/EnterGameBtn");
@@ -151,6 +153,17 @@ public class GuidanceJobTests
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIMainTank>() != null
                 && Singleton<GameStatusManager>.Instance.MGameState == GameState.GAME_STATE_PORT, 1200));
             Assert.True(game.RunUntil(() => Points(game, Zhanshu, "x081"), 30));
+            const string Board = "EZ3DItemParent/900060100";
+            Assert.True(game.RunUntil(() => game.Player.Execute("show UICamera/" + Board).Contains(Board + "x031000000/TipsText [SpriteText] text=\"Tap here.\""), 30));
+
+            // The bulletin board that the port opens is closed first.
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUISystemBb>() != null, 60));
+            game.Player.Execute("tap GUISystemBb/FormRoot/UICloseBtn");
+            int sent = Finishes(game);
+            Assert.StartsWith("touched", game.Player.Execute("touch 900060100"));
+            Assert.True(game.RunUntil(() => Finishes(game) == sent + 1, 30));
+            Assert.Equal(1000000, Step("x03"));
+            Assert.DoesNotContain("x03", game.Player.Execute("show UICamera/EZ3DItemParent"));
         }
     }
 }
