@@ -322,9 +322,9 @@ public class GuildBossJobTests
             Assert.Contains("btnAttack/SpriteText [SpriteText] text=\"Attack\"", boss);
 
             // Each fleet's button over the scene shows its admiral: the second is Mate's.
-            Tap(game, "Starter/EZ3DItemParent/_ShipButton(Clone)(Clone)");
+            Tap(game, "UICamera/EZ3DItemParent/_ShipButton(Clone)(Clone)");
             Assert.Contains("labelMyName [SpriteText] text=\"Mate\"", game.Player.Execute("show GUIBossBattle"));
-            Tap(game, "Starter/EZ3DItemParent/_ShipButton(Clone)");
+            Tap(game, "UICamera/EZ3DItemParent/_ShipButton(Clone)");
             Assert.Contains("labelMyName [SpriteText] text=\"Admiral\"", game.Player.Execute("show GUIBossBattle"));
             AttackAndCoolDown(game);
             Assert.True(game.RunUntil(() => Shows(game, "GUIBossBattle", "btnAttack/SpriteText [SpriteText] text=\"Wait 29\""), 100));

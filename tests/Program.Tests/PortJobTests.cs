@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// Jobs 14-18: the port's buildings, port investment, port info, oil and ship repair, the system
-/// bulletin board.
+/// bulletin board; job 35's voyage to another port.
 /// </summary>
 public class PortJobTests
 {
@@ -151,6 +151,36 @@ public class PortJobTests
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUIMainTank").Contains("TankLeftTop/Btn_youliao/SpriteText [SpriteText] text=\"200/200\"")));
             Assert.True(game.Got("GS", PacketOpcode.C2GS_BUY_OIL_INGOT));
             Assert.Contains("TankLeftTop/Btn_zuanshi/SpriteText [SpriteText] text=\"280\"", game.Player.Execute("show GUIMainTank"));
+
+            // A dialog cancelled leaves the port taking its buildings' touches.
+            game.Player.Execute("tap GUIMainTank/TankLeftTop/Btn_youliao");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>() != null));
+            game.Player.Execute("tap GUIDialog/Button1Cancel");
+            Assert.StartsWith("touched", game.TouchBuilding(EBuildingType.TTRN));
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIPortInvest>() != null));
+        }
+    }
+
+    [Fact]
+    public void Job35_SailingToAnotherPortBuildsThatPortsBuildings()
+    {
+        World world = GameHarness.ExampleWorld();
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            EnterThePort(game);
+            Dictionary<int, Building> buildings = Singleton<GameStatusManager>.Instance.MPortStatus.GetHoldBuildingList();
+            Building yard = buildings[900070100];
+            game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/ditu/ButtonInvisible");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIWorldMap>() != null));
+            world.responses["C2GS_ENTER_PORT_REQ"]["seaPort"]["seaId"] = 1600000006;
+            game.Player.Execute("tap GUIWorldMap/theMapBG/1600000006/EventBtn");
+            game.Player.Execute("tap GUIWorldMap/goBtn");
+            // The port entered builds its own buildings, of the same ids.
+            Assert.True(game.RunUntil(() => Globals.Instance.MGameDataManager.MCurrentPortData.PortID == 1600000006
+                && buildings.Count == 10 && buildings[900070100] != yard, 1200));
+            game.Player.Execute("tap GUIWorldMap/exitBtn");
+            Assert.StartsWith("touched", game.Player.Execute("touch 900070100"));
+            Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.Ship_Blueprint_Engineer_Get_Cd_Time_Req) && Globals.Instance.MGUIManager.GetGUIWindow<GUIShipProduce>() != null));
         }
     }
 

@@ -263,7 +263,7 @@ public class SweepTaskJobTests
             Assert.True(game.RunUntil(() => Globals.Instance.MTaskManager._mUnfinishList.Count == 1));
             // A talk task (Task_Type 1) has met its goal once it runs.
             Assert.Equal(TALKSTATE.COMPLETE, Globals.Instance.MTaskManager._mUnfinishList[0].State);
-            // The task's target is building 7, the oil refinery.
+            // The task's target is building 900050100, the oil refinery.
             game.TouchBuilding(EBuildingType.OIL_REFINERY);
             Assert.True(game.RunUntil(() => game.Player.Execute("show GUITaskTalkView").Contains("TalkText [SpriteText] text=\"The harbour master sent for me?\"")));
             game.Player.Execute("tap GUITaskTalkView/TalkBtn");
