@@ -33,6 +33,8 @@ public class PortStatus : GameStatus
 			building.Initialize(PortCentre + new Vector3((index % 5 - 2) * 80f, 0f, (index / 5) * 80f - 80f));
 			_mHoldBuildingList[buildingData.LogicID] = building;
 		}
+		// The guidance shows and unlocks only the buildings of the modules it has opened.
+		Singleton<Globals>.Instance.MTeachManager.NewTeachEnterPort();
 		Singleton<Globals>.Instance.MFingerEvent.Add3DEventListener(this);
 
 		Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIMainTank>(delegate(GUIMainTank gui)

@@ -142,7 +142,8 @@ public class GuidanceJobTests
     public void Job69_AfterTheFirstEnterBattleTheGuidancePointsInThePort()
     {
         // x03 (left at 0) opens as the first battle ends: its arrow stands on the coastal battery's
-        // name label, and touching the building ends the module.
+        // name label, and touching the building ends the module; the other modules' buildings are
+        // locked.
         using (GameHarness game = new GameHarness(GuidanceWorld((3, 0), (8, 1), (64, 0))))
         {
             game.LoginToServerList();
@@ -159,6 +160,11 @@ public class GuidanceJobTests
             // The bulletin board that the port opens is closed first.
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUISystemBb>() != null, 60));
             game.Player.Execute("tap GUISystemBb/FormRoot/UICloseBtn");
+            // The shipyard is locked (and its label hidden) until x19 opens: its touch does nothing.
+            Assert.Contains("900070100 [SpriteText] text=\"Shipyard\" hidden", game.Player.Execute("show UICamera/EZ3DItemParent"));
+            game.Player.Execute("touch 900070100");
+            game.RunUntil(() => false, 10);
+            Assert.False(game.Got("GS", PacketOpcode.Ship_Blueprint_Engineer_Get_Cd_Time_Req));
             int sent = Finishes(game);
             Assert.StartsWith("touched", game.Player.Execute("touch 900060100"));
             Assert.True(game.RunUntil(() => Finishes(game) == sent + 1, 30));
