@@ -218,7 +218,7 @@ public class ContestJobTests
     // The name labels of the ships in the scene.
     static string ShipNames(GameHarness game)
     {
-        return string.Join(",", game.Player.Execute("show Starter/EZ3DItemParent").Split('\n').Where(l => l.Contains("_Name [")).Select(l => l.Trim().Split(" [")[0]));
+        return string.Join(",", game.Player.Execute("show UICamera/EZ3DItemParent").Split('\n').Where(l => l.Contains("_Name [")).Select(l => l.Trim().Split(" [")[0]));
     }
 
     static GameHarness OpenDock(World world)
@@ -244,7 +244,7 @@ public class ContestJobTests
             Assert.Contains("PageUpBtn [UIButton] text=\"\" state=NORMAL hidden", game.Player.Execute("show GUIPlayerDock"));
             // The page's player's ships lie named where a battle places the other side.
             Assert.True(game.RunUntil(() => ShipNames(game) == "Black Gull_Name,Sea Wolf_Name", 60));
-            Assert.Contains("Black Gull_Name [SpriteText] text=\"[#FFFFFFFF]Black Gull\"", game.Player.Execute("show Starter/EZ3DItemParent"));
+            Assert.Contains("Black Gull_Name [SpriteText] text=\"[#FFFFFFFF]Black Gull\"", game.Player.Execute("show UICamera/EZ3DItemParent"));
             Assert.Equal(BattleStatus.PlacePosition(false, 1), GameObject.Find("Sea Wolf").transform.position);
 
             // The second page's player is of the player's own camp: no duel, a friend request.
