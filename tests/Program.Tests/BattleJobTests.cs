@@ -54,14 +54,16 @@ public class BattleJobTests
         return world;
     }
 
-    // The arena's challenge: the fight cut-scene renders, then the battle request goes out.
-    static void Challenge(int enemyID)
+    // The arena's challenge (job 48's path): the activities, the arena, its first rival and the
+    // challenge button.
+    static void Challenge(GameHarness game)
     {
-        int actorID = Globals.Instance.MGameDataManager.MActorData.PlayerID;
-        Singleton<GameStatusManager>.Instance.MBattleStatus.GetFightCutscene().StartRender(() =>
-        {
-            NetSender.Instance.RequestEnterBattle(actorID, enemyID, sg.C2GS_Battle_Req.BattleType.PVP, sg.C2GS_Battle_Req.SneakAttack.NONE);
-        });
+        game.Player.Execute("tap GUIMainTank/btnActivity");
+        Assert.True(game.RunUntil(() => GameHarness.Line(game.Player.Execute("show GUIActivity"), "panelActivity/jingjichang") != "", 100));
+        game.Player.Execute("tap GUIActivity/panelActivity/jingjichang");
+        Assert.True(game.RunUntil(() => game.Player.Execute("show GUIArena").Contains("General1/GeneralNameText [SpriteText] text=\"Rival\""), 300));
+        game.Player.Execute("tap GUIArena/CustomRoot/GeneralList/Container/GeneralInfo/General1/AvatarIcon");
+        game.Player.Execute("tap GUIArena/CustomRoot/StartPVPButton");
     }
 
     [Fact]
@@ -70,7 +72,7 @@ public class BattleJobTests
         using (GameHarness game = new GameHarness(ArenaWorld(), tutorialDone: true))
         {
             game.EnterPort();
-            Challenge(2002);
+            Challenge(game);
             GameStatus_Battle battle = Singleton<GameStatusManager>.Instance.MBattleStatus;
             Assert.True(game.RunUntil(() => Singleton<GameStatusManager>.Instance.MGameState == GameState.GAME_STATE_BATTLE));
             Assert.True(game.Got("GS", PacketOpcode.C2GS_ENTER_BATTLE_REQ));
@@ -107,24 +109,25 @@ public class BattleJobTests
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             game.EnterPort();
-            Challenge(2002);
+            Challenge(game);
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.C2GS_ENTER_BATTLE_REQ)));
             game.RunUntil(() => false, 30);
             Assert.Equal(GameState.GAME_STATE_PORT, Singleton<GameStatusManager>.Instance.MGameState);
             Assert.Null(Singleton<GameStatusManager>.Instance.MBattleStatus.MBattleResult);
 
-            // A task battle fought from a copy: the quick fight passes over the steps.
-            JsonObject taskBattle = ArenaBattle();
-            taskBattle["battleType"] = (int)BattleType.TASK_BATTLE;
-            taskBattle.Remove("npcFall");
-            world.responses["C2GS_ENTER_BATTLE_REQ"] = taskBattle;
-            Singleton<GameStatusManager>.Instance.SetGameState(GameState.GAME_STATE_COPY);
-            Challenge(2002);
+            // A battle of a copy, met by sailing into its enemy fleet: the quick fight passes over
+            // the steps.
+            JsonObject copyBattle = ArenaBattle();
+            copyBattle["battleType"] = (int)BattleType.COPY_BATTLE;
+            copyBattle.Remove("npcFall");
+            world.responses["C2GS_ENTER_BATTLE_REQ"] = copyBattle;
+            game.EnterFirstCopy();
+            game.Player.Execute("touch Monster1");
             GameStatus_Battle battle = Singleton<GameStatusManager>.Instance.MBattleStatus;
-            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIBattle>() != null));
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIBattle>() != null, 900));
             Assert.Equal(GameState.GAME_STATE_COPY, battle.MReturnState);
-            // Leaving is not possible before the end.
-            battle.LeaveBattle();
+            // There is no leaving before the end.
+            Assert.StartsWith("no widget", game.Player.Execute("tap GUIBattle/LeaveBtn"));
             Assert.Equal(GameState.GAME_STATE_BATTLE, Singleton<GameStatusManager>.Instance.MGameState);
 
             game.Player.Execute("tap GUIBattle/QuickFightBtn");
@@ -163,7 +166,7 @@ public class BattleJobTests
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             game.EnterPort();
-            Challenge(2002);
+            Challenge(game);
             Assert.True(game.RunUntil(() => Singleton<GameStatusManager>.Instance.MGameState == GameState.GAME_STATE_BATTLE));
             GameStatus_Battle battle = Singleton<GameStatusManager>.Instance.MBattleStatus;
             WarshipL own = battle.GetWarship(1), enemy = battle.GetWarship(2);
@@ -211,7 +214,7 @@ public class BattleJobTests
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             game.EnterPort();
-            Challenge(2002);
+            Challenge(game);
             Assert.True(game.RunUntil(() => Singleton<GameStatusManager>.Instance.MGameState == GameState.GAME_STATE_BATTLE));
             GameStatus_Battle battle = Singleton<GameStatusManager>.Instance.MBattleStatus;
             WarshipL own = battle.GetWarship(1), enemy = battle.GetWarship(2);

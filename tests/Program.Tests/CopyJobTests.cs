@@ -27,10 +27,7 @@ public class CopyJobTests
     internal static void EnterFirstCopy(GameHarness game)
     {
         game.EnterPort();
-        game.Player.Execute("tap GUIMainTank/TankLeftBottom/Btn_gongji");
-        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUICopySelect>() != null));
-        game.Player.Execute("tap GUICopySelect/ScrollList/Container1/SingleCopyPrefab(Clone)/Bottom/ButtonEnter");
-        Assert.True(game.RunUntil(() => InState(GameState.GAME_STATE_COPY)));
+        game.EnterFirstCopy();
     }
 
     // The player touches the sea where the object is (`touch` at its screen point).

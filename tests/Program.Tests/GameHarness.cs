@@ -193,4 +193,17 @@ public sealed class GameHarness : IDisposable
         EngineLoop.Reset();
         try { Directory.Delete(DataPath, true); } catch (IOException) { }
     }
+
+    /// <summary>
+    /// From the port's main screen into the first copy of its copy list (job 36's path).
+    /// </summary>
+    public void EnterFirstCopy()
+    {
+        Player.Execute("tap GUIMainTank/TankLeftBottom/Btn_gongji");
+        if (!RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUICopySelect>() != null))
+            throw new InvalidOperationException("no copy list");
+        Player.Execute("tap GUICopySelect/ScrollList/Container1/SingleCopyPrefab(Clone)/Bottom/ButtonEnter");
+        if (!RunUntil(() => Singleton<GameStatusManager>.Instance.MGameState == GameState.GAME_STATE_COPY))
+            throw new InvalidOperationException("not in the copy");
+    }
 }
