@@ -99,20 +99,23 @@ public class CopyJobTests
     [Fact]
     public void Job37_AStaleSceneChangeDoesNotSetUpTheCopyStateASecondTime()
     {
-        using (GameHarness game = new GameHarness(QuietWorld(), tutorialDone: true))
+        World world = QuietWorld();
+        // An elite port: its copy list's arrows enter the next port.
+        world.responses["C2GS_ENTER_PORT_REQ"]["seaPort"]["seaId"] = 1610000002;
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             game.EnterPort();
-            GameStatusManager states = Singleton<GameStatusManager>.Instance;
-            // A port scene change still loading when the copy's change is asked for.
-            states.MGameNextState = GameState.GAME_STATE_PORT;
-            Globals.Instance.MSceneManager.ChangeScene("Port");
-            game.Player.RunFrames(1);
-            states.MGameNextState = GameState.GAME_STATE_COPY;
-            Globals.Instance.MSceneManager.ChangeScene("Copy");
+            game.Player.Execute("tap GUIMainTank/TankLeftBottom/Btn_gongji");
+            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUICopySelect>() != null));
+            // The next port, and at once the copy: the port's scene change is still loading when
+            // the copy's is asked for.
+            game.Player.Execute("tap GUICopySelect/btnRight");
+            game.Player.Execute("tap GUICopySelect/ScrollList/Container1/SingleCopyPrefab(Clone)/Bottom/ButtonEnter");
             Assert.True(game.RunUntil(() => InState(GameState.GAME_STATE_COPY)));
             GameObject actor = Copy.Actor;
             game.RunUntil(() => false, 10);
             Assert.True(InState(GameState.GAME_STATE_COPY));
+            Assert.Equal(GameState.GAME_STATE_PORT, Singleton<GameStatusManager>.Instance.MGameLastState);
             Assert.Same(actor, Copy.Actor);
         }
     }
@@ -126,8 +129,6 @@ public class TaskJobTests
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
         {
             game.EnterPort();
-            // Nothing in the game's code opens the tracker; it is opened as the main screen would.
-            Globals.Instance.MGUIManager.CreateWindow<GUITaskTrack>(delegate(GUITaskTrack gui) { });
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUITaskTrack>() != null));
             TaskManager tasks = Globals.Instance.MTaskManager;
             tasks._mUnfinishList.Clear();
