@@ -146,11 +146,11 @@ public class SweepTaskJobTests
     {
         World world = SweepWorld();
         world.responses["C2GS_RAID_START_REQ"]["overageSecond"] = 600;
+        world.responses["C2GS_LOGIN_GAME_SERVER_REQ"]["playerRole"]["playerRoleWealth"]["roleIngot"] = 10;
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             OpenSweep(game);
             StartSweep(game);
-            Globals.Instance.MGameDataManager.MActorData.WealthData.GoldIngot = 10;
             game.Player.Execute("tap GUICopySweep/ButtonSweep");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>() != null));
             game.Player.Execute("tap GUIDialog/Button1OK");
@@ -160,7 +160,7 @@ public class SweepTaskJobTests
 
             // Closed and opened again from the main screen's copy button: no copy list while the
             // sweep runs, the sweep window with its countdown and the speed-up button.
-            Globals.Instance.MGUIManager.GetGUIWindow<GUICopySweep>().Close();
+            game.Player.Execute("tap GUICopySweep/FormRoot/UICloseBtn");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUICopySweep>() == null));
             game.Player.Execute("tap GUIMainTank/TankLeftBottom/Btn_gongji");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUICopySweep>() != null));
@@ -210,6 +210,11 @@ public class SweepTaskJobTests
         {
             new World.Push { opcode = "GS2C_TASK_KILL_NPC_NUMBER_RES", body = new JsonObject { ["errorCode"] = 10000, ["tasks"] = new JsonArray { new JsonObject { ["taskId"] = 700000002, ["killNPCNumber"] = 3, ["taskIsCompleted"] = true } } } },
         };
+        // The admiral's level-up, pushed with the running tasks, asks for the tasks on offer.
+        world.pushes["C2GS_TASK_GETRUNNING_REQ"] = new System.Collections.Generic.List<World.Push>
+        {
+            new World.Push { opcode = "GS2C_PLAYER_INFO_CHANGE_RES", body = new JsonObject { ["errorCode"] = 10000, ["isAtOnceShow"] = true, ["generalInfos"] = new JsonArray { new JsonObject { ["isAdmiral"] = true } } } },
+        };
         return world;
     }
 
@@ -220,9 +225,6 @@ public class SweepTaskJobTests
         {
             game.EnterPort();
             Assert.True(game.RunUntil(() => Track != null));
-            // The offer is asked for at the admiral's level-up or a finished task; here, as the
-            // server's first answer to the tracker.
-            NetSender.Instance.RequestTaskGetAccept();
             Assert.True(game.RunUntil(() => Globals.Instance.MTaskManager._mCanAcceptList.Contains(700000002)));
             string shown = game.Player.Execute("show GUITaskTrack");
             _out.WriteLine(shown);
@@ -285,7 +287,8 @@ public class SweepTaskJobTests
         // Task 1 is no main task: the main task after it in the answer still leads.
         world.responses["C2GS_TASK_GETRUNNING_REQ"] = new JsonObject { ["errorCode"] = 10000, ["tasks"] = new JsonArray { Running(1), Running(700000003) } };
         world.responses["C2GS_TASK_GETCOMPLETE_REQ"] = new JsonObject { ["errorCode"] = 10000, ["taskId"] = 700000003, ["rewardMoney"] = 300 };
-        world.pushes["C2GS_TASK_GETACCEPT_REQ"] = new System.Collections.Generic.List<World.Push>
+        // Running the copy passes it (pushed at its entry, as the example world pushes its drops).
+        world.pushes["C2GS_ENTER_COPY_REQ"] = new System.Collections.Generic.List<World.Push>
         {
             new World.Push { opcode = "GS2C_Task_PASS_COPY_RES", body = new JsonObject { ["errorCode"] = 10000, ["taskIds"] = new JsonArray { 700000003 } } },
         };
@@ -294,15 +297,14 @@ public class SweepTaskJobTests
             game.EnterPort();
             Assert.True(game.RunUntil(() => Globals.Instance.MTaskManager._mUnfinishList.Count == 2));
             Assert.Equal(new[] { 700000003, 1 }, Globals.Instance.MTaskManager._mUnfinishList.Select(t => t.Task_ID));
-            Track.UpdateData();
-            Assert.Contains("MainTaskButton0 [UIButton] text=\"Clear Harbour Raid\"", game.Player.Execute("show GUITaskTrack"));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUITaskTrack").Contains("MainTaskButton0 [UIButton] text=\"Clear Harbour Raid\"")));
 
             // Not yet passed: a tap follows the task and hands nothing in.
             game.Player.Execute("tap GUITaskTrack/MainTaskButton0");
             game.RunUntil(() => false, 20);
             Assert.False(game.Got("GS", PacketOpcode.C2GS_TASK_GETCOMPLETE_REQ));
 
-            NetSender.Instance.RequestTaskGetAccept();
+            game.EnterFirstCopy();
             Assert.True(game.RunUntil(() => Globals.Instance.MTaskManager._mUnfinishList[0].IsPass));
             game.Player.Execute("tap GUITaskTrack/MainTaskButton0");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUISingleDrop>() != null));
@@ -316,11 +318,10 @@ public class SweepTaskJobTests
     {
         World world = TaskWorld();
         world.responses["C2GS_TASK_ACCEPT_REQ"] = new JsonObject { ["errorCode"] = 10000, ["taskId"] = 700000003 };
-        world.pushes.Clear();
+        world.pushes.Remove("C2GS_TASK_ACCEPT_REQ");
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             game.EnterPort();
-            NetSender.Instance.RequestTaskGetAccept();
             Assert.True(game.RunUntil(() => Globals.Instance.MTaskManager._mCanAcceptList.Count == 1));
             game.Player.Execute("tap GUITaskTrack/MainTaskButton0");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.C2GS_TASK_ACCEPT_REQ)));
