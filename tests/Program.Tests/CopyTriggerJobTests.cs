@@ -63,4 +63,32 @@ public class CopyTriggerJobTests
             Assert.Equal(new[] { 42 }, Copy.GetHoldChestList());
         }
     }
+
+    // How far the player's ship is from the enemy fleet (their zones meet under 50 and, the
+    // fleet turned, part beyond 67).
+    static float FleetDistance()
+    {
+        return Vector3.Distance(Copy.Actor.transform.position, Copy.GetMonsterObject(1).transform.position);
+    }
+
+    [Fact]
+    public void Job37_TheCopyAsksForOneBattleAtATimeAFleetMetAgainAfterARefusalAsksForNoOther()
+    {
+        World world = CopyBattleWorld();
+        world.responses["C2GS_ENTER_BATTLE_REQ"] = new JsonObject { ["errorCode"] = 10037 };
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            CopyJobTests.EnterFirstCopy(game);
+            game.Player.Execute("touch Monster1");
+            Assert.True(game.RunUntil(() => BattleRequests(game) == 1, 900));
+            // Refused (nothing in the game clears the request then): the ship sails on through
+            // the fleet, and is sent back into it.
+            Assert.True(game.RunUntil(() => FleetDistance() > 70f, 300));
+            game.Player.Execute("touch Monster1");
+            Assert.True(game.RunUntil(() => FleetDistance() < 50f, 300));
+            game.RunUntil(() => false, 20);
+            Assert.Equal(1, BattleRequests(game));
+            Assert.Equal(GameState.GAME_STATE_COPY, State);
+        }
+    }
 }
