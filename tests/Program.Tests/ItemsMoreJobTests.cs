@@ -20,15 +20,16 @@ public class ItemsMoreJobTests
 
     // ---- Job 29: the temp bag ----
 
-    // A naval gun and five repair kits wait in the temp bag (pushed after the bag list of the
-    // port entry); the ship bag has one free slot.
+    // A copy's chest drops a naval gun and five repair kits into the temp bag (pushed before the
+    // chest's answer); the ship bag has one free slot.
     static World TempBagWorld()
     {
         World world = GameHarness.ExampleWorld();
+        world.pushes.Remove("C2GS_PACKAGE_LOGIN_CHECK_REQ");
         world.responses["C2GS_GET_BAG_INFO"] = new JsonObject { ["errorCode"] = 10000, ["itemPackList"] = new JsonArray { Slot(13, 1), Slot(14, 1) } };
-        world.pushes["C2GS_GET_BAG_INFO"] = new List<World.Push>
+        world.pushes["C2GS_RANDOM_COPY_CHEST_RES"] = new List<World.Push>
         {
-            new World.Push { opcode = "G2CS_SEND_ITEM_PACK", body = new JsonObject { ["itemPackList"] = new JsonArray { Slot(0, 1, 201), Slot(0, 2, 202, 5) } } },
+            new World.Push { before = true, opcode = "G2CS_SEND_ITEM_PACK", body = new JsonObject { ["itemPackList"] = new JsonArray { Slot(0, 1, 201), Slot(0, 2, 202, 5) } } },
         };
         // The gun leaves temp slot 1 for ship bag slot 1; the kits are sold from temp slot 2.
         world.responses["C2GS_PICK_ITEM_TEMP_BAG"] = new JsonObject { ["errorCode"] = 10000, ["itemPackList"] = new JsonArray { Slot(0, 1), Slot(13, 1, 201) } };
@@ -38,14 +39,13 @@ public class ItemsMoreJobTests
 
     const string Temp = "GUITempPack/";
 
-    // Nothing in src asks for the dock chest (NetSender.RequestPlayerDockPickChest has no caller);
-    // the test sends it as the dock would, and its answer opens the temp bag.
+    // In a copy the player touches a chest; its answer finds the temp bag filled and opens it.
     static string OpenTempBag(GameHarness game)
     {
-        game.EnterPort();
-        Assert.True(game.RunUntil(() => ItemDataManager.Instance.GetItemDataList(ItemSlotType.TEMP_BAG).Count == 2, 200));
-        NetSender.Instance.RequestPlayerDockPickChest();
-        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUITempPack>() != null, 200));
+        CopyJobTests.EnterFirstCopy(game);
+        Assert.StartsWith("touched", game.Player.Execute("touch Chest41"));
+        Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUITempPack>() != null, 600));
+        Assert.Equal(2, ItemDataManager.Instance.GetItemDataList(ItemSlotType.TEMP_BAG).Count);
         game.RunUntil(() => false, 3);
         return game.Player.Execute("show GUITempPack");
     }
