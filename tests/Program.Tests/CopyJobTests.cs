@@ -120,24 +120,3 @@ public class CopyJobTests
         }
     }
 }
-
-public class TaskJobTests
-{
-    [Fact]
-    public void Job39_TheTaskTrackerRedrawsTheFirstUnfinishedTaskWithoutCallingItselfAgain()
-    {
-        using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
-        {
-            game.EnterPort();
-            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUITaskTrack>() != null));
-            TaskManager tasks = Globals.Instance.MTaskManager;
-            tasks._mUnfinishList.Clear();
-            tasks._mUnfinishList.Add(new TaskData { Task_ID = 1 });
-            tasks.UpdateTaskTrackView();
-            Assert.Equal(1, Globals.Instance.MGUIManager.GetGUIWindow<GUITaskTrack>().MainTaskButton0.Data);
-            tasks._mUnfinishList.Clear();
-            tasks.UpdateTaskTrackView();
-            Assert.Null(Globals.Instance.MGUIManager.GetGUIWindow<GUITaskTrack>().MainTaskButton0.Data);
-        }
-    }
-}

@@ -152,9 +152,8 @@ public class SettingsJobTests
     }
 
     [Fact]
-    public void Job10_TheConfirmationSendsOnOkOnlyAndDontAskAgainHoldsAcrossStarts()
+    public void Job10_TheConfirmationSendsOnOkOnlyAndAKeptDontAskAgainBuysAtOnce()
     {
-        string kept;
         using (GameHarness game = new GameHarness(WithOilPrice(), tutorialDone: true))
         {
             game.EnterPort();
@@ -169,15 +168,12 @@ public class SettingsJobTests
             Assert.True(game.RunUntil(() => { GUIDialog d = Globals.Instance.MGUIManager.GetGUIWindow<GUIDialog>(); return d != null && d.IsVisible; }));
             game.Player.Execute("tap GUIDialog/Button1OK");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.C2GS_BUY_OIL_INGOT)));
-            // The oil dialog shows no checkbox; the settings' prompt switches keep the choice.
-            GUIDialog.SetPopTipsDontShowAgain(EDialogType.BUY_OIL_INGOT, true);
-            kept = File.ReadAllText(Path.Combine(game.DataPath, "NewGUIDialogPopupAgainConfig.txt"));
-            Assert.Contains("BUY_OIL_INGOT", kept);
         }
 
-        // The next start on a device that keeps the choice buys at once, without asking.
+        // The oil dialog shows no checkbox and no settings switch is joined to it (GUIConfig
+        // joins only switches 0 and 1); a device that kept "don't ask again" for it buys at once.
         using (GameHarness game = new GameHarness(WithOilPrice(), tutorialDone: true, configure: () =>
-            File.WriteAllText(Path.Combine(UnityEngine.Application.persistentDataPath, "NewGUIDialogPopupAgainConfig.txt"), kept)))
+            File.WriteAllText(Path.Combine(UnityEngine.Application.persistentDataPath, "NewGUIDialogPopupAgainConfig.txt"), "2.0.0\n1\nBUY_OIL_INGOT\nFalse\n")))
         {
             game.EnterPort();
             game.Player.Execute("tap GUIMainTank/TankLeftTop/Btn_youliao");

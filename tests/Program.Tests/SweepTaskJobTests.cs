@@ -221,7 +221,8 @@ public class SweepTaskJobTests
     [Fact]
     public void Job39_TheTrackerAcceptsTheOfferedTaskTheKillsCompleteItAndHandingItInShowsItsReward()
     {
-        using (GameHarness game = new GameHarness(TaskWorld(), tutorialDone: true))
+        World world = TaskWorld();
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             game.EnterPort();
             Assert.True(game.RunUntil(() => Track != null));
@@ -235,6 +236,10 @@ public class SweepTaskJobTests
             Assert.True(game.Got("GS", PacketOpcode.C2GS_TASK_ACCEPT_REQ));
             Assert.Equal(3, Globals.Instance.MTaskManager._mUnfinishList[0].KilledPNCNum);
             Assert.Empty(Globals.Instance.MTaskManager._mCanAcceptList);
+            // The tracker carries the first unfinished task; with none left, no task.
+            Assert.Equal(700000002, Track.MainTaskButton0.Data);
+            // Handed in, it leaves nothing on offer.
+            world.responses["C2GS_TASK_GETACCEPT_REQ"] = new JsonObject { ["errorCode"] = 10000 };
 
             game.Player.Execute("tap GUITaskTrack/MainTaskButton0");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUISingleDrop>() != null));
@@ -245,6 +250,7 @@ public class SweepTaskJobTests
             Assert.Contains("DropItem1/DropTextPreb(Clone) [SpriteText] text=\"Silver200\"", shown);
             Assert.Contains(700000002, Globals.Instance.MTaskManager._mFinishedList);
             Assert.DoesNotContain(Globals.Instance.MTaskManager._mUnfinishList, t => t.Task_ID == 700000002);
+            Assert.True(game.RunUntil(() => Track.MainTaskButton0.Data == null));
         }
     }
 
