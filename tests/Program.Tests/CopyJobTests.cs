@@ -107,9 +107,12 @@ public class CopyJobTests
             game.EnterPort();
             game.Player.Execute("tap GUIMainTank/TankLeftBottom/Btn_gongji");
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUICopySelect>() != null));
-            // The next port, and at once the copy: the port's scene change is still loading when
-            // the copy's is asked for.
+            // The next port, and the copy as soon as the port's scene change has begun: it is still
+            // loading when the copy's is asked for.
+            bool loading = false;
+            EventManager.Subscribe(Games.ScenePublisher.NAME + ":" + Games.ScenePublisher.EVENT_PREPARE_LOAD).Handler = args => loading = true;
             game.Player.Execute("tap GUICopySelect/btnRight");
+            Assert.True(game.RunUntil(() => loading, 60));
             game.Player.Execute("tap GUICopySelect/ScrollList/Container1/SingleCopyPrefab(Clone)/Bottom/ButtonEnter");
             Assert.True(game.RunUntil(() => InState(GameState.GAME_STATE_COPY)));
             GameObject actor = Copy.Actor;
