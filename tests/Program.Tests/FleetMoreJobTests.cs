@@ -53,12 +53,7 @@ public class FleetMoreJobTests
         world.responses["C2GS_FOSTER_SAVE_REQ"] = new JsonObject { ["errorCode"] = 10000, ["generalId"] = 701, ["modCommand"] = 3, ["modIntelligence"] = -1, ["modChivalrous"] = 0, ["totalCommand"] = 53, ["totalIntelligence"] = 39, ["totalChivalrous"] = 40 };
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
-            game.EnterPort();
-            game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/junguan/ButtonInvisible");
-            game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/junguan/group/Btn_peiyang");
-            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIGeneralInfo>() != null, 60));
-            game.RunUntil(() => false, 2);
-            string shown = game.Player.Execute("show GUIGeneralInfo");
+            string shown = GearJobTests.OpenCommander(game, "Btn_peiyang");
             Assert.Contains("GLMainPanel/AvatarScrollList [UIScrollList] items=2", shown);
             Assert.Contains("GLMainPanel/MoneyText [SpriteText] text=\"52,000\"", shown);
             Assert.Contains("GLTrainPanel/SaveBtn [UIButton]", shown);
@@ -112,12 +107,7 @@ public class FleetMoreJobTests
     {
         using (GameHarness game = new GameHarness(FleetDetailJobTests.FleetWorld(), tutorialDone: true))
         {
-            game.EnterPort();
-            game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/junguan/ButtonInvisible");
-            game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/junguan/group/Btn_yaoji");
-            Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIGeneralInfo>() != null, 60));
-            game.RunUntil(() => false, 2);
-            string shown = game.Player.Execute("show GUIGeneralInfo");
+            string shown = GearJobTests.OpenCommander(game, "Btn_yaoji");
             Assert.Contains("GLPotionPanel/Potions0/Price [SpriteText] text=\"10\"", shown);
             Assert.Contains("GLPotionPanel/Potions1/Price [SpriteText] text=\"20\"", shown);
 

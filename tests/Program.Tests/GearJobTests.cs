@@ -32,7 +32,7 @@ public class GearJobTests
         return world;
     }
 
-    static string OpenCommander(GameHarness game, string button)
+    internal static string OpenCommander(GameHarness game, string button)
     {
         game.EnterPort();
         game.Player.Execute("tap GUIMainTank/TankRightBottom/BG/junguan/ButtonInvisible");
