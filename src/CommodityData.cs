@@ -55,6 +55,7 @@ public class CommodityData
 		currPrice = source.price;
 		originalPrice = source.originalPrice;
 		recvIgnotCnt = source.ingot;
+		BasicData.Name = recvIgnotCnt + Singleton<Globals>.Instance.MDataTableManager.GetWordText(21700016);
 		BasicData.Count = 1;
 	}
 }

@@ -182,7 +182,7 @@ public class GUIVipStore : GUIWindowForm
 		{
 			CommodityData data = datas[i];
 			UIListButton item = (UIListButton)Instantiate(CommodityItemPreb);
-			item.Text = data.currPrice.ToString();
+			item.Text = data.BasicData.Name + ": " + data.currPrice;
 			item.Data = data;
 			item.SetValueChangedDelegate(OnClickCommodity);
 			CommodityList.AddItem(item.gameObject);

@@ -35,12 +35,26 @@ public class GeneralBasicData
 	public string ProfessionName = string.Empty;
 
 	/// <summary>
-	/// Fills the table part; LogicID must be set first. No general table is loaded by the game's
-	/// configs yet, so only the text-table name is looked up.
+	/// Fills the table part; LogicID must be set first. The name is the text of the LogicID; the
+	/// rest comes from the general's row, and a general with no row keeps its values.
 	/// </summary>
 	public void FillDataFromConfig()
 	{
-		Name = Singleton<Globals>.Instance.MDataTableManager.GetWordText(LogicID);
+		DataTableManager tables = Singleton<Globals>.Instance.MDataTableManager;
+		Name = tables.GetWordText(LogicID);
+		GeneralConfig.GeneralObject row = tables.GetConfig<GeneralConfig>().GetConfigElement(LogicID);
+		if (null == row)
+		{
+			return;
+		}
+		Gender = row.Gender;
+		Biography = tables.GetWordText(row.Biography);
+		ProfessionName = tables.GetWordText(row.ProfessionName);
+		BaseValiant = row.BaseValiant;
+		BaseCommand = row.BaseCommand;
+		BaseIntelligence = row.BaseIntelligence;
+		QualityStar = row.QualityStar;
+		RarityLevel = row.RarityLevel;
 	}
 }
 
@@ -101,6 +115,7 @@ public class GeneralData
 	{
 		GeneralID = source.generalListId;
 		BasicData.LogicID = source.generalId;
+		BasicData.FillDataFromConfig();
 		BasicData.Name = source.generalName;
 		BasicData.Avatar = source.generalAvatar;
 		BasicData.Level = source.generalDegree;
@@ -110,6 +125,7 @@ public class GeneralData
 		PropertyData.Valiant = source.generalChivalrous;
 		PropertyData.Command = source.generalCommand;
 		PropertyData.Intelligence = source.generalIntelligence;
+		ArmySoulPoint = source.armySoulPoint;
 		FillSlots(EquipmentDatas, source.roleGeneralEquipmentList);
 		FillSlots(JunHunDatas, source.roleGeneralArmySoulList);
 	}

@@ -40,6 +40,7 @@ namespace sg
         [ProtoMember(11)] public int generalChivalrous { get; set; }
         [ProtoMember(12)] public int generalCommand { get; set; }
         [ProtoMember(13)] public int generalIntelligence { get; set; }
+        [ProtoMember(14)] public int armySoulPoint { get; set; }
     }
 
     [ProtoContract]

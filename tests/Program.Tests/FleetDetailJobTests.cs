@@ -46,7 +46,7 @@ public class FleetDetailJobTests
     {
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_WARSHIP_INFO_REQ"] = new JsonObject { ["errorCode"] = 10000, ["roleWarShip"] = new JsonArray { Warship(501, "Dauntless", 701, 1000), Warship(502, "Swift", -1, 700) } };
-        world.responses["C2GS_GENERAL_INFO_REQ"] = new JsonObject { ["errorCode"] = 10000, ["roleGeneral"] = new JsonArray { new JsonObject { ["generalListId"] = 701, ["generalName"] = "Admiral", ["generalDegree"] = 12, ["isAdmiral"] = true }, new JsonObject { ["generalListId"] = 702, ["generalName"] = "Bush", ["generalDegree"] = 8 } } };
+        world.responses["C2GS_GENERAL_INFO_REQ"] = new JsonObject { ["errorCode"] = 10000, ["roleGeneral"] = new JsonArray { new JsonObject { ["generalListId"] = 701, ["generalId"] = 1200001, ["generalName"] = "Admiral", ["generalDegree"] = 12, ["isAdmiral"] = true }, new JsonObject { ["generalListId"] = 702, ["generalName"] = "Bush", ["generalDegree"] = 8 } } };
         world.responses["C2GS_GET_BAG_INFO"] = new JsonObject { ["errorCode"] = 10000, ["itemPackList"] = new JsonArray { Slot(13, 1, 201), Slot(13, 2), Slot(14, 1, 202, 5), Slot(14, 2) } };
         return world;
     }
@@ -135,7 +135,10 @@ public class FleetDetailJobTests
             // The commander panel opens on the first commander; 702 (on no ship) is appointed to ship 501.
             game.Player.Execute("tap " + ShipThumb(501));
             game.Player.Execute("tap " + Ship + "ShipMainPanel/GLChangeBtn");
-            Assert.Contains("GLChangePanel/NameText [SpriteText] text=\"Admiral\"", game.Player.Execute("show GUIShipInfo"));
+            string panel = game.Player.Execute("show GUIShipInfo");
+            Assert.Contains("GLChangePanel/NameText [SpriteText] text=\"Admiral\"", panel);
+            Assert.Contains("GLChangePanel/GLProfession/NameText [SpriteText] text=\"Carrier commander\"", panel);
+            Assert.Contains("GLChangePanel/GLDescText [SpriteText] text=\"Victor of Trafalgar, bold and quick in battle.\"", panel);
             game.Player.Execute("tap " + GeneralThumb(702));
             Assert.Contains("GLChangePanel/AppointBtn [UIButton] text=\"Appoint\"", game.Player.Execute("show GUIShipInfo"));
             game.Player.Execute("tap " + Ship + "GLChangePanel/AppointBtn");

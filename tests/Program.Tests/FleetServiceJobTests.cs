@@ -42,6 +42,10 @@ public class FleetServiceJobTests
             Assert.Contains("GeneralList/General1200001/Name [SpriteText] text=\"" + GUIFontColor.NewColor8H + "Nelson\"", hq);
             Assert.Contains("GeneralList/General1200001/MoneyRequire [SpriteText] text=\"" + GUIFontColor.NewColor11H + "Cost: 3000\"", hq);
             Assert.Contains("GeneralList/General1200002/RecuitBtn [UIButton] text=\"" + GUIFontColor.NewColor12H + "Recruited\"", hq);
+            // The table's rarity colours Togo's name and its quality (8 half stars) lights four stars.
+            Assert.Contains("GeneralList/General1200002/Name [SpriteText] text=\"" + GUIFontColor.NewColor3H + "Togo\"", hq);
+            Assert.Contains("General1200002/AvatarBG/StarBG/Star4 [PackedSprite] sprite anim=\"Star\"", hq);
+            Assert.Contains("General1200002/AvatarBG/StarBG/Star5 [PackedSprite] sprite anim=\"GrayStar\"", hq);
             Assert.DoesNotContain("General1200001/DismissBtn", hq);
 
             game.Player.Execute("tap GUIHeadQuarter/CustomRoot/GeneralList/General1200001/RecuitBtn");
@@ -52,6 +56,11 @@ public class FleetServiceJobTests
             GeneralRecruitUnitSucc letter = UnityEngine.Object.FindObjectOfType<GeneralRecruitUnitSucc>();
             Assert.Equal("GeneralRecruitUnitSucc(Clone)", letter.name);
             Assert.Equal("Nelson", letter.Name.Text);
+            string shown = null;
+            Assert.True(game.RunUntil(() => (shown = game.Player.Execute("show UICamera/GeneralRecruitUnitSucc(Clone)")).Contains("Letter/GeneralAttr1/ValueText [SpriteText] text=\"92\""), 300));
+            Assert.Contains("Letter/NationalFlagIcon [PackedSprite] sprite anim=\"Britain\"", shown);
+            Assert.Contains("Letter/Gender [SpriteText] text=\"Male\"", shown);
+            Assert.Contains("Letter/GeneralBio [SpriteText] text=\"Victor of Trafalgar, bold and quick in battle.\"", shown);
 
             game.Player.Execute("tap GUIHeadQuarter/CustomRoot/GeneralList/General1200002/DismissBtn");
             Assert.Contains("Togo will leave ", game.Player.Execute("show GUIDialog"));

@@ -91,7 +91,8 @@ public class RewardMoreJobTests
             Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIVipStore>() != null, 100));
             Assert.True(game.Got("GS", PacketOpcode.PAY_GET_GOODS_REQ));
             string shown = game.Player.Execute("show GUIVipStore");
-            Assert.Contains("CommodityList/CommodityItemPreb(Clone)#3 [", shown);
+            Assert.Contains("CommodityList/CommodityItemPreb(Clone) [UIListButton] text=\"60 ingots: 6\"", shown);
+            Assert.Contains("CommodityList/CommodityItemPreb(Clone)#3 [UIListButton] text=\"1000 ingots: 98\"", shown);
             Assert.DoesNotContain("CommodityList/CommodityItemPreb(Clone)#4 [", shown);
             // The first row (the last good sent) is the 6 for 60 ingots; its order carries its id and price.
             game.Player.Execute("tap GUIVipStore/CommodityList/CommodityItemPreb(Clone)");
@@ -104,6 +105,7 @@ public class RewardMoreJobTests
             game.RunUntil(() => false, 30);
             Assert.Equal("ORD-7001", PlayerPrefs.GetString("VipStorePendingOrderIds"));
             game.Player.Execute("tap GUIVipStore/GameItemTabBtn");
+            Assert.Contains("CommodityList/CommodityItemPreb(Clone) [UIListButton] text=\"Repair kit: 20\"", game.Player.Execute("show GUIVipStore"));
             game.Player.Execute("tap GUIVipStore/CommodityList/CommodityItemPreb(Clone)");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.ITEMMALL_BUY_REQ), 100));
             Assert.True(game.RunUntil(() => game.Player.Execute("windows").Contains("GUIToolTips"), 100));

@@ -22,7 +22,7 @@ public class SoulJobTests
     static World SoulWorld()
     {
         World world = GameHarness.ExampleWorld();
-        world.responses["C2GS_GENERAL_INFO_REQ"] = new JsonObject { ["errorCode"] = 10000, ["roleGeneral"] = new JsonArray { new JsonObject { ["generalListId"] = 701 } } };
+        world.responses["C2GS_GENERAL_INFO_REQ"] = new JsonObject { ["errorCode"] = 10000, ["roleGeneral"] = new JsonArray { new JsonObject { ["generalListId"] = 701, ["generalId"] = 1200002, ["armySoulPoint"] = 35 } } };
         world.responses["C2GS_GET_BAG_INFO"] = new JsonObject { ["errorCode"] = 10000, ["itemPackList"] = new JsonArray { Soul(1, 1, 1), Soul(2, 1, 1), Soul(3, 0, 0) } };
         return world;
     }
@@ -52,7 +52,9 @@ public class SoulJobTests
             string shown = OpenSouls(game);
             Assert.Contains("ItemScrollList/Page0/1/Name [SpriteText] text=\"[#FFFFFFFF]Supply crate\"", shown);
             Assert.Contains("GeneralList/Container0/AvatarBGBtn [UICheckButton] text=\"\" checked=true", shown);
-            Assert.Contains("ArmySoulPointText [SpriteText] text=\"Soul points: 0\"", shown);
+            Assert.Contains("ArmySoulPointText [SpriteText] text=\"Soul points: 35\"", shown);
+            Assert.Contains("GeneralList/Container0/Star3 [PackedSprite] sprite anim=\"Star\"", shown);
+            Assert.Contains("GeneralList/Container0/Star4 [PackedSprite] sprite anim=\"GrayStar\"", shown);
             Assert.DoesNotContain("  HeChengBtn [UIButton]", shown);
             game.Player.Execute(Soul1);
             game.Player.Execute(Soul2);
