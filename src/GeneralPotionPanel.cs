@@ -116,14 +116,14 @@ public class GeneralPotionPanel : RoleBasePanel
 		{
 			int index = selectIndex;
 			int price = (null != PotionPrices && index < PotionPrices.Length) ? PotionPrices[index] : 0;
-			ItemConfig.ItemElement element;
-			string name = Singleton<Globals>.Instance.MDataTableManager.GetConfig<ItemConfig>().GetItemElement(logicID, out element)
-				? Singleton<Globals>.Instance.MDataTableManager.GetWordText(element.NameID) : string.Empty;
+			ItemBasicData potion = new ItemBasicData();
+			potion.LogicID = logicID;
+			potion.FillDataFromConfig();
 			string ingots = Singleton<Globals>.Instance.MGameDataManager.MActorData.WealthData.GoldIngot.ToString();
 			// The dialog's OK buys and uses the potion.
 			Singleton<Globals>.Instance.MGUIManager.CreateGUIDialog((gui) =>
 			{
-				gui.SetDialogType(EDialogType.USE_GOLD_POTION, name, price.ToString(), ingots);
+				gui.SetDialogType(EDialogType.USE_GOLD_POTION, potion.Name, price.ToString(), ingots);
 			}, EDialogStyle.DialogOkCancel, () =>
 			{
 				GUIRadarScan.Show();
