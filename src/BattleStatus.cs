@@ -489,6 +489,7 @@ public class GameStatus_Battle : BattleStatus
 		if (gui != null)
 			gui.Close();
 		// The player's ships keep the lives they ended the battle with.
+		if (result != null)
 		foreach (WarshipBattleEndCurrLife life in result.ListWarshipBattleEndCurrLife)
 		{
 			WarshipData warshipData = Singleton<Globals>.Instance.MGameDataManager.MActorData.GetWarshipData(life.ShipID);
