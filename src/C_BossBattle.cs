@@ -436,7 +436,7 @@ public class C_BossBattle : MonoBehaviour {
 				Vector3 thePosition = hitEffect.transform.position;
 				
 				
-				if(skillObject._skillSoundElement._soundAssetName != null)
+				if(skillObject._skillSoundElement != null && skillObject._skillSoundElement._soundAssetName != null)
 				{
 					Singleton<Globals>.Instance.MSoundManager.Play3DMusic(skillObject._skillSoundElement._soundAssetName,ref thePosition);
 				}
@@ -482,7 +482,7 @@ public class C_BossBattle : MonoBehaviour {
 				
 				Vector3 thePosition = hitEffect.transform.position;
 			
-				if(skillObject._skillSoundElement._soundAssetName != null)
+				if(skillObject._skillSoundElement != null && skillObject._skillSoundElement._soundAssetName != null)
 				{
 					Singleton<Globals>.Instance.MSoundManager.Play3DMusic(skillObject._skillSoundElement._soundAssetName,ref thePosition);
 				}
