@@ -54,6 +54,14 @@ public class FightCutsceneT : MonoBehaviour {
         
     }
 
+    void OnDestroy() {
+        if (m_renderTexture != null) {
+            m_renderTexture.Release();
+            Destroy(m_renderTexture);
+            m_renderTexture = null;
+        }
+    }
+
     public void StartRender(iTween.EventDelegate renderDoneDelegate) {
         // Runs the callback synchronously, so fog is off before the halves start moving.
         renderDoneDelegate();
