@@ -433,13 +433,14 @@ public class FindWayPoint
             }
 
             // A*失败了
-            if (tail >= MAX_WIDTH_HEIGHT || m_openList.Count == 0)
+            if (tail >= MAX_WIDTH_HEIGHT || (m_closeList[m_closeList.Count - 1].m_point - src).sqrMagnitude > DEST_POS_COMPARE)
             {
                 ResetList();
                 num = 0;
             }
             else
             {
+                unreachable = true;
                 int index = 0;
                 int currIndex = m_closeList.Count - 1;
                 Vector2 currPoint = _src;
@@ -466,17 +467,25 @@ public class FindWayPoint
 
                 ResetList();
                 //排除可能导致死循环的潜在情况
-                if (SameCollision(_arrayWayPoint[index - 1], _dest) || NoObstacle(_dest, _arrayWayPoint[index - 1]))
+                if (index == 0)
+                {
+                    // The destination's cell was already next to the source's, so the search
+                    // stopped at its first point: the route is the destination alone.
+                    _arrayWayPoint[0] = _dest;
+                    num = 1;
+                }
+                else if (SameCollision(_arrayWayPoint[index - 1], _dest) || NoObstacle(_dest, _arrayWayPoint[index - 1]))
                 {
                     _arrayWayPoint[index - 1] = _dest;
                     num = index;
                 }
                 else
                 {
-                    // Writes one past the last waypoint, so _arrayWayPoint must have a spare slot
-                    // beyond the loop's fill.
-                    _arrayWayPoint[index] = _dest;
-                    num = index + 1;
+                    // Writes one past the last waypoint, or over the last slot when the loop
+                    // filled the whole array.
+                    int last = Mathf.Min(index, _arrayWayPoint.Length - 1);
+                    _arrayWayPoint[last] = _dest;
+                    num = last + 1;
                 }
                         
             }
