@@ -194,7 +194,11 @@ public class GUIAccountMgr : GUIWindow
         {
             string account = delAccText.Text;
             string pwd = delPwdInput.Text;
-            // Only the account name is sent. The typed password is read but not used.
+            // Only the account name is sent, and only after the typed password matches the stored login password.
+            if (string.IsNullOrEmpty(pwd) || !pwd.Equals(GameDefines.Setting_LoginPass))
+            {
+                return;
+            }
             NetSender.Instance.RequestUserUnbinding(account);
         });
     }

@@ -178,6 +178,11 @@ public class SessionJobTests
             Globals.Instance.MGUIManager.GetGUIWindow<GUIAccountMgr>().UpdateGUI();
             game.Player.Execute("tap GUIAccountMgr/guestAccPanel/gtDelRoleBtn");
             Assert.Contains("deleteAccPanel/delAccText [SpriteText] text=\"captain\"", game.Player.Execute("show GUIAccountMgr"));
+            // The unbinding is sent only with the account's password typed.
+            game.Player.Execute("tap GUIAccountMgr/deleteAccPanel/delConfirmBtn");
+            game.RunUntil(() => false, 20);
+            Assert.False(game.Got("GS", PacketOpcode.USER_UNBINDING_REQ));
+            game.Player.Execute("type GUIAccountMgr/deleteAccPanel/delPwdInput secret");
             game.Player.Execute("tap GUIAccountMgr/deleteAccPanel/delConfirmBtn");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.USER_UNBINDING_REQ)));
             Assert.True(game.RunUntil(() => GameDefines.Setting_LoginName == string.Empty, 60));
