@@ -116,6 +116,11 @@ public class GUIArena : GUIWindowForm
             _mCloseOtherWindows.Unsubscribe();
         }
         _mCloseOtherWindows = null;
+        if (_mGUIVisibleSub != null)
+        {
+            _mGUIVisibleSub.Unsubscribe();
+        }
+        _mGUIVisibleSub = null;
         if (actorWealthUpdate != null)
         {
             actorWealthUpdate.Unsubscribe();
@@ -286,14 +291,14 @@ public class GUIArena : GUIWindowForm
         appFocusSub = EventManager.Subscribe(MonoEventPublisher.NAME + ":" + MonoEventPublisher.MONO_FOCUS);
         appFocusSub.Handler = (args) =>
         {
-            // The pause length arrives in milliseconds. Adding it to both start times shrinks the
+            // The pause length arrives in milliseconds. Subtracting it from both end times shrinks the
             // remaining count (end - start) by the time spent unfocused. A 5000 ms pause takes 5
             // seconds off each countdown.
             bool focus = (bool)args[0];
             long pauseTime = (long)args[1];
             float pauseInSecond = pauseTime / 1000f;
-            mRankingRewardStartTime += pauseInSecond;
-            mCDStartTime += pauseInSecond;
+            mRankingRewardEndTime -= pauseInSecond;
+            mCDEndTime -= pauseInSecond;
             // On regaining focus, the labels are redrawn at once instead of waiting for the next
             // one-second tick.
             if (focus)
@@ -466,7 +471,7 @@ public class GUIArena : GUIWindowForm
                                                 MRankingNum, MArenaFeat, MArenaMoney, time);
         }
         // Resetting the start to now each tick makes end - start the number of seconds still left.
-        // This relies on the end time staying fixed.
+        // This relies on the end time moving only when a pause is taken off it.
         mRankingRewardStartTime = Time.time;
     }
 
