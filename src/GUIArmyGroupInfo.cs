@@ -603,7 +603,7 @@ public class GUIArmyGroupInfo : GUIWindowForm
 			OpenOrCloseTab();
 			// The leader cannot quit, so the quit button is shifted 8 units on z and its collider
 			// disabled; TransferSuccessUpdate undoes this.
-			if (Globals.Instance.MGameDataManager.MActorData.PlayerID == Globals.Instance.MGameDataManager.GetGroupData().factionBase.factionRoleId)
+			if (Globals.Instance.MGameDataManager.MActorData.PlayerID == Globals.Instance.MGameDataManager.GetGroupData().factionBase.factionRoleId && _mBtnQuitGroup.collider.enabled)
 			{
 				_mBtnQuitGroup.transform.localPosition += new Vector3(0f, 0f, 8f);
 				_mBtnQuitGroup.collider.enabled = false;
@@ -784,8 +784,8 @@ public class GUIArmyGroupInfo : GUIWindowForm
 	}
 
 	/// <summary>
-	/// After a request row is removed, selects the row before it; if the first of two was removed,
-	/// selects the other one; with one row, clears the selection.
+	/// After a request row is removed, selects the row before it; if the first of two or more was
+	/// removed, selects the next one; with one row, clears the selection.
 	/// </summary>
 	public void SelectReviewItem()
 	{
@@ -798,7 +798,7 @@ public class GUIArmyGroupInfo : GUIWindowForm
 		}
 		else if (index == 0)
 		{
-			if (_mApplyingList.Count == 2)
+			if (_mApplyingList.Count >= 2)
 			{
 				_mApplyingList[1].SetSelectBgVisiable(false);
 				_mCurrentSelectedItem_Manager = _mApplyingList[1];
