@@ -585,7 +585,7 @@ public class GUIBossBattle : GUIWindowForm
                     // End-of-battle teardown order: hide the battle page, stop drawing the blood
                     // bars, remove the boss bar and ship UI, restore the camera and state, then
                     // request rewards.
-                    Destroy(myShipRepair);
+                    myShipRepair.gameObject.active = false;
                     ShowPage(false);
 
                     C_BossBattle script = (C_BossBattle)FindObjectOfType(typeof(C_BossBattle));
