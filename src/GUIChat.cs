@@ -246,11 +246,11 @@ public class GUIChat : GUIWindowForm
                 m_chatMsg.Text = string.Empty;
             }
         }
-        else if (obj == m_addFriendBtn)
+        else if (obj == m_addFriendBtn || obj == m_addFriendBtn_ArmyGroup || obj == m_addFriendBtn_Camp)
         {
             ShowMessageOpBtn(true);
         }
-        else if (obj == m_forbiddenFriendBtn)
+        else if (obj == m_forbiddenFriendBtn || obj == m_forbiddenFriendBtn_ArmyGroup || obj == m_forbiddenFriendBtn_Camp)
         {
             ShowMessageOpBtn(false);
         }
@@ -601,8 +601,11 @@ public class GUIChat : GUIWindowForm
 
         chatMessage.messageContainer.MakeChild(chatMessage.messageBubble.transform.parent.gameObject);
 
-        scrollList.AddItem(chatMessage.messageContainer);
-        scrollList.ScrollToItem(chatMessage.messageContainer, 0.2f);
+        if (_playerName == m_currPersonalChat)
+        {
+            scrollList.AddItem(chatMessage.messageContainer);
+            scrollList.ScrollToItem(chatMessage.messageContainer, 0.2f);
+        }
 
         m_personalChatMessage.Add(chatMessage);
 
@@ -736,7 +739,7 @@ public class GUIChat : GUIWindowForm
                         replacedMessage = new StringBuilder();
                     }
                     // Text before the tag is moved to the output. After the tag, message keeps
-                    // only the unparsed tail, which is appended at the end.
+                    // only the unparsed tail; output and tail are joined after each prefix's pass.
                     replacedMessage.Append(message.Substring(0, index));
 
                     int end = message.IndexOf("}", index);
@@ -781,6 +784,11 @@ public class GUIChat : GUIWindowForm
                     // 如果我们的搜索结果是没有找到的话，那么我们就结束当前的流程
                     break;
                 }
+            }
+            if (replacedMessage != null)
+            {
+                message = replacedMessage.ToString() + message;
+                replacedMessage = null;
             }
         }
 
