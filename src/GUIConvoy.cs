@@ -863,7 +863,7 @@ public class GUIConvoy : GUIWindowForm
 
             return;
         }
-        tempRemainLeftTime = ownProtectedFleet.remainLeftTime;
+        tempRemainLeftTime = startProtected ? ownProtectedFleet.remainLeftTime : 0;
         SelectID = ownProtectedFleet.protectedIdx;
         if (startProtected == false)
         {
