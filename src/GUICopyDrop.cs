@@ -183,11 +183,13 @@ public class GUICopyDrop : GUIWindowForm
     private void Update()
     {
         // Runs only while the count-up is active; UpdateData resets mBtnOkShowTime to 0 to restart
-        // it, and at startup mBtnOkShowTime begins at 0, so the count-up also runs once before any
-        // data arrives.
+        // it, and at startup mBtnOkShowTime begins at 0, so the count-up also runs once; it waits
+        // while no drop data is available.
         if (mBtnOkShowTime < mBtnOkShowMaxTime)
         {
             DropData dropData = ItemDataManager.Instance.CopyDropData;
+            if (dropData == null)
+                return;
 
             mBtnOkShowTime += Time.deltaTime;
             // The final frame writes the exact totals, so truncation in the climbing branch never
