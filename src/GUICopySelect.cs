@@ -285,7 +285,7 @@ public class GUICopySelect : GUIWindowForm {
         {
             return 3;
         }
-        if (score < 60 && score >= 0)
+        if (score < 60 && score > 0)
         {
             return 2;
         }
