@@ -68,6 +68,7 @@ public class GUICopySweep : GUIWindowForm
     private ISubscriber _mTimerEnd;
     private ISubscriber _mTimerStart;
     private ISubscriber _mTimerRefresh;
+    private ISubscriber _mWorthUpdate;
 
     private string _textTimeLeft;
     
@@ -227,7 +228,8 @@ public class GUICopySweep : GUIWindowForm
              Singleton<Globals>.Instance.MGameDataManager.MActorData.WealthData.Oil + Singleton<Globals>.Instance.MDataTableManager.GetWordText(10810261);
       
         // Keeps the oil total up to date while the window is open.
-        EventManager.Subscribe(PlayerDataPublisher.NAME + ":" + PlayerDataPublisher.EVENT_WORTH_UPDATE).Handler = (args) =>
+        _mWorthUpdate = EventManager.Subscribe(PlayerDataPublisher.NAME + ":" + PlayerDataPublisher.EVENT_WORTH_UPDATE);
+        _mWorthUpdate.Handler = (args) =>
         {
             PlayerData playerData = (PlayerData)args[0];
             textAllOil.Text = Singleton<Globals>.Instance.MDataTableManager.GetWordText(30000016) +
@@ -715,6 +717,11 @@ public class GUICopySweep : GUIWindowForm
     protected override void OnDestroy()
     {
         base.OnDestroy();
+        if (_mWorthUpdate != null)
+        {
+            _mWorthUpdate.Unsubscribe();
+            _mWorthUpdate = null;
+        }
         if (!Application.isPlaying)
         {
             return;
