@@ -1041,8 +1041,11 @@ public class GUIDialog : GUIWindow
 		SetButtonScale(_mCancelBTN, factorWidth, factorHeight);
 
 		SetTextScale(_mTipsTextST, factorWidth, factorHeight);
-		// _mCheckBoxTextBTN is never assigned in this class, so this call needs it set elsewhere.
-		SetTextScale(_mCheckBoxTextBTN, factorWidth, factorHeight);
+		// _mCheckBoxTextBTN is never assigned in this class, so it is skipped while unset.
+		if (_mCheckBoxTextBTN != null)
+		{
+			SetTextScale(_mCheckBoxTextBTN, factorWidth, factorHeight);
+		}
 	}
 	
 	/// <summary>
@@ -1475,7 +1478,7 @@ public class GUIDialog : GUIWindow
 
 		// The choice is saved only on confirm, and only as "don't show". Cancel never stores
 		// anything.
-		if (_mCheckTipsBTN.Checked)
+		if (_mCheckTipsBTN.gameObject.active && _mCheckTipsBTN.Checked)
 		{
 			SetPopTipsDontShowAgain(_mDialogType, true);
 		}
