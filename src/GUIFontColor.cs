@@ -182,13 +182,9 @@ public class GUIFontColor
 
         // 分隔
         string[] s = sFormat.Split(split1, System.StringSplitOptions.None);
+        System.Text.RegularExpressions.MatchCollection holes = System.Text.RegularExpressions.Regex.Matches(sFormat, "\\{[0-4]\\}");
 
         bool beginWithTwo = sFormat.IndexOf(split1[0]) == 0;
-        bool endWithOne = false;
-        for (int i = 0; i < split1.Length; ++i)
-        {
-            endWithOne = sFormat.IndexOf(split1[i]) == sFormat.Length - 3;
-        }
 
         //过程
         sFormat = string.Empty;
@@ -197,22 +193,20 @@ public class GUIFontColor
         // the label colour; with tag T, "HP {0}/{1}" becomes "THP {0}T/{1}T".
         for (int i = 0; i < s.Length; i++)
         {
+            string hole = i < holes.Count ? holes[i].Value : split1[0];
             if (beginWithTwo && i == 0)
             {
-                sFormat += split1[i] + separator + s[i];
+                sFormat += hole + separator + s[i];
             }
             else
             {
-                sFormat += separator + s[i] + split1[i];
+                sFormat += separator + s[i] + hole;
             }
         }
 
-        if (!endWithOne)
-        {
-            // Drops the placeholder the loop appended after the final piece, which had none after
-            // it in the input.
-            sFormat = sFormat.Remove(sFormat.Length - 3);
-        }
+        // Drops the placeholder the loop appended after the final piece, which had none after
+        // it in the input.
+        sFormat = sFormat.Remove(sFormat.Length - 3);
 
         return sFormat;
     }
