@@ -278,8 +278,9 @@ public class GUIFriend : GUIWindowForm
             if (item.GetRoleId() == _roleId)
             {
                 // The loop breaks right after removing the item so that foreach does not continue
-                // over the list. The row remains in m_friendsData.
+                // over the list. The row is also removed from m_friendsData.
                 m_friendsList.RemoveItem(item.container, true);
+                m_friendsData.Remove(item);
                 if (m_currentSelectedItem_friend == item)
                 {
                     m_currentSelectedItem_friend = null;
