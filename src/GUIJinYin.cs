@@ -4,7 +4,7 @@ using sg;
 
 
 /// <summary>
-/// Lottery panel. A draw request leaves isCanRandom false until CreateResult sets it; Update then
+/// Lottery panel. A draw request sets isCanRandom and CreateResult sets it again; Update then
 /// shuffles highlights until the one-second timer runs out, and only then shows the server's
 /// result.
 /// </summary>
@@ -137,6 +137,17 @@ public class GUIJinYin : GUIWindowForm
     }
 
     /// <summary>
+    /// Called when the draw request is refused: no result comes, so the animation stops and the
+    /// draw button and count toggles work again.
+    /// </summary>
+    public void CancelDraw()
+    {
+        isCanRandom = false;
+        isRev = false;
+        RandomIcon(new List<int>());
+    }
+
+    /// <summary>
     /// Each entry of list is an icon index. Repeats are counted, so index 3 appearing twice shows
     /// "2" on icon 3. Icons not in the list are cleared.
     /// </summary>
@@ -180,6 +191,7 @@ public class GUIJinYin : GUIWindowForm
         if (!isCanRandom)
         {
             isRev = false;
+            isCanRandom = true;
             NetSender.Instance.C2GS_TreasureIsland_Lottery_Req(randomNum);
         }
 

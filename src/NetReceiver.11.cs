@@ -504,6 +504,15 @@ public partial class NetReceiver : Singleton<NetReceiver>
 				gUIWindow.CreateResult();
 			}
 		}
+		else
+		{
+			// A refused draw brings no result, so the panel's draw is released.
+			GUIJinYin gUIWindow = Globals.Instance.MGUIManager.GetGUIWindow<GUIJinYin>();
+			if (gUIWindow)
+			{
+				gUIWindow.CancelDraw();
+			}
+		}
 	}
 
 	[PacketHandlerAttribute(PacketOpcode.Send_Show_Item_Info, typeof(sg.Send_Show_Item_Info))]
