@@ -174,14 +174,21 @@ public class GUIJunHunFlash : GUIWindowForm
 
         this.canbeFoundLBtn.SetValueChangedDelegate((obj) =>
         {
-            // The index is not range-checked here. currentCanbeFoundIndex is never changed in this
-            // class, so the arrows always aim at item -1 or item 1.
-            canbeFoundJunHunScrollList.ScrollToItem(currentCanbeFoundIndex-1, 0);
+            // The arrows move currentCanbeFoundIndex one item at a time, kept within the list.
+            if (currentCanbeFoundIndex > 0)
+            {
+                currentCanbeFoundIndex--;
+            }
+            canbeFoundJunHunScrollList.ScrollToItem(currentCanbeFoundIndex, 0);
         });
 
         this.canbeFoundRBtn.SetValueChangedDelegate((obj) =>
         {
-            canbeFoundJunHunScrollList.ScrollToItem(currentCanbeFoundIndex+1, 0);
+            if (currentCanbeFoundIndex < Singleton<Globals>.Instance.MJunHunManager.CurrentCanbeFoundJunhunDatas.Count - 1)
+            {
+                currentCanbeFoundIndex++;
+            }
+            canbeFoundJunHunScrollList.ScrollToItem(currentCanbeFoundIndex, 0);
         });
 
         this.junHunGUIBtn.SetValueChangedDelegate((obj) =>
@@ -523,6 +530,7 @@ public class GUIJunHunFlash : GUIWindowForm
             this.canbeFoundJunHunScrollList.AddItem(container);
         }
         this.canbeFoundJunHunScrollList.snap = true;
+        this.currentCanbeFoundIndex = 0;
         this.canbeFoundJunHunScrollList.ScrollToItem(0, 0);
     }
 
