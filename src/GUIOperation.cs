@@ -34,7 +34,7 @@ public class GUIOperation : GUIWindowForm
 	private void InitRadioBtn()
 	{
 		GS2C_Activity_Get_List_Res data = GameDataManager.GetServerData<GS2C_Activity_Get_List_Res> ();
-		if (data == null && data.errorCode != 1000) {
+		if (data == null || data.errorCode != (int)EUIErrorCode.NO_ERROR) {
 			return;
 		}
 
@@ -85,11 +85,17 @@ public class GUIOperation : GUIWindowForm
 	/// </summary>
 	public void SetFirstRadioActive() 
 	{
+		if (radios == null) {
+			return;
+		}
 		radios[0].Value = true;
 	}
 
 	public void SetLastRadioActive()
 	{
+		if (radios == null) {
+			return;
+		}
 		radios[radios.Length - 1].Value = true;
 	}
 
