@@ -172,6 +172,7 @@ public class GUIPortInvest : GUIWindowForm {
         ScrollList.ScrollToItem(0, 0);//滚动到最上面
 
         // Below 100 silver not even one step can be invested, so input is blocked below.
+        isCanInvest = true;
         if (Singleton<Globals>.Instance.MGameDataManager.MActorData.WealthData.Money < 100) { //如果银币不够,不能投
             isCanInvest = false;
         }
@@ -183,6 +184,11 @@ public class GUIPortInvest : GUIWindowForm {
             ButtonInvest.SetControlState(UIButton.CONTROL_STATE.DISABLED);
             TextField.Text = "100";
             TextField.collider.enabled = false;
+        } else {
+            SliderInvest.GetKnob().collider.enabled = true;
+            TextInvestInfo.Text = GUIFontColor.NewColor2H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(22400015);
+            ButtonInvest.SetControlState(UIButton.CONTROL_STATE.NORMAL);
+            TextField.collider.enabled = true;
         }
         // The display goes back to the 100 minimum and the slider to 0 on every refresh, matching
         // what SliderDelegate gives at 0.
@@ -196,9 +202,9 @@ public class GUIPortInvest : GUIWindowForm {
     //进度条及珍珠  allianceReputation：联盟的声望  axisReputation：轴心的声望
     public void ControlProgressBar(long allianceReputation, long axisReputation) {
         float value = 0;
-        // Whenever the second value is zero the bar stays empty, whatever the first value is. This
-        // also keeps the division from ever running with a zero sum when both are zero.
-        if (axisReputation == 0) {
+        // When the sum of both values is zero the bar stays empty. This keeps the division from
+        // ever running with a zero sum.
+        if (allianceReputation + axisReputation == 0) {
             value = 0;
         } else {
             value = (float)allianceReputation / (float)(allianceReputation + axisReputation);
@@ -297,7 +303,7 @@ public class GUIPortInvest : GUIWindowForm {
                 break;
 
             case POINTER_INFO.INPUT_EVENT.TAP: {
-                    ScrollList.controlIsEnabled = false;
+                    ScrollList.controlIsEnabled = true;
                 }
                 break;
 
