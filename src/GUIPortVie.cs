@@ -399,10 +399,11 @@ public class GUIPortVie : GUIWindowForm
 		//全部玩家战况(倒序添加)
 		int allBattleInfoCount = scrollAllBattleInfo.Count;
 		int i = 0;
-		// Reverse works in place on the list held by the manager, so every call flips the stored
-		// order again. Row i of the list is then matched with entry i of the reversed list.
-		portBattleInfo.battlePublishes.Reverse();
-		foreach(sg.BI_PortContend_Mes.BattlePublish item in portBattleInfo.battlePublishes)
+		// A reversed copy is used, so the list held by the manager keeps its stored order. Row i of
+		// the list is then matched with entry i of the reversed copy.
+		List<sg.BI_PortContend_Mes.BattlePublish> reversedPublishes = new List<sg.BI_PortContend_Mes.BattlePublish>(portBattleInfo.battlePublishes);
+		reversedPublishes.Reverse();
+		foreach(sg.BI_PortContend_Mes.BattlePublish item in reversedPublishes)
 		{
 			// Rows that already exist are rewritten in place. New rows are only created once the
 			// list has run out of existing ones, so refreshing the panel does not rebuild every
@@ -507,6 +508,10 @@ public class GUIPortVie : GUIWindowForm
 			break;
 		}
 		//直接相互替换，添加或删除
+		if (listRoles == null)
+		{
+			listRoles = new List<sg.BI_PortContend_Mes.RoleInfo>();
+		}
 		int i = 0;
 		foreach (sg.BI_PortContend_Mes.RoleInfo item in listRoles)
 		{
