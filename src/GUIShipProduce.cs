@@ -297,9 +297,10 @@ public class GUIShipProduce : GUIWindowForm
                                 string minuteStr = string.Empty;
                                 string hourStr = string.Empty;
 
-                                // A part that is zero is left out along with its colon. For
-                                // example, 3600 s shows as "01", and 65 s shows as ":01:05".
-                                if (second > 0)
+                                // Minutes and seconds are always shown with two digits; the hour
+                                // is left out when zero. For example, 3600 s shows as "01:00:00",
+                                // and 65 s shows as ":01:05".
+                                if (second >= 0)
                                 {
                                     if (second < 10)
                                     {
@@ -311,7 +312,7 @@ public class GUIShipProduce : GUIWindowForm
                                     }
                                 }
 
-                                if (minute > 0)
+                                if (minute >= 0)
                                 {
                                     if (minute < 10)
                                     {
