@@ -342,9 +342,9 @@ public class GUITempPack : GUIWindowForm
     public static bool CheckTempPackToPopup()
     {
         List<ItemSlotData> tempDatas = ItemDataManager.Instance.GetItemDataList(ItemSlotType.TEMP_BAG);
-        // Only the first slot is checked for an item, so the temporary bag counts as non-empty
-        // only when slot 0 is filled.
-        if (tempDatas.Count != 0 && tempDatas[0].MItemData != null)
+        // Every slot is checked for an item, so the temporary bag counts as non-empty
+        // when any slot is filled.
+        if (tempDatas.Exists(delegate(ItemSlotData slot) { return slot.MItemData != null; }))
         {
             // Opening the window as a side effect means a true result is also the signal that
             // closing was blocked.
