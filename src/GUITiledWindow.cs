@@ -340,7 +340,7 @@ public class GUITiledWindow : GUIWindowForm
 				for (int j = 0; j < pkSpriteList.Count; ++j)
 				{
 					Transform tt = (pkSpriteList[j] as Transform);
-					Destroy(tt.gameObject);
+					DestroyImmediate(tt.gameObject);
 				}
 				pkSpriteList.Clear();
 				pkSpriteList = null;
@@ -408,7 +408,7 @@ public class GUITiledWindow : GUIWindowForm
 					for (int j = actualCount; j < idealCount; ++j)
 					{
 						Transform pkTransform = (pkSpriteList[j] as Transform);
-						Object.Destroy(pkTransform.gameObject);
+						Object.DestroyImmediate(pkTransform.gameObject);
 					}
 					// Only the trailing tiles are removed, matching the ones destroyed just above.
 					pkSpriteList.RemoveRange(actualCount, idealCount - actualCount);
