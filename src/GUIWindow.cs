@@ -255,7 +255,7 @@ public abstract class GUIWindow : MonoBehaviour, System.IComparable<GUIWindow>
 
 		if (guiMgr.IsTopWindow(this))
 		{
-			return -1;
+			return System.Object.ReferenceEquals(this, other) ? 0 : -1;
 		}
 		else if (guiMgr.IsTopWindow(other))
 		{
