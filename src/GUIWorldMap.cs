@@ -460,7 +460,7 @@ public class GUIWorldMap : GUIWindow
     private void CreatePortInfoList()
     {
         // routeList is built in InitializeGUI, so that has to run before the first UpdateGUI.
-        if (routeList.Count == 0)
+        if (routeList != null && routeList.Count == 0)
         {
             Debug.Log("[GUIWorldMap]: A error initialize sequence...");
             return;
@@ -729,7 +729,7 @@ public class GUIWorldMap : GUIWindow
             return;
         }
 
-        currRoute = routeList[destLocation];
+        currRoute = routeList != null ? routeList[destLocation] : null;
         if (currRoute != null)
         {
             // The previous path is dropped, so the ship always follows only the newest route.
