@@ -202,10 +202,10 @@ namespace GalreNex
             int secRow = GetRow(second.index);
             int secCol = GetCol(second.index);
 
-            // d counts row plus column steps. 2 covers a diagonal and also a cell two steps away
-            // along one row or column.
+            // d counts row plus column steps. 2 counts only for a diagonal, not for a cell two
+            // steps away along one row or column.
             int d = Mathf.Abs(firRow - secRow) + Mathf.Abs(firCol - secCol);
-            if (d == 1 || d == 2)
+            if (d == 1 || (d == 2 && firRow != secRow && firCol != secCol))
             {
                 return true;
             }
