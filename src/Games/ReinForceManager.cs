@@ -23,6 +23,9 @@ namespace Games
         // 当前强化界面是否打开
         [HideInInspector] public bool isGUIReinForceVisible;
 
+        // 焦点事件订阅，只订阅一次
+        private ISubscriber mFocusSubscriber;
+
         void Awake()
         {
             // -1000 stands for no warship or item selected.
@@ -138,8 +141,10 @@ namespace Games
         /// <summary>  订阅焦点事件  离开游戏期间经过的时间从冷却时间中扣除  </summary>
         private void RegisterMonoEventChange()
         {
+            if (mFocusSubscriber != null) return;
             ISubscriber s = EventManager.Subscribe(MonoEventPublisher.NAME 
                 + ":" + MonoEventPublisher.MONO_FOCUS);
+            mFocusSubscriber = s;
             s.Handler = (args) =>
             {
                 // The focus event must carry a boxed bool first and a boxed long second, or these
