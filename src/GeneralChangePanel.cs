@@ -93,7 +93,7 @@ public class GeneralChangePanel : RoleBasePanel
         AvatarScrollList.AddItemSnappedDelegate(((IUIListObject item) =>
         {
             Transform tr = item.transform.GetChild(0);
-            IUIObject selectObj = tr.GetComponent<UIButton>() as IUIObject;
+            IUIObject selectObj = tr.GetComponent<UICheckButton>() as IUIObject;
             SelectTheAvatar(selectObj);
         }));
 
@@ -221,7 +221,7 @@ public class GeneralChangePanel : RoleBasePanel
             {
                 GetGUIParentInst<GUIShipInfo>().ShipMainPanel.UpdateCompareGL(CurrGLData);
             }
-            if (CurrGLData.HoldWarshipID == -1)
+            if (GetGUIParentInst<GUIShipInfo>().ShipMainPanel.CurrShipData == null || GetGUIParentInst<GUIShipInfo>().ShipMainPanel.CurrShipData.WarShipID != CurrGLData.HoldWarshipID)
             {
                 AppointBtn.Text = WordAppoint;
             }
