@@ -72,10 +72,14 @@ public class GeneralJunHun : MonoBehaviour
 
         int i = 0;
         // The slots are filled in the dictionary's enumeration order. Slots beyond the item count
-        // keep their previous data.
+        // are hidden.
         foreach (ItemSlotData data in currentGeneralData.JunHunDatas.Values)
         {
             UpdateItemIcon(junHunDataIcons[i++], data);
+        }
+        for (; i < junHunDataIcons.Count; i++)
+        {
+            junHunDataIcons[i].gameObject.SetActiveRecursively(false);
         }
     }
 
