@@ -52,14 +52,13 @@ public class GeneralRecruitUnitSucc : MonoBehaviour {
             WordConfig wordConfig = Singleton<Globals>.Instance.MDataTableManager.GetConfig<WordConfig>();
             GeneralConfig general = Singleton<Globals>.Instance.MDataTableManager.GetConfig<GeneralConfig>();
             GeneralConfig.GeneralObject generalObj = general.GetConfigElement(data.GeneralData.BasicData.LogicID);
-            // With no config for this commander, the method returns before starting any animation,
-            // so the close button stays hidden.
+            // With no config for this commander, the flag is left unset, but the animation still
+            // runs so the close button appears.
             if(generalObj == null)
             {
-                return;
+                Debug.LogError("Canot Find General Config GeneralID:" + data.GeneralData.GeneralID + " LogicID:" + data.GeneralData.BasicData.LogicID);
             }
-
-            if (NationalFlagIcon.GetAnim(generalObj.Nationality) != null)
+            else if (NationalFlagIcon.GetAnim(generalObj.Nationality) != null)
             {
                 NationalFlagIcon.PlayAnim(generalObj.Nationality);
             }
