@@ -671,7 +671,7 @@ public class IconDragDrop
 
             scrollListRight.controlIsEnabled = false;
             SetScrollItemDraggable(false);
-            RequestEquipmentChange(warShipId, singleItemData.itemSlotData, null);
+            RequestEquipmentChange(warShipId, father._dictSingleShipPanel[father.currWarshipID].warshipData.EquipmentDatas[dropLoc], singleItemData.itemSlotData);
 
             changeActionType = ChangeActionType.LOAD;
 
@@ -789,6 +789,7 @@ public class IconDragDrop
                     ShipEquipmentCellData cellData1 = data1.fatherCellContainer.Data as ShipEquipmentCellData;
 
                     Object.Destroy(dragItemButton.gameObject);
+                    father._dictSingleShipPanel[father.currWarshipID].warshipData.EquipmentDatas[(int)cellData1.shipEquipmentLocation].MItemData = null;
                     cellData1.hasEquipment = false;
                     cellData1.singleItemData = null;
                     InitShipItemScrollListData();
@@ -897,6 +898,7 @@ public class IconDragDrop
                 }
                 break;
         }
+        scrollListLeft.controlIsEnabled = true;
     }
     #endregion
     //#############################################################  【结束】  将领头像拖拽  ################################################################
@@ -948,9 +950,9 @@ public class IconDragDrop
 
                         scrollListRight.controlIsEnabled = false;
                         SetScrollItemDraggable(false);
-                        // The slot's current item is sent as the first argument and the dragged
+                        // The ship's slot is sent as the first argument and the dragged
                         // item as the second.
-                        this.RequestEquipmentChange(warShip, cellData.singleItemData.itemSlotData, data.itemSlotData);
+                        this.RequestEquipmentChange(warShip, father._dictSingleShipPanel[father.currWarshipID].warshipData.EquipmentDatas[equLocation2], data.itemSlotData);
 
                           // ResponseEquipmentChange branches on this value, so it must describe
                           // the request that is pending when the server answers.
@@ -1045,7 +1047,7 @@ public class IconDragDrop
             float disX = Mathf.Abs(draPos.x - dropPos.x);
             float disY = Mathf.Abs(draPos.y - dropPos.y);
 
-            if (disX < 50f || disY < 50f)//拖拽时落点判定为成功
+            if (disX < 50f && disY < 50f)//拖拽时落点判定为成功
             {
                 //使拖拽按钮不能进行cancel和release_off的拖拽，UI不会被再次修改位置
                 parms.dragObj.DropHandled = true;
