@@ -82,8 +82,7 @@ public class ItemSlotData
 
 		this.SlotState = ItemSlotState.UNLOCK;
 
-		// If playerItem is null, the old MItemData stays in place even though the slot is marked
-		// unlocked.
+		// If playerItem is null, the slot is unlocked but holds no item.
 		if (null != source.playerItem)
 		{
 			if (null == this.MItemData)
@@ -92,6 +91,10 @@ public class ItemSlotData
 			}
 
 			this.MItemData.UpdateFromServerData(source.playerItem);
+		}
+		else
+		{
+			this.MItemData = null;
 		}
 	}
 
