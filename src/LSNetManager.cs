@@ -415,6 +415,7 @@ public class LSNetManager : NetManager {
                 if (CurrGameServer == null)
                 {
                     Debug.Log(@"[LSNetManager]: The server data has some wrong.");
+                    return;
                 }
 
                 Globals.Instance.MGSNetManager.sessionKey = srpProtocol.SessionKeyRaw.getBytes();
