@@ -362,7 +362,7 @@ public abstract class NetManager : MonoBehaviour
                             if (p != null)
                             {
                                 OnPacket(p);
-                                foreach (int key in revCallBackDic.Keys)
+                                foreach (int key in new List<int>(revCallBackDic.Keys))
                                 {
                                     if (key == (int)p.m_packetType)
                                     {
@@ -413,13 +413,16 @@ public abstract class NetManager : MonoBehaviour
             if (failedCount <= 0 && offset < len)
             { // Close this socket when dead-loop.
                 m_socket.Close();
+                m_state = ConnectionState.NotConnect;
                 Debug.LogWarning("ForceReadByte 1024 Close this socket! Current Length need read<" + len + "> has been read<" + offset + ">");
             }
 
             return offset == len;
         }
-        catch
+        catch (Exception e)
         {
+            Debug.LogError("ForceReadByte Exception:" + e.Message);
+            m_state = ConnectionState.NotConnect;
             return false;
         }
     }
