@@ -135,17 +135,28 @@ public partial class NetReceiver : Singleton<NetReceiver>
             
             // The boss blood value is set to zero before the dialogs are shown so the boss bar
             // ends empty.
-            CBossBattle.theBossBloodValue = 0.0f;
+            if (CBossBattle != null)
+            {
+                CBossBattle.theBossBloodValue = 0.0f;
+            }
             
             // Stops every repeating Invoke on the boss window, so no timer keeps running after the
-            // battle ends. This handler assumes both the window and the C_BossBattle object exist.
-            GUIBossBattle.CancelInvoke();
+            // battle ends. The window and the C_BossBattle object are used only when they exist.
+            if (GUIBossBattle != null)
+            {
+                GUIBossBattle.CancelInvoke();
+            }
 
             Globals.Instance.MGameDataManager.SetNextStatusRemainderSecond(res.nextStatusRemainderSecond);
             Globals.Instance.MGameDataManager.SetContinueSecond(res.continueSecond);
             
             BattleBloodControl.DestoryBloodStrip(Globals.Instance.MGameDataManager.GetBossNpcId());
             
+            if (GUIBossBattle == null)
+            {
+                return;
+            }
+
             // A positive last-kill reward selects the player-kill ending. Otherwise bossIsKilled
             // picks between the normal and the retreat ending. The dialog type is stored before
             // ShowDialog so the fighting handler's check sees it at once.
