@@ -667,7 +667,11 @@ public partial class NetReceiver : Singleton<NetReceiver>
                 // An entry with the same raidNO is replaced as a whole, battles included.
                 copyFalls[data.copyIndex] = data;
             }
-            Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUICopySweep>().ResponseSweepImmediate();
+            GUICopySweep sweepWin = Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUICopySweep>();
+            if (null != sweepWin)
+            {
+                sweepWin.ResponseSweepImmediate();
+            }
         }
     }
 
