@@ -388,12 +388,13 @@ public partial class NetReceiver : Singleton<NetReceiver>
 		if (res.errorCode == 10000)
 		{
 			// Gift IDs found in forShowLongTimeList show their tip for 5 seconds instead of 1. The
-			// early return also skips NotifyRewardReceive for those gifts.
+			// early return calls NotifyRewardReceive first for those gifts.
 			for (int i = 0; i < GUIActivity.forShowLongTimeList.Count; i++)
 			{
 				if (res.giftId == GUIActivity.forShowLongTimeList[i])
 				{
 					Singleton<Globals>.Instance.MGUIManager.ShowSimpleCenterTips(res.giftExplain, 5.0f);
+					_mRewardPublisher.NotifyRewardReceive(res.errorCode);
 					return;
 				}
 			}
@@ -564,7 +565,10 @@ public partial class NetReceiver : Singleton<NetReceiver>
 				Singleton<Globals>.Instance.MTaskManager.mTaskDailyData.mCurDailyState = TaskDailyData.DAILYTASKSTATE.NO;
 			}
 			GUITaskDaily _GUITaskDaily = Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUITaskDaily>();
-			_GUITaskDaily.UpdateData();
+			if (_GUITaskDaily != null)
+			{
+				_GUITaskDaily.UpdateData();
+			}
 			
 			Singleton<Globals>.Instance.M3DItemManager.PlayTaskEffect (false,delegate() {
 				if (res.rewardExp > 0)
