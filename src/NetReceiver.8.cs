@@ -723,6 +723,10 @@ public partial class NetReceiver : Singleton<NetReceiver>
 		// The stored guild list is replaced before the window reads it in UpdateData.
 		Singleton<Globals>.Instance.MGameDataManager.SetGroupListData(res.faction);
 		GUIArmyGroup gui = Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUIArmyGroup>();
+		if (gui == null)
+		{
+			return;
+		}
 		gui.SetFactionId(res.factionId);
 		gui.UpdateData();
 		gui._mIsRefreshNewItem = true;
