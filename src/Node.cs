@@ -89,7 +89,7 @@ public class Node : IComparable
             case EDir.TOP_LEFT:
                 topRow = row - 1;
                 leftCol = col - 1;
-                if (AstarHelpUtil.IsColValid(leftCol) || AstarHelpUtil.IsColValid(topRow))
+                if (AstarHelpUtil.IsColValid(leftCol) && AstarHelpUtil.IsRowValid(topRow))
                 {
                     return AstarHelpUtil.GetCellIndex(topRow, leftCol);
                 }
@@ -97,7 +97,7 @@ public class Node : IComparable
             case EDir.TOP_RIGHT:
                 topRow = row - 1;
                 rightCol = col + 1;
-                if (AstarHelpUtil.IsColValid(rightCol) || AstarHelpUtil.IsColValid(topRow))
+                if (AstarHelpUtil.IsColValid(rightCol) && AstarHelpUtil.IsRowValid(topRow))
                 {
                     return AstarHelpUtil.GetCellIndex(topRow, rightCol);
                 }
@@ -105,7 +105,7 @@ public class Node : IComparable
             case EDir.BOTTOM_LEFT:
                 bottomRow = row + 1;
                 leftCol = col - 1;
-                if (AstarHelpUtil.IsColValid(leftCol) || AstarHelpUtil.IsColValid(bottomRow))
+                if (AstarHelpUtil.IsColValid(leftCol) && AstarHelpUtil.IsRowValid(bottomRow))
                 {
                     return AstarHelpUtil.GetCellIndex(bottomRow, leftCol);
                 }
@@ -113,7 +113,7 @@ public class Node : IComparable
             case EDir.BOTTOM_RIGHT:
                 bottomRow = row + 1;
                 rightCol = col + 1;
-                if (AstarHelpUtil.IsColValid(rightCol) || AstarHelpUtil.IsColValid(bottomRow))
+                if (AstarHelpUtil.IsColValid(rightCol) && AstarHelpUtil.IsRowValid(bottomRow))
                 {
                     return AstarHelpUtil.GetCellIndex(bottomRow, rightCol);
                 }
