@@ -230,8 +230,11 @@ public class NpcManager : MonoBehaviour
 		campText += GUIFontColor.NewColorWhite;
 		campText += desc;
                 
+        EZ3DSimipleText buildingName = GetBuildingName(building.U3DGameObject.name);
+        if (null == buildingName) return;
+
         Singleton<Globals>.Instance.MGUIManager.ShowAttributeTips(
-			                      GetBuildingName(building.U3DGameObject.name).BtnText, 
+			                      buildingName.BtnText, 
 			                      prefabName, 
 			                      campText);
 	}
