@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// </summary>
 public class PacketProcessorMgr
 {
-    protected Dictionary<PacketModule, PacketProcessor> packetProcessors = new Dictionary<PacketModule, PacketProcessor>();
+    protected static Dictionary<PacketModule, PacketProcessor> packetProcessors = new Dictionary<PacketModule, PacketProcessor>();
 
     public PacketProcessorMgr()
     {
