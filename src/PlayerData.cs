@@ -166,6 +166,10 @@ public class PlayerData
                     continue; 
                 }
 				WarshipData warshipdata = GetWarshipData(warshipId);
+				if(warshipdata == null)
+				{
+					continue;
+				}
 				if(warshipdata.HasGeneral)
 				{
 					// The commander is looked up through the global actor data rather than this
