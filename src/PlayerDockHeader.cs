@@ -1,6 +1,7 @@
 using System;
 
 
+using System.Collections.Generic;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -29,6 +30,7 @@ public class PlayerDockHeader : MonoBehaviour
     public PackedSprite SvrRankSpritePrefab;
 
     private Vector3 mWarshipPos;
+    private List<PackedSprite> mSvrRankSprites = new List<PackedSprite>();
 
     public void UpdatePlayerInfo(Player_Dock_Res.Player_Dock_Info info)
     {
@@ -71,10 +73,18 @@ public class PlayerDockHeader : MonoBehaviour
         {
             // Two digits are drawn as a fixed "1" and the units digit, which is correct only for
             // VIP 10 to 19.
+            VIPNumber[1].Hide(false);
             VIPNumber[0].PlayAnim("Red1");
             VIPNumber[1].PlayAnim("Red"+info.vipDegree % 10);
         }
         
+        foreach (var old in mSvrRankSprites)
+        {
+            if (old != null)
+                Destroy(old.gameObject);
+        }
+        mSvrRankSprites.Clear();
+
         var startPos = 30.0f;
         int offsetNum = 0;
         // Only indices present in both lists are considered; first place takes precedence over top
@@ -94,6 +104,7 @@ public class PlayerDockHeader : MonoBehaviour
             if (playAnimName != null)
             {
                 var sprite = Object.Instantiate(SvrRankSpritePrefab) as PackedSprite;
+                mSvrRankSprites.Add(sprite);
                 sprite.PlayAnim(playAnimName);
                 sprite.gameObject.transform.parent = transform;
                 // Badges stack upward from y = 30, each 0.8 of the sprite height above the
