@@ -139,7 +139,7 @@ public class Sexangle {
         // A full rate puts this point at the left edge of the texture, u = 0; the right point on
         // line 129 mirrors it.
         tempX = 0.5f - 0.5f * edgeRateArr[1];
-        tempY = 1 / ( 1 + Mathf.Cos(0.62831855f) * (Mathf.Sin(0.31415927f) * edgeRateArr[1] + Mathf.Cos(0.62831855f)));
+        tempY = (Mathf.Sin(0.31415927f) * edgeRateArr[1] + Mathf.Cos(0.62831855f)) / (1 + Mathf.Cos(0.62831855f));
         uvDataArr[2] = new Vector2(tempX, tempY);
 
         tempX = 0.5f - Mathf.Sin(0.62831855f) * edgeRateArr[2] / (2*Mathf.Sin(1.2566371f));
@@ -151,7 +151,7 @@ public class Sexangle {
         uvDataArr[4] = new Vector2(tempX, tempY);
 
         tempX = 0.5f + 0.5f * edgeRateArr[4] ;
-        tempY = 1 / ( 1 + Mathf.Cos(0.62831855f) * (Mathf.Sin(0.31415927f) * edgeRateArr[4] + Mathf.Cos(0.62831855f)));
+        tempY = (Mathf.Sin(0.31415927f) * edgeRateArr[4] + Mathf.Cos(0.62831855f)) / (1 + Mathf.Cos(0.62831855f));
         uvDataArr[5] = new Vector2(tempX, tempY);
     }
 
