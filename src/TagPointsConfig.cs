@@ -39,7 +39,11 @@ public class TagPointsConfig : ConfigBase
             }
             // Add throws on a duplicate key, so two TagPoint entries with the same TagPointName
             // abort the whole load with an exception. An entry with no TagPointName attribute is
-            // keyed by its default value instead.
+            // skipped.
+            if (tagPointElement._tagPointName == null)
+            {
+                continue;
+            }
             _tagPointElementList.Add(tagPointElement._tagPointName, tagPointElement);
         }
         return true;
