@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// 新手引导气泡：一段提示文字和一个指向目标的箭头。
-/// 箭头方向由 SetArrowType 决定（e_bottom 指向下方，每一档顺时针转 45 度），文字框放在箭头的另一侧。
+/// 箭头方向由 SetArrowType 决定（e_bottom 指向下方，每一档逆时针转 45 度），文字框放在箭头的另一侧。
 /// 设置了 m_attachTransform 时，气泡每帧跟随该场景物体在屏幕上的位置，再加上 OffsetPos。
 /// </summary>
 public class TeachBubble : MonoBehaviour
@@ -56,8 +56,8 @@ public class TeachBubble : MonoBehaviour
 			Arrow.gameObject.SetActiveRecursively(type != ArrowType.e_noArrow);
 			if (type != ArrowType.e_noArrow)
 			{
-				// Turning clockwise by 45 degrees per step from the downward arrow.
-				Arrow.transform.localEulerAngles = new Vector3(0f, 0f, -45f * (int)type);
+				// Turning counterclockwise by 45 degrees per step from the downward arrow.
+				Arrow.transform.localEulerAngles = new Vector3(0f, 0f, 45f * (int)type);
 			}
 		}
 
@@ -66,7 +66,7 @@ public class TeachBubble : MonoBehaviour
 		Vector3 bodyPos = Vector3.zero;
 		if (type != ArrowType.e_noArrow)
 		{
-			float angle = (-90f - 45f * (int)type) * Mathf.Deg2Rad;
+			float angle = (-90f + 45f * (int)type) * Mathf.Deg2Rad;
 			bodyPos = new Vector3(-Mathf.Cos(angle) * BodyDistance, -Mathf.Sin(angle) * BodyDistance, 0f);
 		}
 		if (null != TextBG)
