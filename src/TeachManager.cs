@@ -784,7 +784,7 @@ public class TeachManager : MonoBehaviour
         {
             NewOpenTeach("x32");
         }
-        else if (_taskId == 700000550 || _taskId == 700010650)
+        else if (_taskId == 700000550 || _taskId == 700010550)
         {
             NewOpenTeach("x33");
         }
