@@ -104,7 +104,7 @@ public class WDJSDK : MonoBehaviour
         }
         else if (sections[0].Equals("guest_ok"))
         {
-            // Only this branch sets isGuest, and nothing in this class resets it.
+            // Only this branch sets isGuest, and logout_ok resets it.
             isGuest = true;
         }
         else if (sections[0].Equals("upload_ok"))
@@ -131,6 +131,7 @@ public class WDJSDK : MonoBehaviour
             ThirdPartyPlatform.UserUniqId = string.Empty;
             ThirdPartyPlatform.SessionId = string.Empty;
             ThirdPartyPlatform.NickName = string.Empty;
+            isGuest = false;
         }
         else if (sections[0].Equals("relogin_ok"))
         {
