@@ -620,6 +620,9 @@ public class WarshipData
             handlingData.PropertyData.HitRate = source.roleWarShipProperty.hitRate;
             handlingData.PropertyData.CritRate = source.roleWarShipProperty.critRate;
             handlingData.PropertyData.DodgeRate = source.roleWarShipProperty.dodgeRate;
+            handlingData.PropertyData.RealHitRate = handlingData.PropertyData.HitRate * RATE_SCALE_UNIT;
+            handlingData.PropertyData.RealCritRate = handlingData.PropertyData.CritRate * RATE_SCALE_UNIT;
+            handlingData.PropertyData.RealDodgeRate = handlingData.PropertyData.DodgeRate * RATE_SCALE_UNIT;
             handlingData.PropertyData.Range = source.roleWarShipProperty.range;
             handlingData.PropertyData.FillSpeed = source.roleWarShipProperty.fillSpeed;
         }
