@@ -2482,7 +2482,11 @@ public class GUIMainTank : GUIWindow
                 continue;
             }
 
-            WarshipData warshipData = dictWarship[shipId];
+            WarshipData warshipData;
+            if (!dictWarship.TryGetValue(shipId, out warshipData))
+            {
+                continue;
+            }
             CreateProgressBlood(warshipData.BasicData.Type, warshipData, false, false);
             // The repair button is offered if any ship in the current formation is below full
             // life.

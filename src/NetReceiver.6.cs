@@ -440,7 +440,7 @@ public partial class NetReceiver : Singleton<NetReceiver>
 					if (pos != -1)
 					{
 						WarshipData warshipData = playerData.GetWarshipData(pos);
-						if (warshipData.WarshipGeneralID != -1)
+						if (warshipData != null && warshipData.WarshipGeneralID != -1)
 						{
 							playerData.UpdateGeneralExp(warshipData.WarshipGeneralID, res.rewardExp);
 						}
@@ -539,7 +539,7 @@ public partial class NetReceiver : Singleton<NetReceiver>
 					if (pos != -1)
 					{
 						WarshipData warshipData = playerData.GetWarshipData(pos);
-						if (warshipData.WarshipGeneralID != -1)
+						if (warshipData != null && warshipData.WarshipGeneralID != -1)
 						{
 							playerData.UpdateGeneralExp(warshipData.WarshipGeneralID, res.rewardExp);
 						}

@@ -622,7 +622,7 @@ public partial class NetReceiver : Singleton<NetReceiver> {
                             {
                                 WarshipData warshipdata = playerdata.GetWarshipData(item);
                                 // A general id of -1 means the ship has no general assigned.
-                                if (warshipdata.WarshipGeneralID != -1)
+                                if (warshipdata != null && warshipdata.WarshipGeneralID != -1)
 	                            {
                                     // Every general in the selected formation receives the full
                                     // rewardExp; it is not split between them. The experience line
