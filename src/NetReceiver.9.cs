@@ -254,6 +254,10 @@ public partial class NetReceiver : Singleton<NetReceiver>
 		{
 			Globals.Instance.MGameDataManager.SetMemberItemData(res.factionMember);
 			GUIArmyGroupInfo gui_GroupInfo = Globals.Instance.MGUIManager.GetGUIWindow<GUIArmyGroupInfo>();
+			if (gui_GroupInfo == null)
+			{
+				return;
+			}
 			gui_GroupInfo.UpdateMemberData();
 			// The refresh flags tell the info window that its list data was replaced.
 			gui_GroupInfo._mIsRefreshMember = true;
@@ -268,6 +272,10 @@ public partial class NetReceiver : Singleton<NetReceiver>
 		{
 			Globals.Instance.MGameDataManager.SetApplyItemData(res.factionMember);
 			GUIArmyGroupInfo gui_GroupInfo = Globals.Instance.MGUIManager.GetGUIWindow<GUIArmyGroupInfo>();
+			if (gui_GroupInfo == null)
+			{
+				return;
+			}
 			gui_GroupInfo.UpdateApplyData();
 			gui_GroupInfo._mIsRefreshApplyMember = true;
 			// The shine indicator is updated only when at least one application is pending. An
@@ -399,6 +407,10 @@ public partial class NetReceiver : Singleton<NetReceiver>
 		{
 			Globals.Instance.MGameDataManager.SetLogItemData(res.factionContribution);
 			GUIArmyGroupInfo gui_GroupInfo = Globals.Instance.MGUIManager.GetGUIWindow<GUIArmyGroupInfo>();
+			if (gui_GroupInfo == null)
+			{
+				return;
+			}
 			gui_GroupInfo.UpdateLogData();
 			gui_GroupInfo._mIsRefreshLog = true;
 		}
