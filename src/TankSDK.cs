@@ -6,7 +6,7 @@ public class TankSDK : MonoBehaviour {
 
 
 	/// <summary>
-	/// Set only by guest_ok. Nothing here clears it, not even Logout.
+	/// Set by guest_ok; Logout_ok clears it.
 	/// </summary>
 	private static bool isGuest;
 
@@ -117,6 +117,7 @@ public class TankSDK : MonoBehaviour {
 			ThirdPartyPlatform.NickName = param[2];
 			ThirdPartyPlatform.OnLogin(true,null);
 		}else if(param[0].Equals("Logout_ok")){
+			isGuest = false;
         }
         else if (param [0].Equals ("login_cancel")) {
 			Singleton<Globals>.Instance.Restart();
