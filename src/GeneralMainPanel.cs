@@ -250,7 +250,7 @@ public class GeneralMainPanel : RoleBasePanel
 		AvatarScrollList.AddItemSnappedDelegate((IUIListObject item) =>
 		{
 			Transform tr = item.transform.GetChild(0);
-			SelectTheAvatar(tr.GetComponent<UIButton>());
+			SelectTheAvatar(tr.GetComponent<UICheckButton>());
 		});
 	}
 
