@@ -73,9 +73,12 @@ public partial class NetReceiver : Singleton<NetReceiver>
 			}
 			//主动发一次极为客户端预测
 			Singleton<Globals>.Instance.MCopySweepManager.TimerEnd();
-			// GetGUIWindow is dereferenced without a null check, so the sweep window must be open
-			// when this reply comes in.
-			Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUICopySweep>().ResponseSweepSpeed(true);
+			// The sweep window is refreshed only when it is open.
+			GUICopySweep sweepWin = Singleton<Globals>.Instance.MGUIManager.GetGUIWindow<GUICopySweep>();
+			if (null != sweepWin)
+			{
+				sweepWin.ResponseSweepSpeed(true);
+			}
 		}
 		else
 		{
