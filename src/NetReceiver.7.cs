@@ -218,9 +218,8 @@ public partial class NetReceiver : Singleton<NetReceiver> {
                         GUISingleDrop.dropItemList.Add(itemGeneral);
                     }
                     List<ItemSlotData> tempitemList = ItemDataManager.Instance.GetItemDataList(ItemSlotType.TEMP_BAG);
-                    // The temp bag window opens only when the first temp bag slot actually holds
-                    // an item.
-                    if (tempitemList.Count != 0 && tempitemList[0].MItemData != null)
+                    // The temp bag window opens when any temp bag slot holds an item.
+                    if (tempitemList.Exists(delegate(ItemSlotData slot) { return slot.MItemData != null; }))
                     {
                         Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUITempPack>(delegate(GUITempPack gui)
                         {
