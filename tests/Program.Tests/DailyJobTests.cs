@@ -237,6 +237,11 @@ public class DailyJobTests
         return world;
     }
 
+    static int Draws(GameHarness game)
+    {
+        return game.Server.Received.Count(r => r == "GS " + PacketOpcode.C2GS_TreasureIsland_Lottery_Req);
+    }
+
     [Fact]
     public void Job42_TheIslandShowsItsPrizesAndADrawLightsThePrizeWon()
     {
@@ -255,6 +260,8 @@ public class DailyJobTests
             Assert.Contains("text=\"Skipper\"", Line(island, "CustomRoot/tScrollList1/List/itemPfb(Clone)/Lable0"));
             Assert.Contains("Naval gunX1", Line(island, "CustomRoot/tScrollList1/List/itemPfb(Clone)/Lable1"));
 
+            // A second tap before the answer spends no more tickets.
+            game.Player.Execute("tap GUIJinYin/CustomRoot/randomButton");
             game.Player.Execute("tap GUIJinYin/CustomRoot/randomButton");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.C2GS_TreasureIsland_Lottery_Req), 100));
             // After a second of shuffling, the prize won is lit and written to the player's list.
@@ -263,6 +270,15 @@ public class DailyJobTests
             Assert.Contains("checked=true", Line(island, "CustomRoot/itemIconList1"));
             Assert.Contains("text=\"1\"", Line(island, "CustomRoot/itemIconList1/Count"));
             Assert.Contains("checked=false", Line(island, "CustomRoot/itemIconList0"));
+            Assert.Equal(1, Draws(game));
+
+            // A refused draw lets the next tap draw again.
+            game.World.responses["C2GS_TreasureIsland_Lottery_Req"] = new JsonObject { ["errorCode"] = 10001 };
+            game.Player.Execute("tap GUIJinYin/CustomRoot/randomButton");
+            Assert.True(game.RunUntil(() => Draws(game) == 2, 100));
+            game.RunUntil(() => false, 20);
+            game.Player.Execute("tap GUIJinYin/CustomRoot/randomButton");
+            Assert.True(game.RunUntil(() => Draws(game) == 3, 100));
         }
     }
 }
