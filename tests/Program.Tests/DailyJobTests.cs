@@ -133,6 +133,20 @@ public class DailyJobTests
     }
 
     [Fact]
+    public void Job40_ATaskTheServerCompletesWhileTheDailyWindowIsClosedStillGivesItsReward()
+    {
+        World world = DailyWorld(true);
+        // The server hands the running task in on its own, the daily window not open.
+        world.pushes["C2GS_TASKDAILY_GETRUNNING_REQ"] = new List<World.Push> { new World.Push { opcode = "GS2C_TASKDAILY_COMPLETE_RES", body = world.responses["C2GS_TASKDAILY_COMPLETE_REQ"] } };
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            game.EnterPort();
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIToolTips").Contains("You got 5 ingots."), 300));
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUISingleDrop").Contains("500"), 300));
+        }
+    }
+
+    [Fact]
     public void Job40_WithNoTaskLeftTodayTheWheelCannotStart()
     {
         World world = DailyWorld(false);
