@@ -226,6 +226,25 @@ public class SocialJobTests
         }
     }
 
+    // A deleted friend met again in the nearby list is asked for as a new friend.
+    [Fact]
+    public void Job58_ADeletedFriendCanBeAddedAgainFromTheNearbyList()
+    {
+        using (GameHarness game = NewGame(FriendWorld()))
+        {
+            OpenFriends(game);
+            game.Player.Execute("tap GUIFriend/" + FriendRow + "/DeleteBtn");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Delete this friend?"), 60));
+            game.Player.Execute("tap GUIDialog/Button1OK");
+            Assert.True(game.RunUntil(() => Items(game.Player.Execute("show GUIFriend"), "m_friendsList ") == "items=0"));
+            game.Player.Execute("tap GUIFriend/m_nearFriendBtn");
+            Assert.True(game.RunUntil(() => Items(game.Player.Execute("show GUIFriend"), "m_nearbyList ") == "items=2"));
+            Assert.Contains(NearbyRow + "/Name [SpriteText] text=\"Mate\"", game.Player.Execute("show GUIFriend"));
+            game.Player.Execute("tap GUIFriend/" + NearbyRow + "/DeleteBtn");
+            Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.C2GS_Add_Friend_Req), 60));
+        }
+    }
+
     [Fact]
     public void Job59_AFriendsProfileShowsAndBuysHimABeer()
     {
