@@ -142,6 +142,22 @@ public class GearJobTests
         }
     }
 
+    // Buying a potion with ingots: the question names the price and, after "You have", the ingots.
+    [Fact]
+    public void Job22_TheIngotPotionQuestionShowsTheIngotsThePlayerHas()
+    {
+        using (GameHarness game = new GameHarness(GearWorld(), tutorialDone: true))
+        {
+            OpenCommander(game, "Btn_yaoji");
+            game.Player.Execute("tap " + General + "GLPotionPanel/Potions1/Btn");
+            game.Player.Execute("tap " + General + "GLPotionPanel/UsePotionBtn");
+            Assert.True(game.RunUntil(() => game.Player.Execute("show GUIDialog").Contains("Large potion"), 60));
+            string dialog = game.Player.Execute("show GUIDialog");
+            Assert.Contains("for " + GUIFontColor.NewColor5H + "20", dialog);
+            Assert.Contains("You have " + GUIFontColor.NewColor5H + "300", dialog);
+        }
+    }
+
     // ---------------------------------------------------------------- job 30
 
     static JsonObject Soul(int packType, int serial, int level)
