@@ -333,6 +333,19 @@ public class UnionJobTests
     }
 
     [Fact]
+    public void Job55_AFleetPickedButNotStartedStillOffersTheStartAfterItsTimeHasPassed()
+    {
+        World world = ConvoyWorld();
+        world.responses["Protect_OwnStatus_Req"]["ownProtectedFleet"] = Fleet(1001, "Admiral", 12, 2, 1);
+        using (GameHarness game = new GameHarness(world, tutorialDone: true))
+        {
+            OpenConvoy(game);
+            game.RunUntil(() => false, 60);
+            Assert.Contains("btnHuHangStart [UIButton] text=\"Start escort\"", game.Player.Execute("show GUIConvoy"));
+        }
+    }
+
+    [Fact]
     public void Job55_PromotingTheFleetAsksItsPriceAndMovesToTheNextRoute()
     {
         World world = ConvoyWorld();
