@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 43: a battle the server resolves is played back in the battle state, its result shown on
+/// A battle the server resolves is played back in the battle state, its result shown on
 /// the battle screen, and the game goes back to where the battle was started from.
 /// </summary>
 public class BattleJobTests
@@ -54,7 +54,7 @@ public class BattleJobTests
         return world;
     }
 
-    // The arena's challenge (job 48's path): the activities, the arena, its first rival and the
+    // The arena's challenge: the activities, the arena, its first rival and the
     // challenge button.
     static void Challenge(GameHarness game)
     {

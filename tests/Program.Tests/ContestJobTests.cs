@@ -7,7 +7,7 @@ using Xunit;
 using static GameHarness;
 
 /// <summary>
-/// Jobs 48-51: the arena, a player's harbour and the PK duel, port defence, port contest.
+/// The arena, a player's harbour and the PK duel, port defence, port contest.
 /// </summary>
 public class ContestJobTests
 {
@@ -26,7 +26,7 @@ public class ContestJobTests
         game.Player.Execute("tap GUIActivity/panelActivity/" + button);
     }
 
-    // ---- Job 48: the arena ----
+    // ---- The arena ----
 
     static JsonObject ArenaInfo(int battles, long cd)
     {
@@ -100,7 +100,7 @@ public class ContestJobTests
             game.Player.Execute("tap GUIArena/CustomRoot/GeneralList/Container/GeneralInfo/General1/AvatarIcon");
             game.Player.Execute("tap GUIArena/CustomRoot/StartPVPButton");
             Assert.True(game.RunUntil(() => game.Got("GS", PacketOpcode.C2GS_ENTER_BATTLE_REQ), 300));
-            // The battle itself is job 43: the answer takes the game into the battle state.
+            // The battle itself is BattleJobTests' part: the answer takes the game into the battle state.
             Assert.True(game.RunUntil(() => Singleton<GameStatusManager>.Instance.GetStatus() == GameState.GAME_STATE_BATTLE, 300));
             Assert.True(Globals.Instance.MGSNetManager.Connected);
         }
@@ -189,7 +189,7 @@ public class ContestJobTests
         }
     }
 
-    // ---- Job 49: a player's harbour and the PK duel ----
+    // ---- A player's harbour and the PK duel ----
 
     static World DockWorld(long pkCd = 0)
     {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 37-39: the copy scene's triggers and drops, the copy sweep, the story tasks. The copy's
+/// The copy scene's triggers and drops, the copy sweep, the story tasks. The copy's
 /// scene is an engine asset: the copy state places the objects its code needs (the sea, the
 /// player's ship, a chest trigger per chest, the exit trigger); the player touches the sea where
 /// a chest or the exit is, and the ship sails there.
@@ -23,7 +23,7 @@ public class CopyJobTests
         return world;
     }
 
-    // From the port: the copy list and its first copy's enter button (job 36's path).
+    // From the port: the copy list and its first copy's enter button.
     internal static void EnterFirstCopy(GameHarness game)
     {
         game.EnterPort();

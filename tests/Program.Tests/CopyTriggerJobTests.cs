@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 37, the copy's enemy fleets: the copy state places each fleet of the copy monster table
+/// The copy's enemy fleets: the copy state places each fleet of the copy monster table
 /// (its battle trigger and a detection trigger under it); the player touches the sea toward a
 /// fleet, its scout sees the ship and the fleet chases it until they meet.
 /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 using static GameHarness;
 
 /// <summary>
-/// Jobs 40-42 (issue 10): the daily task wheel, the exploration of the sea grid, the treasure
+/// The daily task wheel, the exploration of the sea grid, the treasure
 /// island lottery.
 /// </summary>
 public class DailyJobTests
@@ -162,7 +162,7 @@ public class DailyJobTests
         }
     }
 
-    // ---- job 41: exploration ----
+    // ---- Exploration ----
 
     static World ExploreWorld()
     {
@@ -225,7 +225,7 @@ public class DailyJobTests
         }
     }
 
-    // ---- job 42: treasure island ----
+    // ---- Treasure island ----
 
     static World TreasureWorld()
     {

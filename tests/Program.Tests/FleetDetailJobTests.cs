@@ -5,7 +5,7 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>
-/// Jobs 21, 22 and 34: the ship detail window (equip, commander, sell, use, trim), the commander
+/// The ship detail window (equip, commander, sell, use, trim), the commander
 /// detail window and the equipment compare view, with ships, commanders and items from the world.
 /// </summary>
 public class FleetDetailJobTests

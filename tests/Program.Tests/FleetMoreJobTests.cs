@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>
-/// Jobs 22, 24 (ship places), 26, 27 and 28: the commander window (training), a ship put on a
+/// The commander window (training), a ship put on a
 /// formation place, equipment strengthening with its cooldown, the shop and the black market.
 /// </summary>
 public class FleetMoreJobTests
@@ -37,7 +37,7 @@ public class FleetMoreJobTests
         };
     }
 
-    // ---------------------------------------------------------------- job 22
+    // ---------------------------------------------------------------- the commander window
 
     static string GeneralThumb(int generalID)
     {
@@ -124,7 +124,7 @@ public class FleetMoreJobTests
         }
     }
 
-    // ---------------------------------------------------------------- job 26
+    // ---------------------------------------------------------------- equipment strengthening
 
     static World ReinforceWorld(int vip = 0)
     {
@@ -205,7 +205,7 @@ public class FleetMoreJobTests
         }
     }
 
-    // ---------------------------------------------------------------- jobs 27, 28
+    // ---------------------------------------------------------------- the shop and the black market
 
     static World ShopWorld()
     {
@@ -275,7 +275,7 @@ public class FleetMoreJobTests
         }
     }
 
-    // ---------------------------------------------------------------- job 24
+    // ---------------------------------------------------------------- ship places
 
     [Fact]
     public void Job24_ATappedFormationPlaceTakesTheNextShipAndTheAnswerShowsIt()

@@ -3,7 +3,7 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>
-/// Jobs 23-28: the headquarters (hire, recall, dismiss), the formation window, the military rank,
+/// The headquarters (hire, recall, dismiss), the formation window, the military rank,
 /// equipment strengthening, the shop and the black market.
 /// </summary>
 public class FleetServiceJobTests

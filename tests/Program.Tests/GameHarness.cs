@@ -195,7 +195,7 @@ public sealed class GameHarness : IDisposable
     }
 
     /// <summary>
-    /// From the port's main screen into the first copy of its copy list (job 36's path).
+    /// From the port's main screen into the first copy of its copy list.
     /// </summary>
     public void EnterFirstCopy()
     {

@@ -5,8 +5,8 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>
-/// Jobs 22 (commander equipment and potions), 30 (army souls put on a commander, swallowed, one-key
-/// swallow) and 31 (blueprint compose and card breakthrough), from the main screen.
+/// Commander equipment and potions; army souls put on a commander, swallowed, one-key swallow;
+/// blueprint compose and card breakthrough; all from the main screen.
 /// </summary>
 public class GearJobTests
 {
@@ -158,7 +158,7 @@ public class GearJobTests
         }
     }
 
-    // ---------------------------------------------------------------- job 30
+    // ---------------------------------------------------------------- army souls
 
     static JsonObject Soul(int packType, int serial, int level)
     {
@@ -308,7 +308,7 @@ public class GearJobTests
         }
     }
 
-    // ---------------------------------------------------------------- job 31
+    // ---------------------------------------------------------------- blueprint compose and card breakthrough
 
     // Two frigate blueprints in the ship card bag (each needs itself and two ship parts), and
     // the parts in the item bag.

@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>
-/// Job 69: the newbie guidance (TeachManager) started by the beginners' data from the server.
+/// The newbie guidance (TeachManager) started by the beginners' data from the server.
 /// </summary>
 public class GuidanceJobTests
 {

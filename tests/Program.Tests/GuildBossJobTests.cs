@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 53 and 54 (issue 12), the stages UnionJobTests leaves: the guild battle's knockout,
+/// The stages UnionJobTests leaves: the guild battle's knockout,
 /// tops, rewards and pushes; the world boss fight (its scene objects placed by the boss battle
 /// state), its attack, cooldown, pushes and quitting.
 /// </summary>
@@ -38,7 +38,7 @@ public class GuildBossJobTests
         return world;
     }
 
-    // ---- Job 53: the guild battle's later stages ----
+    // ---- The guild battle's later stages ----
 
     static World UnionWorld(int status)
     {
@@ -251,7 +251,7 @@ public class GuildBossJobTests
         }
     }
 
-    // ---- Job 54: the world boss fight ----
+    // ---- The world boss fight ----
 
     static JsonObject Role(int id, string name, int harm, int total, int no)
     {

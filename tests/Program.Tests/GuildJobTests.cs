@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>
-/// Jobs 52-56 (issue 12): the guild, the guild battle, the world boss, the convoy, the server ranking.
+/// The guild, the guild battle, the world boss, the convoy, the server ranking.
 /// </summary>
 public class GuildJobTests
 {

@@ -5,11 +5,11 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>
-/// Jobs 29-33 (issue 9): the temp bag, army soul, blueprints, blueprint engineers and technology.
+/// The temp bag, army soul, blueprints, blueprint engineers and technology.
 /// </summary>
 public class ItemsJobTests
 {
-    // Job 33: the technologies the server lists (type 1 at degree 1, half a point a second; type
+    // The technologies the server lists (type 1 at degree 1, half a point a second; type
     // 2 needs level 50).
     static World TechnologyWorld()
     {

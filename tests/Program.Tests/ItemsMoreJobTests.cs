@@ -5,7 +5,7 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>
-/// Jobs 29-32 and 34 (issue 9): the temp bag, army soul, blueprints and card breakthrough,
+/// The temp bag, army soul, blueprints and card breakthrough,
 /// blueprint engineers and the equipment compare view.
 /// </summary>
 public class ItemsMoreJobTests
@@ -18,7 +18,7 @@ public class ItemsMoreJobTests
         return slot;
     }
 
-    // ---- Job 29: the temp bag ----
+    // ---- The temp bag ----
 
     // A copy's chest drops a naval gun and five repair kits into the temp bag (pushed before the
     // chest's answer); the ship bag has one free slot.
@@ -91,7 +91,7 @@ public class ItemsMoreJobTests
         }
     }
 
-    // ---- Job 32: blueprint engineers ----
+    // ---- Blueprint engineers ----
 
     // Engineer 1 (free draw or cooling down cdMs), one past win (Hornblower's naval gun); the
     // draw wins a naval gun and starts an hour's cooldown.
@@ -181,7 +181,7 @@ public class ItemsMoreJobTests
         }
     }
 
-    // ---- Job 31: blueprints ----
+    // ---- Blueprints ----
 
     [Fact]
     public void Job31_TheBlueprintWindowOpensFromTheMainScreenOnTheShipCardBagAndClosingTrimsTheCardBags()

@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>
-/// Job 13: the main screen's buttons open their windows or send their requests; its chat
+/// The main screen's buttons open their windows or send their requests; its chat
 /// bubble and hint button show the pushes.
 /// </summary>
 public class MainScreenJobTests

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 45 and 46: the path finders through their scene components. The scenes are engine assets,
+/// The path finders through their scene components. The scenes are engine assets,
 /// so each test places what the scene would hold. The engine stand-in's Physics.Raycast hits
 /// nothing, so colliders placed as obstacles are not seen by the grids' probes; the search around
 /// blocked cells is tested on the grid's own obstacle marks.

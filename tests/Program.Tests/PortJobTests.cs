@@ -4,8 +4,8 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>
-/// Jobs 14-18: the port's buildings, port investment, port info, oil and ship repair, the system
-/// bulletin board; job 35's voyage to another port.
+/// The port's buildings, port investment, port info, oil and ship repair, the system
+/// bulletin board; the voyage to another port.
 /// </summary>
 public class PortJobTests
 {

@@ -6,7 +6,7 @@ using Xunit;
 using static GameHarness;
 
 /// <summary>
-/// Jobs 50-51 (issue 12): port defence (teams against the waves) and the port contest.
+/// Port defence (teams against the waves) and the port contest.
 /// </summary>
 public class PortWarJobTests
 {
@@ -23,7 +23,7 @@ public class PortWarJobTests
         return list.Select(p => new World.Push { opcode = p.opcode, body = p.body }).ToList();
     }
 
-    // ---- Job 50: port defence ----
+    // ---- Port defence ----
 
     const int Berlin = 1600000005;
 
@@ -225,7 +225,7 @@ public class PortWarJobTests
         }
     }
 
-    // ---- Job 51: the port contest ----
+    // ---- The port contest ----
 
     static JsonObject Board(params JsonObject[] publishes)
     {
@@ -404,7 +404,8 @@ public class PortWarJobTests
     public void Job51_AFightLostInTheContestIsReportedAndJoiningWaitsOutTheCooldown()
     {
         World world = ContestWorld();
-        // Joining: the server fights the player's duel (a battle of job 43) and reports it lost.
+        // Joining: the server fights the player's duel (a battle played back in the battle state)
+        // and reports it lost.
         JsonObject fight = BattleJobTests.ArenaBattle();
         fight["battleType"] = (int)BattleType.PORT_VIE_BATTLE;
         world.pushes["PORT_CONTEND_START_BATTLE_RES"] = Pushes(

@@ -7,7 +7,7 @@ using Xunit;
 using static GameHarness;
 
 /// <summary>
-/// Jobs 61-68 (issue 14): the activity hub, server activities, the daily login reward, the ingot
+/// The activity hub, server activities, the daily login reward, the ingot
 /// exchange, the VIP store and recharge, the platform SDK agents.
 /// </summary>
 public class RewardJobTests

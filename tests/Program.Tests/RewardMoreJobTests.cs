@@ -8,7 +8,7 @@ using Xunit;
 using static GameHarness;
 
 /// <summary>
-/// Jobs 61 (the activity page), 62, 63, 67 and 68 (issue 14): the activity page's buttons, the
+/// The activity page's buttons, the
 /// server activities, the gift catalogue, the VIP store and recharge, the platform SDK agents.
 /// </summary>
 public class RewardMoreJobTests
@@ -21,7 +21,7 @@ public class RewardMoreJobTests
         return world;
     }
 
-    // ---- Job 61: the activity page ----
+    // ---- The activity page ----
 
     [Fact]
     public void Job61_TheActivityPageButtonsOpenTheirJobs()
@@ -36,7 +36,7 @@ public class RewardMoreJobTests
         }
     }
 
-    // ---- Job 62: server activities ----
+    // ---- Server activities ----
 
     static World OperationWorld()
     {
@@ -71,7 +71,7 @@ public class RewardMoreJobTests
         }
     }
 
-    // ---- Job 67: the VIP store ----
+    // ---- The VIP store ----
 
     static World StoreWorld()
     {
@@ -142,7 +142,7 @@ public class RewardMoreJobTests
         }
     }
 
-    // ---- Job 68: the platform SDK agents ----
+    // ---- The platform SDK agents ----
 
     [Theory]
     [InlineData(OutputVersionDefs.FLAndroid, "TankSDK : InitSDK")]

@@ -3,7 +3,7 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>
-/// Jobs 2-9 and 12: login, server choice, role creation, entering the game, the player's data.
+/// Login, server choice, role creation, entering the game, the player's data.
 /// </summary>
 public class SessionJobTests
 {

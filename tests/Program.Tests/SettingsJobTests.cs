@@ -6,7 +6,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
 /// <summary>
-/// Jobs 19 (settings), 20 (feedback) and 10 (the shared dialog and the radar overlay), opened
+/// Settings, feedback, the shared dialog and the radar overlay, opened
 /// from the main screen of a player in the port.
 /// </summary>
 public class SettingsJobTests

@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>
-/// Jobs 57-60 (issue 13): chat, friends, another player's profile and beer, mail.
+/// Chat, friends, another player's profile and beer, mail.
 /// </summary>
 public class SocialJobTests
 {

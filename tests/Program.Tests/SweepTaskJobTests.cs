@@ -7,7 +7,7 @@ using Xunit.Abstractions;
 using static GameHarness;
 
 /// <summary>
-/// Jobs 38 and 39 (issue 10): the copy sweep; story tasks and NPC talks.
+/// The copy sweep; story tasks and NPC talks.
 /// </summary>
 public class SweepTaskJobTests
 {
@@ -50,7 +50,7 @@ public class SweepTaskJobTests
         return world;
     }
 
-    // From the port: the copy list (job 36's path) and the first copy's sweep button.
+    // From the port: the copy list and the first copy's sweep button.
     static string OpenSweep(GameHarness game)
     {
         game.EnterPort();

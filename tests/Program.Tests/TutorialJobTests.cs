@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 70: the first-enter battle (scene "T_FirstEnter", placed by SceneManager).
+/// The first-enter battle (scene "T_FirstEnter", placed by SceneManager).
 /// </summary>
 public class TutorialJobTests
 {

@@ -7,7 +7,7 @@ using Xunit;
 using static GameHarness;
 
 /// <summary>
-/// Jobs 53-55 (issue 12): the guild battle, the world boss, the convoy.
+/// The guild battle, the world boss, the convoy.
 /// </summary>
 public class UnionJobTests
 {
@@ -29,7 +29,7 @@ public class UnionJobTests
         Assert.True(game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIActivity>() != null, 100));
     }
 
-    // ---- Job 53: the guild battle ----
+    // ---- The guild battle ----
 
     static JsonObject Sea(int id, string name, int unionId, string union, int leaderId, string leader)
     {
@@ -155,7 +155,7 @@ public class UnionJobTests
         }
     }
 
-    // ---- Job 54: the world boss ----
+    // ---- The world boss ----
 
     static World BossWorld(int status)
     {
@@ -230,7 +230,7 @@ public class UnionJobTests
         }
     }
 
-    // ---- Job 55: the convoy ----
+    // ---- The convoy ----
 
     static JsonObject Route(int money, int feat, int iron, int wood, int seconds)
     {
