@@ -67,7 +67,7 @@ public class BattleJobTests
     }
 
     [Fact]
-    public void Job43_AnArenaBattleIsPlayedToItsEndShowsItsResultAndReturnsToThePort()
+    public void AnArenaBattleIsPlayedToItsEndShowsItsResultAndReturnsToThePort()
     {
         using (GameHarness game = new GameHarness(ArenaWorld(), tutorialDone: true))
         {
@@ -102,7 +102,7 @@ public class BattleJobTests
     }
 
     [Fact]
-    public void Job43_ARefusedBattleStaysAndAQuickFightFromACopyEndsAtOnceAndReturnsToTheCopy()
+    public void ARefusedBattleStaysAndAQuickFightFromACopyEndsAtOnceAndReturnsToTheCopy()
     {
         World world = ArenaWorld();
         world.responses["C2GS_ENTER_BATTLE_REQ"] = new JsonObject { ["errorCode"] = 10037 };
@@ -155,7 +155,7 @@ public class BattleJobTests
     }
 
     [Fact]
-    public void Job43_TheStepsMissilesHitTheShipsForTheStepsDamageAndTheShipAtZeroLifeSinks()
+    public void TheStepsMissilesHitTheShipsForTheStepsDamageAndTheShipAtZeroLifeSinks()
     {
         // The player's ship fires the tank's normal attack, a missile flying at 300 a second.
         JsonObject fight = ArenaBattle();
@@ -198,7 +198,7 @@ public class BattleJobTests
     }
 
     [Fact]
-    public void Job43_AHealAddsLifeUpToTheMaximumAHitWithoutAFlyingEffectLandsAtOnceAndAQuickFightLandsTheRest()
+    public void AHealAddsLifeUpToTheMaximumAHitWithoutAFlyingEffectLandsAtOnceAndAQuickFightLandsTheRest()
     {
         JsonObject fight = ArenaBattle();
         fight["fleet"][0]["ship"][0]["Initial_Current_Life"] = 450;

@@ -72,7 +72,7 @@ public class ContestJobTests
     }
 
     [Fact]
-    public void Job48_TheArenaOpensFromTheActivitiesWithItsRivalsAndRewardAndChallengesTheOneChosen()
+    public void TheArenaOpensFromTheActivitiesWithItsRivalsAndRewardAndChallengesTheOneChosen()
     {
         using (GameHarness game = new GameHarness(ArenaWorld(), tutorialDone: true))
         {
@@ -124,7 +124,7 @@ public class ContestJobTests
     }
 
     [Fact]
-    public void Job48_AChallengeNeedsARivalChosenNotOneselfAndABattleLeft()
+    public void AChallengeNeedsARivalChosenNotOneselfAndABattleLeft()
     {
         World world = ArenaWorld(battles: 0);
         using (GameHarness game = OpenArena(world))
@@ -145,7 +145,7 @@ public class ContestJobTests
     }
 
     [Fact]
-    public void Job48_TheCooldownCountsDownAndIsClearedThroughTheDialogAtItsPrice()
+    public void TheCooldownCountsDownAndIsClearedThroughTheDialogAtItsPrice()
     {
         World world = ArenaWorld(cd: 150);
         world.responses["C2GS_ARENA_REDUCE_CD_REQ"] = new JsonObject { ["errorCode"] = 10000, ["costIngot"] = 3 };
@@ -164,7 +164,7 @@ public class ContestJobTests
     }
 
     [Fact]
-    public void Job48_ABattleIsBoughtAtTheDaysPriceAndANonVipIsToldInstead()
+    public void ABattleIsBoughtAtTheDaysPriceAndANonVipIsToldInstead()
     {
         World world = ArenaWorld();
         world.responses["C2GS_ARENA_ADD_BATTLE_NUM_REQ"] = new JsonObject { ["errorCode"] = 10000, ["Arena_Battle_Num"] = 4 };
@@ -234,7 +234,7 @@ public class ContestJobTests
     }
 
     [Fact]
-    public void Job49_TheHarbourPagesThroughThePlayersBefriendsOneDuelsAnotherAndClearsTheCooldown()
+    public void TheHarbourPagesThroughThePlayersBefriendsOneDuelsAnotherAndClearsTheCooldown()
     {
         using (GameHarness game = OpenDock(DockWorld()))
         {
@@ -276,7 +276,7 @@ public class ContestJobTests
     }
 
     [Fact]
-    public void Job49_ADuelIsPlayedAsABattleWhoseResultDialogGoesBackToTheDockAndReturnLeavesTheDock()
+    public void ADuelIsPlayedAsABattleWhoseResultDialogGoesBackToTheDockAndReturnLeavesTheDock()
     {
         World world = DockWorld();
         // The example world's answer to a duel: the battle, then the result.
@@ -305,7 +305,7 @@ public class ContestJobTests
     }
 
     [Fact]
-    public void Job49_AChestCountPushAsksForTheDockAgainAndADuelAgainstThePlayerIsAHintThatShowsItsResultInTheDock()
+    public void AChestCountPushAsksForTheDockAgainAndADuelAgainstThePlayerIsAHintThatShowsItsResultInTheDock()
     {
         World world = DockWorld();
         int me = (int)world.responses["C2GS_LOGIN_GAME_SERVER_REQ"]["playerRole"]["roleId"];

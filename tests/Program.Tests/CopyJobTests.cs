@@ -37,7 +37,7 @@ public class CopyJobTests
     }
 
     [Fact]
-    public void Job17_InACopyTheShipsHealthAndTheRepairShowAndTheRepairIsOfferedAndSent()
+    public void InACopyTheShipsHealthAndTheRepairShowAndTheRepairIsOfferedAndSent()
     {
         World world = FleetDetailJobTests.FleetWorld();
         world.pushes.Remove("C2GS_PACKAGE_LOGIN_CHECK_REQ");
@@ -66,7 +66,7 @@ public class CopyJobTests
     }
 
     [Fact]
-    public void Job37_AChestDropsItsLootAndTheExitShowsTheCopysDropsBeforeThePort()
+    public void AChestDropsItsLootAndTheExitShowsTheCopysDropsBeforeThePort()
     {
         using (GameHarness game = new GameHarness(QuietWorld(), tutorialDone: true))
         {
@@ -97,7 +97,7 @@ public class CopyJobTests
     }
 
     [Fact]
-    public void Job37_AStaleSceneChangeDoesNotSetUpTheCopyStateASecondTime()
+    public void AStaleSceneChangeDoesNotSetUpTheCopyStateASecondTime()
     {
         World world = QuietWorld();
         // An elite port: its copy list's arrows enter the next port.

@@ -34,7 +34,7 @@ public class CopyTriggerJobTests
     }
 
     [Fact]
-    public void Job37_ThePlayersShipMeetsAChasingEnemyFleetFightsItAndTheBeatenFleetAndTakenChestStayGone()
+    public void ThePlayersShipMeetsAChasingEnemyFleetFightsItAndTheBeatenFleetAndTakenChestStayGone()
     {
         using (GameHarness game = new GameHarness(CopyBattleWorld(), tutorialDone: true))
         {
@@ -65,7 +65,7 @@ public class CopyTriggerJobTests
     }
 
     [Fact]
-    public void Job43_TheShipsLivesAtACopyBattlesEndAreTheirsBackInTheCopy()
+    public void TheShipsLivesAtACopyBattlesEndAreTheirsBackInTheCopy()
     {
         World world = CopyBattleWorld();
         world.responses["C2GS_ENTER_BATTLE_REQ"]["warShipCurrentLife"] = new JsonArray { new JsonObject { ["roleWarShipId"] = 502, ["roleCurrentLife"] = 280 } };
@@ -93,7 +93,7 @@ public class CopyTriggerJobTests
     }
 
     [Fact]
-    public void Job37_TheCopyAsksForOneBattleAtATimeAFleetMetAgainAfterARefusalAsksForNoOther()
+    public void TheCopyAsksForOneBattleAtATimeAFleetMetAgainAfterARefusalAsksForNoOther()
     {
         World world = CopyBattleWorld();
         world.responses["C2GS_ENTER_BATTLE_REQ"] = new JsonObject { ["errorCode"] = 10037 };

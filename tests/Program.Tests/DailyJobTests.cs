@@ -47,7 +47,7 @@ public class DailyJobTests
     }
 
     [Fact]
-    public void Job40_TheWheelGivesARandomTaskThatIsFinishedNowForIngots()
+    public void TheWheelGivesARandomTaskThatIsFinishedNowForIngots()
     {
         using (GameHarness game = new GameHarness(DailyWorld(false), tutorialDone: true))
         {
@@ -82,7 +82,7 @@ public class DailyJobTests
     }
 
     [Fact]
-    public void Job40_ARunningTaskIsRestoredAtEntryAndGivenUp()
+    public void ARunningTaskIsRestoredAtEntryAndGivenUp()
     {
         using (GameHarness game = new GameHarness(DailyWorld(true), tutorialDone: true))
         {
@@ -107,7 +107,7 @@ public class DailyJobTests
     }
 
     [Fact]
-    public void Job40_ATaskTheServerCallsDoneIsCompletedForItsReward()
+    public void ATaskTheServerCallsDoneIsCompletedForItsReward()
     {
         World world = DailyWorld(true);
         // The server tells the task can be handed in, after the running daily task was given.
@@ -133,7 +133,7 @@ public class DailyJobTests
     }
 
     [Fact]
-    public void Job40_ATaskTheServerCompletesWhileTheDailyWindowIsClosedStillGivesItsReward()
+    public void ATaskTheServerCompletesWhileTheDailyWindowIsClosedStillGivesItsReward()
     {
         World world = DailyWorld(true);
         // The server hands the running task in on its own, the daily window not open.
@@ -147,7 +147,7 @@ public class DailyJobTests
     }
 
     [Fact]
-    public void Job40_WithNoTaskLeftTodayTheWheelCannotStart()
+    public void WithNoTaskLeftTodayTheWheelCannotStart()
     {
         World world = DailyWorld(false);
         world.responses["C2GS_TASKDAILY_GETRUNNING_REQ"] = new JsonObject { ["errorCode"] = 10001, ["maxNumber"] = 10, ["acceptNumber"] = 10 };
@@ -188,7 +188,7 @@ public class DailyJobTests
     }
 
     [Fact]
-    public void Job41_TheShipStepsByHandSkipsForIngotsThenRefreshesAndSailsOnItsOwn()
+    public void TheShipStepsByHandSkipsForIngotsThenRefreshesAndSailsOnItsOwn()
     {
         using (GameHarness game = new GameHarness(ExploreWorld(), tutorialDone: true))
         {
@@ -257,7 +257,7 @@ public class DailyJobTests
     }
 
     [Fact]
-    public void Job42_TheIslandShowsItsPrizesAndADrawLightsThePrizeWon()
+    public void TheIslandShowsItsPrizesAndADrawLightsThePrizeWon()
     {
         using (GameHarness game = new GameHarness(TreasureWorld(), tutorialDone: true))
         {

@@ -73,7 +73,7 @@ public class FleetDetailJobTests
     }
 
     [Fact]
-    public void Job21_TheShipWindowShowsTheShipsAndEquipsABagItemOnTheChosenShip()
+    public void TheShipWindowShowsTheShipsAndEquipsABagItemOnTheChosenShip()
     {
         World world = FleetWorld();
         world.responses["C2GS_WARSHIP_CHANGE_EQUIPMENT_REQ"] = new JsonObject { ["errorCode"] = 10000, ["roleWarshipId"] = 501, ["itemPackList"] = new JsonArray { Slot(1, 11, 201), Slot(13, 1) } };
@@ -104,7 +104,7 @@ public class FleetDetailJobTests
     }
 
     [Fact]
-    public void Job21_AShipWithoutCommanderOrEquipmentIsSoldAndACommanderIsAppointed()
+    public void AShipWithoutCommanderOrEquipmentIsSoldAndACommanderIsAppointed()
     {
         World world = FleetWorld();
         world.pushes["C2GS_WARSHIP_CHANGE_GENERAL_REQ"] = new List<World.Push>
@@ -149,7 +149,7 @@ public class FleetDetailJobTests
     }
 
     [Fact]
-    public void Job21_AnItemOfTheOtherBagIsUsedAndClosingTheWindowTrimsBothBags()
+    public void AnItemOfTheOtherBagIsUsedAndClosingTheWindowTrimsBothBags()
     {
         World world = FleetWorld();
         world.pushes["C2GS_USE_ITEM"] = new List<World.Push>

@@ -46,7 +46,7 @@ public class FleetMoreJobTests
     }
 
     [Fact]
-    public void Job22_TheCommanderWindowOpensAndTrainingIsAskedForAndSaved()
+    public void TheCommanderWindowOpensAndTrainingIsAskedForAndSaved()
     {
         World world = FleetDetailJobTests.FleetWorld();
         world.responses["C2GS_FOSTER_MOD_REQ"] = new JsonObject { ["errorCode"] = 10000, ["generalId"] = 701, ["modCommand"] = 3, ["modIntelligence"] = -1, ["modChivalrous"] = 0, ["totalCommand"] = 3, ["totalIntelligence"] = 0, ["totalChivalrous"] = 0 };
@@ -81,7 +81,7 @@ public class FleetMoreJobTests
     }
 
     [Fact]
-    public void Job22_ARefusedTrainingShowsTheErrorAndSaveSendsNothing()
+    public void ARefusedTrainingShowsTheErrorAndSaveSendsNothing()
     {
         World world = FleetDetailJobTests.FleetWorld();
         world.responses["C2GS_FOSTER_MOD_REQ"] = new JsonObject { ["errorCode"] = 20006 };
@@ -103,7 +103,7 @@ public class FleetMoreJobTests
     }
 
     [Fact]
-    public void Job22_APotionNotInTheBagIsBoughtAtItsShownPriceAfterTheDialog()
+    public void APotionNotInTheBagIsBoughtAtItsShownPriceAfterTheDialog()
     {
         using (GameHarness game = new GameHarness(FleetDetailJobTests.FleetWorld(), tutorialDone: true))
         {
@@ -144,7 +144,7 @@ public class FleetMoreJobTests
     }
 
     [Fact]
-    public void Job26_AShipGunIsReinforcedAndTheCooldownCountsDown()
+    public void AShipGunIsReinforcedAndTheCooldownCountsDown()
     {
         World world = ReinforceWorld();
         world.responses["C2GS_EQUIPMENT_REINFORCE_REQ"] = new JsonObject { ["errorCode"] = 10000, ["coolingEndTime"] = 125000, ["isBang"] = false, ["roleWarShipId"] = 501 };
@@ -180,7 +180,7 @@ public class FleetMoreJobTests
     }
 
     [Fact]
-    public void Job26_WithoutTheMoneyNothingIsSentAndBatchAsksThePriceFirst()
+    public void WithoutTheMoneyNothingIsSentAndBatchAsksThePriceFirst()
     {
         World world = ReinforceWorld(vip: 2);
         world.responses["C2GS_LOGIN_GAME_SERVER_REQ"]["playerRole"]["playerRoleWealth"]["roleMoney"] = 300;
@@ -219,7 +219,7 @@ public class FleetMoreJobTests
     }
 
     [Fact]
-    public void Job27_TheShopListsItsGoodsAndABoughtGunLandsInTheBagAndTheMoneyFalls()
+    public void TheShopListsItsGoodsAndABoughtGunLandsInTheBagAndTheMoneyFalls()
     {
         using (GameHarness game = new GameHarness(ShopWorld(), tutorialDone: true))
         {
@@ -248,7 +248,7 @@ public class FleetMoreJobTests
     }
 
     [Fact]
-    public void Job28_TheBlackMarketShowsTheShopGoodsAndBuysThePressedOne()
+    public void TheBlackMarketShowsTheShopGoodsAndBuysThePressedOne()
     {
         using (GameHarness game = new GameHarness(ShopWorld(), tutorialDone: true))
         {
@@ -278,7 +278,7 @@ public class FleetMoreJobTests
     // ---------------------------------------------------------------- ship places
 
     [Fact]
-    public void Job24_ATappedFormationPlaceTakesTheNextShipAndTheAnswerShowsIt()
+    public void ATappedFormationPlaceTakesTheNextShipAndTheAnswerShowsIt()
     {
         World world = FleetDetailJobTests.FleetWorld();
         world.responses["C2GS_FORMATION_GETROLEFORMATIONLIST_REQ"] = new JsonObject

@@ -31,7 +31,7 @@ public class FleetServiceJobTests
     }
 
     [Fact]
-    public void Job23_TheHeadquartersHiresDismissesAndRecallsCommanders()
+    public void TheHeadquartersHiresDismissesAndRecallsCommanders()
     {
         using (GameHarness game = new GameHarness(WithHarbour(), tutorialDone: true))
         {
@@ -84,7 +84,7 @@ public class FleetServiceJobTests
     }
 
     [Fact]
-    public void Job24_TheFormationWindowListsTheFormationsAndStartsUsingOne()
+    public void TheFormationWindowListsTheFormationsAndStartsUsingOne()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_FORMATION_GETROLEFORMATIONLIST_REQ"] = new JsonObject
@@ -122,7 +122,7 @@ public class FleetServiceJobTests
     }
 
     [Fact]
-    public void Job25_TheRankButtonAsksForTheRankAndTheRankWindowShowsTheFeat()
+    public void TheRankButtonAsksForTheRankAndTheRankWindowShowsTheFeat()
     {
         World world = GameHarness.ExampleWorld();
         // Without the example world's pushes, whose rank change opens the rank window by itself.

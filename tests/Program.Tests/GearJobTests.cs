@@ -54,7 +54,7 @@ public class GearJobTests
     const string Weapon = General + "GLMainPanel/GLInfoUnit/WeaponIconBtn";
 
     [Fact]
-    public void Job22_ASabreFromTheGeneralBagIsPutOnTheCommanderAndTakenOffAgain()
+    public void ASabreFromTheGeneralBagIsPutOnTheCommanderAndTakenOffAgain()
     {
         World world = GearWorld();
         world.responses["C2GS_CHANGE_GENERAL_EQUIP_REQ"] = new JsonObject { ["errorCode"] = 10000, ["generalListId"] = 701, ["itemPackList"] = new JsonArray { Sabre(2, 1), Slot(12, 1) } };
@@ -91,7 +91,7 @@ public class GearJobTests
 
     // An empty slot offers no take-off; a refused change leaves the commander and the bag as they were.
     [Fact]
-    public void Job22_AnEmptySlotOffersNoTakeOffAndARefusedChangeKeepsTheSabreInTheBag()
+    public void AnEmptySlotOffersNoTakeOffAndARefusedChangeKeepsTheSabreInTheBag()
     {
         World world = GearWorld();
         world.responses["C2GS_CHANGE_GENERAL_EQUIP_REQ"] = new JsonObject { ["errorCode"] = 20006 };
@@ -117,7 +117,7 @@ public class GearJobTests
 
     // A potion in the general bag is used on the chosen commander; the bag push takes it away.
     [Fact]
-    public void Job22_APotionFromTheGeneralBagIsUsedOnTheChosenCommander()
+    public void APotionFromTheGeneralBagIsUsedOnTheChosenCommander()
     {
         World world = GearWorld();
         world.responses["C2GS_USE_ITEM"] = new JsonObject { ["errorCode"] = 10000 };
@@ -144,7 +144,7 @@ public class GearJobTests
 
     // Buying a potion with ingots: the question names the price and, after "You have", the ingots.
     [Fact]
-    public void Job22_TheIngotPotionQuestionShowsTheIngotsThePlayerHas()
+    public void TheIngotPotionQuestionShowsTheIngotsThePlayerHas()
     {
         using (GameHarness game = new GameHarness(GearWorld(), tutorialDone: true))
         {
@@ -213,7 +213,7 @@ public class GearJobTests
     }
 
     [Fact]
-    public void Job30_ASoulFromTheBagIsPutOnTheCommandersOpenSlot()
+    public void ASoulFromTheBagIsPutOnTheCommandersOpenSlot()
     {
         World world = SoulWorld();
         world.responses["Pack_General_Change_ArmySoul_Req"] = new JsonObject { ["errorCode"] = 10000 };
@@ -241,7 +241,7 @@ public class GearJobTests
     // A bag soul fed to the soul the commander wears: the swallow names the commander, and the
     // pushes after the answer empty the bag slot and raise the worn soul.
     [Fact]
-    public void Job30_ABagSoulIsSwallowedByTheSoulTheCommanderWears()
+    public void ABagSoulIsSwallowedByTheSoulTheCommanderWears()
     {
         World world = SoulWorld(level0: 1);
         world.responses["CS2G_JUNHUN_SWALLOW_REQ"] = new JsonObject { ["errorCode"] = 10000 };
@@ -270,7 +270,7 @@ public class GearJobTests
 
     // VIP 4 and up: one-key swallow asks first and then merges the whole bag.
     [Fact]
-    public void Job30_OneKeySwallowAsksFirstAndMergesTheBag()
+    public void OneKeySwallowAsksFirstAndMergesTheBag()
     {
         World world = SoulWorld(vip: 4);
         world.responses["CS2G_JUNHUN_ONEKEY_SWALLOW_REQ"] = new JsonObject { ["errorCode"] = 10000 };
@@ -295,7 +295,7 @@ public class GearJobTests
 
     // Below VIP 4 one-key swallow is shut: the button is disabled and a tap asks nothing.
     [Fact]
-    public void Job30_BelowVip4OneKeySwallowIsDisabled()
+    public void BelowVip4OneKeySwallowIsDisabled()
     {
         using (GameHarness game = new GameHarness(SoulWorld(vip: 3), tutorialDone: true))
         {
@@ -333,7 +333,7 @@ public class GearJobTests
     }
 
     [Fact]
-    public void Job31_ABlueprintWithItsPartsIsComposedIntoAShip()
+    public void ABlueprintWithItsPartsIsComposedIntoAShip()
     {
         World world = CardWorld(2);
         world.responses["C2GS_USE_ITEM"] = new JsonObject { ["errorCode"] = 10000 };
@@ -382,7 +382,7 @@ public class GearJobTests
     // The chosen blueprint breaks through with the other one as material, at the rate the card
     // table gives for their rarities.
     [Fact]
-    public void Job31_ABlueprintBreaksThroughWithAnotherAsMaterial()
+    public void ABlueprintBreaksThroughWithAnotherAsMaterial()
     {
         World world = CardWorld(2);
         world.responses["C2GS_DOCTRINE_REINFORCE_REQ"] = new JsonObject { ["errorCode"] = 10000, ["isSuccessful"] = true };
@@ -410,7 +410,7 @@ public class GearJobTests
 
     // One ship part short: the confirm only tips; a breakthrough without a material card too.
     [Fact]
-    public void Job31_WithoutTheMaterialsNeitherComposeNorBreakthroughIsSent()
+    public void WithoutTheMaterialsNeitherComposeNorBreakthroughIsSent()
     {
         using (GameHarness game = new GameHarness(CardWorld(1), tutorialDone: true))
         {

@@ -45,7 +45,7 @@ public class GuidanceJobTests
     }
 
     [Fact]
-    public void Job69_AModuleTheServerLeftRunningPointsInThePortAndMovesOnWhenThePointedWidgetIsTapped()
+    public void AModuleTheServerLeftRunningPointsInThePortAndMovesOnWhenThePointedWidgetIsTapped()
     {
         using (GameHarness game = new GameHarness(GuidanceWorld((8, 1), (64, 0)), tutorialDone: true))
         {
@@ -68,7 +68,7 @@ public class GuidanceJobTests
     }
 
     [Fact]
-    public void Job69_TapsOnALockedWidgetOrOnOneNotPointedAtLeaveTheStep()
+    public void TapsOnALockedWidgetOrOnOneNotPointedAtLeaveTheStep()
     {
         using (GameHarness game = new GameHarness(GuidanceWorld((8, 1), (64, 0)), tutorialDone: true))
         {
@@ -87,7 +87,7 @@ public class GuidanceJobTests
     }
 
     [Fact]
-    public void Job69_AStepTheServerDoesNotKeepMovesOnWithoutARequest()
+    public void AStepTheServerDoesNotKeepMovesOnWithoutARequest()
     {
         using (GameHarness game = new GameHarness(GuidanceWorld((7, 1), (64, 0)), tutorialDone: true))
         {
@@ -102,7 +102,7 @@ public class GuidanceJobTests
     }
 
     [Fact]
-    public void Job69_TheSettingsToggleTurnsTheGuidanceOff()
+    public void TheSettingsToggleTurnsTheGuidanceOff()
     {
         using (GameHarness game = new GameHarness(GuidanceWorld((8, 1), (64, 0)), tutorialDone: true))
         {
@@ -125,7 +125,7 @@ public class GuidanceJobTests
     }
 
     [Fact]
-    public void Job69_WithoutTheServersGuidanceMarkTheMainScreenIsNeitherLockedNorPointed()
+    public void WithoutTheServersGuidanceMarkTheMainScreenIsNeitherLockedNorPointed()
     {
         using (GameHarness game = new GameHarness(GuidanceWorld((8, 1)), tutorialDone: true))
         {
@@ -139,7 +139,7 @@ public class GuidanceJobTests
     }
 
     [Fact]
-    public void Job69_AfterTheFirstEnterBattleTheGuidancePointsInThePort()
+    public void AfterTheFirstEnterBattleTheGuidancePointsInThePort()
     {
         // x03 (left at 0) opens as the first battle ends: its arrow stands on the coastal battery's
         // name label, and touching the building ends the module; the other modules' buildings are

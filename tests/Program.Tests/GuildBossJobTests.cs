@@ -80,7 +80,7 @@ public class GuildBossJobTests
     }
 
     [Fact]
-    public void Job53_TheKnockoutShowsTheRoundsMatchesThenTheSeatsOfTheGuildsMatchAndTakesASeat()
+    public void TheKnockoutShowsTheRoundsMatchesThenTheSeatsOfTheGuildsMatchAndTakesASeat()
     {
         World world = UnionWorld(3);
         world.responses["UNION_BATTLE_KNOCKOUT_CONTEND_RES"] = new JsonObject { ["errorCode"] = 10000, ["isWin"] = true, ["oldLeaderName"] = "Stranger", ["oldunionId"] = 6 };
@@ -112,7 +112,7 @@ public class GuildBossJobTests
     }
 
     [Fact]
-    public void Job53_ASeatContendAfterTheKnockoutOrOnAProtectedSeatTellsWhyAndWithinThreeSecondsWaits()
+    public void ASeatContendAfterTheKnockoutOrOnAProtectedSeatTellsWhyAndWithinThreeSecondsWaits()
     {
         World world = UnionWorld(3);
         world.responses["UNION_BATTLE_KNOCKOUT_CONTEND_RES"] = new JsonObject { ["errorCode"] = 68005 };
@@ -138,7 +138,7 @@ public class GuildBossJobTests
     }
 
     [Fact]
-    public void Job53_KnockoutPushesRedrawTheScoresTellOfALostSeatAndAtTheEndAskForTheRankingAndReward()
+    public void KnockoutPushesRedrawTheScoresTellOfALostSeatAndAtTheEndAskForTheRankingAndReward()
     {
         World world = UnionWorld(5);
         world.responses["UNION_BATTLE_KNOCKOUT_GET_AGAINST_RES"]["seats"][2] = Seat(3, 1001, "Admiral", 5);
@@ -170,7 +170,7 @@ public class GuildBossJobTests
     }
 
     [Fact]
-    public void Job53_TheChampionIsNamedAndItsButtonLeadsToThePlayerRankingThenTheGuildRanking()
+    public void TheChampionIsNamedAndItsButtonLeadsToThePlayerRankingThenTheGuildRanking()
     {
         World world = UnionWorld(7);
         world.pushes["UNION_BATTLE_KNOCKOUT_GET_FIGHTING_RES"] = new List<World.Push> {
@@ -207,7 +207,7 @@ public class GuildBossJobTests
     }
 
     [Fact]
-    public void Job53_AHeldSeaTakenIsToldTheQualifiersEndListsTheSeasWinnersAndASeaShowsItsLeader()
+    public void AHeldSeaTakenIsToldTheQualifiersEndListsTheSeasWinnersAndASeaShowsItsLeader()
     {
         World world = UnionWorld(1);
         world.responses["UNION_BATTLE_GET_SEAS_LIST_RES"] = new JsonObject { ["seas"] = new JsonArray {
@@ -287,7 +287,7 @@ public class GuildBossJobTests
     }
 
     [Fact]
-    public void Job54_TheFightPlacesItsShipsAttacksCoolsDownClearsTheCooldownAndQuits()
+    public void TheFightPlacesItsShipsAttacksCoolsDownClearsTheCooldownAndQuits()
     {
         using (GameHarness game = new GameHarness(BossWorld(1), tutorialDone: true))
         {
@@ -319,7 +319,7 @@ public class GuildBossJobTests
     }
 
     [Fact]
-    public void Job54_WhileTheToggleKeepsAskingTheCooldownIsClearedOnlyOnOkAndStateOneStopsTheQuestion()
+    public void WhileTheToggleKeepsAskingTheCooldownIsClearedOnlyOnOkAndStateOneStopsTheQuestion()
     {
         // Only the question itself writes its choice, and it is asked only where the data folder
         // holds "true": a device whose player chose to be asked.
@@ -349,7 +349,7 @@ public class GuildBossJobTests
     }
 
     [Fact]
-    public void Job54_ClearingTheCooldownWithoutEnoughIngotsSaysSoAndTheCooldownGoesOn()
+    public void ClearingTheCooldownWithoutEnoughIngotsSaysSoAndTheCooldownGoesOn()
     {
         World world = BossWorld(1);
         world.responses["BOSS_BATTLE_CLEAR_CD_RES"] = new JsonObject { ["errorCode"] = (int)ErrorCodes.BULLION_IS_NOT_ENOUGH };
@@ -364,7 +364,7 @@ public class GuildBossJobTests
     }
 
     [Fact]
-    public void Job54_AnAttackOnAFledBossEndsTheFightAndItsOkLeavesTheSceneForTheReward()
+    public void AnAttackOnAFledBossEndsTheFightAndItsOkLeavesTheSceneForTheReward()
     {
         World world = BossWorld(1);
         world.responses["BOSS_BATTLE_CONTEND_RES"] = new JsonObject { ["errorCode"] = (int)ErrorCodes.ERR_BOSSWAR_DIE };
@@ -384,7 +384,7 @@ public class GuildBossJobTests
     }
 
     [Fact]
-    public void Job54_PushesStartTheFightUpdateItsShipsAndEndItWithTheLastHitsReward()
+    public void PushesStartTheFightUpdateItsShipsAndEndItWithTheLastHitsReward()
     {
         World world = BossWorld(0);
         world.pushes["BOSS_BATTLE_GET_REWARD_REQ"] = new List<World.Push> {

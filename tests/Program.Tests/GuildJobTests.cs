@@ -61,7 +61,7 @@ public class GuildJobTests
     const string ApplyRow = "_mListApplyingMember/_mApplyingItemContainer(Clone)/_mApplyingItem(Clone)";
 
     [Fact]
-    public void Job52_TheLeaderSeesHisGuildDonatesAndApprovesAnApplicant()
+    public void TheLeaderSeesHisGuildDonatesAndApprovesAnApplicant()
     {
         World world = LeaderWorld();
         world.responses["FACTION_DONATE_REQ"] = new JsonObject { ["errorCode"] = 10000, ["donateDegree"] = 2 };
@@ -120,7 +120,7 @@ public class GuildJobTests
     // Rows of one name are told apart by their number: the third member is asked about as the
     // new leader, the second is expelled.
     [Fact]
-    public void Job52_TheLeaderAsksToHandTheGuildToTheThirdMemberAndExpelsTheSecond()
+    public void TheLeaderAsksToHandTheGuildToTheThirdMemberAndExpelsTheSecond()
     {
         World world = LeaderWorld();
         world.responses["FACTION_GET_ALL_MEMBER_REQ"]["factionMember"].AsArray().Add(Member(22, "Bosun", 7, 5));
@@ -146,7 +146,7 @@ public class GuildJobTests
     }
 
     [Fact]
-    public void Job52_AMemberCannotOpenTheManagerTabAndQuitsAfterTheQuestion()
+    public void AMemberCannotOpenTheManagerTabAndQuitsAfterTheQuestion()
     {
         World world = LeaderWorld();
         world.responses["FACTION_MEMBER_INFO_REQ"]["factionMember"]["faction"]["factionBase"]["factionRoleId"] = 21;
@@ -186,7 +186,7 @@ public class GuildJobTests
     const string GroupRow = "_mListGroupItemData/_mGroupListItemUIContainer(Clone)/_mGroupListItem(Clone)";
 
     [Fact]
-    public void Job52_WithoutAGuildTheListShowsItsNoticeAndAJoinIsMarkedApplying()
+    public void WithoutAGuildTheListShowsItsNoticeAndAJoinIsMarkedApplying()
     {
         using (GameHarness game = new GameHarness(NoGuildWorld(), tutorialDone: true))
         {
@@ -216,7 +216,7 @@ public class GuildJobTests
     }
 
     [Fact]
-    public void Job52_CreatingAGuildNeedsLevelThirtyAndTheServerRefusesAShortName()
+    public void CreatingAGuildNeedsLevelThirtyAndTheServerRefusesAShortName()
     {
         World world = NoGuildWorld();
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
@@ -262,7 +262,7 @@ public class GuildJobTests
     }
 
     [Fact]
-    public void Job56_TheStatisticsShowTheServersFleetAndTheRankPageAsksForItsList()
+    public void TheStatisticsShowTheServersFleetAndTheRankPageAsksForItsList()
     {
         World world = GameHarness.ExampleWorld();
         world.pushes.Clear();

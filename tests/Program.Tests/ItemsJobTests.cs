@@ -44,7 +44,7 @@ public class ItemsJobTests
     const string Row1 = "GUITechnology/CustomRoot/ProduceScrollList/Container0/techItem/";
 
     [Fact]
-    public void Job33_TheTechnologyWindowStudiesATechnologyAndRecountsWhenItsTimeIsUp()
+    public void TheTechnologyWindowStudiesATechnologyAndRecountsWhenItsTimeIsUp()
     {
         using (GameHarness game = new GameHarness(TechnologyWorld(), tutorialDone: true))
         {
@@ -66,7 +66,7 @@ public class ItemsJobTests
     }
 
     [Fact]
-    public void Job33_ATechnologyAboveThePlayersLevelIsNotStudied()
+    public void ATechnologyAboveThePlayersLevelIsNotStudied()
     {
         using (GameHarness game = new GameHarness(TechnologyWorld(), tutorialDone: true))
         {

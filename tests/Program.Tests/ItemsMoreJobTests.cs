@@ -51,7 +51,7 @@ public class ItemsMoreJobTests
     }
 
     [Fact]
-    public void Job29_TheTempBagListsTheChestItemsPicksOneIntoTheBagAndSellsTheOther()
+    public void TheTempBagListsTheChestItemsPicksOneIntoTheBagAndSellsTheOther()
     {
         using (GameHarness game = new GameHarness(TempBagWorld(), tutorialDone: true))
         {
@@ -76,7 +76,7 @@ public class ItemsMoreJobTests
     }
 
     [Fact]
-    public void Job29_ClosingTheTempBagWithItemsLeftAsksFirstAndThenDropsThem()
+    public void ClosingTheTempBagWithItemsLeftAsksFirstAndThenDropsThem()
     {
         using (GameHarness game = new GameHarness(TempBagWorld(), tutorialDone: true))
         {
@@ -127,7 +127,7 @@ public class ItemsMoreJobTests
     }
 
     [Fact]
-    public void Job32_TheShipyardListsTheEngineersAndTheirWinsAndAFreeDrawShowsTheWonItem()
+    public void TheShipyardListsTheEngineersAndTheirWinsAndAFreeDrawShowsTheWonItem()
     {
         using (GameHarness game = new GameHarness(EngineerWorld(0, true), tutorialDone: true))
         {
@@ -150,7 +150,7 @@ public class ItemsMoreJobTests
     // This port has a shipyard (its sea area's blueprint sort): the blueprint window's retrieve
     // button closes the window and takes the player to it.
     [Fact]
-    public void Job32_TheBlueprintWindowsRetrieveButtonLeadsToThePortsShipyard()
+    public void TheBlueprintWindowsRetrieveButtonLeadsToThePortsShipyard()
     {
         using (GameHarness game = new GameHarness(EngineerWorld(0, true), tutorialDone: true))
         {
@@ -165,7 +165,7 @@ public class ItemsMoreJobTests
     }
 
     [Fact]
-    public void Job32_AnEngineerCoolingDownCountsDownAndDrawsOnlyAfterTheConfirm()
+    public void AnEngineerCoolingDownCountsDownAndDrawsOnlyAfterTheConfirm()
     {
         using (GameHarness game = new GameHarness(EngineerWorld(3725000, false), tutorialDone: true))
         {
@@ -184,7 +184,7 @@ public class ItemsMoreJobTests
     // ---- Blueprints ----
 
     [Fact]
-    public void Job31_TheBlueprintWindowOpensFromTheMainScreenOnTheShipCardBagAndClosingTrimsTheCardBags()
+    public void TheBlueprintWindowOpensFromTheMainScreenOnTheShipCardBagAndClosingTrimsTheCardBags()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
         {

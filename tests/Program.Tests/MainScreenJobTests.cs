@@ -10,7 +10,7 @@ using Xunit;
 public class MainScreenJobTests
 {
     [Fact]
-    public void Job13_TheFunctionButtonsOpenTheirWindowsOrAskTheServer()
+    public void TheFunctionButtonsOpenTheirWindowsOrAskTheServer()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
         {
@@ -46,7 +46,7 @@ public class MainScreenJobTests
     }
 
     [Fact]
-    public void Job13_TheChatBubbleAndTheHintButtonShowThePushes()
+    public void TheChatBubbleAndTheHintButtonShowThePushes()
     {
         World world = GameHarness.ExampleWorld();
         world.pushes.Clear();

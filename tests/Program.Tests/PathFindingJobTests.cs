@@ -38,7 +38,7 @@ public class PathFindingJobTests
     }
 
     [Fact]
-    public void Job45_TheTestSceneFindsTheGridPathFromStartToEndAndThinsIt()
+    public void TheTestSceneFindsTheGridPathFromStartToEndAndThinsIt()
     {
         using (GameHarness game = new GameHarness(startServer: false))
         {
@@ -66,7 +66,7 @@ public class PathFindingJobTests
     }
 
     [Fact]
-    public void Job45_TheSearchGoesAroundBlockedCellsAndMovesBlockedEndsOrGivesUp()
+    public void TheSearchGoesAroundBlockedCellsAndMovesBlockedEndsOrGivesUp()
     {
         using (GameHarness game = new GameHarness(startServer: false))
         {
@@ -102,7 +102,7 @@ public class PathFindingJobTests
     }
 
     [Fact]
-    public void Job46_TheWaypointSceneMarksTheStartAndTheWaypointsToTheTarget()
+    public void TheWaypointSceneMarksTheStartAndTheWaypointsToTheTarget()
     {
         using (GameHarness game = new GameHarness(startServer: false))
         {

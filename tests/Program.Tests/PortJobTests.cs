@@ -34,7 +34,7 @@ public class PortJobTests
     }
 
     [Fact]
-    public void Job14_EnteringThePortBuildsItsBuildingsAndATapOpensEachOnesFeature()
+    public void EnteringThePortBuildsItsBuildingsAndATapOpensEachOnesFeature()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_PORT_INVERT_INFO_REQ"] = InvestInfo(1000);
@@ -78,7 +78,7 @@ public class PortJobTests
     }
 
     [Fact]
-    public void Job15_TheInvestmentTypedIsConfirmedSentAndItsResultShown()
+    public void TheInvestmentTypedIsConfirmedSentAndItsResultShown()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_PORT_INVERT_INFO_REQ"] = InvestInfo(1000);
@@ -107,7 +107,7 @@ public class PortJobTests
     }
 
     [Fact]
-    public void Job16_ThePortButtonShowsTheSeaAreasPortFightInfo()
+    public void ThePortButtonShowsTheSeaAreasPortFightInfo()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_FIGHT_PORT_INFO_REQ"] = new JsonObject
@@ -133,7 +133,7 @@ public class PortJobTests
     }
 
     [Fact]
-    public void Job17_TheOilButtonBuysOilAtTheQuotedPrice()
+    public void TheOilButtonBuysOilAtTheQuotedPrice()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["BUY_OIL_PRICE"] = new JsonObject { ["errorCode"] = 10000, ["costIngot"] = 20 };
@@ -162,7 +162,7 @@ public class PortJobTests
     }
 
     [Fact]
-    public void Job35_SailingToAnotherPortBuildsThatPortsBuildings()
+    public void SailingToAnotherPortBuildsThatPortsBuildings()
     {
         World world = GameHarness.ExampleWorld();
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
@@ -185,7 +185,7 @@ public class PortJobTests
     }
 
     [Fact]
-    public void Job18_TheMainScreenAsksForTheBulletinsAndShowsThem()
+    public void TheMainScreenAsksForTheBulletinsAndShowsThem()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_BulletinBoard_Get_List_Req"] = new JsonObject
@@ -210,7 +210,7 @@ public class PortJobTests
     }
 
     [Fact]
-    public void Job15_BelowAHundredSilverTheInvestmentIsClosed()
+    public void BelowAHundredSilverTheInvestmentIsClosed()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_LOGIN_GAME_SERVER_REQ"]["playerRole"]["playerRoleWealth"]["roleMoney"] = 50;
@@ -230,7 +230,7 @@ public class PortJobTests
     }
 
     [Fact]
-    public void Job18_AnEmptyBulletinListOpensNoBoard()
+    public void AnEmptyBulletinListOpensNoBoard()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_BulletinBoard_Get_List_Req"] = new JsonObject { ["errorCode"] = 10000 };

@@ -59,7 +59,7 @@ public class PortWarJobTests
     const string Members = "CustomRoot/RightPanel/MemberGroup/";
 
     [Fact]
-    public void Job50_PortDefenceOpensWithItsTeamsAndTheLeaderCreatesATeamAndStartsItsBattle()
+    public void PortDefenceOpensWithItsTeamsAndTheLeaderCreatesATeamAndStartsItsBattle()
     {
         World world = DefenceWorld();
         // A mate joins the new team; the battle's result comes after the start.
@@ -131,7 +131,7 @@ public class PortWarJobTests
     }
 
     [Fact]
-    public void Job50_AMemberJoiningAnotherTeamLeavesHisFirstAfterTheQuestionAndHasNoStartButton()
+    public void AMemberJoiningAnotherTeamLeavesHisFirstAfterTheQuestionAndHasNoStartButton()
     {
         World world = DefenceWorld();
         world.responses["PORT_DEFENSE_ENTER_TEAM_RES"] = new JsonObject { ["errorCode"] = 10000,
@@ -160,7 +160,7 @@ public class PortWarJobTests
     }
 
     [Fact]
-    public void Job50_TheLeaderRemovesAMemberAndIsToldWhenHeIsPutOutHimself()
+    public void TheLeaderRemovesAMemberAndIsToldWhenHeIsPutOutHimself()
     {
         World world = DefenceWorld();
         world.responses["PORT_DEFENSE_CREATE_TEAM_RES"]["team"] = Team(13, "Admiral", 1, 3);
@@ -199,7 +199,7 @@ public class PortWarJobTests
     }
 
     [Fact]
-    public void Job50_PagingPastTheLastTeamKeepsTheListAndAnAbortedBattleShutsTheWindow()
+    public void PagingPastTheLastTeamKeepsTheListAndAnAbortedBattleShutsTheWindow()
     {
         World world = DefenceWorld();
         world.responses["PORT_DEFENSE_GET_TEAMS_RES"] = new JsonObject { ["errorCode"] = 10101 };
@@ -260,7 +260,7 @@ public class PortWarJobTests
     const string Title = "CustomRoot/BackGround7PackageM/BackGround8Package1/TextGroup/";
 
     [Fact]
-    public void Job51_ThePortContestOpensWithItsBoardAndThePlayerJoinsStopsAndInspires()
+    public void ThePortContestOpensWithItsBoardAndThePlayerJoinsStopsAndInspires()
     {
         World world = ContestWorld();
         world.responses["PORT_CONTEND_BUY_INSPIRE_RES"] = new JsonObject { ["errorCode"] = 10000, ["totalInspire"] = 30 };
@@ -332,7 +332,7 @@ public class PortWarJobTests
     const string EndRow1 = "CustomRoot/BackGround8Package1/TextGroup/";
 
     [Fact]
-    public void Job51_TheContestsEndClosesTheBoardShowsTheResultAndTheRewardIsClaimed()
+    public void TheContestsEndClosesTheBoardShowsTheResultAndTheRewardIsClaimed()
     {
         World world = ContestWorld();
         // The contest ends while the player looks at the board: the server pushes the end, the client asks for the result.
@@ -372,7 +372,7 @@ public class PortWarJobTests
     }
 
     [Fact]
-    public void Job51_AResultWaitingAtLoginOpensInsteadOfTheBoardAndAFailedInspireSaysSo()
+    public void AResultWaitingAtLoginOpensInsteadOfTheBoardAndAFailedInspireSaysSo()
     {
         World world = ContestWorld();
         world.responses["PORT_CONTEND_ISBEGIN_RES"] = new JsonObject { ["errorCode"] = 10000, ["isOpen"] = false };
@@ -401,7 +401,7 @@ public class PortWarJobTests
     }
 
     [Fact]
-    public void Job51_AFightLostInTheContestIsReportedAndJoiningWaitsOutTheCooldown()
+    public void AFightLostInTheContestIsReportedAndJoiningWaitsOutTheCooldown()
     {
         World world = ContestWorld();
         // Joining: the server fights the player's duel (a battle played back in the battle state)

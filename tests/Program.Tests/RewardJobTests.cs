@@ -21,7 +21,7 @@ public class RewardJobTests
     }
 
     [Fact]
-    public void Job64_EnteringThePortShowsTheLoginRewardAndTodaysPackageIsReceived()
+    public void EnteringThePortShowsTheLoginRewardAndTodaysPackageIsReceived()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_PACKAGE_LOGIN_CHECK_REQ"] = new JsonObject { ["errorCode"] = 10000, ["loginPackageIsRecive"] = false, ["loginPackageReciveDay"] = 2 };
@@ -48,7 +48,7 @@ public class RewardJobTests
     }
 
     [Fact]
-    public void Job64_TodaysPackageAlreadyReceivedAsksNoListAndOpensNoWindow()
+    public void TodaysPackageAlreadyReceivedAsksNoListAndOpensNoWindow()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_PACKAGE_LOGIN_CHECK_REQ"] = new JsonObject { ["errorCode"] = 10000, ["loginPackageIsRecive"] = true, ["loginPackageReciveDay"] = 3 };
@@ -75,7 +75,7 @@ public class RewardJobTests
     }
 
     [Fact]
-    public void Job66_TheIngotExchangeAsksTheRateExchangesOnConfirmAndCountsDown()
+    public void TheIngotExchangeAsksTheRateExchangesOnConfirmAndCountsDown()
     {
         using (GameHarness game = new GameHarness(IngotWorld(0), tutorialDone: true))
         {
@@ -99,7 +99,7 @@ public class RewardJobTests
     }
 
     [Fact]
-    public void Job66_FromVip4TheTenfoldExchangeIsOfferedAndACancelSendsNothing()
+    public void FromVip4TheTenfoldExchangeIsOfferedAndACancelSendsNothing()
     {
         using (GameHarness game = new GameHarness(IngotWorld(4), tutorialDone: true))
         {
@@ -144,7 +144,7 @@ public class RewardJobTests
     }
 
     [Fact]
-    public void Job61_TheRewardPageOffersTheGrantsAndPackagesAndEachIsReceivedOnce()
+    public void TheRewardPageOffersTheGrantsAndPackagesAndEachIsReceivedOnce()
     {
         using (GameHarness game = new GameHarness(RewardWorld(), tutorialDone: true))
         {
@@ -181,7 +181,7 @@ public class RewardJobTests
         }
     }
     [Fact]
-    public void Jobs61and65_AGiftCodeIsSentFromTheExchangePanelAndAnEmptyOneIsNot()
+    public void AGiftCodeIsSentFromTheExchangePanelAndAnEmptyOneIsNot()
     {
         World world = RewardWorld();
         world.responses["C2GS_Code_Exchange"] = new JsonObject { ["errorCode"] = 10000 };

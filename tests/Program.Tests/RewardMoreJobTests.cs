@@ -24,7 +24,7 @@ public class RewardMoreJobTests
     // ---- The activity page ----
 
     [Fact]
-    public void Job61_TheActivityPageButtonsOpenTheirJobs()
+    public void TheActivityPageButtonsOpenTheirFeatures()
     {
         using (GameHarness game = new GameHarness(QuietWorld(), tutorialDone: true))
         {
@@ -53,7 +53,7 @@ public class RewardMoreJobTests
     }
 
     [Fact]
-    public void Job62_TheOpeningActivityListsItsRewardsAndOneIsReceived()
+    public void TheOpeningActivityListsItsRewardsAndOneIsReceived()
     {
         using (GameHarness game = new GameHarness(OperationWorld(), tutorialDone: true))
         {
@@ -82,7 +82,7 @@ public class RewardMoreJobTests
     }
 
     [Fact]
-    public void Job67_TheStoreShowsTheRechargeListAndARechargeOrderStaysUnpaid()
+    public void TheStoreShowsTheRechargeListAndARechargeOrderStaysUnpaid()
     {
         using (GameHarness game = new GameHarness(StoreWorld(), tutorialDone: true))
         {
@@ -113,7 +113,7 @@ public class RewardMoreJobTests
     }
 
     [Fact]
-    public void Job67_AnOrderLeftPendingIsAskedForAtTheNextEntryAndGoesOnlyWhenTheServerClosesIt()
+    public void AnOrderLeftPendingIsAskedForAtTheNextEntryAndGoesOnlyWhenTheServerClosesIt()
     {
         // The store's recharge makes the order, left unpaid; each next start is in a data folder
         // holding what this one kept.
@@ -148,7 +148,7 @@ public class RewardMoreJobTests
     [InlineData(OutputVersionDefs.FLAndroid, "TankSDK : InitSDK")]
     [InlineData(OutputVersionDefs.WDJAndroid, "WDJ")]
     [InlineData(OutputVersionDefs.Android360, "360")]
-    public void Job68_AChannelsAgentStartsItsSdkAndNoOneSignsInSoTheLoginServerIsNotAsked(OutputVersionDefs channel, string agentLog)
+    public void AChannelsAgentStartsItsSdkAndNoOneSignsInSoTheLoginServerIsNotAsked(OutputVersionDefs channel, string agentLog)
     {
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();

@@ -16,7 +16,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void Job2_TheServerListChoosesTheLastUsedServerAndEntersTheOneTapped()
+    public void TheServerListChoosesTheLastUsedServerAndEntersTheOneTapped()
     {
         using (GameHarness game = new GameHarness(WithTwoServers(), tutorialDone: true))
         {
@@ -34,7 +34,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void Job3_TheChinaMobileChannelRegistersItsAccountBeforeTheLogin()
+    public void TheChinaMobileChannelRegistersItsAccountBeforeTheLogin()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["REGISTER_REQ"] = new JsonObject { ["errorCode"] = 10000, ["playerID"] = 5001 };
@@ -63,7 +63,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void Job5_TheGameServerLinkBeatsReconnectsWhenDroppedAndEndsOnAMultipleLogin()
+    public void TheGameServerLinkBeatsReconnectsWhenDroppedAndEndsOnAMultipleLogin()
     {
         World world = GameHarness.ExampleWorld();
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
@@ -88,7 +88,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void Job6_ANewAccountCreatesItsRoleAndEntersThePort()
+    public void ANewAccountCreatesItsRoleAndEntersThePort()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_LOGIN_GAME_SERVER_REQ"] = new JsonObject { ["errorCode"] = 10000, ["isFirst"] = true };
@@ -121,7 +121,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void Jobs7to9_EnteringThePortLoadsThePlayersDataShowsItOnTheMainScreenAndClosesTheLoading()
+    public void EnteringThePortLoadsThePlayersDataShowsItOnTheMainScreenAndClosesTheLoading()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
         {
@@ -149,7 +149,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void Job4_AGuestBindsItsAccountAndUnbindsItFromTheAccountWindow()
+    public void AGuestBindsItsAccountAndUnbindsItFromTheAccountWindow()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), configure: () => GameDefines.Setting_IsGuest = true, tutorialDone: true))
         {
@@ -190,7 +190,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void Jobs9and12_PushesChangeThePlayersRankAndTasks()
+    public void PushesChangeThePlayersRankAndTasks()
     {
         World world = GameHarness.ExampleWorld();
         world.pushes.Clear();
@@ -214,7 +214,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void Job6_TheFleetRenameOpensWhenItsTaskIsDone()
+    public void TheFleetRenameOpensWhenItsTaskIsDone()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_LOGIN_GAME_SERVER_REQ"]["playerRole"]["playerRoleBase"]["roleFleetName"] = "Ship";
@@ -234,7 +234,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void Job2_AnEnforcedUpgradeStopsTheLoginWithTheDownloadAddress()
+    public void AnEnforcedUpgradeStopsTheLoginWithTheDownloadAddress()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["CHANNEL_AND_VERSION_REQ"] = new JsonObject { ["errorCode"] = 10037, ["isEnforceUpgrade"] = true, ["versionDownload"] = "http://localhost/download" };
@@ -249,7 +249,7 @@ public class SessionJobTests
     }
 
     [Fact]
-    public void Job5_AFailedRequestOfTheTipListShowsItsErrorText()
+    public void AFailedRequestOfTheTipListShowsItsErrorText()
     {
         World world = GameHarness.ExampleWorld();
         world.responses["C2GS_Friend_List_Req"] = new JsonObject { ["errorCode"] = 10037 };

@@ -20,7 +20,7 @@ public class SettingsJobTests
     }
 
     [Fact]
-    public void Job19_SettingsChangedInTheWindowAreWrittenOnCloseAndReadAtTheNextStart()
+    public void SettingsChangedInTheWindowAreWrittenOnCloseAndReadAtTheNextStart()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true, configure: () =>
         {
@@ -75,7 +75,7 @@ public class SettingsJobTests
     }
 
     [Fact]
-    public void Job19_LogoutAsksFirstCancelKeepsThePlayerInThePortAndOkStartsAgainFromTheLogin()
+    public void LogoutAsksFirstCancelKeepsThePlayerInThePortAndOkStartsAgainFromTheLogin()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
         {
@@ -100,7 +100,7 @@ public class SettingsJobTests
     }
 
     [Fact]
-    public void Job20_FeedbackZipsTheTextAndTheLogAndShowsTheFailedUpload()
+    public void FeedbackZipsTheTextAndTheLogAndShowsTheFailedUpload()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
         {
@@ -128,7 +128,7 @@ public class SettingsJobTests
     }
 
     [Fact]
-    public void Job20_WithNothingTypedOnlyTheLogIsZippedAndNoMailIsWritten()
+    public void WithNothingTypedOnlyTheLogIsZippedAndNoMailIsWritten()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
         {
@@ -152,7 +152,7 @@ public class SettingsJobTests
     }
 
     [Fact]
-    public void Job10_TheConfirmationSendsOnOkOnlyAndAKeptDontAskAgainBuysAtOnce()
+    public void TheConfirmationSendsOnOkOnlyAndAKeptDontAskAgainBuysAtOnce()
     {
         using (GameHarness game = new GameHarness(WithOilPrice(), tutorialDone: true))
         {
@@ -183,7 +183,7 @@ public class SettingsJobTests
     }
 
     [Fact]
-    public void Job10_TheRadarShowsWhileAMarkedRequestWaitsAndHidesOnItsAnswer()
+    public void TheRadarShowsWhileAMarkedRequestWaitsAndHidesOnItsAnswer()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
         {

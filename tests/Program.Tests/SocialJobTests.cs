@@ -37,7 +37,7 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void Job57_AChatLineGoesToTheServerAndTheNotifyShowsInItsChannel()
+    public void AChatLineGoesToTheServerAndTheNotifyShowsInItsChannel()
     {
         using (GameHarness game = NewGame(ChatWorld()))
         {
@@ -92,7 +92,7 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void Job57_ANotifyBeforeTheChatOpensShowsOnTheBubbleAndIsReplayedInTheWorldChannel()
+    public void ANotifyBeforeTheChatOpensShowsOnTheBubbleAndIsReplayedInTheWorldChannel()
     {
         World world = ChatWorld();
         world.pushes["C2GS_BulletinBoard_Get_List_Req"] = world.pushes["C2GS_NOTIFY_ADD_REQ"];
@@ -106,7 +106,7 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void Job57_ABlockedPlayersLinesAreDroppedUntilTheForbiddenListLetsHimGo()
+    public void ABlockedPlayersLinesAreDroppedUntilTheForbiddenListLetsHimGo()
     {
         using (GameHarness game = NewGame(ChatWorld()))
         {
@@ -171,7 +171,7 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void Job58_TheFriendListAddsByNameAndDeletesAfterTheQuestion()
+    public void TheFriendListAddsByNameAndDeletesAfterTheQuestion()
     {
         using (GameHarness game = NewGame(FriendWorld()))
         {
@@ -206,7 +206,7 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void Job58_TheNearbyListAddsAPlayerButNotOneAlreadyAFriend()
+    public void TheNearbyListAddsAPlayerButNotOneAlreadyAFriend()
     {
         using (GameHarness game = NewGame(FriendWorld()))
         {
@@ -228,7 +228,7 @@ public class SocialJobTests
 
     // A deleted friend met again in the nearby list is asked for as a new friend.
     [Fact]
-    public void Job58_ADeletedFriendCanBeAddedAgainFromTheNearbyList()
+    public void ADeletedFriendCanBeAddedAgainFromTheNearbyList()
     {
         using (GameHarness game = NewGame(FriendWorld()))
         {
@@ -246,7 +246,7 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void Job59_AFriendsProfileShowsAndBuysHimABeer()
+    public void AFriendsProfileShowsAndBuysHimABeer()
     {
         using (GameHarness game = NewGame(FriendWorld()))
         {
@@ -270,7 +270,7 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void Job59_NoBeerLeftToGiveDisablesTheDrinks()
+    public void NoBeerLeftToGiveDisablesTheDrinks()
     {
         World world = FriendWorld();
         world.responses["DRINK_BEER_INITIAL_REQ"] = new JsonObject { ["giveBeerAvailable"] = 0 };
@@ -309,7 +309,7 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void Job60_TheMailListPutsUnreadFirstOpensAMailAndReceivesItsGift()
+    public void TheMailListPutsUnreadFirstOpensAMailAndReceivesItsGift()
     {
         using (GameHarness game = NewGame(MailWorld()))
         {
@@ -333,7 +333,7 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void Job60_AMailWithoutAGiftOnlyCloses()
+    public void AMailWithoutAGiftOnlyCloses()
     {
         World world = MailWorld();
         world.responses["MAIL_GET_CONTENT_REQ"] = new JsonObject { ["errorCode"] = 10000, ["mailId"] = 1, ["mailType"] = 1, ["subject"] = "Welcome", ["content"] = "Hello captain" };

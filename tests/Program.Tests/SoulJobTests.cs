@@ -45,7 +45,7 @@ public class SoulJobTests
     // Two level-1 souls in the soul bag: picking both offers the merge; its confirm sends the
     // swallow request.
     [Fact]
-    public void Job30_TheSoulWindowListsTheGeneralAndTheSoulBagAndTwoPickedSoulsMergeAfterTheConfirm()
+    public void TheSoulWindowListsTheGeneralAndTheSoulBagAndTwoPickedSoulsMergeAfterTheConfirm()
     {
         using (GameHarness game = new GameHarness(SoulWorld(), tutorialDone: true))
         {
@@ -73,7 +73,7 @@ public class SoulJobTests
     // The dig button asks for the dig state; with no map the client opens one, and its answer
     // opens the dig window; a free dig on grid 0 turns it into the soul the server names.
     [Fact]
-    public void Job30_DiggingOpensANewTreasureMapAndAFreeDigRevealsTheSoul()
+    public void DiggingOpensANewTreasureMapAndAFreeDigRevealsTheSoul()
     {
         World world = SoulWorld();
         world.responses["CS2G_JUNHUN_GET_OPERATE_DATA_REQ"] = new JsonObject { ["errorCode"] = 10000, ["freeMapNumber"] = 2, ["freeGrubNumber"] = 3 };

@@ -72,7 +72,7 @@ public class SweepTaskJobTests
     }
 
     [Fact]
-    public void Job38_ASweepStartsCountsDownAndShowsEachRunsResultsWhenTheServerSaysItIsOver()
+    public void ASweepStartsCountsDownAndShowsEachRunsResultsWhenTheServerSaysItIsOver()
     {
         using (GameHarness game = new GameHarness(SweepWorld(), tutorialDone: true))
         {
@@ -109,7 +109,7 @@ public class SweepTaskJobTests
     }
 
     [Fact]
-    public void Job38_SpeedUpPaysIngotsForTheRestAndEndStopsTheSweepWithTheRunsDone()
+    public void SpeedUpPaysIngotsForTheRestAndEndStopsTheSweepWithTheRunsDone()
     {
         World world = SweepWorld();
         world.responses["C2GS_RAID_START_REQ"]["overageSecond"] = 125;
@@ -142,7 +142,7 @@ public class SweepTaskJobTests
     }
 
     [Fact]
-    public void Job38_SpeedUpWithoutMoreIngotsThanItsCostSendsNothingAndTheMainScreenReopensTheRunningSweep()
+    public void SpeedUpWithoutMoreIngotsThanItsCostSendsNothingAndTheMainScreenReopensTheRunningSweep()
     {
         World world = SweepWorld();
         world.responses["C2GS_RAID_START_REQ"]["overageSecond"] = 600;
@@ -172,7 +172,7 @@ public class SweepTaskJobTests
     }
 
     [Fact]
-    public void Job38_TheRunCountStaysWithinTheOilAndZeroRunsAreNotSent()
+    public void TheRunCountStaysWithinTheOilAndZeroRunsAreNotSent()
     {
         using (GameHarness game = new GameHarness(SweepWorld(), tutorialDone: true))
         {
@@ -219,7 +219,7 @@ public class SweepTaskJobTests
     }
 
     [Fact]
-    public void Job39_TheTrackerAcceptsTheOfferedTaskTheKillsCompleteItAndHandingItInShowsItsReward()
+    public void TheTrackerAcceptsTheOfferedTaskTheKillsCompleteItAndHandingItInShowsItsReward()
     {
         World world = TaskWorld();
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
@@ -260,7 +260,7 @@ public class SweepTaskJobTests
     }
 
     [Fact]
-    public void Job39_TappingTheTargetBuildingOfATalkTaskPlaysItsTalkLineByLineThenHandsItIn()
+    public void TappingTheTargetBuildingOfATalkTaskPlaysItsTalkLineByLineThenHandsItIn()
     {
         World world = TaskWorld();
         world.responses["C2GS_TASK_GETRUNNING_REQ"] = new JsonObject { ["errorCode"] = 10000, ["tasks"] = new JsonArray { Running(700000004) } };
@@ -287,7 +287,7 @@ public class SweepTaskJobTests
     }
 
     [Fact]
-    public void Job39_MainTasksLeadTheTrackerAndAPassedCopyLetsItsTaskBeHandedIn()
+    public void MainTasksLeadTheTrackerAndAPassedCopyLetsItsTaskBeHandedIn()
     {
         World world = TaskWorld();
         // Task 1 is no main task: the main task after it in the answer still leads.
@@ -320,7 +320,7 @@ public class SweepTaskJobTests
     }
 
     [Fact]
-    public void Job39_AnAcceptAnswerForATaskNotOfferedChangesNothing()
+    public void AnAcceptAnswerForATaskNotOfferedChangesNothing()
     {
         World world = TaskWorld();
         world.responses["C2GS_TASK_ACCEPT_REQ"] = new JsonObject { ["errorCode"] = 10000, ["taskId"] = 700000003 };

@@ -37,7 +37,7 @@ public class TutorialJobTests
     }
 
     [Fact]
-    public void Job70_TheFirstStartPlaysTheScriptedBattleWithItsTalksThenEntersThePort()
+    public void TheFirstStartPlaysTheScriptedBattleWithItsTalksThenEntersThePort()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld()))
         {
@@ -80,7 +80,7 @@ public class TutorialJobTests
     }
 
     [Fact]
-    public void Job70_SkipEndsTheSceneAtOnceAndTheBufferedEnterTakesThePlayerIntoThePort()
+    public void SkipEndsTheSceneAtOnceAndTheBufferedEnterTakesThePlayerIntoThePort()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld()))
         {
@@ -97,7 +97,7 @@ public class TutorialJobTests
     }
 
     [Fact]
-    public void Job70_AtTheLowestQualityTheFirstBattleIsTheFourAgainstFourReplay()
+    public void AtTheLowestQualityTheFirstBattleIsTheFourAgainstFourReplay()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), configure: () => GameDefines.Setting_ScreenQuality = 0))
         {
@@ -114,7 +114,7 @@ public class TutorialJobTests
     }
 
     [Fact]
-    public void Job70_AStartWithTheMarkerFileGoesStraightToThePort()
+    public void AStartWithTheMarkerFileGoesStraightToThePort()
     {
         using (GameHarness game = new GameHarness(GameHarness.ExampleWorld(), tutorialDone: true))
         {

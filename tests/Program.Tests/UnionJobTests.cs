@@ -72,7 +72,7 @@ public class UnionJobTests
     }
 
     [Fact]
-    public void Job53_AGuildLeaderSeesTheSeasOfTheQuotaRoundAndContendsForOne()
+    public void AGuildLeaderSeesTheSeasOfTheQuotaRoundAndContendsForOne()
     {
         using (GameHarness game = new GameHarness(UnionWorld(true, 1), tutorialDone: true))
         {
@@ -106,7 +106,7 @@ public class UnionJobTests
     }
 
     [Fact]
-    public void Job53_AWaitingBattleRewardIsShownToAMemberAndClaimedOnConfirm()
+    public void AWaitingBattleRewardIsShownToAMemberAndClaimedOnConfirm()
     {
         World world = UnionWorld(true, 1);
         world.responses["UNION_BATTLE_GET_REWARD_RES"] = new JsonObject { ["errorCode"] = 10000, ["record"] = 40, ["rewardMoney"] = 300, ["rewardFeat"] = 5, ["rewardHonor"] = 2 };
@@ -123,7 +123,7 @@ public class UnionJobTests
     }
 
     [Fact]
-    public void Job53_OutsideAGuildOnlyTheRulesShowWithoutACountdownAndNothingIsAsked()
+    public void OutsideAGuildOnlyTheRulesShowWithoutACountdownAndNothingIsAsked()
     {
         using (GameHarness game = new GameHarness(UnionWorld(false, 1), tutorialDone: true))
         {
@@ -140,7 +140,7 @@ public class UnionJobTests
     }
 
     [Fact]
-    public void Job53_AClosedGuildBattleLeavesItsButtonDisabledAndOpensNothing()
+    public void AClosedGuildBattleLeavesItsButtonDisabledAndOpensNothing()
     {
         World world = UnionWorld(true, 1);
         world.responses["UNION_BATTLE_INFO_RES"]["isOpen"] = false;
@@ -182,7 +182,7 @@ public class UnionJobTests
     }
 
     [Fact]
-    public void Job54_BeforeTheFightTheBossWindowCountsDownListsTheLastTopAndShowsTheRules()
+    public void BeforeTheFightTheBossWindowCountsDownListsTheLastTopAndShowsTheRules()
     {
         World world = BossWorld(0);
         world.responses["BOSS_BATTLE_GET_HISTORY_PLAYER_TOP_RES"] = new JsonObject { ["errorCode"] = 10000, ["tops"] = new JsonArray { Top("Mate", 9, 5000, 300, true), Top("Admiral", 12, 4000, 200, false) } };
@@ -211,7 +211,7 @@ public class UnionJobTests
     }
 
     [Fact]
-    public void Job54_AWaitingRewardIsShownOnOpeningAndReceivedOnConfirm()
+    public void AWaitingRewardIsShownOnOpeningAndReceivedOnConfirm()
     {
         World world = BossWorld(0);
         world.responses["BOSS_BATTLE_GET_REWARD_RES"] = new JsonObject { ["errorCode"] = 10000, ["totalHarm"] = 4000, ["rewardMoney"] = 200, ["rewardFeat"] = 3, ["rewardHonor"] = 1, ["rewardItemId"] = -1 };
@@ -255,7 +255,7 @@ public class UnionJobTests
     }
 
     [Fact]
-    public void Job55_TheConvoyShowsItsRoutesStartsAnEscortAndClaimsItsReward()
+    public void TheConvoyShowsItsRoutesStartsAnEscortAndClaimsItsReward()
     {
         World world = ConvoyWorld();
         world.responses["Protect_End_Req"] = new JsonObject { ["errorCode"] = 10000, ["rewardMoney"] = 1000, ["rewardGongJi"] = 10, ["robbedNum"] = 1 };
@@ -298,7 +298,7 @@ public class UnionJobTests
     const string RaidRow = "scrollList/Container0";
 
     [Fact]
-    public void Job55_TheRaidPageListsEscortsLooksAtOneAndRobsItAfterTheQuestion()
+    public void TheRaidPageListsEscortsLooksAtOneAndRobsItAfterTheQuestion()
     {
         World world = ConvoyWorld();
         world.responses["Protect_List_Req"] = new JsonObject { ["errorCode"] = 10000, ["robNumber"] = 1, ["protectedFleets"] = new JsonArray { Fleet(21, "Mate", 9, 1, 600), Fleet(33, "Stranger", 5, 3, 300) } };
@@ -333,7 +333,7 @@ public class UnionJobTests
     }
 
     [Fact]
-    public void Job55_AFleetPickedButNotStartedStillOffersTheStartAfterItsTimeHasPassed()
+    public void AFleetPickedButNotStartedStillOffersTheStartAfterItsTimeHasPassed()
     {
         World world = ConvoyWorld();
         world.responses["Protect_OwnStatus_Req"]["ownProtectedFleet"] = Fleet(1001, "Admiral", 12, 2, 1);
@@ -346,7 +346,7 @@ public class UnionJobTests
     }
 
     [Fact]
-    public void Job55_PromotingTheFleetAsksItsPriceAndMovesToTheNextRoute()
+    public void PromotingTheFleetAsksItsPriceAndMovesToTheNextRoute()
     {
         World world = ConvoyWorld();
         world.responses["Protect_Promote_Money_Req"] = new JsonObject { ["errorCode"] = 10000, ["nextProtectIdxMoney"] = 500 };
