@@ -365,8 +365,8 @@ public class C_BossBattle : MonoBehaviour {
 			SkillEffectConfig effectConfig = Singleton<Globals>.Instance.MDataTableManager.GetConfig<SkillEffectConfig>();
 			if(effectConfig != null && effectConfig.GetSkillEffectElement(element.SkillFlyEffectID,out skillObject))
 			{
-				GameObject lauchEffect = ReplaceModel(skillObject._skillParticleElement._particleAssetName,myShips[canonIndex]);
-				lauchEffect.transform.position = theCannonPos[canonIndex];
+				GameObject launchEffect = ReplaceModel(skillObject._skillParticleElement._particleAssetName,myShips[canonIndex]);
+				launchEffect.transform.position = theCannonPos[canonIndex];
 				string methodName = string.Empty;
 				if(isHitBoss)
 				{
@@ -378,7 +378,7 @@ public class C_BossBattle : MonoBehaviour {
 				}
 				// The effect flies 0.5 s to the target; the callback receives the index into
 				// effectIndexes, not the skill id.
-				iTween.MoveTo(lauchEffect,iTween.Hash("position",myShips[hitIndex].transform.position,"time",0.5f,"easetype",iTween.EaseType.easeInCirc,"oncomplete",methodName,"oncompletetarget",this.gameObject,"oncompleteparams",theEffectIndex));
+				iTween.MoveTo(launchEffect,iTween.Hash("position",myShips[hitIndex].transform.position,"time",0.5f,"easetype",iTween.EaseType.easeInCirc,"oncomplete",methodName,"oncompletetarget",this.gameObject,"oncompleteparams",theEffectIndex));
 				{
 					// Fleet harm numbers show unless a player attack has server contend data,
 					// whose damage is shown in InitHitBossEffect instead.
@@ -402,14 +402,14 @@ public class C_BossBattle : MonoBehaviour {
 					}
 				}
 				
-				Vector3 thePosition1 = lauchEffect.transform.position;
+				Vector3 thePosition1 = launchEffect.transform.position;
 				if(skillObject._skillSoundElement != null)
 				{
 					Singleton<Globals>.Instance.MSoundManager.Play3DMusic(skillObject._skillSoundElement._soundAssetName,ref thePosition1);
 				}
 			
 				// Kept one second past the particle duration so the flight and sound can finish.
-				Destroy(lauchEffect,skillObject._skillParticleElement._particleDurationTime + 1.0f);
+				Destroy(launchEffect,skillObject._skillParticleElement._particleDurationTime + 1.0f);
 				
 			}	
 		}

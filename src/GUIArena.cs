@@ -390,8 +390,8 @@ public class GUIArena : GUIWindowForm
 
         if (isRefreshArenaPush)
         {
-            float intervalTine = Time.time - mArenaPushStartTime;
-            if (intervalTine > mIntervalTime)
+            float intervalTime = Time.time - mArenaPushStartTime;
+            if (intervalTime > mIntervalTime)
             {
                 // Messages alternate: each is shown for 5 seconds, followed by a 1-second blank
                 // gap.
@@ -746,7 +746,7 @@ public class GUIArena : GUIWindowForm
 
     private bool CheckListItemIsChange(UIScrollList _ScrollList)
     {
-        bool isChanegd = false;
+        bool isChanged = false;
         // With fewer than two pages there is nothing to compare, and the result is false.
         if (_ScrollList.Count >= 2)
         {
@@ -762,12 +762,12 @@ public class GUIArena : GUIWindowForm
                 // differs ends the loop.
                 if (_mPrevUIButton.Data != null && _mNextUIButton.Data != null && (int)_mPrevUIButton.Data != (int)_mNextUIButton.Data)
                 {
-                    isChanegd = true;
+                    isChanged = true;
                     break;
                 }
             }
         }
-        return isChanegd;
+        return isChanged;
     }
 
     private void OnClickStartPVPButton(IUIObject obj)

@@ -614,18 +614,18 @@ public class GUICopySweep : GUIWindowForm
 
 
         List<CopySweepData.ItemInfo> curItemInfoList = new List<CopySweepData.ItemInfo>();
-        StringBuilder stringBuidler = new StringBuilder(string.Empty);
+        StringBuilder stringBuilder = new StringBuilder(string.Empty);
         SortedDictionary<int, CopySweepData.SingleBattleData> dictBattleData = singleCopyData.dictSingleBattleData;
 
         foreach (CopySweepData.SingleBattleData curBattleData in dictBattleData.Values)
         {
             string curBattleName = string.Format(Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100001), curBattleData.battleIndex);
-            stringBuidler.Append(GUIFontColor.Color1H + curBattleName + "\n");
-            stringBuidler.Append(GUIFontColor.Color1H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100003) + GUIFontColor.Color15H + " " + Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100004) + " +" + curBattleData.battleBaseInfo.basicExp + "\n");
+            stringBuilder.Append(GUIFontColor.Color1H + curBattleName + "\n");
+            stringBuilder.Append(GUIFontColor.Color1H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100003) + GUIFontColor.Color15H + " " + Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100004) + " +" + curBattleData.battleBaseInfo.basicExp + "\n");
             
             if (curBattleData.listBattleItemInfo.Count > 0)
             {
-                stringBuidler.Append(GUIFontColor.Color1H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100023));
+                stringBuilder.Append(GUIFontColor.Color1H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100023));
                 foreach (CopySweepData.ItemInfo iteminfo in curBattleData.listBattleItemInfo)
                 {
                     //带有HEX标识的字符串比系统提供的赖皮色彩模型好用
@@ -633,7 +633,7 @@ public class GUICopySweep : GUIWindowForm
                     {
                         // No other text in this entry may use LightBlue. If it did, it would get a
                         // collider, and the colliders would no longer line up with the items.
-                        stringBuidler.Append(" " + GUIFontColor.LightBlue + iteminfo.mItemData.BasicData.Name + " "
+                        stringBuilder.Append(" " + GUIFontColor.LightBlue + iteminfo.mItemData.BasicData.Name + " "
                             + GUIFontColor.NewColor9H
                             + Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100017)
                             + GUIFontColor.NewColor5H
@@ -641,7 +641,7 @@ public class GUICopySweep : GUIWindowForm
                     }
                     else
                     {
-                        stringBuidler.Append(" "
+                        stringBuilder.Append(" "
                            + GUIFontColor.LightBlue + iteminfo.mItemData.BasicData.Name + " \n"
                            );
                     }
@@ -654,15 +654,15 @@ public class GUICopySweep : GUIWindowForm
         //显示最后的基础财富
         if (singleCopyData.isFinished)
         {
-            stringBuidler.Append(GUIFontColor.White + Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100005) + "\n");
-            stringBuidler.Append(GUIFontColor.Color16H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100006)
+            stringBuilder.Append(GUIFontColor.White + Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100005) + "\n");
+            stringBuilder.Append(GUIFontColor.Color16H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100006)
                 + " +" + singleCopyData.CopyBaseInfo.basicMoney + "  ");
-            stringBuidler.Append(GUIFontColor.Color17H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(10810259) + " +" + singleCopyData.CopyBaseInfo.basicContribution + "  ");
-            stringBuidler.Append(GUIFontColor.Color14H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100009) + " +" + singleCopyData.CopyBaseInfo.teachnology);
+            stringBuilder.Append(GUIFontColor.Color17H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(10810259) + " +" + singleCopyData.CopyBaseInfo.basicContribution + "  ");
+            stringBuilder.Append(GUIFontColor.Color14H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(23100009) + " +" + singleCopyData.CopyBaseInfo.teachnology);
         }
-        stringBuidler.Append("\n");
+        stringBuilder.Append("\n");
 
-        sampleObj.Text = stringBuidler.ToString();
+        sampleObj.Text = stringBuilder.ToString();
 
         List<SpriteText.TagColorCollider> strList = sampleObj.GetTagColorColliderList();
         // The loop stops at the shorter of the two lists. Each coloured item name is matched by

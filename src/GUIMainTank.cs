@@ -1193,8 +1193,8 @@ public class GUIMainTank : GUIWindow
         float leftbgShowX = base.transform.Find("FunctionBGLeftVisiblePoint").transform.position.x;
         float leftbgHideX = base.transform.Find("FunctionBGLeftInVisiblePoint").transform.position.x;
 
-        Vector3 showRotaionValue = new Vector3(0, 0, -90);
-        Vector3 hideRotaionValue = new Vector3(0, 0, -0);
+        Vector3 showRotationValue = new Vector3(0, 0, -90);
+        Vector3 hideRotationValue = new Vector3(0, 0, -0);
         float actionTime = .6f;
 
         // The list and its background are staggered by fancytime. When showing, the background
@@ -1226,7 +1226,7 @@ public class GUIMainTank : GUIWindow
                    })
                );
 
-            iTween.RotateTo(packedRudder.gameObject, iTween.Hash("rotation", showRotaionValue, "time", actionTime, "Delay", delay, "easetype", iTween.EaseType.easeOutExpo));
+            iTween.RotateTo(packedRudder.gameObject, iTween.Hash("rotation", showRotationValue, "time", actionTime, "Delay", delay, "easetype", iTween.EaseType.easeOutExpo));
 
             iTween.MoveTo(functionBtnBGLeft.gameObject,
                 iTween.Hash("position",
@@ -1261,7 +1261,7 @@ public class GUIMainTank : GUIWindow
                    {
                        buttonRudder.SetControlState(UIButton.CONTROL_STATE.NORMAL);
                    }));
-            iTween.RotateTo(packedRudder.gameObject, iTween.Hash("rotation", hideRotaionValue, "time", actionTime, "Delay", delay, "easetype", iTween.EaseType.easeOutExpo));
+            iTween.RotateTo(packedRudder.gameObject, iTween.Hash("rotation", hideRotationValue, "time", actionTime, "Delay", delay, "easetype", iTween.EaseType.easeOutExpo));
 
             iTween.MoveTo(functionBtnBGLeft.gameObject,
                 iTween.Hash("position",

@@ -335,9 +335,9 @@ public class GUIShipProduce : GUIWindowForm
                                         hourStr = string.Empty + hour;
                                     }
                                 }
-                                string tiemStr = hourStr + minuteStr + secondStr;
+                                string timeStr = hourStr + minuteStr + secondStr;
                                 containerTest.EngineerTipsTxt.seaColor = SeaClientColorType.cColorCyanBlue;
-                                containerTest.EngineerTipsTxt.Text = string.Format(Globals.Instance.MDataTableManager.GetWordText(24100033), tiemStr);
+                                containerTest.EngineerTipsTxt.Text = string.Format(Globals.Instance.MDataTableManager.GetWordText(24100033), timeStr);
                             }
                         }
                     }

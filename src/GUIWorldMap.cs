@@ -74,7 +74,7 @@ public class GUIWorldMap : GUIWindow
     private int destPortID = -1;
     private int actorID;
     private double lastMoveTime;
-    private List<Vector2> linePostionList = new List<Vector2>();
+    private List<Vector2> linePositionList = new List<Vector2>();
     private Curves.BezierCurve bezierCurve = new Curves.BezierCurve();
     private bool isFirst = true;
     static private float SingleLineMoveSecond = 0.06f;
@@ -154,13 +154,13 @@ public class GUIWorldMap : GUIWindow
                     // of the curve. A route longer than 550 units lets the map scroll with the
                     // ship. This reads the path left by the last MoveToPortByID, which
                     // OnClickPortIcon ran when the port was picked.
-                    if (linePostionList != null && linePostionList.Count > 1)
+                    if (linePositionList != null && linePositionList.Count > 1)
                     {
-                        int lastIndex = linePostionList.Count - 1;
-                        float value = (linePostionList[lastIndex].x - linePostionList[0].x) *
-                                      (linePostionList[lastIndex].x - linePostionList[0].x)
-                                      + (linePostionList[lastIndex].y - linePostionList[0].y) *
-                                      (linePostionList[lastIndex].y - linePostionList[0].y);
+                        int lastIndex = linePositionList.Count - 1;
+                        float value = (linePositionList[lastIndex].x - linePositionList[0].x) *
+                                      (linePositionList[lastIndex].x - linePositionList[0].x)
+                                      + (linePositionList[lastIndex].y - linePositionList[0].y) *
+                                      (linePositionList[lastIndex].y - linePositionList[0].y);
                         float len = (float) Math.Sqrt(value);
 
                         if (len > 550.0f)
@@ -254,20 +254,20 @@ public class GUIWorldMap : GUIWindow
 
         base.Update();
 
-        if (isShipMoving && linePostionList.Count > 0)
+        if (isShipMoving && linePositionList.Count > 0)
         {
             //calc the index
             linetimeused += Time.deltaTime;
             // Points advanced per second grows with the path length. Integer division makes this
             // step in blocks of 10 points. Example: 45 points gives 10 + 4*4 = 26 points per
             // second.
-            int spd = 10 + linePostionList.Count / 10 * 4;          //划船的动画速度
+            int spd = 10 + linePositionList.Count / 10 * 4;          //划船的动画速度
             // Index into the path from the elapsed time. Once it passes the last point, the ship
             // is treated as arrived.
             int index = (int) (linetimeused * spd);
             // Arrival ends the movement before asking to enter, so the next frame does not send
             // the request again.
-            if (index >= linePostionList.Count)
+            if (index >= linePositionList.Count)
             {
                 isShipMoving = false;
                 
@@ -275,12 +275,12 @@ public class GUIWorldMap : GUIWindow
             }
             else
             {
-                theShip.transform.localPosition = new Vector3(linePostionList[index].x, linePostionList[index].y, -3f);
+                theShip.transform.localPosition = new Vector3(linePositionList[index].x, linePositionList[index].y, -3f);
                 // The direction needs a following point, so the last two points keep whatever
                 // animation is already playing.
-                if (index < linePostionList.Count - 2)
+                if (index < linePositionList.Count - 2)
                 {
-                    Vector2 dir = linePostionList[index + 1] - linePostionList[index];
+                    Vector2 dir = linePositionList[index + 1] - linePositionList[index];
                     // Only two headings switch the animation: moving down-left plays "Ship", and
                     // any upward move plays "Ship1". Other directions keep the current clip.
                     if (dir.x < 0 && dir.y < 0)
@@ -413,13 +413,13 @@ public class GUIWorldMap : GUIWindow
                 {
                     //assign local Var
                     isCanMoveCamera = false;
-                    if (linePostionList != null && linePostionList.Count > 1)
+                    if (linePositionList != null && linePositionList.Count > 1)
                     {
-                        int lastIndex = linePostionList.Count - 1;
-                        float value = (linePostionList[lastIndex].x - linePostionList[0].x) *
-                                      (linePostionList[lastIndex].x - linePostionList[0].x)
-                                      + (linePostionList[lastIndex].y - linePostionList[0].y) *
-                                      (linePostionList[lastIndex].y - linePostionList[0].y);
+                        int lastIndex = linePositionList.Count - 1;
+                        float value = (linePositionList[lastIndex].x - linePositionList[0].x) *
+                                      (linePositionList[lastIndex].x - linePositionList[0].x)
+                                      + (linePositionList[lastIndex].y - linePositionList[0].y) *
+                                      (linePositionList[lastIndex].y - linePositionList[0].y);
                         float len = (float)Math.Sqrt(value);
 
                         // Same follow rule as the Go button, but with a threshold of 600 units.
@@ -733,7 +733,7 @@ public class GUIWorldMap : GUIWindow
         if (currRoute != null)
         {
             // The previous path is dropped, so the ship always follows only the newest route.
-            linePostionList.Clear();
+            linePositionList.Clear();
             List<Connection> listConnection = currRoute.Connections;
             int[] lenArr = new int[listConnection.Count];
 
@@ -827,7 +827,7 @@ public class GUIWorldMap : GUIWindow
                         list.Add(new Vector2(ret[iCount + 1], ret[iCount]));
                     }
 
-                    linePostionList.AddRange(list);
+                    linePositionList.AddRange(list);
 
 
                     for (int iCount = 0; iCount < list.Count - 1; ++iCount)
@@ -873,13 +873,13 @@ public class GUIWorldMap : GUIWindow
     private void FingerGestures_OnFingerMove(int fingerIndex, Vector2 fingerPos)
     {
         ////direction
-        Vector2 delatPos = fingerPos - startTouchPos;
+        Vector2 deltaPos = fingerPos - startTouchPos;
 
         ////start to compute the speed value
         Vector3 setPos = new Vector3();
 
-        setPos.y = moveSpeed * delatPos.y;
-        setPos.x = moveSpeed * delatPos.x;
+        setPos.y = moveSpeed * deltaPos.y;
+        setPos.x = moveSpeed * deltaPos.x;
 
         AnimationMapTo(setPos.x + theMapBG.localPosition.x, setPos.y + theMapBG.localPosition.y, 1.0f, null);
 

@@ -647,10 +647,10 @@ public partial class NetReceiver : Singleton<NetReceiver>
 		GS2C_ItemMall_Buy_Res res = (GS2C_ItemMall_Buy_Res) pak.m_object;
 		if (res.errorCode == (int)EEvent_Message_Code.EMC_COMMON_SUCCESS)
 		{
-            string sBuySucess = Globals.Instance.MDataTableManager.GetWordText(20900003);
+            string sBuySuccess = Globals.Instance.MDataTableManager.GetWordText(20900003);
             // The green color prefix is added in front of the success text, and the tip stays for
             // three seconds.
-            Globals.Instance.MGUIManager.ShowSimpleCenterTips(GUIFontColor.PureGreen + sBuySucess, 3.0f);
+            Globals.Instance.MGUIManager.ShowSimpleCenterTips(GUIFontColor.PureGreen + sBuySuccess, 3.0f);
 			Globals.Instance.MSoundManager.PlaySoundEffect("Sounds/UISounds/Sell");
 		}
 	}

@@ -43,7 +43,7 @@ public class TeachFirstEnterGame : MonoBehaviour, IFingerEventListener {
 	public Material						BattleOverReplaceMat;
 
 	private WarshipL					m_mainWarship;
-	private GameObject					m_mainWarshipIndictor;
+	private GameObject					m_mainWarshipIndicator;
 
 	private GameObject					m_moveDestination;
 
@@ -245,8 +245,8 @@ public class TeachFirstEnterGame : MonoBehaviour, IFingerEventListener {
 			if(Singleton<GameStatusManager>.Instance.MBattleStatus.MBattleResult == null) {
 				m_mainWarship.Release();
 				m_mainWarship = null;
-				Destroy(m_mainWarshipIndictor);
-				m_mainWarshipIndictor = null;
+				Destroy(m_mainWarshipIndicator);
+				m_mainWarshipIndicator = null;
 				Destroy(m_moveDestination);
 				m_moveDestination = null;
 				InitBattleStatus();
@@ -312,8 +312,8 @@ public class TeachFirstEnterGame : MonoBehaviour, IFingerEventListener {
 			Collider box = m_mainWarship.U3DGameObject.AddComponent(typeof(BoxCollider)) as Collider;
 		});
 
-		m_mainWarshipIndictor = GraphicsTools.ManualCreateObject("TempArtist/Prefab/Particle/S_Point", "Indicator", true);
-		m_mainWarshipIndictor.SetActiveRecursively(false);
+		m_mainWarshipIndicator = GraphicsTools.ManualCreateObject("TempArtist/Prefab/Particle/S_Point", "Indicator", true);
+		m_mainWarshipIndicator.SetActiveRecursively(false);
 	}
 
 	private void MoveWarship(Vector2 _fingerPos) {
@@ -325,7 +325,7 @@ public class TeachFirstEnterGame : MonoBehaviour, IFingerEventListener {
 			{
 				Vector3 pos = hitInfo.point;
 				m_mainWarship.MoveTo(pos, false, null);
-				m_mainWarshipIndictor.transform.position = pos;
+				m_mainWarshipIndicator.transform.position = pos;
 			}
 		}
 	}
@@ -595,7 +595,7 @@ public class TeachFirstEnterGame : MonoBehaviour, IFingerEventListener {
 
 	private void ProcessMoveWarship() {
 		m_mainWarship.Update();
-		m_mainWarshipIndictor.SetActiveRecursively(m_mainWarship._isMoving);
+		m_mainWarshipIndicator.SetActiveRecursively(m_mainWarship._isMoving);
 
 		// If the ship's game object is gone the move step is treated as complete rather than
 		// failing on the collider check.
