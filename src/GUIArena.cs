@@ -750,8 +750,8 @@ public class GUIArena : GUIWindowForm
         // With fewer than two pages there is nothing to compare, and the result is false.
         if (_ScrollList.Count >= 2)
         {
-            IUIListObject _PrevUIListObject = (IUIListObject)_ScrollList.GetItem(0);
-            IUIListObject _NextUIListObject = (IUIListObject)_ScrollList.GetItem(1);
+            IUIListObject _PrevUIListObject = _ScrollList.GetItem(0);
+            IUIListObject _NextUIListObject = _ScrollList.GetItem(1);
 
             for (int g = 1; g <= mShowGeneralNum; g++)
             {

@@ -101,15 +101,15 @@ public class GUIArenaInfo : GUIWindowForm
             }
             else if (singleBattleLogData.battleTime >= 120 && singleBattleLogData.battleTime < 3600)
             {
-                bTimeString = string.Format(Singleton<Globals>.Instance.MDataTableManager.GetWordText(21900014), ((int)singleBattleLogData.battleTime / 60));
+                bTimeString = string.Format(Singleton<Globals>.Instance.MDataTableManager.GetWordText(21900014), (singleBattleLogData.battleTime / 60));
             }
             else if (singleBattleLogData.battleTime >= 3600 && singleBattleLogData.battleTime < 86400)
             {
-                bTimeString = string.Format(Singleton<Globals>.Instance.MDataTableManager.GetWordText(21900015), ((int)singleBattleLogData.battleTime / 3600));
+                bTimeString = string.Format(Singleton<Globals>.Instance.MDataTableManager.GetWordText(21900015), (singleBattleLogData.battleTime / 3600));
             }
             else if (singleBattleLogData.battleTime >= 86400)
             {
-                bTimeString = string.Format(Singleton<Globals>.Instance.MDataTableManager.GetWordText(21900016), ((int)singleBattleLogData.battleTime / 86400));
+                bTimeString = string.Format(Singleton<Globals>.Instance.MDataTableManager.GetWordText(21900016), (singleBattleLogData.battleTime / 86400));
             }
 
             string resultStr = string.Empty;

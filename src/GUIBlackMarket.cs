@@ -141,10 +141,10 @@ public class GUIBlackMarket : GUIWindow
         int tRow = 0;            //第几行
         int tColume = 0;         //第几列
         //calculate the page index
-        tPageIndex = data.LocationID / ((int)BagDefines.MAX_GRID_COUNT_PER_PAGE);
-        tStartIndex = tPageIndex * ((int)BagDefines.MAX_GRID_COUNT_PER_PAGE);
-        tRow = (data.LocationID - tStartIndex) / ((int)BagDefines.COLUME_COUNT_PER_PAGE);
-        tColume = (data.LocationID - tStartIndex) % ((int)BagDefines.COLUME_COUNT_PER_PAGE);
+        tPageIndex = data.LocationID / BagDefines.MAX_GRID_COUNT_PER_PAGE;
+        tStartIndex = tPageIndex * BagDefines.MAX_GRID_COUNT_PER_PAGE;
+        tRow = (data.LocationID - tStartIndex) / BagDefines.COLUME_COUNT_PER_PAGE;
+        tColume = (data.LocationID - tStartIndex) % BagDefines.COLUME_COUNT_PER_PAGE;
 
         GameObject gridObject = Instantiate(ItemTemplate) as GameObject;
         gridObject.name = data.LocationID.ToString();
@@ -182,13 +182,13 @@ public class GUIBlackMarket : GUIWindow
         }
         int tPageCount = 0;
         GameObject tPageObj = null;
-        int tModCount = tDataList.Count % (int)BagDefines.MAX_GRID_COUNT_PER_PAGE;
+        int tModCount = tDataList.Count % BagDefines.MAX_GRID_COUNT_PER_PAGE;
         // This relies on the list being ordered by LocationID, starting at 0 with no gaps. A page
         // object opens on each ID that is a multiple of the page size, and it is handed to the
         // scroll list on its last slot.
         foreach (ItemSlotData tData in tDataList)
         {
-            if (tData.LocationID % (int)BagDefines.MAX_GRID_COUNT_PER_PAGE == 0)
+            if (tData.LocationID % BagDefines.MAX_GRID_COUNT_PER_PAGE == 0)
             {
                 tPageObj = Instantiate(ItemContainerObject) as GameObject;
                 tPageObj.name = "Page" + tPageCount;
@@ -198,9 +198,9 @@ public class GUIBlackMarket : GUIWindow
             // The second test closes a final partial page. With 23 items and 20 per page,
             // tModCount is 3, so ID 22 closes page 1. When the count is an exact multiple,
             // tModCount - 1 is -1 and never matches, so the first test closes every page.
-            if (tData.LocationID % (int)BagDefines.MAX_GRID_COUNT_PER_PAGE == (int)BagDefines.MAX_GRID_COUNT_PER_PAGE - 1
+            if (tData.LocationID % BagDefines.MAX_GRID_COUNT_PER_PAGE == BagDefines.MAX_GRID_COUNT_PER_PAGE - 1
                  || (tData.LocationID >= tDataList.Count - tModCount
-                     && tData.LocationID % (int)BagDefines.MAX_GRID_COUNT_PER_PAGE  == tModCount - 1))
+                     && tData.LocationID % BagDefines.MAX_GRID_COUNT_PER_PAGE  == tModCount - 1))
             {
                 _mScrollList.AddItem(tPageObj);
                 tPageCount++;

@@ -97,10 +97,10 @@ public class GUIDialog : GUIWindow
 		_mRootTransform.localPosition = new Vector3(0.0f, 0.0f, 10.0f);
 
 		_mGUIDialog = _mRootTransform.GetComponent<UIButton>();
-		_mTipsTextST = ((Transform)_mRootTransform.FindChild("SpriteText")).GetComponent<SpriteText>();
+		_mTipsTextST = _mRootTransform.FindChild("SpriteText").GetComponent<SpriteText>();
 		_mTipsTextST.SetColor(GUIFontColor.ConvertColor(GUIFontColor.NewColor1H));
 		
-		_mOkBTN = ((Transform)_mRootTransform.FindChild("Button1OK")).GetComponent<UIButton>();
+		_mOkBTN = _mRootTransform.FindChild("Button1OK").GetComponent<UIButton>();
 		_mOkBTN.SetValueChangedDelegate(OnOk);
 		_mOkBTN.Text = Singleton<Globals>.Instance.MDataTableManager.GetWordText(22100012);
 		_mOkBTN.spriteText.Anchor = SpriteText.Anchor_Pos.Middle_Center;
@@ -108,7 +108,7 @@ public class GUIDialog : GUIWindow
 		_mOkBTN.spriteText.SetCharacterSize(24.0f);
 		_mOkBTN.gameObject.SetActiveRecursively(false);
 		
-		_mCancelBTN = ((Transform)_mRootTransform.FindChild("Button1Cancel")).GetComponent<UIButton>();
+		_mCancelBTN = _mRootTransform.FindChild("Button1Cancel").GetComponent<UIButton>();
 		_mCancelBTN.SetValueChangedDelegate(OnCancel);
 		_mCancelBTN.Text = Singleton<Globals>.Instance.MDataTableManager.GetWordText(22100013);
 		_mCancelBTN.spriteText.Anchor = SpriteText.Anchor_Pos.Middle_Center;
@@ -116,7 +116,7 @@ public class GUIDialog : GUIWindow
 		_mCancelBTN.spriteText.SetCharacterSize(24.0f);
 		_mCancelBTN.gameObject.SetActiveRecursively(false);
 
-		_mCheckTipsBTN = ((Transform)_mRootTransform.FindChild("Toggle1")).GetComponent<UIStateToggleBtn>();
+		_mCheckTipsBTN = _mRootTransform.FindChild("Toggle1").GetComponent<UIStateToggleBtn>();
 		_mCheckTipsBTN.Text = GUIFontColor.NewColor9H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(21200023);
 		_mCheckTipsBTN.spriteText.Anchor = SpriteText.Anchor_Pos.Middle_Left;
 		_mCheckTipsBTN.spriteText.transform.localPosition = new Vector3(30f, 5f, 0f);
@@ -124,7 +124,7 @@ public class GUIDialog : GUIWindow
 
 		// The toggle starts in the Select state, so "don't ask again" is pre-checked. A player who
 		// confirms without unchecking it will not see this dialog type again.
-		_mCheckTipsBTN = ((Transform)_mRootTransform.FindChild("Toggle1")).GetComponent<UIStateToggleBtn>();
+		_mCheckTipsBTN = _mRootTransform.FindChild("Toggle1").GetComponent<UIStateToggleBtn>();
 		_mCheckTipsBTN.SetToggleState(TOGGLE_STATE_SELECT);
 		_mCheckTipsBTN.gameObject.SetActiveRecursively(false);
 
@@ -581,7 +581,7 @@ public class GUIDialog : GUIWindow
 				string srcName, desName;
 				int totalExp = 0;
 				int levelAdd = 0;
-				if ((int)fromItem.MItemData.BasicData.RarityLevel >= (int)toItem.MItemData.BasicData.RarityLevel)
+				if (fromItem.MItemData.BasicData.RarityLevel >= toItem.MItemData.BasicData.RarityLevel)
 				{
 					srcName = fromItem.MItemData.GetDisplayName() + GUIFontColor.NewColorEnd;
 					desName = toItem.MItemData.GetDisplayName() + GUIFontColor.NewColorEnd;

@@ -389,7 +389,7 @@ public class TScrollList : MonoBehaviour
                 string strr = str as string;
                 string[] strs = strr.Split(',');
                 if (isOther)
-                    strs = ((string)(str as string)).Split(';');
+                    strs = (str as string).Split(';');
                 for (int i = 0; i < strs.Length; i++)
                 {
                     Transform tf = item.transform.FindChild("Lable" + i);

@@ -568,7 +568,7 @@ public class GUIJunHunFlash : GUIWindowForm
         itemObj.transform.localPosition = new Vector3(x, y, -1);
         itemObj.transform.localScale = Vector3.one;
 
-        PackageItemIcon iconScript = itemObj.GetComponent<PackageItemIcon>() as PackageItemIcon;
+        PackageItemIcon iconScript = itemObj.GetComponent<PackageItemIcon>();
 
         iconScript.SetItemIcon(data, true);
 

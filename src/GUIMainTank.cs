@@ -763,8 +763,8 @@ public class GUIMainTank : GUIWindow
                         {
                             failedCopy = Singleton<GameStatusManager>.Instance.MCopyStatus.GetHoldMonsterList().Count;
                         }
-                        (gui as GUIDialog).SetTextAnchor(ETextAnchor.MiddleCenter);
-                        (gui as GUIDialog).SetDialogType(EDialogType.EXIT_COPY, failedCopy);
+                        gui.SetTextAnchor(ETextAnchor.MiddleCenter);
+                        gui.SetDialogType(EDialogType.EXIT_COPY, failedCopy);
                         if (Singleton<GameStatusManager>.Instance.MGameState == GameState.GAME_STATE_COPY)
                         {
                             // The copy is paused while the exit dialog is open.
@@ -809,7 +809,7 @@ public class GUIMainTank : GUIWindow
                 {
                     Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIFriend>((gui) =>
                     {
-                        (gui as GUIFriend).UpdateData(true);
+                        gui.UpdateData(true);
                     });
                 }
                 #endregion
@@ -819,7 +819,7 @@ public class GUIMainTank : GUIWindow
                 GUIRadarScan.Show();
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIShipInfo>((gui) =>
                 {
-                    (gui as GUIShipInfo).UpdateData();
+                    gui.UpdateData();
                     GUIRadarScan.Hide();
                 });
                 #endregion
@@ -829,8 +829,8 @@ public class GUIMainTank : GUIWindow
                 GUIRadarScan.Show();
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIJunHun>((gui) =>
                 {
-                    (gui as GUIJunHun).InitJunHunGeneral();
-                    (gui as GUIJunHun).UpdateData();
+                    gui.InitJunHunGeneral();
+                    gui.UpdateData();
                 });
                 #endregion
                 break;
@@ -850,9 +850,9 @@ public class GUIMainTank : GUIWindow
                 GUIRadarScan.Show();
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIGeneralInfo>((gui) =>
                 {
-                    (gui as GUIGeneralInfo).SetVisible(true);
-                    (gui as GUIGeneralInfo).SetChildPanelVisible(GUIGeneralInfo.ChildPanelType.GLMain, true);
-                    (gui as GUIGeneralInfo).SetChildPanelVisible(GUIGeneralInfo.ChildPanelType.GLTrain, true);
+                    gui.SetVisible(true);
+                    gui.SetChildPanelVisible(GUIGeneralInfo.ChildPanelType.GLMain, true);
+                    gui.SetChildPanelVisible(GUIGeneralInfo.ChildPanelType.GLTrain, true);
                     GUIRadarScan.Hide();
                 });
                 #endregion
@@ -876,7 +876,7 @@ public class GUIMainTank : GUIWindow
                 #region 强化
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIReinforce>((gui) =>
                 {
-                    (gui as GUIReinforce).SetVisible(true);
+                    gui.SetVisible(true);
                 });
                 #endregion
                 break;
@@ -904,9 +904,9 @@ public class GUIMainTank : GUIWindow
                 GUIRadarScan.Show();
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIGeneralInfo>((gui) =>
                 {
-                    (gui as GUIGeneralInfo).SetVisible(true);
-                    (gui as GUIGeneralInfo).SetChildPanelVisible(GUIGeneralInfo.ChildPanelType.GLMain, true);
-                    (gui as GUIGeneralInfo).SetChildPanelVisible(GUIGeneralInfo.ChildPanelType.GLPotion, true);
+                    gui.SetVisible(true);
+                    gui.SetChildPanelVisible(GUIGeneralInfo.ChildPanelType.GLMain, true);
+                    gui.SetChildPanelVisible(GUIGeneralInfo.ChildPanelType.GLPotion, true);
                     GUIRadarScan.Hide();
                 });
                 #endregion
@@ -926,7 +926,7 @@ public class GUIMainTank : GUIWindow
                 }
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIFormation>((gui) =>
                 {
-                    (gui as GUIFormation).InitFormationRadioData();
+                    gui.InitFormationRadioData();
                     GUIRadarScan.Hide();
                 });
                 #endregion
@@ -936,7 +936,7 @@ public class GUIMainTank : GUIWindow
                 #region 建船
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUINewCard>((gui) =>
                 {
-                    (gui as GUINewCard).UpdateData();
+                    gui.UpdateData();
                 });
                 #endregion
                 break;
@@ -945,7 +945,7 @@ public class GUIMainTank : GUIWindow
                 GUIRadarScan.Show();
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIGeneralInfo>((gui) =>
                 {
-                    (gui as GUIGeneralInfo).UpdateData();
+                    gui.UpdateData();
                     GUIRadarScan.Hide();
                 });
                 #endregion
@@ -1936,8 +1936,8 @@ public class GUIMainTank : GUIWindow
                 GUIRadarScan.Show();
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIJunHun>((gui) =>
                 {
-                    (gui as GUIJunHun).InitJunHunGeneral();
-                    (gui as GUIJunHun).UpdateData();
+                    gui.InitJunHunGeneral();
+                    gui.UpdateData();
                 });
                 break;
             #endregion
@@ -1958,7 +1958,7 @@ public class GUIMainTank : GUIWindow
                 GUIRadarScan.Show();
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIGeneralInfo>((gui) =>
                 {
-                    (gui as GUIGeneralInfo).UpdateData();
+                    gui.UpdateData();
                     GUIRadarScan.Hide();
                 });
                 break;
@@ -1981,7 +1981,7 @@ public class GUIMainTank : GUIWindow
                 GUIRadarScan.Show();
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIShipInfo>((gui) =>
                 {
-                    (gui as GUIShipInfo).UpdateData();
+                    gui.UpdateData();
                     GUIRadarScan.Hide();
                 });
                 break;
@@ -1994,10 +1994,10 @@ public class GUIMainTank : GUIWindow
                 {
                     Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIToolTips>((gui) =>
                     {
-                        (gui as GUIToolTips).IsAutoHide = true;
-                        (gui as GUIToolTips).Duration = 2f;
+                        gui.IsAutoHide = true;
+                        gui.Duration = 2f;
                         string wordContent = Singleton<Globals>.Instance.MDataTableManager.GetWordText(21900044);//提示战斗中无法进入竞技场
-                        (gui as GUIToolTips).ShowTips(typeof(SimpleTipsContent), Vector3.zero, Vector2.zero,
+                        gui.ShowTips(typeof(SimpleTipsContent), Vector3.zero, Vector2.zero,
                             GUIFontColor.PureGreen + wordContent);
                     });
                 }
@@ -2017,7 +2017,7 @@ public class GUIMainTank : GUIWindow
                 #region 建造
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUINewCard>((gui) =>
                 {
-                    (gui as GUINewCard).UpdateData();
+                    gui.UpdateData();
                 });
                 break;
             #endregion
@@ -2031,7 +2031,7 @@ public class GUIMainTank : GUIWindow
                 {
                     Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIFriend>((gui) =>
                     {
-                        (gui as GUIFriend).UpdateData(true);
+                        gui.UpdateData(true);
                     });
                 }
                 break;
@@ -2072,7 +2072,7 @@ public class GUIMainTank : GUIWindow
                 #region 强化
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIReinforce>((gui) =>
                 {
-                    (gui as GUIReinforce).SetVisible(true);
+                    gui.SetVisible(true);
                 });
                 break;
             #endregion
@@ -2097,7 +2097,7 @@ public class GUIMainTank : GUIWindow
                 #region 每日任务
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUITaskDaily>((gui) =>
                 {
-                    (gui as GUITaskDaily).UpdateData();
+                    gui.UpdateData();
                 });
                 break;
             #endregion
@@ -2244,8 +2244,8 @@ public class GUIMainTank : GUIWindow
                         {
                             failedCopy = Singleton<GameStatusManager>.Instance.MCopyStatus.GetHoldMonsterList().Count;
                         }
-                        (gui as GUIDialog).SetTextAnchor(ETextAnchor.MiddleCenter);
-                        (gui as GUIDialog).SetDialogType(EDialogType.EXIT_COPY, failedCopy);
+                        gui.SetTextAnchor(ETextAnchor.MiddleCenter);
+                        gui.SetDialogType(EDialogType.EXIT_COPY, failedCopy);
                         if (Singleton<GameStatusManager>.Instance.MGameState == GameState.GAME_STATE_COPY)
                         {
                             Singleton<GameStatusManager>.Instance.MCurrentGameStatus.Pause();
@@ -2286,7 +2286,7 @@ public class GUIMainTank : GUIWindow
                 #region 聊天
                 Singleton<Globals>.Instance.MGUIManager.CreateWindow<GUIChat>((gui) =>
                 {
-                    (gui as GUIChat).SetVisible(true);
+                    gui.SetVisible(true);
                 });
                 break;
             #endregion
@@ -2301,8 +2301,8 @@ public class GUIMainTank : GUIWindow
                 #region 购买
                 Singleton<Globals>.Instance.MGUIManager.CreateGUIDialog((gui) =>
                 {
-                    (gui as GUIDialog).SetTextAnchor(ETextAnchor.MiddleCenter);
-                    (gui as GUIDialog).SetDialogType(EDialogType.BUY_OIL_INGOT, GUIFontColor.NewColor1H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(20000014));
+                    gui.SetTextAnchor(ETextAnchor.MiddleCenter);
+                    gui.SetDialogType(EDialogType.BUY_OIL_INGOT, GUIFontColor.NewColor1H + Singleton<Globals>.Instance.MDataTableManager.GetWordText(20000014));
                 }, EDialogStyle.DialogOkCancel, null);
                 break;
             #endregion

@@ -153,8 +153,8 @@ public class GUINewCardC : GUIWindowForm
         ComposeRateText.Hide(false);
         
         CardCompoundConfig conf = Singleton<Globals>.Instance.MDataTableManager.GetConfig<CardCompoundConfig>();
-        string rate = conf.GetPercent((int)mMainMaterialIcon[0].ItemData.MItemData.BasicData.RarityLevel, 
-            (int)mMainMaterialIcon[1].ItemData.MItemData.BasicData.RarityLevel);
+        string rate = conf.GetPercent(mMainMaterialIcon[0].ItemData.MItemData.BasicData.RarityLevel, 
+            mMainMaterialIcon[1].ItemData.MItemData.BasicData.RarityLevel);
 
         // An empty result from the config table means no entry for this pair of rarities.
         if (rate.Length == 0)
@@ -217,7 +217,7 @@ public class GUINewCardC : GUIWindowForm
 
         icon.NameText.Text = itemData.MItemData.BasicData.Name;
 
-        int index = (int)itemData.MItemData.BasicData.RarityLevel;
+        int index = itemData.MItemData.BasicData.RarityLevel;
 
         if (increaseRarityLev)
             ++index;

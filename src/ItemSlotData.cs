@@ -52,7 +52,7 @@ public class ItemSlotData
 				// LogicID must be set before this call.
 				this.MItemData.BasicData.FillDataFromConfig();
 			}
-			if (0 == (int)source.soulId)
+			if (0 == source.soulId)
 			{
 				if (source.isGrub)
 				{
@@ -103,7 +103,7 @@ public class ItemSlotData
 		Item_Pack tReturn = new Item_Pack();
 
 		tReturn.packType = (int)this.SlotType;
-		tReturn.serialNumber = (int)this.LocationID;
+		tReturn.serialNumber = this.LocationID;
 
 		if (null != this.MItemData)
 		{

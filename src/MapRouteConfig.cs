@@ -194,7 +194,7 @@ public class MapRouteConfig : ConfigBase
         /// </summary>
         static Vector2 GetPositionByPortID(int portID)
         {
-            SeaAreaConfig seaAreaConfig = Singleton<Globals>.Instance.MDataTableManager.GetConfig<SeaAreaConfig>() as SeaAreaConfig;
+            SeaAreaConfig seaAreaConfig = Singleton<Globals>.Instance.MDataTableManager.GetConfig<SeaAreaConfig>();
             Vector2 v = new Vector2();
             SeaAreaConfig.SeaAreaObject seaAreaObject;
             seaAreaConfig.GetSeaAreaElement(portID, out seaAreaObject);

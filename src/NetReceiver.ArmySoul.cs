@@ -103,7 +103,7 @@ public partial class NetReceiver : Singleton<NetReceiver>
 	{
 		GS2C_Notify_System_Send_Res res = (GS2C_Notify_System_Send_Res)pak.m_object;
 		// Null or empty notices are skipped, so the notice bar never gets a blank entry.
-		if (res.message != null && res.message.Length > (int)0)
+		if (res.message != null && res.message.Length > 0)
 		{
 			SystemNotifyText.AddMessage(GUIChat.ParseSystemNotifyMessage(res.message));
 		}
@@ -216,7 +216,7 @@ public partial class NetReceiver : Singleton<NetReceiver>
 			// Remaining free digs are the allowance minus digs made. Example: allowance 3 and 5
 			// digs gives -2, which is clamped to 0 below, so paid digs never show a negative free
 			// count.
-			Singleton<Globals>.Instance.MJunHunManager.CurrentDigCount = (int)res.freeGrubNumber - (int)res.grubNumber;
+			Singleton<Globals>.Instance.MJunHunManager.CurrentDigCount = res.freeGrubNumber - res.grubNumber;
             if (Singleton<Globals>.Instance.MJunHunManager.CurrentDigCount < 0)
             {
                 Singleton<Globals>.Instance.MJunHunManager.CurrentDigCount = 0;

@@ -354,11 +354,11 @@ public partial class NetReceiver : Singleton<NetReceiver> {
             {
                 if (index < 10)
                 {
-                    Singleton<Globals>.Instance.MTeachManager.ReceiveOK("x0" + index, (int)res.beginnerStatus[i]);
+                    Singleton<Globals>.Instance.MTeachManager.ReceiveOK("x0" + index, res.beginnerStatus[i]);
                 }
                 else
                 {
-                    Singleton<Globals>.Instance.MTeachManager.ReceiveOK("x" + index, (int)res.beginnerStatus[i]);
+                    Singleton<Globals>.Instance.MTeachManager.ReceiveOK("x" + index, res.beginnerStatus[i]);
                 }
                 index++;
             }

@@ -154,7 +154,7 @@ public class PackageUnit : MonoBehaviour
 
 		List<ItemSlotData> dataList = ItemDataManager.Instance.GetItemDataList(slotType);
 		GameObject pageObj = null;
-		int gridCount = (int)BagDefines.MAX_GRID_COUNT_PER_PAGE;
+		int gridCount = BagDefines.MAX_GRID_COUNT_PER_PAGE;
 		for (int i = 0; i < dataList.Count; i++)
 		{
 			if (i % gridCount == 0)
@@ -183,7 +183,7 @@ public class PackageUnit : MonoBehaviour
 
 	private void CreateIcon(GameObject page, int indexInPage, ItemSlotData data)
 	{
-		int columeCount = (int)BagDefines.COLUME_COUNT_PER_PAGE;
+		int columeCount = BagDefines.COLUME_COUNT_PER_PAGE;
 		int row = indexInPage / columeCount;
 		int colume = indexInPage % columeCount;
 
@@ -449,7 +449,7 @@ public class PackageUnit : MonoBehaviour
 		{
 			return GUIFontColor.White;
 		}
-		return GetItemDataNameColor((int)data.BasicData.RarityLevel);
+		return GetItemDataNameColor(data.BasicData.RarityLevel);
 	}
 
 	/// <summary>

@@ -209,7 +209,7 @@ public class PlayerData
         destination.PlayerID = source.roleId;
         destination.PortID = source.portId;
         // The device mode is always set to Android here, whatever the server sent.
-        destination.DeviceMode = (UserDeviceMode)UserDeviceMode.Android;
+        destination.DeviceMode = UserDeviceMode.Android;
 		this.formationTonModify = source.modifyTon;
 		//! 基本信息
         if (source.playerRoleBase != null)

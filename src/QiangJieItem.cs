@@ -30,7 +30,7 @@ public class QiangJieItem : MonoBehaviour
         leftTime = serverData.remainLeftTime;
         // protectedIdx is used as a position in the Protect_Reward_Res fleet list, so it must fall
         // inside that list's range.
-        coutTime = datas[(int)serverData.protectedIdx].keepTime;
+        coutTime = datas[serverData.protectedIdx].keepTime;
 
         btnQiang.Data = "qiang";
         btnQiang.SetValueChangedDelegate(OnClick);
@@ -46,7 +46,7 @@ public class QiangJieItem : MonoBehaviour
         
         bg.SetValueChangedDelegate(OnSelect);
         // The word table id is 24400005 plus protectedIdx, so index 2 reads entry 24400007.
-        lable.Text = Globals.Instance.MDataTableManager.GetWordText(24400005 + (int)serverData.protectedIdx)
+        lable.Text = Globals.Instance.MDataTableManager.GetWordText(24400005 + serverData.protectedIdx)
             + "     LV:" + serverData.playerLevel + "      " + serverData.playerName;
     }
 

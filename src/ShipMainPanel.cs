@@ -527,7 +527,7 @@ public class ShipMainPanel : RoleBasePanel
 	
 	public List<PackageUnit.IconData> FindEquipSlots(ItemSlotData data)
 	{
-		return GetEquipIcons((ShipEquipJuniorType)data.MItemData.BasicData.ShipEquipJuniorType);
+		return GetEquipIcons(data.MItemData.BasicData.ShipEquipJuniorType);
 	}
 	
 	public void ResetItemSlotsState()
