@@ -190,8 +190,7 @@ public class GUIConvoy : GUIWindowForm
             mState = value;
             if (mState == HuHangState.NOHUHANG)
             {
-                string temp = Globals.Instance.MDataTableManager.GetWordText(24400012);
-                btnHuHangStart.Text = temp;
+                btnHuHangStart.Text = Globals.Instance.MDataTableManager.GetWordText(24400012);
                 // The "start" tag makes the next press send Protect_Start_Req.
                 btnHuHangStart.Data = "start";
                 btnHuHangStart.gameObject.SetActiveRecursively(true);
@@ -208,8 +207,7 @@ public class GUIConvoy : GUIWindowForm
             }
             else if (mState == HuHangState.HUHANGFINISHED)
             {
-                string temp = Globals.Instance.MDataTableManager.GetWordText(24400017);
-                btnHuHangStart.Text = temp;
+                btnHuHangStart.Text = Globals.Instance.MDataTableManager.GetWordText(24400017);
                 // The same button now claims the reward through Protect_End_Req.
                 btnHuHangStart.Data = "finished";
                 btnHuHangStart.gameObject.SetActiveRecursively(true);

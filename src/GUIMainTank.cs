@@ -2433,14 +2433,12 @@ public class GUIMainTank : GUIWindow
     public Vector3 GetButtonLevelPosition()
     {
         // The position is returned relative to the GUI camera, not in world space.
-        Vector3 pos = base.transform.Find("TankLeftTop/Btn_name/Level").position - Singleton<Globals>.Instance.MGUIManager.MGUICamera.transform.position;
-        return pos;
+        return base.transform.Find("TankLeftTop/Btn_name/Level").position - Singleton<Globals>.Instance.MGUIManager.MGUICamera.transform.position;
     }
 
     public Vector3 GetButtonRankPosition()
     {
-        Vector3 pos = buttonRank.transform.position - Singleton<Globals>.Instance.MGUIManager.MGUICamera.transform.position;
-        return pos;
+        return buttonRank.transform.position - Singleton<Globals>.Instance.MGUIManager.MGUICamera.transform.position;
     }
 
     /// <summary>

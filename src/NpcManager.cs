@@ -210,8 +210,7 @@ public class NpcManager : MonoBehaviour
 			return null;
 		}
 		
-		EZ3DSimipleText textComp = tran.GetComponent<EZ3DSimipleText>();
-		return textComp;
+		return tran.GetComponent<EZ3DSimipleText>();
 	}
 
 	/// <summary>

@@ -2521,8 +2521,7 @@ public class TeachManager : MonoBehaviour
         Transform gui_MainTransform = mRootTran.Find("GUIMainTank");
         if (gui_MainTransform != null)
         {
-            GUIMainTank guiMain = gui_MainTransform.GetComponent<GUIMainTank>();
-            return guiMain;
+            return gui_MainTransform.GetComponent<GUIMainTank>();
         }
         return null;
     }

@@ -25,13 +25,11 @@ namespace GalreNex
         /// </summary>
         public static int GetRow(int index)
         {
-            int row = index / COLLISION_COLS;
-            return row;
+            return index / COLLISION_COLS;
         }
         public static int GetCol(int index)
         {
-            int col = index % COLLISION_COLS;
-            return col;
+            return index % COLLISION_COLS;
         }
         /// <summary>
         /// With ORIGIN (0,0,0) and size 20, pos (45, 0, -30) gives col 2, row 1, index 22.
