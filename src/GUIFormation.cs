@@ -119,7 +119,7 @@ public class GUIFormation : GUIWindowForm
 		Dictionary<int, bool> validCells = new Dictionary<int, bool>();
 		foreach (GameData.FormationData.SingleLocation loca in data.formationLocationList)
 		{
-			int idx = loca._locationX + loca._locationY * 3;
+			int idx = loca._locationX + loca._locationY * GameData.FormationData.GRID_COLUMN_COUNT;
 			_mCellSprites[idx].locationID = loca._formationLocationID;
 			_mCellSprites[idx].SetStatus(loca.canUse ? CellSprite.ECellAvailableType.Available : CellSprite.ECellAvailableType.Locked);
 			validCells[idx] = true;

@@ -279,7 +279,7 @@ public class GUIJunHunFlash : GUIWindowForm
         {
             // Rebuilds the grid if it has fewer than 24 icons, because DoTreasureMapAnims indexes
             // every grid cell from 0 and would throw on a missing key.
-            if (uiItemIcons.Count < 24)
+            if (uiItemIcons.Count < JunHunManager.TREASURE_MAP_MAX_GRIDS)
             {
                 CreateTreasureMap();
             }

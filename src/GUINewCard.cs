@@ -119,7 +119,7 @@ public class GUINewCard:GUIWindowForm
             return;
         // Blueprints of rarity 5 or higher can't be used as the main material in the GUINewCardC
         // dialog; a tip is shown instead.
-        if (OwnPackage.GetSelectedIcon().itemData.MItemData.BasicData.RarityLevel >= 5)
+        if (OwnPackage.GetSelectedIcon().itemData.MItemData.BasicData.RarityLevel >= ItemRarityLevel.RED)
         {
             Globals.Instance.MGUIManager.ShowSimpleCenterTips(21600053, 3);
             return;
