@@ -82,6 +82,7 @@ public partial class NetReceiver : Singleton<NetReceiver>
                         data.HasGeneral = true;
                     }
                     data.EquipmentDatas.Clear();
+                    Singleton<Globals>.Instance.MGameDataManager.MActorData.UpdateWarshipData(data);
                 }
             }
             string shipName = Singleton<Globals>.Instance.MDataTableManager.GetWordText(30000002);

@@ -222,6 +222,8 @@ public class SweepTaskJobTests
     public void TheTrackerAcceptsTheOfferedTaskTheKillsCompleteItAndHandingItInShowsItsReward()
     {
         World world = TaskWorld();
+        // The hand-in also rewards a ship, which joins the player's ships.
+        world.responses["C2GS_TASK_GETCOMPLETE_REQ"]["warshipInfo"] = new JsonObject { ["shipId"] = 77, ["logicId"] = 1, ["shipName"] = "Prize", ["WarShipBasicInfo"] = new JsonObject { ["life"] = 500 }, ["warshipGeneral"] = new JsonObject { ["generalListId"] = -1 } };
         using (GameHarness game = new GameHarness(world, tutorialDone: true))
         {
             game.EnterPort();
@@ -249,6 +251,7 @@ public class SweepTaskJobTests
             Assert.Contains("DropItem0/DropTextPreb(Clone) [SpriteText] text=\"Group EXP50\"", shown);
             Assert.Contains("DropItem1/DropTextPreb(Clone) [SpriteText] text=\"Silver200\"", shown);
             Assert.Contains(700000002, Globals.Instance.MTaskManager._mFinishedList);
+            Assert.Equal("Prize", Globals.Instance.MGameDataManager.MActorData.GetWarshipData(77).BasicData.Name);
             Assert.DoesNotContain(Globals.Instance.MTaskManager._mUnfinishList, t => t.Task_ID == 700000002);
             Assert.True(game.RunUntil(() => Track.MainTaskButton0.Data == null));
         }
