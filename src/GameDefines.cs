@@ -147,5 +147,8 @@ public static class GameDefines
         };
         Directory.CreateDirectory(Path.GetDirectoryName(ConfigFilePath));
         File.WriteAllLines(ConfigFilePath, lines);
+        // The file holds the login password: only its owner may read it.
+        if (!OperatingSystem.IsWindows())
+            File.SetUnixFileMode(ConfigFilePath, UnixFileMode.UserRead | UnixFileMode.UserWrite);
     }
 }

@@ -59,6 +59,8 @@ public class SettingsJobTests
             game.Player.Execute("tap GUIConfig/FormRoot/UICloseBtn");
             game.RunUntil(() => Globals.Instance.MGUIManager.GetGUIWindow<GUIConfig>() == null, 30);
             Assert.Contains("MusicVol=35", File.ReadAllLines(Path.Combine(game.DataPath, "config.txt")));
+            // It holds the login password: only its owner may read it.
+            Assert.Equal(UnixFileMode.UserRead | UnixFileMode.UserWrite, File.GetUnixFileMode(Path.Combine(game.DataPath, "config.txt")));
 
             // The next start reads the file again.
             GameDefines.Setting_MusicVol = 100;
