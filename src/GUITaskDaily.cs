@@ -117,13 +117,13 @@ public class GUITaskDaily : GUIWindowForm
         {
             PackageItemIcon icon = itemIconList[i];
 
-            // The task id goes into OwnBtn.Data only when the icon has that animation. RandomIcon1
-            // casts Data to int, so an icon left without it would fail there.
+            // Every icon carries its task id, which RandomIcon1 casts to int; only the animation
+            // waits on the sprite having it.
             if (icon.Icon.GetAnim(taskDailyCfglist[i].Task_Icon) != null)
             {
                 icon.Icon.PlayAnim(taskDailyCfglist[i].Task_Icon);
-                icon.OwnBtn.Data = taskDailyCfglist[i].Task_Daily_ID;
             }
+            icon.OwnBtn.Data = taskDailyCfglist[i].Task_Daily_ID;
 
             icon.Name.Text = Globals.Instance.MDataTableManager.GetWordText(taskDailyCfglist[i].Name);
             icon.Name.SetCharacterSize(16);
