@@ -553,7 +553,7 @@ public class NetSender
         req.roleId = roleID;
         req.copyId = copyID;
         packet.m_object = req;
-       
+        packet.m_packetType = PacketOpcode.GS2C_COPY_DROP_RES;
         Singleton<Globals>.Instance.MGSNetManager.Send(packet);
     }
     #endregion

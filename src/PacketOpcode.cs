@@ -324,7 +324,7 @@ public enum PacketOpcode
 	C2GS_ADD_SHIP_BLOOD_REQ = 6406,
 	GS2C_ADD_SHIP_BLOOD_RES = 6406,
 	/// <summary>
-	/// The copy drop notice at 6407 has no request partner.
+	/// The copy drop pair at 6407 has one name: RequestCopyDraps sends its request under it.
 	/// </summary>
 	GS2C_COPY_DROP_RES = 6407,
 
