@@ -433,7 +433,7 @@ public class GUITiledWindow : GUIWindowForm
 
 	protected void MakePixelPerfect()
 	{
-		Transform tr = null;
+		Transform tr = transform;
 
 		Vector3 pos = tr.localPosition;
 		pos.x = Mathf.RoundToInt(pos.x);
