@@ -1,6 +1,7 @@
 /// <summary>
-/// One shared instance of T, made on first use. It is an engine object, so the game's singletons
-/// reach the engine's object look-ups (FindObjectOfType, Destroy) as their own.
+/// One shared instance of T, made on first use. It derives from the engine's Object so that a
+/// singleton's own code calls the engine's object functions (FindObjectOfType, Destroy) as
+/// inherited members; the instance itself is a plain object that no engine look-up finds.
 /// </summary>
 public class Singleton<T> : UnityEngine.Object where T : class, new()
 {
